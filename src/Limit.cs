@@ -1,0 +1,7 @@
+/// <summary>
+/// Plain data holder for a layer value and a vip value.
+/// </summary>
+public class Limit  {
+	public int layer;
+	public int vip;
+}

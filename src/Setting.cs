@@ -1,0 +1,6 @@
+/// <summary>
+/// An empty class that holds no settings.
+/// </summary>
+public class Setting
+{
+}
