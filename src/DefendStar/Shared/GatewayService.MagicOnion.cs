@@ -34,6 +34,24 @@ namespace DefendStar.Shared
         /// </summary>
         static readonly System.Func<global::MagicOnion.Client.RequestContext, global::MagicOnion.Client.ResponseContext> TalleTiaVerifyDelegate = _TalleTiaVerify;
 
+        static readonly Method<byte[], byte[]> LeChenVerifyMethod = new Method<byte[], byte[]>(
+            type: MethodType.Unary,
+            serviceName: "IGatewayService",
+            name: "LeChenVerify",
+            requestMarshaller: MagicOnionMarshallers.ThroughMarshaller,
+            responseMarshaller: MagicOnionMarshallers.ThroughMarshaller);
+
+        static readonly System.Func<global::MagicOnion.Client.RequestContext, global::MagicOnion.Client.ResponseContext> LeChenVerifyDelegate = _LeChenVerify;
+
+        static readonly Method<byte[], byte[]> HeartBeatMethod = new Method<byte[], byte[]>(
+            type: MethodType.Unary,
+            serviceName: "IGatewayService",
+            name: "HeartBeat",
+            requestMarshaller: MagicOnionMarshallers.ThroughMarshaller,
+            responseMarshaller: MagicOnionMarshallers.ThroughMarshaller);
+
+        static readonly System.Func<global::MagicOnion.Client.RequestContext, global::MagicOnion.Client.ResponseContext> HeartBeatDelegate = _HeartBeat;
+
         static readonly Method<byte[], byte[]> GetVersionMethod = new Method<byte[], byte[]>(
             type: MethodType.Unary,
             serviceName: "IGatewayService",
@@ -137,6 +155,26 @@ namespace DefendStar.Shared
         public global::MagicOnion.UnaryResult<bool> TalleTiaVerify(string userId, string timestamp, string sign)
         {
             return base.InvokeAsync<global::MagicOnion.DynamicArgumentTuple<string, string, string>, bool>("IGatewayService/TalleTiaVerify", new DynamicArgumentTuple<string, string, string>(userId, timestamp, sign), TalleTiaVerifyDelegate);
+        }
+
+        static global::MagicOnion.Client.ResponseContext _LeChenVerify(global::MagicOnion.Client.RequestContext __context)
+        {
+            return CreateResponseContext<global::MagicOnion.DynamicArgumentTuple<string, string, string>, bool>(__context, LeChenVerifyMethod);
+        }
+
+        public global::MagicOnion.UnaryResult<bool> LeChenVerify(string userId, string timestamp, string sign)
+        {
+            return base.InvokeAsync<global::MagicOnion.DynamicArgumentTuple<string, string, string>, bool>("IGatewayService/LeChenVerify", new DynamicArgumentTuple<string, string, string>(userId, timestamp, sign), LeChenVerifyDelegate);
+        }
+
+        static global::MagicOnion.Client.ResponseContext _HeartBeat(global::MagicOnion.Client.RequestContext __context)
+        {
+            return CreateResponseContext<bool>(__context, HeartBeatMethod);
+        }
+
+        public global::MagicOnion.UnaryResult<bool> HeartBeat()
+        {
+            return base.InvokeAsync<MessagePack.Nil, bool>("IGatewayService/HeartBeat", MessagePack.Nil.Default, HeartBeatDelegate);
         }
 
         static global::MagicOnion.Client.ResponseContext _GetVersion(global::MagicOnion.Client.RequestContext __context)

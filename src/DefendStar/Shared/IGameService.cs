@@ -2,7 +2,6 @@ using MagicOnion;
 using MagicOnion.Client;
 using MessagePack;
 using System.Collections.Generic;
-using UnityEngine;
 
 namespace DefendStar.Shared
 {

@@ -13,7 +13,7 @@ namespace MessagePack.Formatters.DefendStar.Shared
     /// Encodes PayTimeLimitBundleResponse as a map keyed by property name rather than by position,
     /// so the two sides match fields by key and field order on the wire does not matter.
     /// </summary>
-    public sealed class PayTimeLimitBundleResponseFormatter : global::MessagePack.IMessagePackFormatter<global::DefendStar.Shared.PayTimeLimitBundleResponse>
+    public sealed class PayTimeLimitBundleResponseFormatter : global::MessagePack.Formatters.IMessagePackFormatter<global::DefendStar.Shared.PayTimeLimitBundleResponse>
     {
         /// <summary>
         /// Maps each key name to the case number used in Deserialize. The numbers must stay in step
@@ -181,7 +181,7 @@ namespace MessagePack.Formatters.DefendStar.Shared
     /// only be appended at the end. Inserting or reordering fields shifts every later value and
     /// makes peers read the wrong field.
     /// </summary>
-    public sealed class PlayerFormatter : global::MessagePack.IMessagePackFormatter<global::DefendStar.Shared.Player>
+    public sealed class PlayerFormatter : global::MessagePack.Formatters.IMessagePackFormatter<global::DefendStar.Shared.Player>
     {
 
         public void Serialize(ref global::MessagePack.MessagePackWriter writer, global::DefendStar.Shared.Player value, global::MessagePack.MessagePackSerializerOptions options)
@@ -290,7 +290,7 @@ namespace MessagePack.Formatters.DefendStar.Shared
     /// <summary>
     /// Encodes PlayerData as a 19-element positional array. Append new fields after index 18 only.
     /// </summary>
-    public sealed class PlayerDataFormatter : global::MessagePack.IMessagePackFormatter<global::DefendStar.Shared.PlayerData>
+    public sealed class PlayerDataFormatter : global::MessagePack.Formatters.IMessagePackFormatter<global::DefendStar.Shared.PlayerData>
     {
 
         public void Serialize(ref global::MessagePack.MessagePackWriter writer, global::DefendStar.Shared.PlayerData value, global::MessagePack.MessagePackSerializerOptions options)
@@ -458,7 +458,7 @@ namespace MessagePack.Formatters.DefendStar.Shared
     /// two layouts disagree, so a Player payload cannot be read as PlayerOld, or the other way
     /// round, without fields shifting.
     /// </summary>
-    public sealed class PlayerOldFormatter : global::MessagePack.IMessagePackFormatter<global::DefendStar.Shared.PlayerOld>
+    public sealed class PlayerOldFormatter : global::MessagePack.Formatters.IMessagePackFormatter<global::DefendStar.Shared.PlayerOld>
     {
 
         public void Serialize(ref global::MessagePack.MessagePackWriter writer, global::DefendStar.Shared.PlayerOld value, global::MessagePack.MessagePackSerializerOptions options)
@@ -570,7 +570,7 @@ namespace MessagePack.Formatters.DefendStar.Shared
     /// seven significant digits. For example 12345.678 comes back as 12345.678 but 123456.789 comes
     /// back as 123456.79.
     /// </summary>
-    public sealed class PriceModelFormatter : global::MessagePack.IMessagePackFormatter<global::DefendStar.Shared.PriceModel>
+    public sealed class PriceModelFormatter : global::MessagePack.Formatters.IMessagePackFormatter<global::DefendStar.Shared.PriceModel>
     {
 
         public void Serialize(ref global::MessagePack.MessagePackWriter writer, global::DefendStar.Shared.PriceModel value, global::MessagePack.MessagePackSerializerOptions options)
@@ -631,7 +631,7 @@ namespace MessagePack.Formatters.DefendStar.Shared
     /// Encodes Product as a nine-element positional array. All prices and counts here are int,
     /// unlike PriceModel, which uses float.
     /// </summary>
-    public sealed class ProductFormatter : global::MessagePack.IMessagePackFormatter<global::DefendStar.Shared.Product>
+    public sealed class ProductFormatter : global::MessagePack.Formatters.IMessagePackFormatter<global::DefendStar.Shared.Product>
     {
 
         public void Serialize(ref global::MessagePack.MessagePackWriter writer, global::DefendStar.Shared.Product value, global::MessagePack.MessagePackSerializerOptions options)
@@ -730,7 +730,7 @@ namespace MessagePack.Formatters.DefendStar.Shared
     /// Encodes ProductResponse as a two-element array, Result first and then Diamond as a 64-bit
     /// value.
     /// </summary>
-    public sealed class ProductResponseFormatter : global::MessagePack.IMessagePackFormatter<global::DefendStar.Shared.ProductResponse>
+    public sealed class ProductResponseFormatter : global::MessagePack.Formatters.IMessagePackFormatter<global::DefendStar.Shared.ProductResponse>
     {
 
         public void Serialize(ref global::MessagePack.MessagePackWriter writer, global::DefendStar.Shared.ProductResponse value, global::MessagePack.MessagePackSerializerOptions options)
@@ -785,7 +785,7 @@ namespace MessagePack.Formatters.DefendStar.Shared
     /// Encodes PurchaseHistory as a four-element positional array. Index is a 64-bit value and
     /// Books is a list of ints.
     /// </summary>
-    public sealed class PurchaseHistoryFormatter : global::MessagePack.IMessagePackFormatter<global::DefendStar.Shared.PurchaseHistory>
+    public sealed class PurchaseHistoryFormatter : global::MessagePack.Formatters.IMessagePackFormatter<global::DefendStar.Shared.PurchaseHistory>
     {
 
         public void Serialize(ref global::MessagePack.MessagePackWriter writer, global::DefendStar.Shared.PurchaseHistory value, global::MessagePack.MessagePackSerializerOptions options)
@@ -853,7 +853,7 @@ namespace MessagePack.Formatters.DefendStar.Shared
     /// Encodes RechargeResponse as a six-element positional array. Coin is an int here but a long
     /// in PayTimeLimitBundleResponse, so the same name does not mean the same wire range.
     /// </summary>
-    public sealed class RechargeResponseFormatter : global::MessagePack.IMessagePackFormatter<global::DefendStar.Shared.RechargeResponse>
+    public sealed class RechargeResponseFormatter : global::MessagePack.Formatters.IMessagePackFormatter<global::DefendStar.Shared.RechargeResponse>
     {
 
         public void Serialize(ref global::MessagePack.MessagePackWriter writer, global::DefendStar.Shared.RechargeResponse value, global::MessagePack.MessagePackSerializerOptions options)
@@ -934,7 +934,7 @@ namespace MessagePack.Formatters.DefendStar.Shared
     /// Encodes RewardResponse with slot 0 kept as nil. Its three fields sit at indexes 1 to 3, so
     /// the positions match a layout that has a value in slot 0.
     /// </summary>
-    public sealed class RewardResponseFormatter : global::MessagePack.IMessagePackFormatter<global::DefendStar.Shared.RewardResponse>
+    public sealed class RewardResponseFormatter : global::MessagePack.Formatters.IMessagePackFormatter<global::DefendStar.Shared.RewardResponse>
     {
 
         public void Serialize(ref global::MessagePack.MessagePackWriter writer, global::DefendStar.Shared.RewardResponse value, global::MessagePack.MessagePackSerializerOptions options)
