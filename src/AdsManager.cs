@@ -46,9 +46,9 @@ public class AdsManager : MonoBehaviour
         if (DF.AdsType == AdDirectEnum.最终界面批发)
         {
             LoadRewardAd();
-            if (GuiKitShopPanel.instance != null)
+            if (NewShopPanel.Instance != null)
             {
-                GuiKitShopPanel.instance.RefuseStarPanel();
+                NewShopPanel.Instance.RefuseStarPanel();
                 return;
             }
         }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using DefendStar.Shared;
 using DG.Tweening;
-using GameVuePro;
 using ZendaNix;
 using TMPro;
 using UnityEngine;
@@ -58,7 +57,7 @@ public class AdsSkillBookActivityPanel : MonoBehaviour
 
         watchAds.onClick.AddListener(delegate () {
             UIManager.Instance.OpenUICloseOthers(EnumUIType.ChangeUiShopPanel);
-            GuiKitShopPanel.instance.CheckScrollrectPosition(3);
+            NewShopPanel.Instance.CheckTog(ShopType.积分部);
         });
 
         UpdateInfo();

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using LORRADEX;
-using MiviFen;
 using UnityEngine;
 
 /// <summary>

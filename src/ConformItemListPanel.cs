@@ -79,13 +79,13 @@ public class ConformItemListPanel : MonoBehaviour {
 			switch(info.CurrencyType)
 			{
 				case BundleCurrencyType.Coin :
-					GuiKitShopPanel.instance.PayGift(info.Id);
+					NewShopPanel.Instance.PayGift(info.Id);
 				break;
 				case BundleCurrencyType.Diamond :
-					GuiKitShopPanel.instance.PayGift(info.Id);
+					NewShopPanel.Instance.PayGift(info.Id);
 				break;
 				case BundleCurrencyType.Voucher :
-					GuiKitShopPanel.instance.PayGift(info.Id);
+					NewShopPanel.Instance.PayGift(info.Id);
 				break;
 				case BundleCurrencyType.Charge :
 					// Charged bundles go through an order request with a fixed code instead of

@@ -96,11 +96,15 @@ public class DF // 留头的那个DF是放最多的变量的；
 
     public static List<int> SignStage = new List<int>(); //签到阶段奖励记录
 
-    public static PlayerData playerData; //自己JJC数据
+    public static LORRADEX.PlayerData playerData; //自己JJC数据
 
-    public static PlayerData enemyData; //对方JJC数据
+    public static LORRADEX.PlayerData enemyData; //对方JJC数据
 
     public static double totalTime; //战斗剩余时间
+
+    public static bool 摄像机是否处于怪物视角; //摄像机跟随小兵
+
+    public static int 摄像机处于几号怪物 = -1; //-1 没有小兵拿着摄像机
 
     public static int curNP;
 

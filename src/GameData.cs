@@ -1,19 +1,14 @@
 using System.Collections.Generic;
-using App.RequestAndUpdate;
 using UnityEngine;
 using LORRADEX;
 using DefendStar.Shared;
 using MessagePack;
 using MessagePack.Resolvers;
-using TFramework;
 using Random = UnityEngine.Random;
 using Utils = ZendaNix.Utils;
 using System;
 using System.Linq;
 using LitJson;
-using Pathfinding;
-using UnityEngine.SocialPlatforms;
-using UnityEngine.Rendering;
 using UnityEngine.UI;
 
 //存金币数等非一次性数据
@@ -438,7 +433,7 @@ public static class GameData
 
 
         //旧的范围加成逻辑        //范围优化
-    public static float RGAddNum_old(int cTrId, PlayerData cPlayData)
+    public static float RGAddNum_old(int cTrId, LORRADEX.PlayerData cPlayData)
     {
         // This version reads the spot count from PlayerData. RGAddNum below takes the count as a
         // parameter so that scaled or inflated counts can be passed in.
@@ -1196,7 +1191,7 @@ public static class GameData
                                       towerEntity.PeachHeart));
         }
 
-        public static DefaultPlayerData LoadingPDtByTCP(PlayerData cPlayData, float c封号延迟 = 10)
+        public static DefaultPlayerData LoadingPDtByTCP(LORRADEX.PlayerData cPlayData, float c封号延迟 = 10)
         {
             // Rebuilds all four towers' current stats from saved data and runs the shadow-copy
             // checks along the way. Each check calls FreezeAC with the given delay, and the
@@ -2246,6 +2241,41 @@ public static class GameData
                 {
                     cScrEy.开启眩晕();
                 }
+            }
+        }
+        /// <summary>
+        /// The same buffs for the CC enemy, which keeps them in its own fields.
+        /// </summary>
+        public static void 挂载各种技能buff给小兵(int cTrId, ScrEnemy_1CC cScrEy)
+        {
+            if (cTrId < 0 || cTrId >= 10)
+            {
+                return;
+            }
+            List<int> sklist = DF.pDt.Sklist[cTrId];
+            if (Utils.YFHaveSkId(17101, sklist))
+            {
+                int[] ls1 = Utils.含有某技能低中高分别个数(17101, sklist);
+                for (int i = 0; i < ls1.Length; i++)
+                {
+                    for (int k = 0; k < ls1[i]; k++) cScrEy.中毒层数组.Add(i + 1 + cTrId * 10);
+                }
+            }
+            if (!cScrEy.是否被寒冰过 && Utils.YFHaveSkId(12021, sklist))
+            {
+                cScrEy.是否被寒冰过 = true;
+                cScrEy.MoveSP *= Utils.GetBlByLv(Utils.GetSkLv(12021, sklist), 0.8771f, 0.6888f, 0.43211f);
+            }
+            if (!cScrEy.是否被冰心过 && Utils.YFHaveSkId(12041, sklist))
+            {
+                cScrEy.是否被冰心过 = true;
+                cScrEy.AtkSP *= Utils.GetBlByLv(Utils.GetSkLv(12041, sklist), 0.8771f, 0.7888f, 0.63211f);
+                cScrEy.GetAtkCD(cScrEy.AtkSP);
+            }
+            if (Utils.YFHaveSkId(12061, sklist) && cScrEy.上次眩晕时间 + 3f < Time.time &&
+                Utils.GetBlByLv(Utils.GetSkLv(12061, sklist), 0.0513211f, 0.111333f, 0.1565433f) >= Utils.GetR(0.0f, 1.0f))
+            {
+                cScrEy.开启眩晕();
             }
         }
 		public static void 挂载各种技能buff给小兵_Xhq(List<int> _SkIds,XHQEnemy cScrEy)

@@ -5,7 +5,6 @@ using LORRADEX;
 using DefendStar.Shared;
 using MagicOnion;
 using ZendaNix;
-using UI.Manger.UIType;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
@@ -513,9 +512,9 @@ public class GameManager : MonoBehaviour
        DF.SignData = result.ViewDays;
        DF.adsNum = result.Views;
        
-        if (GuiKitShopPanel.instance != null)
+        if (NewShopPanel.Instance != null)
         {
-            GuiKitShopPanel.instance.UpdateRich();
+            NewShopPanel.Instance.UpdateRich();
         }
 
         InitStarPanel();
@@ -1711,9 +1710,9 @@ public class GameManager : MonoBehaviour
                 ShowHUD("兑换成功");
                 DF.playerData.Diamond = serverResult.MagicStone;
                 DF.playerData.DataGold = serverResult.Coin;
-                if (GuiKitShopPanel.instance != null)
+                if (NewShopPanel.Instance != null)
                 {
-                    GuiKitShopPanel.instance.UpdateRich();
+                    NewShopPanel.Instance.UpdateRich();
                     Instance.InitStarPanel();
                 }
                 break;
@@ -2154,9 +2153,9 @@ public class GameManager : MonoBehaviour
                     if (newBundleData != null)
                     {
                         CheckLBResult(newBundleData);
-                        if (GuiKitShopPanel.instance!=null)
+                        if (NewShopPanel.Instance!=null)
                         {
-                            GuiKitShopPanel.instance.UpdateStartPanelInfo(newBundleData);
+                            NewShopPanel.Instance.UpdateStartPanelInfo(newBundleData);
                         }
                     }
                     break;
@@ -2167,9 +2166,9 @@ public class GameManager : MonoBehaviour
                     if (monthlyCard != null)
                     {
                         CheckMonthCardResult(monthlyCard);
-                        if (GuiKitShopPanel.instance!=null)
+                        if (NewShopPanel.Instance!=null)
                         {
-                            GuiKitShopPanel.instance.UpdateMonthCardData(monthlyCard);
+                            NewShopPanel.Instance.UpdateMonthCardData(monthlyCard);
                         }
                     }
                     break;
@@ -2210,10 +2209,10 @@ public class GameManager : MonoBehaviour
                         Debug.Log(" 1  DF.scAward : " + DF.scAward);
                         DF.scAward = rechargeResult.ChargeState;
                         Debug.Log(" 2  DF.scAward : " + DF.scAward);
-                        if (GuiKitShopPanel.instance != null)
+                        if (NewShopPanel.Instance != null)
                         {
-                            GuiKitShopPanel.instance.UpdateRich();
-                            GuiKitShopPanel.instance.UpdateGem();
+                            NewShopPanel.Instance.UpdateRich();
+                            NewShopPanel.Instance.UpdateMoshiNumText();
                             Instance.InitStarPanel();
                         }
                     }
@@ -2247,9 +2246,9 @@ public class GameManager : MonoBehaviour
         if (serverResult != null)
         {
             DF.monthCardData = serverResult;
-            if (GuiKitShopPanel.instance!=null)
+            if (NewShopPanel.Instance!=null)
             {
-                GuiKitShopPanel.instance.UpdateMonthCardData(serverResult);
+                NewShopPanel.Instance.UpdateMonthCardData(serverResult);
             }
         }
       
@@ -2265,9 +2264,9 @@ public class GameManager : MonoBehaviour
         if (serverResult!=null)
         {
             DF.starData = serverResult;
-            if (GuiKitShopPanel.instance!=null)
+            if (NewShopPanel.Instance!=null)
             {
-                GuiKitShopPanel.instance.UpdateStartPanelInfo(serverResult);
+                NewShopPanel.Instance.UpdateStartPanelInfo(serverResult);
             }
         }
     }
@@ -2496,9 +2495,9 @@ public class GameManager : MonoBehaviour
                 break;
         }
         
-        if (GuiKitShopPanel.instance!=null)
+        if (NewShopPanel.Instance!=null)
         {
-            GuiKitShopPanel.instance.UpdateRich();
+            NewShopPanel.Instance.UpdateRich();
         }
 
         ScrUIRightPanle.Instance.刷新塔的各项属性();
@@ -2978,7 +2977,7 @@ public class GameManager : MonoBehaviour
     /// <param name="getCoin"></param>
     /// <param name="getDiamond"></param>
     /// <param name="iteams"></param>
-    public void AwardIteam(int type, long getCoin, long getDiamond, List<int> iteams, bool isHasAdsBtn)
+    public void AwardIteam(int type, long getCoin, long getDiamond, List<int> iteams, bool isHasAdsBtn = false)
     {
         awardIteampanel.gameObject.SetActive(true);
 
@@ -3056,7 +3055,7 @@ public class GameManager : MonoBehaviour
     /// <param name="getDiamond"></param>
     /// <param name="iteams"></param>
     /// <param name="isHasAdsBtn"></param>
-    public void AwardIteam(int type, long getCoin, long getDiamond, Dictionary<int,int> iteams, bool isHasAdsBtn)
+    public void AwardIteam(int type, long getCoin, long getDiamond, Dictionary<int,int> iteams, bool isHasAdsBtn = false)
     {
         awardIteampanel.gameObject.SetActive(true);
         
@@ -4323,7 +4322,7 @@ public class GameManager : MonoBehaviour
             /// </summary>
             /// <param name="playerData"></param>
             /// <param name="skillid"></param>
-            public void IsUpdateTalent(PlayerData playerData, int skillid)
+            public void IsUpdateTalent(LORRADEX.PlayerData playerData, int skillid)
             {
                 // With non-null data this only rebuilds the data. With null it gives the item
                 // back, adding one to the bag.
@@ -4499,9 +4498,9 @@ public class GameManager : MonoBehaviour
                     
                     DF.DHQCoast = info.AllCostVoucher;
 
-                    if (GuiKitShopPanel.instance!=null)
+                    if (NewShopPanel.Instance!=null)
                     {
-                        GuiKitShopPanel.instance.UpdateRich();
+                        NewShopPanel.Instance.UpdateRich();
                     }
 
                     Instance.InitStarPanel();
@@ -4540,9 +4539,9 @@ public class GameManager : MonoBehaviour
                                 break;
                         }
 
-                    if (GuiKitShopPanel.instance!=null)
+                    if (NewShopPanel.Instance!=null)
                     {
-                        GuiKitShopPanel.instance.UpdateRich();
+                        NewShopPanel.Instance.UpdateRich();
                     }
 
                     Instance.InitStarPanel();

@@ -2,8 +2,6 @@ using UnityEngine;
 using LORRADEX;
 using UnityEngine.UI;
 
-using Cysharp.Threading.Tasks;
-using Core;
 using DefendStar.Shared;
 
 /// <summary>

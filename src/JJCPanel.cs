@@ -5,10 +5,8 @@ using System.Collections.Generic;
 using System.Linq;
 
 using UnityEngine.UI;
-using Cysharp.Threading.Tasks;
 using UnityEngine.SceneManagement;
 using TMPro;
-using Core;
 using DefendStar.Shared;
 using UnityEngine.Events;
 

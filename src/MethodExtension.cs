@@ -27,4 +27,12 @@ public static class MethodExtension
 		}
 		return val;
 	}
+
+	// ZendaNix.Utils.GetR and GetYFbyBl in extension form (1.GetR(4), 0.3f.GetYFbyBl()); they stay plain
+	// statics there because ScrEy calls them by simple name through `using static`.
+	public static int GetR(this int min, int max) { return ZendaNix.Utils.GetR(min, max); }
+
+	public static float GetR(this float min, float max) { return ZendaNix.Utils.GetR(min, max); }
+
+	public static bool GetYFbyBl(this float cfloat) { return ZendaNix.Utils.GetYFbyBl(cfloat); }
 }

@@ -1,9 +1,7 @@
 using LitJson;
 using System;
 using UnityEngine;
-using MsgPackage;
 using MongoDB.Bson;
-using DataMapper.Schema;
 
 [Serializable]
 public class NetInfo

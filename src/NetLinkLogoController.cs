@@ -1,5 +1,4 @@
 using UnityEngine;
-using MsgPackage;
 using System;
 using UnityEngine.UI;
 

@@ -238,6 +238,16 @@ public class NewMainPanel : MonoBehaviour
     public Text ludashi_Title_Image;
 
     /// <summary>
+    /// Quit button of the dungeon, hidden when a wave ends.
+    /// </summary>
+    public Button quiteBtn;
+
+    /// <summary>
+    /// Enemy avatar group, shown while the camera follows an enemy.
+    /// </summary>
+    public GameObject 小兵头像Group;
+
+    /// <summary>
     /// Boss time limit display text in boss phase.
     /// </summary>
     public Text BossTime_Title_Image;

@@ -84,6 +84,15 @@ public class NewShopPanel : MonoBehaviour
     public Text DHQNumText;
     public Text MoshiNumText;
 
+    // Top-up tiers read by PaySample by index: the price and the magic stones it buys (DF's shop lists).
+    public List<float> 价格 = DF.language == 0 ? DF.Price_Shop_Chinese : DF.Price_Shop_English;
+    public List<int> 魔石数量 = DF.Pay_Shop;
+
+    public void UpdateRich()
+    {
+        UpdateMoshiNumText();
+        UpdateDHQNum();
+    }
     
 
     #endregion

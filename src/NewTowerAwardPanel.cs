@@ -1,6 +1,5 @@
 using System.Linq;
 using DefendStar.Shared;
-using TowerDefense.Logo.Mono;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -45,7 +44,7 @@ public class NewTowerAwardPanel : MonoBehaviour
     {
     }
 
-    public void UpdateInfo(TowerEntity data,bool result)
+    public void UpdateInfo(TowerEntity data,bool result = false)
     {
         switch (data.TowerType)
         {

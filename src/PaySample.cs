@@ -14,11 +14,11 @@ public class PaySample : MonoBehaviour
             // be valid for both shop arrays.
             if (DF.scAward == DefendStar.Shared.ChargeState.NoCharge)
             {
-                GameManager.Instance.OpenMessageBox("确认充值" + GuiKitShopPanel.instance.价格[index] + "你将获得" + GuiKitShopPanel.instance.魔石数量[index]*2+ " 魔石", "充值", Code);
+                GameManager.Instance.OpenMessageBox("确认充值" + NewShopPanel.Instance.价格[index] + "你将获得" + NewShopPanel.Instance.魔石数量[index]*2+ " 魔石", "充值", Code);
             }
             else
             {
-                GameManager.Instance.OpenMessageBox("确认充值" + GuiKitShopPanel.instance.价格[index] + "你将获得" + GuiKitShopPanel.instance.魔石数量[index] + " 魔石", "充值", Code);
+                GameManager.Instance.OpenMessageBox("确认充值" + NewShopPanel.Instance.价格[index] + "你将获得" + NewShopPanel.Instance.魔石数量[index] + " 魔石", "充值", Code);
             }
           
     

@@ -451,7 +451,7 @@ public class ScrEnemyManageCC : MonoBehaviour
         }
     }
 
-    public void OnBossOver(BossEndResponse info)
+    public void OnBossOver(DefendStar.Shared.BossEndResponse info)
     {
         UIManageCC.Instance.onBoss时间CD间隔 = 0.1f;
 

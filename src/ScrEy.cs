@@ -810,7 +810,7 @@ public class ScrEy : MonoBehaviour
     public void SetHp(int cTrId, int ls_类型 = 1, int ls_特殊伤害值 = 0, float ls_伤害比例 = 1, int c伤害次数 = 1)
     {
         float ls_目前受到的伤害;
-        if (cTrId >= 0 && cTrId <= 3) { ls_目前受到的伤害 = DF.pDt.DataTrAtt[cTrId]; }
+        if (cTrId >= 0 && cTrId <= 3) { ls_目前受到的伤害 = (float)DF.pDt.DataTrAtt[cTrId]; }
         else { ls_目前受到的伤害 = 99999999; }
         if (cTrId >= 0 && cTrId <= 3)
         {
@@ -822,8 +822,8 @@ public class ScrEy : MonoBehaviour
             }
         }
 
-        if (ls_类型 == 1) { ls_目前受到的伤害 = (int)ZendaNix.GameData.计算伤害加持BySk(cTrId, (ls_目前受到的伤害), (int)EyAb.HpMax); }
-        else { ls_目前受到的伤害 = (int)ZendaNix.GameData.计算伤害加持BySk(cTrId, ls_特殊伤害值, (int)EyAb.HpMax); }
+        if (ls_类型 == 1) { ls_目前受到的伤害 = (int)GameData.计算伤害加持BySk(cTrId, (ls_目前受到的伤害), (int)EyAb.HpMax); }
+        else { ls_目前受到的伤害 = (int)GameData.计算伤害加持BySk(cTrId, ls_特殊伤害值, (int)EyAb.HpMax); }
 
         if (cTrId >= 0 && cTrId <= 3)
         {
@@ -857,9 +857,9 @@ public class ScrEy : MonoBehaviour
         {
             if (ls_类型 == 1)
             {
-                ZendaNix.GameData.返回给释放者的效果BySk(cTrId, ls_实际伤害);
+                GameData.返回给释放者的效果BySk(cTrId, ls_实际伤害);
             }
-            ZendaNix.GameData.挂载各种技能buff给小兵(cTrId, this);
+            GameData.挂载各种技能buff给小兵(cTrId, this);
         }
         if (DF.Eff_伤害文字_阀)
         {

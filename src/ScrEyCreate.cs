@@ -308,7 +308,7 @@ public class ScrEyCreate : MonoBehaviour
 		}
 		else
 		{
-			ScrEy ulQuantity_enemy = ScrPoolManger.instance.OutPool(c兵种名称, isObj: true).GetComponent<ScrEy>();
+			ScrEy ulQuantity_enemy = ScrPoolManger.instance.OutPool(c兵种名称, true).GetComponent<ScrEy>();
 			// Local position is set while the object is still under its pooled parent. SetParent
 			// keeps the world position by default, so the pose carries over into the minion node.
 			ulQuantity_enemy.transform.localPosition = new Vector3(attributeEy.SpotV2.x, 0f, attributeEy.SpotV2.z);

@@ -16,8 +16,8 @@ public class ScrPaoWuXian_TY : MonoBehaviour {
     float time;
     private bool 有效阀 = true;
     
-    private ScrTr Tr;
-    private ScrEy Ey;
+    private Transform Tr, Tr箭; // the tower and the point its arrows leave from
+    private Transform Ey; // the enemy's ZhongXin
     private Vector3 ls_记录上一次transfrom位置;
     private bool 已经隐藏阀;
     float Speed;
@@ -31,7 +31,7 @@ public class ScrPaoWuXian_TY : MonoBehaviour {
        time += Time.deltaTime * Speed;
 
        if (Speed > 0) {
-           Bezier ls = GetBezierPoint(time, Tr.eff_jian_res_.transform.position, (Ey.ZhongXin_.position + 弓箭偏移 - Tr.transform.position) / 2 + new Vector3(0, 高度, 0), Ey.ZhongXin_.position + 弓箭偏移);
+           Bezier ls = GetBezierPoint(time, Tr箭.position, (Ey.position + 弓箭偏移 - Tr.position) / 2 + new Vector3(0, 高度, 0), Ey.position + 弓箭偏移);
            transform.position = ls.vector3;
            transform.LookAt(ls_记录上一次transfrom位置);
            ls_记录上一次transfrom位置 = transform.position;
@@ -71,6 +71,11 @@ public class ScrPaoWuXian_TY : MonoBehaviour {
             ls_Ey.SetHp(2, 1, 0, 伤害比例_连环 * (高度 / 3),1);
             ScrPoolManger.instance.JoinPool(gameObject);
         }
+        var ls_EyCC = c.GetComponent<ScrEnemy_1CC>();
+        if (ls_EyCC != null) {
+            ls_EyCC.SetHp(2, 1, 0, 伤害比例_连环 * (高度 / 3),1);
+            ScrPoolManger.instance.JoinPool(gameObject);
+        }
     }
 
         public Bezier GetBezierPoint(float t, Vector3 start, Vector3 center ,Vector3 end) {
@@ -95,12 +100,21 @@ public class ScrPaoWuXian_TY : MonoBehaviour {
             return Vector3.Angle(2 * ((1 - t) * (center - start) + t * (end - center)), Vector3.up);
         }
 
+        public void SetJian所有属性_新建(ScrTowerCC cTr ,ScrEnemy_1CC cEy,float c伤害比例_连环,float c高度) {
+            SetJian所有属性_新建(cTr.transform, cTr.eff_jian_res_.transform, cEy.ZhongXin, c伤害比例_连环, c高度);
+        }
+
         public void SetJian所有属性_新建(ScrTr cTr ,ScrEy cEy,float c伤害比例_连环,float c高度) {
+            SetJian所有属性_新建(cTr.transform, cTr.eff_jian_res_, cEy.ZhongXin_, c伤害比例_连环, c高度);
+        }
+
+        private void SetJian所有属性_新建(Transform cTr, Transform cTr箭, Transform cEy, float c伤害比例_连环, float c高度) {
             已经隐藏阀 = false;
             有效阀 = true;
             time = 0;
             Speed = 2 * ZendaNix.Utils.GetR(0.7f,1.3f);
             Tr = cTr;
+            Tr箭 = cTr箭;
             Ey = cEy;
             伤害比例_连环 = c伤害比例_连环;
             高度 = c高度 * ZendaNix.Utils.GetR(0.6f, 1.4f);

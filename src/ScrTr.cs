@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using DOTA;
 using QFX.MFX;
 using ZendaNix;
 using UnityEngine;

@@ -326,7 +326,7 @@ public class ScrTrManageCC : MonoBehaviour
                 DF.NetBugNum++;
                 break;
             case 0:
-                GameManager.Instance.GetPlayerData(info.Player);
+                GameManager.Instance.GetPlayerData(info);
                 break;
             case 2:
                 GameManager.Instance.ShowHUD(TextDataManger.Instance.LocalLanguageDesc(378) +
@@ -350,7 +350,7 @@ public class ScrTrManageCC : MonoBehaviour
                 break;
             case 6:
                 Debug.Log("++++++++++++超超特殊界面");
-                GameManager.Instance.GetPlayerData(info.Player);
+                GameManager.Instance.GetPlayerData(info);
                 UIManageCC.Instance.SpecalGameOver();
                 break;
         }
@@ -359,7 +359,7 @@ public class ScrTrManageCC : MonoBehaviour
         UIManageCC.Instance.游戏重开按钮.enabled = true;
     }
 
-    public void UpdateResurrectionCount(ClearResponse result)
+    public void UpdateResurrectionCount(DefendStar.Shared.ClearResponse result)
     {
         // A count of 0 or less removes the revive item from the bag entirely.
         if (result.ResurrectionCount > 0)

@@ -4,15 +4,9 @@ using UnityEngine;
 using UnityEngine.UI;
 using ZendaNix;
 using DG.Tweening;
-using NETWORKING;
-using DefendStar.Functional;
 using DefendStar.Shared;
 using UnityEngine.EventSystems;
 using LORRADEX;
-using ARPG;
-using TestProject.Towers;
-using DG.Tweening.Core;
-using DG.Tweening.Plugins.Options;
 
 public class ScrUIRightPanle : MonoBehaviour
 {
@@ -652,6 +646,15 @@ public class ScrUIRightPanle : MonoBehaviour
     {
         HpPoint_Text.text = "" + (int)cValue;
  
+    }
+
+    /// <summary>
+    /// 设置 某个塔的当前生命值UI: the tower's bar 血条_Cur is scaled along x to cValue (HpCur / HpMax).
+    /// </summary>
+    public void Set某个塔的HPCurUI(int cTrID, double cValue)
+    {
+        Transform bar = ScrTrManageCC.Instance.Tr_z[cTrID].血条_Cur;
+        bar.localScale = new Vector3((float)cValue, bar.localScale.y, bar.localScale.z);
     }
 
     /// <summary>

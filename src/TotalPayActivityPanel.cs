@@ -5,7 +5,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Events;
 using DG.Tweening;
-using cfg;
 public class TotalPayActivityPanel : MonoBehaviour
 {
     public Button backBtn;

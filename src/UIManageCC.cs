@@ -6,7 +6,6 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
-using SocketGameProtocol;
 using LORRADEX;
 using ZendaNix;
 
@@ -96,6 +95,13 @@ public class UIManageCC : MonoBehaviour
         AudioManager.Instance.PlayAudioEffect("音效_胜利", 2.05f);
         UIManager.Instance.OpenUI(EnumUIType.layerPanel);
         LayerUpPanel.instance.UpdatePanelInfo(0L, 0L, new Dictionary<int, int>(), true);
+    }
+
+    //飙血 in the form the CC scripts call it, without a key: creatAtBase marks a heal text (shown with
+    //the heal prefab), the others are damage numbers.
+    public void 飙血ShowFloatingText(Vector3 cPosition, string cText, Color color, float cSize = 1f, bool creatAtBase = false)
+    {
+        飙血ShowFloatingText(cPosition, cText, creatAtBase ? "加血" : "打怪掉血", color, cSize, creatAtBase ? 2 : 1);
     }
 
     //飙血伤害数字
@@ -336,7 +342,7 @@ public class UIManageCC : MonoBehaviour
 
         // The remaining enemies are killed before the tower damage and kill records are reset, so
         // their deaths are not counted in the boss stage.
-        ScrEyM.Ins.使场上所有敌人自杀();
+        ScrEyM.Ins.使场上所有敌人自杀(-1);
         yield return new WaitForSeconds(1);
         //以下清空当前塔的伤害记录：
         for (int yy = 0; yy < 4; yy++)

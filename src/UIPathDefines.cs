@@ -1,4 +1,3 @@
-using UnityEngine.Assertions;
 
 /// <summary>
 /// Maps each panel type to a prefab path and a script type; a type that is not listed gets an empty

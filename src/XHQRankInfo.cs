@@ -5,10 +5,8 @@ using Grpc.Core;
 using MagicOnion;
 using MagicOnion.Client;
 using MongoDB.Bson.Serialization.Conventions;
-using Streamin;
 using ZendaNix;
 using UnityEngine;
-using UnityEngine.Scripting;
 using UnityEngine.UI;
 /// <summary>
 /// One ranking row: the player name, the coin total, the player count, the avatar id and the kill

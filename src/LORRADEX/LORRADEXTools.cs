@@ -1695,7 +1695,7 @@ public static class LORRADEXTools
 		{
 			return;
 		}
-		IteamData[] allData = GameData.iteamDataManager.GetAllData();
+		List<IteamData> allData = GameData.iteamDataManager.GetAllData();
 		foreach (IteamData iteamData in allData)
 		{
 			if (iteamData.PropID != 0)

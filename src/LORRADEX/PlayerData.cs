@@ -24,6 +24,9 @@ public class PlayerData
     //通关最大轮数
     public int DataBoMaxNum;
 
+    //当前轮数, the layer being played
+    public int DataBoNum => layer;
+
     public int DataBoNum_yg;
 
     public long DataGold;

@@ -560,7 +560,7 @@ namespace ZendaNix
             }
             return id;
         }
-        static public int GetMinID(List<float> cshu)
+        static public int GetMinID(this List<float> cshu)
         {
             int id = 1;
             float i = 9999999;
@@ -1398,7 +1398,7 @@ namespace ZendaNix
         /// <param name="skillList"></param>
         /// <param name="ls系数"></param>
         /// <returns></returns>
-        static public float 某技能每个等级系数之合(int lsInt, List<int> skillList, float[] ls系数)
+        static public float 某技能每个等级系数之合(int lsInt, List<int> skillList, params float[] ls系数)
         {
             float[] ls_技能个数 = new float[] { 0, 0, 0 };
             for (int i = 0; i < 3; i++)
@@ -1424,7 +1424,7 @@ namespace ZendaNix
         /// <param name="skillList"></param>
         /// <param name="ls系数"></param>
         /// <returns></returns>
-        static public float 某技能每个等级_加持属性类型_系数之合(int lsInt, List<int> skillList, float[] ls系数)
+        static public float 某技能每个等级_加持属性类型_系数之合(int lsInt, List<int> skillList, params float[] ls系数)
         {
             float[] ls_技能个数 = new float[] { 0, 0, 0 };
             for (int i = 0; i < 3; i++)
@@ -1535,7 +1535,7 @@ namespace ZendaNix
         /// Level 3 uses index 2 and level 2 uses index 1; every other level, including 0 and
         /// negatives, uses index 0.
         /// </summary>
-        static public float GetBlByLv(int lv, float[] cBlBiao)
+        static public float GetBlByLv(int lv, params float[] cBlBiao)
         {
             if (lv == 3)
                 return cBlBiao[2];
@@ -1631,7 +1631,7 @@ namespace ZendaNix
             return str.Split(';').Select(Str2Int).ToList();
 
         }
-        static public int Str2Int(string str)
+        static public int Str2Int(this string str)
         {
             if (!string.IsNullOrEmpty(str))
             {
@@ -1644,7 +1644,7 @@ namespace ZendaNix
         /// 获取多个参数（分号分割）
         /// </summary>
         /// <returns>The string list.</returns>
-        static public int[] Str2IntList(string str)
+        static public int[] Str2IntList(this string str)
         {
             if (string.IsNullOrEmpty(str))
             {
@@ -1660,7 +1660,7 @@ namespace ZendaNix
         /// </summary>
         /// <returns>The dob.</returns>
         /// <param name="str">String.</param>
-        static public double Str2Dob(string str)
+        static public double Str2Dob(this string str)
         {
             if (!string.IsNullOrEmpty(str))
             {

@@ -1,0 +1,243 @@
+// Stands in for the game's server, which is not to be had here: a plain program with in-memory state
+// that serves IGatewayService, IGameService, IGmService and IGameHub over gRPC on 127.0.0.1 only.
+//   dotnet run --project stubs/GameServer -- PORT [VERSION]
+// PORT: the gRPC port (default 12345). VERSION: what GetVersion answers (else env GAMESERVER_VERSION,
+// else 1); the client compares it with its server entry's version. Notice.txt, which the client
+// downloads at start, is served over plain HTTP at http://127.0.0.1:PORT+1/Notice.txt with every
+// feature unlocked from floor 0. Tests host it in-process: new GameServer().Start(port) ... Stop().
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
+using System.Xml.Linq;
+using Grpc.Core;
+using MagicOnion;
+using MagicOnion.Server;
+
+namespace DefendStar.Server
+{
+    using DefendStar.Shared; // inside, so that the shared types win over any global type of the same name
+
+    public sealed class GameServer
+    {
+        public readonly Store Store;
+        Grpc.Core.Server grpc;
+        HttpListener http;
+        public int Port { get; private set; }
+
+        public GameServer(int version = 1) { Store = new Store { Version = version }; }
+
+        public void Start(int port)
+        {
+            grpc = new Grpc.Core.Server
+            {
+                Services =
+                {
+                    MagicOnionServer.BindService<IGatewayService>(new Gateway(Store)),
+                    MagicOnionServer.BindService<IGameService>(new GameService(Store)),
+                    MagicOnionServer.BindService<IGmService>(new GmService(Store)),
+                    MagicOnionServer.BindHub<IGameHub, IGameHubReceiver>(() => new GameHub(Store)),
+                },
+                Ports = { new ServerPort("127.0.0.1", port, ServerCredentials.Insecure) },
+            };
+            grpc.Start();
+            Port = grpc.Ports.Single().BoundPort;
+            http = new HttpListener();
+            http.Prefixes.Add($"http://127.0.0.1:{Port + 1}/");
+            http.Start();
+            _ = ServeNotice();
+        }
+
+        async Task ServeNotice()
+        {
+            while (true)
+            {
+                HttpListenerContext c;
+                try { c = await http.GetContextAsync(); } catch (Exception) { return; }
+                var found = c.Request.Url.AbsolutePath == "/Notice.txt";
+                var body = Encoding.UTF8.GetBytes(found ? Store.NoticeFile() : "");
+                c.Response.StatusCode = found ? 200 : 404;
+                c.Response.ContentType = "text/plain; charset=utf-8";
+                await c.Response.OutputStream.WriteAsync(body);
+                c.Response.Close();
+            }
+        }
+
+        public void Stop()
+        {
+            http?.Close();
+            grpc?.KillAsync().Wait();
+        }
+
+        public static void Main(string[] args)
+        {
+            var port = args.Length > 0 ? int.Parse(args[0]) : 12345;
+            var version = int.Parse(args.Length > 1 ? args[1] : Environment.GetEnvironmentVariable("GAMESERVER_VERSION") ?? "1");
+            var server = new GameServer(version);
+            server.Start(port);
+            Console.WriteLine($"Game server stand-in: gRPC 127.0.0.1:{server.Port}, http://127.0.0.1:{server.Port + 1}/Notice.txt, version {version}. Ctrl+C stops.");
+            var done = new ManualResetEventSlim();
+            Console.CancelKeyPress += (_, e) => { e.Cancel = true; done.Set(); };
+            done.Wait();
+            server.Stop();
+        }
+    }
+
+    /// <summary>What one account has beyond the Player record.</summary>
+    public sealed class Extra
+    {
+        public int LibraryTimes = 3, Views, ViewDays, MovieTicket;
+        public DateTime LastView;
+        public int[] AdViews = { 3, 3, 3 }; // green circle, LuMaster, library
+        public readonly List<PurchaseHistory> Library = new List<PurchaseHistory>();
+        public readonly List<int> CuteRewarded = new List<int>(), SignRewarded = new List<int>(), RechargeSteps = new List<int>();
+        public readonly List<OrderResponse> Orders = new List<OrderResponse>(); // created, never paid here
+        public readonly Dictionary<int, int> ProductLimit = new Dictionary<int, int>();
+    }
+
+    /// <summary>The server's whole state; every call locks it.</summary>
+    public sealed class Store
+    {
+        public int Version = 1;
+        public string Notice = "Local server";
+        public readonly DateTime Opened = DateTime.Now;
+        public readonly Dictionary<string, Player> Players = new Dictionary<string, Player>();
+        public readonly Dictionary<string, Extra> Extras = new Dictionary<string, Extra>();
+        public readonly Dictionary<long, TowerEntity> Towers = new Dictionary<long, TowerEntity>();
+        public readonly Dictionary<string, bool> RedemptionCodes = new Dictionary<string, bool>();
+        public readonly Dictionary<string, GameHub> Sessions = new Dictionary<string, GameHub>();
+        public readonly Dictionary<int, TradeData> Trades = new Dictionary<int, TradeData>();
+        public readonly Dictionary<int, int> Stock = new Dictionary<int, int>();
+        public readonly List<Product> Products = new List<Product>(); // added by the GM tool; Amount is the id
+        /// <summary>PropID -> (SkillID, Type, Rarity, BangD) from the client's own item table.</summary>
+        public readonly Dictionary<int, (int Skill, int Type, int Rarity, int Bound)> Items = new Dictionary<int, (int, int, int, int)>();
+        /// <summary>The library (藏经阁) draw that InitRecords shows and RunLottery pays against.</summary>
+        public readonly int[] Draw;
+        public IGameHubReceiver World; // every joined hub receiver
+        public readonly Random Random = new Random();
+        long nextId = 1000;
+
+        public Store()
+        {
+            using var xml = Assembly.GetExecutingAssembly().GetManifestResourceStream("IteamData.xml");
+            foreach (var e in XDocument.Load(xml).Root.Elements())
+                Items.TryAdd((int)e.Attribute("PropID"), ((int)e.Attribute("SkillID"), (int)e.Attribute("Type"), (int)e.Attribute("Rarity"), (int)e.Attribute("BangD")));
+            foreach (var (id, item) in Items.Where(i => i.Value.Bound == 0))
+            {
+                Trades[id] = new TradeData { ItemId = id, OriPrice = 10 * item.Rarity, TodayPrice = 10 * item.Rarity, CurPrice = 10 * item.Rarity };
+                Stock[id] = 100;
+            }
+            Draw = Items.Where(i => i.Value.Type == 1).Select(i => i.Key).OrderBy(_ => Random.Next()).Take(7).ToArray();
+        }
+
+        /// <summary>Notice, then the unlock floors of both channels (indexes 1..23; 0 = open).</summary>
+        public string NoticeFile()
+        {
+            var floors = string.Join(",", new int[24]);
+            return $"{Notice}!!#{floors}#{floors}";
+        }
+
+        /// <summary>1 stored; -1 the ID exists; -2 the nickname is taken.</summary>
+        public int Register(string username, string password, string nickname, string platform)
+        {
+            if (Players.ContainsKey(username)) return -1;
+            if (Players.Values.Any(p => p.Nickname == nickname)) return -2;
+            Players[username] = new Player(username, password, nickname, platform);
+            Extras[username] = new Extra();
+            for (var type = TowerType.Sun; type <= TowerType.Cannon; type++) AddTower(username, type, true);
+            return 1;
+        }
+
+        public TowerEntity AddTower(string username, TowerType type, bool equip)
+        {
+            var t = new TowerEntity(++nextId, username, type, equip);
+            Towers[t.Id] = t;
+            return t;
+        }
+
+        public List<TowerEntity> TowersOf(Player p) => Towers.Values.Where(t => t.Username == p.Username).ToList();
+
+        public LoginResponse Login(Player p) => p.AccountData.PlayerStatus == PlayerStatus.Freeze
+            ? new LoginResponse { Result = (int)LoginResult.Freeze }
+            : new LoginResponse { Result = (int)LoginResult.Succeed, Player = p, Towers = TowersOf(p) };
+
+        /// <summary>A buy or sell of the trade list at its current price; stock and price move with it.</summary>
+        public PriceModel Trade(Player p, int itemId, int count, bool buy)
+        {
+            if (count <= 0 || !Trades.TryGetValue(itemId, out var t)) return null;
+            var price = t.CurPrice * count;
+            if (buy ? Stock[itemId] < count || p.PlayerData.Diamond < price : p.PlayerData.ItemCount(itemId) < count) return null;
+            p.PlayerData.SetDiamond(buy ? -(long)price : (long)price);
+            p.PlayerData.DicHandling(itemId, buy ? count : -count);
+            Stock[itemId] += buy ? -count : count;
+            var reset = t.SetCurPriceCC(MathF.Max(1, MathF.Round(t.CurPrice * (buy ? 1 + 0.05f * count : 1 - 0.05f * count))));
+            if (reset != 0) World?.OnBroadcastPrice(reset, itemId, p.Nickname);
+            return new PriceModel { Price = price, CurPrice = t.CurPrice, TodayPrice = t.TodayPrice };
+        }
+
+        public PageModel Page(IEnumerable<Player> ordered, int page)
+        {
+            var all = ordered.ToList();
+            var pages = Math.Max(1, (all.Count + 4) / 5);
+            page = Math.Clamp(page, 1, pages);
+            return new PageModel
+            {
+                Total = all.Count, PageIndex = page, PageSize = 5, TotalPage = pages, HasPrev = page > 1, HasNext = page < pages,
+                Opponents = all.Skip((page - 1) * 5).Take(5).Select(Opponent).ToList(),
+            };
+        }
+
+        public OpponentsResponse Opponent(Player p) => new OpponentsResponse { Player = p, Towers = TowersOf(p).Where(t => t.IsEquip).ToList() };
+    }
+
+    public sealed class Gateway : ServiceBase<IGatewayService>, IGatewayService
+    {
+        readonly Store s;
+        public Gateway(Store s) { this.s = s; }
+        public UnaryResult<bool> HeartBeat() => new UnaryResult<bool>(true);
+        public UnaryResult<int> GetVersion() => new UnaryResult<int>(s.Version);
+        public UnaryResult<string> GetNotice() => new UnaryResult<string>(s.Notice);
+        // Nothing here can check the sign-in SDKs' signatures.
+        public UnaryResult<bool> TalleTiaVerify(string userId, string timestamp, string sign) => new UnaryResult<bool>(false);
+        public UnaryResult<bool> LeChenVerify(string userId, string timestamp, string sign) => new UnaryResult<bool>(false);
+
+        public UnaryResult<int> RegisterAsync(string username, string password, string nickname, string platform)
+        {
+            lock (s) return new UnaryResult<int>(s.Register(username, password, nickname, platform));
+        }
+
+        public UnaryResult<LoginResponse> LoginAsync_OLD(string username, string password, string contextId)
+        {
+            lock (s)
+                return new UnaryResult<LoginResponse>(s.Players.TryGetValue(username, out var p) && p.AccountData.Password == password
+                    ? s.Login(p) : new LoginResponse { Result = (int)LoginResult.PlayerNotExist });
+        }
+    }
+
+    public sealed class GmService : ServiceBase<IGmService>, IGmService
+    {
+        readonly Store s;
+        public GmService(Store s) { this.s = s; }
+        int Locked(Func<int> f) { lock (s) return f(); }
+        // Nothing is written anywhere: the save calls count what is held in memory.
+        public UnaryResult<int> SaveAllPlayers() => new UnaryResult<int>(Locked(() => s.Players.Count));
+        public UnaryResult<int> SaveAllTrades() => new UnaryResult<int>(Locked(() => s.Trades.Count));
+        public UnaryResult<int> SaveServerData() => new UnaryResult<int>(Locked(() => s.RedemptionCodes.Count));
+        public UnaryResult<int> AddProductAsync(int itemId, int saleNum, int oriPrice, int curPrice, int limitTimes, DateTime dateTime) => new UnaryResult<int>(Locked(() =>
+        {
+            s.Products.Add(new Product { Amount = s.Products.Count + 1, ItemId = itemId, LeftNum = saleNum, OriginalPrice = oriPrice, CurrentPrice = curPrice, LimitTimes = limitTimes, ExpireDate = dateTime, IsShow = true });
+            return s.Products.Count;
+        }));
+        public UnaryResult<int> GetNationalConsumptionValue() => new UnaryResult<int>(Locked(() => s.Players.Values.Sum(p => p.PlayerData.AllCostVoucher)));
+
+        public UnaryResult<bool> SetRedemptionCode(string platform, bool isActive)
+        {
+            lock (s) s.RedemptionCodes[platform] = isActive;
+            return new UnaryResult<bool>(true);
+        }
+    }
+}

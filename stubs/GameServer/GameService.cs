@@ -1,0 +1,496 @@
+// Stands in for the game's server, which is not to be had here: IGameService over the in-memory Store.
+// The caller is the player named by the "Username" header. Each call changes the stored player as its
+// name and the client's handling say and answers with the codes the client handles. Nothing spends
+// real money here: orders are created but never paid, so every Verify* call answers unpaid. The shop
+// catalogues (bundles, star bundles, time-limited bundles, redeem codes) hold nothing here.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Grpc.Core;
+using MagicOnion;
+using MagicOnion.Server;
+
+namespace DefendStar.Server
+{
+    using DefendStar.Shared; // inside, so that the shared types win over any global type of the same name
+
+    public sealed class GameService : ServiceBase<IGameService>, IGameService
+    {
+        const int Revive = 500031, Mutation = 500041;
+        readonly Store s;
+        public GameService(Store s) { this.s = s; }
+
+        /// <summary>Runs f on the calling player under the store's lock.</summary>
+        UnaryResult<T> R<T>(Func<Player, Extra, T> f)
+        {
+            var name = Context.RequestHeaders.FirstOrDefault(e => e.Key == "username")?.Value;
+            lock (s)
+            {
+                if (name == null || !s.Players.TryGetValue(name, out var p))
+                    throw new RpcException(new Status(StatusCode.Unauthenticated, "PlayerNotExist"));
+                return new UnaryResult<T>(f(p, s.Extras[name]));
+            }
+        }
+
+        TowerEntity Tower(Player p, long id) => s.Towers.TryGetValue(id, out var t) && t.Username == p.Username ? t : null;
+
+        static bool Take(Player p, int itemId, int count = 1)
+        {
+            if (count <= 0 || p.PlayerData.ItemCount(itemId) < count) return false;
+            p.PlayerData.DicHandling(itemId, -count);
+            return true;
+        }
+
+        #region Payment
+
+        public UnaryResult<string> VerifyTxn() => R((p, x) => string.Empty); // no order is ever paid here
+        public UnaryResult<VerifyRechargeResponse> VerifyRecharge() => R((p, x) => new VerifyRechargeResponse { Result = 0, MagicStone = p.PlayerData.Diamond, ChargeState = ChargeState.NoCharge });
+        public UnaryResult<NewBundleResponse> VerifyNewBundle() => InitNewBundles();
+        public UnaryResult<MonthlyCardResponse> VerifyMonthlyCard() => InitMonthlyCard();
+        public UnaryResult<GeneralTokenResponse> VerifyGeneralToken() => InitGeneralToken();
+        public UnaryResult<PayTimeLimitBundleResponse> VerifyTimeLimitBundle() => R((p, x) => new PayTimeLimitBundleResponse { Result = 0, Coin = p.PlayerData.Gold, MagicStone = p.PlayerData.Diamond });
+        public UnaryResult<NewBundleResponse> InitNewBundles() => R((p, x) => new NewBundleResponse { Result = 1, RefreshTime = DateTime.Today.AddDays(1) });
+        public UnaryResult<NewBundleResponse> RefreshNewBundles() => R((p, x) => new NewBundleResponse { Result = 2, RefreshTime = DateTime.Today.AddDays(1) });
+        public UnaryResult<NewBundleResponse> PayNewBundle(int bundleIndex) => R((p, x) => new NewBundleResponse { Result = -1 }); // no such bundle
+        public UnaryResult<MonthlyCardResponse> InitMonthlyCard() => R((p, x) => new MonthlyCardResponse { Result = -1, MovieTicket = x.MovieTicket }); // not opened
+        public UnaryResult<MonthlyCardResponse> GetMonthlyCardReward() => InitMonthlyCard();
+        public UnaryResult<GeneralTokenResponse> InitGeneralToken() => R((p, x) => new GeneralTokenResponse { Result = 1, IsValid = false });
+        public UnaryResult<GeneralTokenResponse> GetGeneralTokenReward(int type, int layer) => R((p, x) => new GeneralTokenResponse { Result = layer > p.Layer ? -6 : -3 });
+
+        /// <summary>Records the order and answers it for the payment SDK; it stays unpaid.</summary>
+        public UnaryResult<OrderResponse> RequestOrder(string customProduct, long limitBundleId) => R((p, x) =>
+        {
+            var order = new OrderResponse { Result = 1, ProductId = customProduct, ProductName = customProduct, Count = 1, ProductDesc = limitBundleId.ToString(),
+                ExtraInfo = $"{p.Username}-{x.Orders.Count + 1}", RoleId = p.Username, RoleName = p.Nickname };
+            x.Orders.Add(order);
+            return order;
+        });
+
+        public UnaryResult<RechargeResponse> InitRecharge() => R((p, x) => new RechargeResponse { Result = 1, Steps = x.RechargeSteps });
+        public UnaryResult<RechargeResponse> ConvertRecharge(int index) => R((p, x) => new RechargeResponse { Result = -3, Steps = x.RechargeSteps }); // nothing recharged
+        public UnaryResult<int[]> InitRecords() => R((p, x) => s.Draw);
+        public UnaryResult<LibraryResponse> InitPurchaseHistory() => R((p, x) => new LibraryResponse { LibraryTimes = x.LibraryTimes, PurchaseHistoryList = x.Library });
+
+        /// <summary>Spends the books and a library try on an entry; answers its index.</summary>
+        public UnaryResult<long> BuyBookLibrary(int[] books) => R((p, x) =>
+        {
+            if (books == null || books.Length == 0 || books.Length > 13) return -1L;
+            if (x.LibraryTimes <= 0) return -2L;
+            if (books.GroupBy(b => b).Any(g => p.PlayerData.ItemCount(g.Key) < g.Count())) return -3L;
+            foreach (var b in books) Take(p, b);
+            x.LibraryTimes--;
+            x.Library.Add(new PurchaseHistory { Index = x.Library.Count + 1, Books = books.ToList() });
+            return (long)x.Library.Count;
+        });
+
+        /// <summary>Pays 100 magic stones per book of the entry found in the draw; Type 1 is the best.</summary>
+        public UnaryResult<LotteryResponse> RunLottery(long id) => R((p, x) =>
+        {
+            var entry = x.Library.Find(h => h.Index == id && h.Status == 0);
+            if (entry == null) return new LotteryResponse { Result = -1, MagicStone = p.PlayerData.Diamond };
+            var hits = entry.Books.Count(s.Draw.Contains);
+            entry.Status = 1;
+            p.PlayerData.SetDiamond(hits * 100);
+            return new LotteryResponse { Result = 1, Type = Math.Clamp(11 - hits, 1, 10), GetMagicStone = hits * 100, MagicStone = p.PlayerData.Diamond };
+        });
+
+        public UnaryResult<int[]> GetIntegralArray() => R((p, x) => new[] { p.PlayerData.Integral, p.PlayerData.TotalScore });
+
+        public UnaryResult<long> ConvertDiamond(int score, int type) => R((p, x) =>
+        {
+            var n = Math.Clamp(score, 0, p.PlayerData.TotalScore);
+            p.PlayerData.SetTotalScore(-n);
+            p.PlayerData.SetDiamond(n);
+            return p.PlayerData.Diamond;
+        });
+
+        public UnaryResult<int> TurntableInit() => R((p, x) => p.PlayerData.TotalScore);
+
+        public UnaryResult<BetResponse> TurntableBet(int[] betArray) => R((p, x) =>
+        {
+            var bet = betArray?.Sum() ?? 0;
+            if (bet <= 0 || bet > p.PlayerData.TotalScore) return new BetResponse { Result = -1, TotalScore = p.PlayerData.TotalScore };
+            p.PlayerData.SetTotalScore(-bet);
+            return new BetResponse { Result = 1, SelectIdList = new List<int> { s.Random.Next(betArray.Length) }, TotalScore = p.PlayerData.TotalScore };
+        });
+
+        public UnaryResult<bool> TurntableResult(int score) => R((p, x) => { p.PlayerData.SetTotalScore(score); return true; });
+
+        /// <summary>Whether the guide is still to be shown; asking marks it shown.</summary>
+        public UnaryResult<bool> GetGuide() => R((p, x) => { var need = p.PlayerData.IsNeedGuide; p.PlayerData.IsNeedGuide = false; return need; });
+
+        public UnaryResult<bool> ChangeNickname(string nickname) => R((p, x) =>
+        {
+            if (string.IsNullOrEmpty(nickname) || s.Players.Values.Any(o => o != p && o.Nickname == nickname)) return false;
+            p.Nickname = nickname;
+            return true;
+        });
+
+        /// <summary>The daily refresh: tries and claims back to their maximum.</summary>
+        public UnaryResult<UpdateResponse> Update() => R((p, x) =>
+        {
+            var b = p.BattleData;
+            b.GreenCircleTimes = b.MaxGreenCircleTimes; b.LuMasterTimes = b.MaxLuMasterTimes; b.ArenaTimes = b.MaxArenaTimes; b.TicketLimitTimes = 0;
+            p.PlayerData.IsPullDownLayerDiamond = p.PlayerData.IsPullDownRankGold = true;
+            x.LibraryTimes = 3; x.AdViews = new[] { 3, 3, 3 }; x.Views = 0;
+            return new UpdateResponse { GreenCircleTimes = b.GreenCircleTimes, LuMasterTimes = b.LuMasterTimes, ArenaTimes = b.ArenaTimes, IsPullDownLayerDiamond = true,
+                IsPullDownRankGold = true, LibraryTimes = x.LibraryTimes, KaiFuHourValue = (int)(DateTime.Now - s.Opened).TotalHours };
+        });
+
+        /// <summary>The idle reward: the floor's worth of gold per minute since the last claim.</summary>
+        public UnaryResult<RewardResponse> GetRewardAsync() => R((p, x) =>
+        {
+            var gold = (int)(DateTime.Now - p.PlayerData.LastRewardTime).TotalMinutes * p.Layer;
+            p.PlayerData.SetGold(gold);
+            p.PlayerData.LastRewardTime = DateTime.Now;
+            return new RewardResponse { GetGold = gold, Gold = p.PlayerData.Gold };
+        });
+
+        /// <summary>Starts the floor's boss; type 1 revives with item 500031. Answers that item's count.</summary>
+        public UnaryResult<int> BossStart(int resurrectionType) => R((p, x) =>
+        {
+            if (p.Layer >= 330) return -3;
+            if (resurrectionType == 1 && p.PlayerData.ItemCount(Revive) == 0) return -2;
+            p.BattleData.ResurrectionType = resurrectionType;
+            p.IgnoreData.IsGoingBoss = true;
+            return p.PlayerData.ItemCount(Revive);
+        });
+
+        BossEndResponse BossState(Player p, int result) => new BossEndResponse { Result = result, Layer = p.Layer, CodeStr = string.Empty, Gold = p.PlayerData.Gold,
+            Diamond = p.PlayerData.Diamond, FhbAmount = p.PlayerData.ItemCount(Revive) };
+
+        /// <summary>The boss is beaten: one floor up, paid in gold (and diamonds every fifth floor).</summary>
+        public UnaryResult<BossEndResponse> BossEnd() => R((p, x) =>
+        {
+            if (!p.IgnoreData.IsGoingBoss) return BossState(p, -1);
+            p.IgnoreData.IsGoingBoss = false;
+            p.SetLayer(p);
+            int gold = 50 * p.Layer, diamond = p.Layer % 5 == 0 ? 20 : 0;
+            p.PlayerData.SetGold(gold);
+            p.PlayerData.SetDiamond(diamond);
+            p.IgnoreData.BossEndReward = new BossEndResponse { GetGold = gold, GetDiamond = diamond };
+            var r = BossState(p, 1);
+            r.GetGold = gold; r.GetDiamond = diamond;
+            return r;
+        });
+
+        /// <summary>Pays the last boss reward once more (after the ad).</summary>
+        public UnaryResult<BossEndResponse> BossEndAgain(bool isSkip) => R((p, x) =>
+        {
+            var reward = p.IgnoreData.BossEndReward;
+            if (reward == null) return BossState(p, -1);
+            p.IgnoreData.BossEndReward = null;
+            p.PlayerData.SetGold(reward.GetGold);
+            p.PlayerData.SetDiamond(reward.GetDiamond);
+            var r = BossState(p, 1);
+            r.GetGold = reward.GetGold; r.GetDiamond = reward.GetDiamond;
+            return r;
+        });
+
+        /// <summary>The run is over (all towers down, or rebirth): above floor 20 the floor falls back.</summary>
+        public UnaryResult<ClearResponse> Clear() => R((p, x) =>
+        {
+            if (p.Layer > 20) p.DeclineLayer();
+            p.IgnoreData.IsGoingBoss = false;
+            p.BattleData.IsDirectBoss = false;
+            p.PlayerData.SetDeathNum(1);
+            return new ClearResponse { Result = 0, Player = p, Towers = s.TowersOf(p) };
+        });
+
+        /// <summary>A normal wave cleared: ten gold per floor.</summary>
+        public UnaryResult<WaveResponse> WaveEnd() => R((p, x) =>
+        {
+            p.PlayerData.SetGold(10 * p.Layer);
+            return new WaveResponse { Result = 1, GetGold = 10 * p.Layer, Gold = p.PlayerData.Gold };
+        });
+
+        public UnaryResult<LuMasterResponse> LuMaterEnd(int waveNum) => R((p, x) =>
+        {
+            if (p.BattleData.LuMasterTimes <= 0) return new LuMasterResponse { Result = -2 };
+            p.BattleData.LuMasterTimes--;
+            long gold = Math.Max(0, waveNum) * 10L * p.Layer;
+            p.PlayerData.SetGold(gold);
+            return new LuMasterResponse { Result = 1, GetGold = gold, Gold = p.PlayerData.Gold, Diamond = p.PlayerData.Diamond, LuMasterTimes = p.BattleData.LuMasterTimes };
+        });
+
+        public UnaryResult<GreenCircleResponse> GreenCircleEnd(int waveNum) => R((p, x) =>
+        {
+            if (waveNum < 0 || waveNum > 800) return new GreenCircleResponse { Result = -1 };
+            if (p.BattleData.GreenCircleTimes <= 0) return new GreenCircleResponse { Result = -2 };
+            p.BattleData.GreenCircleTimes--;
+            return new GreenCircleResponse { Result = 1, GreenCircleTimes = p.BattleData.GreenCircleTimes };
+        });
+
+        #endregion
+        #region Game
+
+        /// <summary>Item 600101 + 10 * type opens one more tower slot of that type for (slots + 1) items.</summary>
+        public UnaryResult<int> TakeKuoRong(int id) => R((p, x) =>
+        {
+            int type = (id - 600101) / 10, slots = p.PlayerData.TrKuMaxNum.Count;
+            if (id < 600101 || (id - 600101) % 10 != 0 || type >= slots) return -1;
+            if (p.PlayerData.ItemCount(id) == 0) return -2;
+            if (!Take(p, id, p.PlayerData.TrKuMaxNum[type] + 1)) return -3;
+            p.PlayerData.TrKuMaxNum[type]++;
+            return 1;
+        });
+
+        /// <summary>The potion teaches skill 11162 (1), or opens a skill slot when known (2).</summary>
+        public UnaryResult<int> TakePowerGrid(long id, int itemId) => R((p, x) =>
+        {
+            var t = Tower(p, id);
+            if (t == null) return -1;
+            if (!Take(p, itemId)) return -2;
+            if (t.SkillList.Contains(11162)) { t.SlotNum++; return 2; }
+            t.SkillList.Add(11162);
+            return 1;
+        });
+
+        /// <summary>Item 500041 mutates the tower (1), or opens a skill slot when it is mutated (2).</summary>
+        public UnaryResult<int> Variation(long id) => R((p, x) =>
+        {
+            var t = Tower(p, id);
+            if (t == null) return -1;
+            if (!Take(p, Mutation)) return -2;
+            if (t.Variation == 1) { t.SlotNum++; return 2; }
+            t.Variation = 1;
+            return 1;
+        });
+
+        /// <summary>A 66 item re-rolls the tower's talent ceilings (higher tiers roll higher) and counts the wash.</summary>
+        public UnaryResult<Take66Response> Take66Async(int itemId, long id) => R((p, x) =>
+        {
+            var t = Tower(p, id);
+            if (t == null) return new Take66Response { Result = -1 };
+            if (!s.Items.TryGetValue(itemId, out var item) || !Take(p, itemId)) return new Take66Response { Result = -2 };
+            double Roll() => Math.Round(1 + s.Random.NextDouble() * item.Rarity, 3);
+            t.MaxHpTalent = Roll(); t.MaxAtkTalent = Roll(); t.MaxAtkSpTalent = Roll(); t.MaxAtkRgTalent = Roll();
+            t.HpTalent = Math.Min(t.HpTalent, t.MaxHpTalent); t.AtkTalent = Math.Min(t.AtkTalent, t.MaxAtkTalent);
+            t.AtkSpTalent = Math.Min(t.AtkSpTalent, t.MaxAtkSpTalent); t.AtkRgTalent = Math.Min(t.AtkRgTalent, t.MaxAtkRgTalent);
+            t.SetWashTime(itemId, t.WashTime);
+            return new Take66Response { Result = 1, TowerAttr = t };
+        });
+
+        /// <summary>An arena ticket adds one try, at most ten a day; answers the tries.</summary>
+        public UnaryResult<int> TakeTicket(int itemId) => R((p, x) =>
+        {
+            if (p.BattleData.TicketLimitTimes >= 10) return -3;
+            if (!Take(p, itemId)) return -2;
+            p.BattleData.TicketLimitTimes++;
+            return ++p.BattleData.ArenaTimes;
+        });
+
+        /// <summary>The book's skill fills a free slot, or replaces a random one when all are full.</summary>
+        public UnaryResult<TakeSkillBookResponse> TakeSkillBook(int itemId, long id) => R((p, x) =>
+        {
+            var t = Tower(p, id);
+            if (t == null || !s.Items.TryGetValue(itemId, out var item) || item.Skill <= 0) return new TakeSkillBookResponse { Result = -1 };
+            if (!Take(p, itemId)) return new TakeSkillBookResponse { Result = -2 };
+            if (t.SkillList.Count < t.SlotNum) t.SkillList.Add(item.Skill);
+            else t.SkillList[s.Random.Next(t.SkillList.Count)] = item.Skill;
+            return new TakeSkillBookResponse { Result = 1, SkillIds = t.SkillList.ToArray() };
+        });
+
+        /// <summary>A medicine raises one talent (1 hp, 2 attack, 3 speed, 4 range) a tenth of the way to its ceiling.</summary>
+        public UnaryResult<TakeMedicineResponse> TakeMedicine(int itemId, long id, int attrType) => R((p, x) =>
+        {
+            var t = Tower(p, id);
+            if (t == null || attrType < 1 || attrType > 4) return new TakeMedicineResponse { Result = -1 };
+            if (!Take(p, itemId)) return new TakeMedicineResponse { Result = -2 };
+            var value = attrType switch { 1 => t.AddHpTalent(0.1f), 2 => t.AddAtkTalent(0.1f), 3 => t.AddSpeedTalent(0.1f), _ => t.AddRoundTalent(0.1f) };
+            return new TakeMedicineResponse { Result = 1, Double = value };
+        });
+
+        /// <summary>A wash pill moves points of one attribute back to the free points.</summary>
+        public UnaryResult<WashDanResponse> TaskWashDan(int itemId, long id, int attrType) => R((p, x) =>
+        {
+            var t = Tower(p, id);
+            if (t == null || attrType < 1 || attrType > 4) return new WashDanResponse { Result = -1 };
+            if (!Take(p, itemId)) return new WashDanResponse { Result = -2 };
+            var a = attrType switch { 1 => t.WashHpPoints(itemId), 2 => t.WashAtkPoints(itemId), 3 => t.WashSpeedPoints(itemId), _ => t.WashRoundPoints(itemId) };
+            return new WashDanResponse { Result = 1, AttrType = attrType, Points = a[0], AttrPoints = a[1] };
+        });
+
+        public UnaryResult<List<TowerEntity>> GetTypeTrList(int type) => R((p, x) => s.TowersOf(p).Where(t => (int)t.TowerType == type).ToList());
+
+        public UnaryResult<int> Rename(long id, string newName) => R((p, x) =>
+        {
+            var t = Tower(p, id);
+            if (t == null || string.IsNullOrEmpty(newName)) return -1;
+            if (t.Name == newName) return -2;
+            t.Name = newName;
+            return 1;
+        });
+
+        /// <summary>Puts reId into play in place of the equipped tower of its type.</summary>
+        public UnaryResult<int> ReTr(long id, long reId) => R((p, x) =>
+        {
+            TowerEntity a = Tower(p, id), b = Tower(p, reId);
+            if (a == null || b == null || a.TowerType != b.TowerType) return -1;
+            foreach (var t in s.TowersOf(p).Where(t => t.TowerType == b.TowerType)) t.IsEquip = false;
+            b.IsEquip = true;
+            return 1;
+        });
+
+        /// <summary>Spends the tower's level-up cost in gold and raises its level.</summary>
+        public UnaryResult<LevelUpResponse> LevelUp(long id) => R((p, x) =>
+        {
+            var t = Tower(p, id);
+            if (t == null) return new LevelUpResponse { Result = -1, Gold = p.PlayerData.Gold };
+            var spend = t.LevelUpSpend();
+            if (p.PlayerData.Gold < spend) return new LevelUpResponse { Result = -2, Gold = p.PlayerData.Gold };
+            p.PlayerData.SetGold(-spend);
+            t.LevelUp(1);
+            return new LevelUpResponse { Result = 1, Gold = p.PlayerData.Gold, LevelUpArray = t.ToLevelUpArray() };
+        });
+
+        /// <summary>Moves free points to an attribute (1..4); -2 when there are not so many.</summary>
+        public UnaryResult<AddPointResponse> AddPoints(long id, int opCode, int opPoints) => R((p, x) =>
+        {
+            var t = Tower(p, id);
+            if (t == null) return new AddPointResponse { Result = -1 };
+            if (opCode < 1 || opCode > 4 || opPoints <= 0 || opPoints > t.Points) return new AddPointResponse { Result = -2, Points = t.PointsArray(), GameobjectId = id };
+            return new AddPointResponse { Result = 1, Points = t.AddPoints(opCode, opPoints), GameobjectId = id };
+        });
+
+        public UnaryResult<CodeResponse> CdKey(string codeStr) => R((p, x) => new CodeResponse { Result = -1 }); // no codes are issued here
+
+        /// <summary>The sign-in stage reward, once per stage reached by days of watching.</summary>
+        public UnaryResult<PangolinResponse> PangolinReward(int stage) => R((p, x) =>
+        {
+            if (x.SignRewarded.Contains(stage) || x.ViewDays < stage) return null;
+            x.SignRewarded.Add(stage);
+            return new PangolinResponse { Result = 1, Rewarded = x.SignRewarded };
+        });
+
+        public UnaryResult<InitPangolinResponse> InitPangolin() => R((p, x) => new InitPangolinResponse { Views = x.Views, ViewDays = x.ViewDays, Rewarded = x.SignRewarded, UpdateTime = x.LastView, MovieTicket = x.MovieTicket });
+        public UnaryResult<int> CheckMovieTicket() => R((p, x) => x.MovieTicket > 0 ? --x.MovieTicket : -1);
+
+        /// <summary>An ad was watched: ten magic stones, and a day of watching counted once a day.</summary>
+        public UnaryResult<PangolinEndResponse> PangolinEnd(int type, bool isSkip) => R((p, x) =>
+        {
+            if (x.LastView.Date != DateTime.Today) x.ViewDays++;
+            x.LastView = DateTime.Now;
+            x.Views++;
+            p.PlayerData.SetDiamond(10);
+            return new PangolinEndResponse { Result = 1, Views = x.Views, ViewDays = x.ViewDays, GetMagicStone = 10, MagicStone = p.PlayerData.Diamond, MovieTicket = x.MovieTicket };
+        });
+
+        public UnaryResult<int[]> PangolinTime() => R((p, x) => x.AdViews);
+
+        /// <summary>An ad for one more try: answers {ad views left before this one, tries}.</summary>
+        int[] AdTry(Extra x, int i, Func<int> tries, Func<int> add) => x.AdViews[i] <= 0 ? new[] { 0, tries() } : new[] { x.AdViews[i]--, add() };
+        public UnaryResult<int[]> PangolinGreenCircle(bool isSkip) => R((p, x) => AdTry(x, 0, () => p.BattleData.GreenCircleTimes, () => ++p.BattleData.GreenCircleTimes));
+        public UnaryResult<int[]> PangolinLuMaster(bool isSkip) => R((p, x) => AdTry(x, 1, () => p.BattleData.LuMasterTimes, () => ++p.BattleData.LuMasterTimes));
+        public UnaryResult<int[]> PangolinLibrary(bool isSkip) => R((p, x) => AdTry(x, 2, () => x.LibraryTimes, () => ++x.LibraryTimes));
+
+        /// <summary>The arena rank's daily gold: {rank, gold}; null once claimed.</summary>
+        public UnaryResult<long[]> RankGold() => R((p, x) =>
+        {
+            if (!p.PlayerData.IsPullDownRankGold) return null;
+            p.PlayerData.IsPullDownRankGold = false;
+            var rank = 1 + s.Players.Values.Count(o => o.RankPoint > p.RankPoint);
+            p.PlayerData.SetGold(10000 / rank);
+            return new long[] { rank, p.PlayerData.Gold };
+        });
+
+        /// <summary>The floor's daily diamonds: {floor rank, diamonds}; null once claimed.</summary>
+        public UnaryResult<long[]> LayerDiamond() => R((p, x) =>
+        {
+            if (!p.PlayerData.IsPullDownLayerDiamond) return null;
+            p.PlayerData.IsPullDownLayerDiamond = false;
+            p.PlayerData.SetDiamond(10 * p.Layer);
+            return new long[] { 1 + s.Players.Values.Count(o => o.Layer > p.Layer), p.PlayerData.Diamond };
+        });
+
+        public UnaryResult<PageModel> ArenaLeaderBoards(int page) => R((p, x) => s.Page(s.Players.Values.OrderByDescending(o => o.RankPoint), page));
+        public UnaryResult<PageModel> LayerLeaderBoards(int page) => R((p, x) => s.Page(s.Players.Values.OrderByDescending(o => o.Layer), page));
+        public UnaryResult<List<OpponentsResponse>> ArenaOpponents() => R((p, x) =>
+            s.Players.Values.Where(o => o != p).OrderBy(o => Math.Abs(o.RankPoint - p.RankPoint)).Take(4).Select(s.Opponent).ToList());
+
+        public UnaryResult<BattleResponse> Battle(string evilAccount, bool isWin) => R((p, x) =>
+        {
+            if (p.BattleData.ArenaTimes <= 0 || !s.Players.ContainsKey(evilAccount ?? "")) return new BattleResponse { Result = -1 };
+            p.BattleData.ArenaTimes--;
+            p.SetRankPoint(isWin ? 10 : -10);
+            var gold = isWin ? 100 * p.Layer : 0;
+            p.PlayerData.SetGold(gold);
+            return new BattleResponse { Result = 1, RankPoints = p.RankPoint, ArenaTimes = p.BattleData.ArenaTimes, GetGold = gold, Gold = p.PlayerData.Gold };
+        });
+
+        public UnaryResult<TradeData> SinglePrice(int itemId) => R((p, x) => s.Trades.GetValueOrDefault(itemId));
+        public UnaryResult<PriceModel> TradingBankBuy(int itemId, int itemNum) => R((p, x) => s.Trade(p, itemId, itemNum, true));
+        public UnaryResult<PriceModel> TradingBankSell(int itemId, int itemNum) => R((p, x) => s.Trade(p, itemId, itemNum, false));
+
+        #endregion
+
+        /// <summary>The seven-day sign-in: day n is open n - 1 days after registering.</summary>
+        public UnaryResult<InitCuteNewResponse> InitCuteNew() => R((p, x) => new InitCuteNewResponse { Days = CuteDays(p), RewardList = x.CuteRewarded });
+        static int CuteDays(Player p) => Math.Min(7, (DateTime.Now - p.AccountData.RegisterTime).Days + 1);
+
+        public UnaryResult<CuteNewResponse> CuteNewRewards(int index) => R((p, x) =>
+        {
+            if (index < 1 || index > CuteDays(p)) return new CuteNewResponse { Result = -1 };
+            if (x.CuteRewarded.Contains(index)) return new CuteNewResponse { Result = -2 };
+            x.CuteRewarded.Add(index);
+            return new CuteNewResponse { Result = 1 };
+        });
+
+        /// <summary>Buys from the GM tool's products for diamonds.</summary>
+        public UnaryResult<ProductResponse> Product(int id, int count) => R((p, x) =>
+        {
+            var product = s.Products.Find(o => o.Amount == id);
+            if (product == null || product.ExpireDate < DateTime.Now || count <= 0) return new ProductResponse { Result = -1, Diamond = p.PlayerData.Diamond };
+            if (product.LeftNum < count) return new ProductResponse { Result = -3, Diamond = p.PlayerData.Diamond };
+            if (product.LimitTimes > 0 && x.ProductLimit.GetValueOrDefault(id) + count > product.LimitTimes) return new ProductResponse { Result = -4, Diamond = p.PlayerData.Diamond };
+            if (p.PlayerData.Diamond < (long)product.CurrentPrice * count) return new ProductResponse { Result = -2, Diamond = p.PlayerData.Diamond };
+            p.PlayerData.SetDiamond(-(long)product.CurrentPrice * count);
+            p.PlayerData.DicHandling(product.ItemId, count);
+            product.LeftNum -= count; product.SaleNum += count;
+            x.ProductLimit[id] = x.ProductLimit.GetValueOrDefault(id) + count;
+            return new ProductResponse { Result = 1, Diamond = p.PlayerData.Diamond };
+        });
+
+        public UnaryResult<Product[]> ProductList() => R((p, x) => s.Products.Where(o => o.IsShow).ToArray());
+        public UnaryResult<Dictionary<int, int>> LoadProductLimit() => R((p, x) => x.ProductLimit);
+        public UnaryResult<GameConfig> DefaultConfig() => R((p, x) => new GameConfig()); // every feature open from floor 0
+        public UnaryResult<bool> GetRedemptionCode(string platform) => R((p, x) => s.RedemptionCodes.GetValueOrDefault(platform));
+
+        /// <summary>The client's anti-cheat freezes its own account; 2 sends it back to the start.</summary>
+        public UnaryResult<int> Freeze() => R((p, x) => { p.AccountData.PlayerStatus = PlayerStatus.Freeze; return 2; });
+
+        /// <summary>An admin mutes (type 1) or unmutes a player by nickname.</summary>
+        public UnaryResult<int> ChatForbidden(string evilName, int type) => R((p, x) =>
+        {
+            if (!p.IsAdmin) return -1;
+            var evil = s.Players.Values.FirstOrDefault(o => o.Nickname == evilName);
+            if (evil == null) return -2;
+            evil.IsForbiddenChat = type == 1;
+            return 1;
+        });
+
+        /// <summary>Magic stones to gold: 10 * type stones for 1000 * type gold.</summary>
+        public UnaryResult<M2CResponse> M2CAsync(int type) => R((p, x) =>
+        {
+            if (type <= 0) return new M2CResponse { Result = -1 };
+            if (p.PlayerData.Diamond < 10L * type) return new M2CResponse { Result = -2 };
+            p.PlayerData.SetDiamond(-10L * type);
+            p.PlayerData.SetGold(1000L * type);
+            return new M2CResponse { Result = 1, MagicStone = p.PlayerData.Diamond, Coin = p.PlayerData.Gold };
+        });
+
+        /// <summary>Vouchers to magic stones, ten each; spent vouchers count toward VIP.</summary>
+        public UnaryResult<ConvertResponse> VoucherConvert(int stage) => R((p, x) =>
+        {
+            if (stage <= 0) return new ConvertResponse { Result = -1 };
+            if (p.PlayerData.Voucher < stage) return new ConvertResponse { Result = -2 };
+            p.PlayerData.SetVoucher(-stage);
+            p.PlayerData.AllCostVoucher += stage;
+            p.PlayerData.SetDiamond(10L * stage);
+            return new ConvertResponse { Result = 1, Voucher = p.PlayerData.Voucher, Diamond = p.PlayerData.Diamond, AllCostVoucher = p.PlayerData.AllCostVoucher };
+        });
+
+        public UnaryResult<BundleResponse[]> InitBundles() => R((p, x) => Array.Empty<BundleResponse>());
+        public UnaryResult<ExchangeResponse> ExchangeBundles(int bundleId) => R((p, x) => new ExchangeResponse { Result = -1 }); // no such bundle
+    }
+}

@@ -1,0 +1,160 @@
+// Stands in for Unity's built-in components and assets (camera, renderers, lights, colliders,
+// physics, animation, particles, audio, canvas group) and art assets (Sprite, Texture2D, Material).
+// Nothing is drawn or heard: the components keep the state that scripts set and read back.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+    public class Sprite : Object { }
+    public class Texture : Object { }
+    public class Texture2D : Texture { }
+    public class Material : Object
+    {
+        readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
+        public Color color { get => colors.TryGetValue("_Color", out var c) ? c : Color.white; set => colors["_Color"] = value; }
+        public Texture mainTexture { get; set; }
+        public void SetColor(string name, Color value) => colors[name] = value;
+        public void EnableKeyword(string keyword) { }
+    }
+    public class AudioClip : Object
+    {
+        public float length => 0;
+    }
+    public class Graphics { }
+
+    public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+    public enum DepthTextureMode { None = 0, Depth = 1, DepthNormals = 2, MotionVectors = 4 }
+
+    public class Camera : Behaviour
+    {
+        static Camera first;
+        // The first enabled camera tagged MainCamera, as in Unity.
+        public static Camera main
+        {
+            get
+            {
+                if (first != null && first.isActiveAndEnabled && first.gameObject.CompareTag("MainCamera")) return first;
+                return first = Player.AllObjects(false).Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null && c.enabled && c.gameObject.CompareTag("MainCamera"));
+            }
+        }
+        public DepthTextureMode depthTextureMode { get; set; }
+        // Nothing is rendered: points keep their x and y (a flat screen at z = 0).
+        public Vector3 WorldToScreenPoint(Vector3 position) => position;
+        public Ray ScreenPointToRay(Vector3 pos) => new Ray(new Vector3(pos.x, pos.y, transform.position.z), transform.forward);
+    }
+
+    public class Renderer : Component
+    {
+        Material mat = new Material();
+        public bool enabled { get; set; } = true;
+        public Material material { get => mat; set => mat = value; }
+
+    }
+    public class SkinnedMeshRenderer : Renderer { }
+    public class LineRenderer : Renderer
+    {
+        Vector3[] points = new Vector3[2];
+        public void SetPositions(Vector3[] positions) => points = (Vector3[])positions.Clone();
+    }
+    public class Light : Behaviour
+    {
+        public float intensity { get; set; } = 1;
+    }
+
+    public class CanvasGroup : Behaviour
+    {
+        public float alpha { get; set; } = 1;
+    }
+
+    // ---- physics: there is no physics scene, so rays and overlaps hit nothing ----
+    public class Collider : Component
+    {
+        public bool enabled { get; set; } = true;
+    }
+    public class BoxCollider : Collider
+    {
+        public Vector3 center { get; set; }
+    }
+    public enum QueryTriggerInteraction { UseGlobal, Ignore, Collide }
+    public struct Ray
+    {
+        public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
+        public Vector3 origin { get; set; }
+        public Vector3 direction { get; set; }
+    }
+    public struct RaycastHit
+    {
+        public Vector3 point { get; set; }
+        public Collider collider { get; set; }
+        public Transform transform => collider?.transform;
+    }
+    public struct LayerMask
+    {
+        public int value { get; set; }
+        public static implicit operator int(LayerMask mask) => mask.value;
+        public static implicit operator LayerMask(int intVal) => new LayerMask { value = intVal };
+    }
+    public static class Physics
+    {
+        public static bool Raycast(Ray ray, float maxDistance, int layerMask, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal) => false;
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) { hitInfo = default; return false; }
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal) { hitInfo = default; return false; }
+        public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask = -1, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal) => new Collider[0];
+    }
+
+    // ---- animation: the animator keeps its parameters and the state that Play/CrossFade set;
+    // every clip is taken to last one second, so a state's normalizedTime reaches 1 after 1 s. ----
+    public class AnimationClip : Object
+    {
+        public float length => 1;
+    }
+    public class RuntimeAnimatorController : Object
+    {
+        public AnimationClip[] animationClips => new AnimationClip[0];
+    }
+    public struct AnimatorStateInfo
+    {
+        public float normalizedTime { get; internal set; }
+    }
+    public class Animator : Behaviour
+    {
+        readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
+        string state = "";
+        float since;
+        public float speed { get; set; } = 1;
+        public RuntimeAnimatorController runtimeAnimatorController { get; set; } = new RuntimeAnimatorController();
+        public void SetBool(string name, bool value) => parameters[name] = value;
+        public bool GetBool(string name) => parameters.TryGetValue(name, out var v) && v is bool b && b;
+        public void SetInteger(string name, int value) => parameters[name] = value;
+        public void SetFloat(string name, float value) => parameters[name] = value;
+        // A trigger starts a transition: the current state restarts its one-second clock.
+        public void SetTrigger(string name) { parameters[name] = true; since = Time.time; }
+        public void Play(string stateName, int layer = -1, float normalizedTime = 0) { state = stateName; since = Time.time - normalizedTime; }
+        public void CrossFade(string stateName, float normalizedTransitionDuration, int layer = -1) => Play(stateName, layer);
+        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) =>
+            new AnimatorStateInfo { normalizedTime = (Time.time - since) * speed };
+    }
+    public class AnimationCurve { }
+
+    // ---- particles and audio: playing state only ----
+    public class ParticleSystem : Component
+    {
+        public bool isPlaying { get; private set; }
+        public void Play() => isPlaying = true;
+    }
+    public class AudioSource : Behaviour
+    {
+        public AudioClip clip { get; set; }
+        public float volume { get; set; } = 1;
+        public float pitch { get; set; } = 1;
+        public bool loop { get; set; }
+        public bool playOnAwake { get; set; } = true;
+        // No sound device: a clip "plays" for its length, which is zero.
+        public bool isPlaying => false;
+        public void Play() { }
+        public void Stop() { }
+        public void PlayOneShot(AudioClip clip, float volumeScale = 1) { }
+    }
+}

@@ -1,0 +1,119 @@
+// Stands in for the Unity player's screen and touch input: plain lines on a reader.
+//   click PATH            clicks the object (Button.onClick, Toggle flip: its IPointerClickHandlers)
+//   type PATH TEXT        sets InputField.text (onValueChanged) and ends the edit (onEndEdit)
+//   toggle PATH on|off    sets Toggle.isOn
+//   wait SECONDS          lets that much game time run before the next command
+//   screen                prints each active object that shows a text or a control, by path
+//   quit                  ends the loop (as Application.Quit)
+// PATH is the object's path by names from its root ("Canvas/Login/OkButton"); put it in double
+// quotes when a name holds spaces. Frames keep running between commands, paced in real time.
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+namespace UnityEngine
+{
+    public static partial class Player
+    {
+        public static void Run(TextReader input)
+        {
+            Own();
+            var lines = new BlockingCollection<string>();
+            new Thread(() => { string l; while ((l = input.ReadLine()) != null) lines.Add(l); lines.CompleteAdding(); }) { IsBackground = true }.Start();
+            var clock = Stopwatch.StartNew();
+            double due = 0, next = 0;
+            while (!quitting)
+            {
+                if (Time.unscaledTime >= next)
+                {
+                    if (lines.TryTake(out var line)) next = Time.unscaledTime + Command(line);
+                    else if (lines.IsCompleted) break;
+                }
+                Frame();
+                due += FrameStep;
+                var ahead = due - clock.Elapsed.TotalSeconds;
+                if (ahead > 0) Thread.Sleep(TimeSpan.FromSeconds(ahead));
+            }
+            Quit();
+        }
+
+        // Runs one command line; returns the game seconds to let run before the next one.
+        public static float Command(string line)
+        {
+            Own();
+            var rest = line.Trim();
+            var cmd = Word(ref rest);
+            try
+            {
+                switch (cmd)
+                {
+                    case "": return 0;
+                    case "quit": Application.Quit(); return 0;
+                    case "wait": return float.Parse(rest, CultureInfo.InvariantCulture);
+                    case "screen": PrintScreen(); return 0.1f;
+                }
+                var path = Word(ref rest);
+                var go = Find("/" + path, false) ?? throw new ArgumentException("no active object at " + path);
+                switch (cmd)
+                {
+                    case "click":
+                        var handlers = go.GetComponents<IPointerClickHandler>();
+                        if (handlers.Length == 0) throw new ArgumentException(path + " has nothing to click");
+                        if (go.GetComponent<Selectable>() is Selectable s && !s.interactable) Console.WriteLine(path + " is not interactable");
+                        foreach (var h in handlers) h.OnPointerClick(new PointerEventData(EventSystem.current));
+                        break;
+                    case "type":
+                        var field = go.GetComponent<InputField>() ?? throw new ArgumentException(path + " is not an input field");
+                        field.text = rest;
+                        field.onEndEdit.Invoke(field.text);
+                        break;
+                    case "toggle":
+                        (go.GetComponent<Toggle>() ?? throw new ArgumentException(path + " is not a toggle")).isOn = rest == "on";
+                        break;
+                    default: throw new ArgumentException("unknown command " + cmd);
+                }
+            }
+            catch (Exception e) when (e is ArgumentException || e is FormatException) { Console.WriteLine("error: " + e.Message); }
+            catch (Exception e) { LogException(e); }
+            return 0.1f;
+        }
+
+        static string Word(ref string rest)
+        {
+            string w;
+            if (rest.StartsWith("\"")) { int q = rest.IndexOf('"', 1); if (q < 0) q = rest.Length; w = rest.Substring(1, q - 1); rest = rest.Substring(Math.Min(q + 1, rest.Length)); }
+            else { int sp = rest.IndexOf(' '); w = sp < 0 ? rest : rest.Substring(0, sp); rest = sp < 0 ? "" : rest.Substring(sp + 1); }
+            rest = rest.TrimStart();
+            return w;
+        }
+
+        static void PrintScreen()
+        {
+            foreach (var r in roots.ToArray()) Print(r, r.name);
+            Console.WriteLine("--");
+        }
+        static void Print(GameObject g, string path)
+        {
+            if (!g.activeInHierarchy) return;
+            var shown = new List<string>();
+            foreach (var c in g.components)
+                if (c is Behaviour b && !b.enabled) continue;
+                else if (c is Button bt) shown.Add(bt.interactable ? "[button]" : "[button, not interactable]");
+                else if (c is Toggle t) shown.Add(t.isOn ? "[toggle on]" : "[toggle off]");
+                else if (c is InputField f) shown.Add("[input] " + f.text);
+                else if (c is Slider sl) shown.Add("[slider] " + sl.value.ToString(CultureInfo.InvariantCulture));
+                else if (c is Dropdown d) shown.Add("[dropdown] " + (d.value < d.options.Count ? d.options[d.value].text : ""));
+                else if (c is Text tx && tx.text != "") shown.Add(tx.text);
+                else if (c is TMPro.TextMeshProUGUI tm && tm.text != "") shown.Add(tm.text);
+            if (shown.Count > 0) Console.WriteLine(path + ": " + string.Join(" ", shown).Replace("\n", "\\n"));
+            foreach (var ch in g.transform.children.ToArray()) Print(ch.go, path + "/" + ch.name);
+        }
+    }
+}
