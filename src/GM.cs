@@ -3,8 +3,8 @@ using UnityEngine;
 
 public class GM : MonoBehaviour
 {
-    private string IP = "203.0.113.10";
-    private int 端口 = 6608;
+    public static string IP = "203.0.113.10";
+    public static int 端口 = 6608;
     private Grpc.Core.Channel channel;
     private DefendStar.Shared.IGmService client;
 

@@ -34,6 +34,7 @@ public class NetPanelLocal : MonoBehaviour
     public Transform xyNode;
     public Button watchXY;
     public Text NetStr;
+    public string noticeUrl = "http://203.0.113.10/Notice.txt";
     private void Awake()
     {
         Singleton<TextDataManger>.Instance.InitData();
@@ -43,7 +44,7 @@ public class NetPanelLocal : MonoBehaviour
     }
     public IEnumerator GetRequest()
     {
-        string uri = "http://203.0.113.10/Notice.txt";
+        string uri = noticeUrl;
         using (UnityWebRequest webRequest = UnityWebRequest.Get(uri))
         {
             // Request and wait for the desired page.
@@ -62,11 +63,11 @@ public class NetPanelLocal : MonoBehaviour
                     var dataInt = Array.ConvertAll(Regex.Split(svida[i], ",", RegexOptions.IgnoreCase), s => int.Parse(s));
                     if (i == 1)
                     {
-                        DF.channelLayerLock.Add(channel.公测服, IntListToClass(dataInt));
+                        DF.channelLayerLock[channel.公测服] = IntListToClass(dataInt);
                     }
                     else if (i == 2)
                     {
-                        DF.channelLayerLock.Add(channel.精英服, IntListToClass(dataInt));
+                        DF.channelLayerLock[channel.精英服] = IntListToClass(dataInt);
                     }
                 }
                 DF.webStr = svida[0];

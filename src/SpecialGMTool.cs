@@ -9,9 +9,11 @@ public class SpecialGMTool : MonoBehaviour
 {
     public Dropdown dropdown;
 
-    private string _ipAddress = "203.0.113.10";
+    public static string ip1 = "203.0.113.10", ip2 = "203.0.113.20";
+    public static int port1 = 6666, port2 = 12345;
+    private string _ipAddress = ip1;
 
-    private int _port = 6666;
+    private int _port = port1;
 
     public Button connectBtn;
 
@@ -142,16 +144,16 @@ public class SpecialGMTool : MonoBehaviour
         switch (index)
         {
             case 0:
-                _ipAddress = "203.0.113.10";
-                _port = 6666;
+                _ipAddress = ip1;
+                _port = port1;
                 break;
             case 1:
-                _ipAddress = "203.0.113.20";
-                _port = 12345;
+                _ipAddress = ip2;
+                _port = port2;
                 break;
             default:
-                _ipAddress = "203.0.113.10";
-                _port = 6666;
+                _ipAddress = ip1;
+                _port = port1;
                 break;
         }
     }

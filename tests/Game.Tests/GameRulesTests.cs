@@ -2,6 +2,9 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
+// The engine stand-in has one frame loop and the game keeps static state: tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 // Rules the jobs rest on: the named cooldown timers, the banned-word filter and the text table.
 public class GameRulesTests
 {

@@ -1,0 +1,240 @@
+// The start: does what the Unity player does at launch. Scene files are not here, so for each scene
+// name that the game loads this registers the root objects that scene holds, with the game's own
+// scripts on them, and the prefabs those scripts' fields need; the engine stand-in gives blank
+// placeholders for the rest (Runtime.cs), and only what the scripts read from a placeholder is
+// wired here. Then it loads the first scene and runs the stand-in player on standard input.
+//   dotnet run --project host          (settings: host/settings.json, or the file named by env HOST_SETTINGS)
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text.Json;
+using System.Text.Json.Serialization;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Object = UnityEngine.Object;
+
+// What the scenes set in Unity's Inspector and this machine changes: the server list, the notice
+// address and the GM tools' addresses (all at 127.0.0.1 here).
+public class Settings
+{
+    public List<NetInfo> types = new List<NetInfo>();
+    public string noticeUrl;
+    public string gmIp;                   // GM's channel
+    public int gmPort;
+    public string[] gmToolIps;            // SpecialGMTool's two dropdown entries
+    public int[] gmToolPorts;
+
+    public static Settings Load(string path = null) => JsonSerializer.Deserialize<Settings>(
+        File.ReadAllText(path ?? Environment.GetEnvironmentVariable("HOST_SETTINGS") ?? Path.Combine(AppContext.BaseDirectory, "settings.json")),
+        new JsonSerializerOptions { IncludeFields = true, Converters = { new JsonStringEnumConverter() } });
+}
+
+public static class Host
+{
+    public const string FirstScene = "Start_LORRADEX_local";
+
+    public static void Main()
+    {
+        Register(Settings.Load());
+        SceneManager.LoadScene(FirstScene);
+        Player.Run(Console.In);
+    }
+
+    // Prefabs: kept outside the scenes (under an inactive holder that loads keep), copied by Instantiate.
+    static Transform shelf;
+    static GameObject gameManager;
+
+    public static void Register(Settings s)
+    {
+        (GM.IP, GM.端口) = (s.gmIp, s.gmPort);
+        (SpecialGMTool.ip1, SpecialGMTool.ip2, SpecialGMTool.port1, SpecialGMTool.port2) = (s.gmToolIps[0], s.gmToolIps[1], s.gmToolPorts[0], s.gmToolPorts[1]);
+        SceneManager.Register(FirstScene, () =>
+        {
+            var net = Make<NetPanelLocal>("NetPanelLocal");
+            net.types = s.types;
+            net.noticeUrl = s.noticeUrl;
+            net.GameManger = gameManager ??= GameManagerPrefab();
+            net.togSNode.gameObject.AddComponent<ToggleGroup>();
+            Add<Text>(Child(Shelve(net.netTog, typeof(Toggle)), "Label"));
+            net.LoginPanel.SetParent(null);                 // its own root: NetPanelLocal hides itself by scale
+            var login = net.LoginPanel.gameObject.AddComponent<LoginUI>();
+            net.LoginPanel.gameObject.AddComponent<LoginUIText>();
+            Under(login.registerPanel, login.register_userID, login.register_password, login.register_userName, login.okNameBtn, login.quiteBtn);
+            Under(login.nodeXY, login.xyOkBtn);
+            Hide(login.registerPanel, login.nodeXY);
+            net.LoginPanel.gameObject.SetActive(false);     // CheckVersion shows it
+            Make<LanguageSelect>("LanguageSelect").language.options.AddRange(new[] { new Dropdown.OptionData { text = "中文" }, new Dropdown.OptionData { text = "English" } });
+        });
+        SceneManager.Register("GameMainPanel", () =>
+        {
+            Make<ScrPoolManger>("ScrPoolManger");
+            Make<ScrEyM>("ScrEyM");
+            Make<ScrEyCreate>("ScrEyCreate");
+            var towers = Make<ScrTrM>("ScrTrM");
+            var names = new[] { "SunTower_", "MagicTower_", "ArrowTower_", "CannonTower_" };
+            for (int i = 0; i < 4; i++) towers.Tr_z[i] = Make<ScrTr>(names[i], towers.transform);
+            Add<Animator>(towers.Tr_z[0].gameObject);
+            Child(towers.Tr_z[1].头部, "Tow_Crystal3/Base/Crystal", typeof(Renderer));
+            Child(towers.Tr_z[2].头部, "半藏女CC", typeof(Animator));
+            var game = Make<GameController>("GameController");
+            game.地面list.Add(Child(game, "地面"));
+            Child(game.加载播报层数UI, "Ant/Text", typeof(Text));
+            Make<UIManageCC>("UIManageCC");
+            var right = Make<ScrUIRightPanle>("ScrUIRightPanle");
+            var skills = right.TownSkillShowPanel.gameObject.AddComponent<TownSkillShowPanel>();
+            foreach (var slot in Kids<PanelSkill>(skills.skillNode, "skill", 12).Concat(Kids<PanelSkill>(skills.skillSPNode, "skill", 12)))
+            {                                                                   // the skill slots (SkMaxNum at most)
+                Child(slot, "Image");
+                Add<Image>(Child(slot.skillTgl, "Background"));
+                Child(slot.skillTgl, "Background/Image", typeof(Image));
+            }
+            right.AptitudePanel.gameObject.AddComponent<AptitudePanel>();
+            foreach (var tip in new[] { right.baoTip, right.moTip, right.sheTip, right.cannonTip }) tip.AddComponent<Toggle>();
+            Make<RedPotManger>("RedPotManger");
+            var main = Make<NewMainPanel>("NewMainPanel");
+            main.signPanel.gameObject.AddComponent<Button>();
+            Child(main.towerTog, "HarmList");
+            Make<RayManager>("RayManager");
+            Make<LightManger>("LightManger");
+        });
+        SceneManager.Register("FB_xunhuanquancc", () => Make<XHQEnemyManage>("XHQEnemyManage"));
+        SceneManager.Register("FB_xunhuanquanLocal", () =>
+        {
+            foreach (var t in new[] { typeof(XHQDataInfoManger), typeof(XHQManage), typeof(XHQEnemyManage), typeof(DropSelectPanel),
+                typeof(BoInfoPanel), typeof(PropertiesPanele), typeof(StudySkillPanelXHQ), typeof(XHQBackPanel) })
+                new GameObject(t.Name).AddComponent(t);
+            Make<TownerSelectBuildPanel>("TownerSelectBuildPanel").toggle_爆.isOn = true;   // on in the scene: its Start sets it again
+            Shelve(Make<BossListPanel>("BossListPanel").bossInfo, typeof(BossInfoGroup));
+            for (int i = 0; i < 4; i++) Make<XHXCubeClickEvent>("Cube" + i);                 // build spots on the map
+            Make<Camera>("Main Camera").gameObject.tag = "MainCamera";
+            foreach (var tower in new[] { "XHQSunTr1", "XHQMageTr1", "XHQArrowTr1", "XHQCannonTr1" })   // the Resources prefabs it builds
+                Add<XHQTower>(Resources.Load<GameObject>("Towers/" + tower));
+        });
+        SceneManager.Register("心魔之路", () => Make<ScrBigZhuanPan>("ScrBigZhuanPan"));
+        SceneManager.Register("PVP_Panel_cc", () =>
+        {
+            var jjc = Make<JJCManagerCC>("JJCManagerCC");
+            for (int i = 0; i < 4; i++) (jjc.pTr_z[i], jjc.eTr_z[i]) = (Make<ScrTower2CC>("pTr" + i, jjc.transform), Make<ScrTower2CC>("eTr" + i, jjc.transform));
+            Make<JJCUIManagerCC>("JJCUIManagerCC");
+        });
+    }
+
+    // The GameManager prefab: the singletons every scene uses (GameManager keeps it across loads).
+    static GameObject GameManagerPrefab()
+    {
+        var go = Shelve(new GameObject("GameManager"), typeof(GameManager), typeof(NetManager), typeof(AudioManager), typeof(AdsManager),
+            typeof(ResManger), typeof(QualityAndChartletManger), typeof(GameMangerText));
+        var gm = go.GetComponent<GameManager>();
+        Add<Text>(gm.noticeboardText_big);
+        Add<Text>(gm.noticeboardText_smo);
+        Add<Button>(Child(gm.victoryPanel, "button"));
+        Add<HudComponent>(Child(Shelve(gm.hud), "Text"));                // HudComponent destroys its parent
+        var book = Shelve(gm.skillBook, typeof(SkillBookForAwardPanel)).GetComponent<SkillBookForAwardPanel>();
+        book.select.name = "IsSelect";
+        Child(book.select, "Background", typeof(Image));
+        Under(gm.noticeboard, gm.noticeboardText_big, gm.noticeboardText_smo, gm.msgTogNode, gm.msgTog, gm.closeBtn, gm.oKBtn, gm.noBtn);
+        Under(gm.victoryPanel.transform, gm.victoryText);
+        Under(gm.awardIteampanel, gm.okBtn_awardIteampanel, gm.adsX2Btn, gm.showViewPoint);
+        Under(gm.结算界面, gm.结算界面_retryBtn, gm.结算界面_nextBtn, gm.结算界面_内容);
+        Under(gm.黑屏文字Obj.transform, gm.黑屏TextTotle, gm.黑屏Text, gm.黑屏文字Btn);
+        Under(gm.netTip, gm.textTip);
+        Under(gm.waitingPanel, gm.openmessageTip);
+        Hide(gm.noticeboard, gm.victoryPanel, gm.awardIteampanel, gm.waitingPanel, gm.netTip, gm.黑屏文字Obj, gm.hudNode, gm.whiteCloudsAnimator,
+            gm.BY_Animation, gm.百里挑一_Animation, gm.千载难逢_Animation, gm.万目众寡_Animation, gm.全球唯一_Animation);
+
+        var ui = Make<UIManager>("UIManager", go.transform);
+        foreach (var f in typeof(UIManager).GetFields())                // each panel field: a prefab with the panel's script
+            if (f.FieldType == typeof(GameObject))
+            {
+                var panel = Shelve((GameObject)f.GetValue(ui));
+                panel.name = f.Name.TrimStart('_');
+                if (Panels.TryGetValue(panel.name, out var script)) panel.AddComponent(script);
+            }
+        var ranking = ui._RankingPanel.GetComponent<RankingPanel>();
+        Kids<RankingPanel_PlayerInfo>(ranking.rankInfo, "row", 5);       // five rows a page
+        ranking.userInfo.gameObject.AddComponent<RankingPanel_userfulInfo>();
+        var jjc = ui._JJCPanel.GetComponent<JJCPanel>();
+        Add<Text>(Child(jjc.changeBtn, "Text"));
+        jjc.playerInfo.gameObject.AddComponent<JJCPanel_userfulInfo>();
+        foreach (var card in Kids<JJCPanel_enemyInfo>(jjc.enemyGroup, "enemy", 4)) Add<Text>(Child(card.challenge, "Text"));
+        var set = ui._SetPanel.GetComponent<SetPanel>();
+        foreach (var (node, names) in new[] { (set.enemyNumLv, "low center hight top"), (set.qualityImages, "lowQuality centerQuality hightQuality"), (set.chartlet, "lowchartlet centerchartlet hightchartlet") })
+            foreach (var name in names.Split(' ')) Child(node, name, typeof(Toggle));
+        var chat = Make<ChatPanel>("ChatPanel", go.transform);
+        chat.gameObject.AddComponent<ChatText>();
+        chat.hornBtns = Kids<Button>(chat, "hornBtn", 3, typeof(CanvasGroup));
+        chat.labelBtns = Kids<Toggle>(chat, "labelBtn", 4);
+        chat.showTowerBtns = Kids<Button>(chat.showTowerPanel, "showTowerBtn", 4);
+        Child(chat.upDownBtn, "Up");
+        Child(chat.upDownBtn, "Down");
+        Add<Text>(Child(chat.interHorn, "HornText"));
+        Add<Text>(Child(chat.outerHorn, "Text"));
+        Add<Text>(Child(chat.sendBtn, "Text"));
+        Add<Text>(chat.txtRectTransform.gameObject);
+        chat.towerMiniInfo = Make<TowerMiniInfo>("towerMiniInfo", chat.transform);
+        return go;
+    }
+
+    static readonly Dictionary<string, Type> Panels = new Dictionary<string, Type>
+    {
+        ["AptitudePanel"] = typeof(AptitudePanel), ["AptitudePanelXHQ"] = typeof(AptitudePanelXHQ), ["BackPackSys"] = typeof(BackpackSysteam),
+        ["BackPackSysXHQ"] = typeof(BackpackSysteamXHQ), ["GoBossPanel"] = typeof(ScrUITanChuangPanle), ["InputMessageBox"] = typeof(InputMessageBox),
+        ["JJCPanel"] = typeof(JJCPanel), ["MarketPanel"] = typeof(MarketPanelPageVersion), ["RankingPanel"] = typeof(RankingPanel),
+        ["SetPanel"] = typeof(SetPanel), ["ShopPanel"] = typeof(ShopPanel), ["ShopPanel_english"] = typeof(ShopPanel),
+        ["StudySkillPanel"] = typeof(StudySkillPanel), ["StudySkillPanelXHQ"] = typeof(StudySkillPanelXHQ), ["ActivityPanel"] = typeof(ActivityPanel),
+        ["FubenPanel"] = typeof(FubenPanel), ["NickNamePanel"] = typeof(NickNamePanel), ["MiniItemInfoPanel"] = typeof(MiniItemInfoPanel),
+        ["ChangeUiShopPanel"] = typeof(NewShopPanel), ["shopGiftPackPanel"] = typeof(ConformItemListPanel),
+        ["ShopMonthCardPopupSubscribe"] = typeof(ShopMonthCardPopupSubscribe), ["SeasonCardPanel"] = typeof(SeasonCardPanel),
+        ["SeasonCardPopupSubscribePanel"] = typeof(SeasonCardPopupSubscribePanel), ["SeasonCardPackPanel"] = typeof(SeasonCardPackPanel),
+        ["RewardWeekSignPanel"] = typeof(RewardWeekSignPanel), ["AdsSkillBookActivityPanel"] = typeof(AdsSkillBookActivityPanel),
+        ["TotalPayActivityPanel"] = typeof(TotalPayActivityPanel), ["NewActivityPanel"] = typeof(ActivityPanel), ["StagePanel"] = typeof(StagePanel),
+        ["CjgPanel"] = typeof(CJGPanel), ["layerPanel"] = typeof(LayerUpPanel), ["ScAward"] = typeof(SCawardPanel),
+        ["DropNetLinePanel"] = typeof(ErrorNetworkPanel), ["AccountOutPanel"] = typeof(ErrorNetworkPanel), ["EnemyPanel"] = typeof(EnemyPanel),
+        ["ReNamePanel"] = typeof(ReNamePanel), ["TowerBackPackSysPanel"] = typeof(TowerBackPackSysPanel), ["NewTowerAwardPanel"] = typeof(NewTowerAwardPanel),
+    };
+
+    // ---- helpers: a root (or child) object with a script; a prefab on the shelf; a named child ----
+    static T Make<T>(string name, Transform parent = null) where T : Component
+    {
+        var go = new GameObject(name);
+        if (parent != null) go.transform.SetParent(parent, false);
+        return go.AddComponent<T>();
+    }
+    static GameObject Shelve(GameObject go, params Type[] scripts)
+    {
+        if (shelf == null)
+        {
+            shelf = new GameObject("Prefabs").transform;
+            shelf.gameObject.SetActive(false);
+            Object.DontDestroyOnLoad(shelf.gameObject);
+        }
+        go.transform.SetParent(shelf, false);
+        foreach (var t in scripts) go.AddComponent(t);
+        return go;
+    }
+    // A child by a path of names ("a/b/c"), made where missing; the scripts go on the last one.
+    static GameObject Child(Object parent, string path, params Type[] scripts)
+    {
+        var t = Go(parent).transform;
+        foreach (var name in path.Split('/'))
+        {
+            var next = t.Find(name);
+            if (next == null) (next = new GameObject(name).transform).SetParent(t, false);
+            t = next;
+        }
+        foreach (var s in scripts) t.gameObject.AddComponent(s);
+        return t.gameObject;
+    }
+    static List<T> Kids<T>(Object parent, string name, int n, params Type[] more) where T : Component
+    {
+        var list = new List<T>();
+        for (int i = 0; i < n; i++) list.Add(Add<T>(Child(Go(parent), n == 1 ? name : name + i, more)));
+        return list;
+    }
+    static void Under(Object parent, params Object[] children) { foreach (var c in children) Go(c).transform.SetParent(Go(parent).transform, false); }
+    static void Hide(params Object[] objects) { foreach (var o in objects) Go(o).SetActive(false); }
+    static GameObject Go(Object o) => o as GameObject ?? ((Component)o).gameObject;
+    static T Add<T>(GameObject go) where T : Component => go.GetComponent<T>() ?? go.AddComponent<T>();
+}
