@@ -70,16 +70,18 @@ public static class Host
         SceneManager.Register("GameMainPanel", () =>
         {
             Make<ScrPoolManger>("ScrPoolManger");
-            Make<ScrEyM>("ScrEyM");
+            Make<ScrEyM>("ScrEyM").Textures = Enumerable.Range(0, 8).Select(_ => new Texture2D()).ToArray();   // a skin per ten floors
             Make<ScrEyCreate>("ScrEyCreate");
             var towers = Make<ScrTrM>("ScrTrM");
             var names = new[] { "SunTower_", "MagicTower_", "ArrowTower_", "CannonTower_" };
             for (int i = 0; i < 4; i++) towers.Tr_z[i] = Make<ScrTr>(names[i], towers.transform);
+            foreach (var tower in towers.Tr_z) tower.Eff_出生shader = Add<QFX.MFX.MfxController>(tower.身体.gameObject);   // the body's damage shader (Awake ran before it was added)
             Add<Animator>(towers.Tr_z[0].gameObject);
             Child(towers.Tr_z[1].头部, "Tow_Crystal3/Base/Crystal", typeof(Renderer));
             Child(towers.Tr_z[2].头部, "半藏女CC", typeof(Animator));
             var game = Make<GameController>("GameController");
             game.地面list.Add(Child(game, "地面"));
+            game.fPS = Make<FPS>("FPS", game.transform);
             Child(game.加载播报层数UI, "Ant/Text", typeof(Text));
             Make<UIManageCC>("UIManageCC");
             var right = Make<ScrUIRightPanle>("ScrUIRightPanle");
@@ -98,15 +100,28 @@ public static class Host
             Child(main.towerTog, "HarmList");
             Make<RayManager>("RayManager");
             Make<LightManger>("LightManger");
+            foreach (var enemy in "001民兵 002民兵 011长枪 012长枪 041剑士 042剑士 051锤兵 052锤兵 061斧兵 062斧兵 101弓箭 102弓箭 201法师 202法师 21战车 301骑兵 302骑兵 311骑射 312骑射 321法骑 322法骑".Split(' '))
+                Add<ScrEy>(Add<Animator>(Resources.Load<GameObject>("Prefabs/WKz_" + enemy)).gameObject);   // the enemy prefabs ScrEyCreate takes from the pool
+            foreach (var text in new[] { "FloatingText", "FloatingText_加血", "FloatingText_塔被扣血", "FloatingText_技能展示" })   // UIManageCC's hit numbers
+                Child(Resources.Load<GameObject>("Prefabs/" + text), "Text_", typeof(Text)).transform.parent.gameObject.AddComponent<FloatingText>();
+            Make<Camera>("Main Camera").gameObject.tag = "MainCamera";
         });
         SceneManager.Register("FB_xunhuanquancc", () => Make<XHQEnemyManage>("XHQEnemyManage"));
         SceneManager.Register("FB_xunhuanquanLocal", () =>
         {
-            foreach (var t in new[] { typeof(XHQDataInfoManger), typeof(XHQManage), typeof(XHQEnemyManage), typeof(DropSelectPanel),
-                typeof(BoInfoPanel), typeof(PropertiesPanele), typeof(StudySkillPanelXHQ), typeof(XHQBackPanel) })
+            foreach (var t in new[] { typeof(XHQDataInfoManger), typeof(XHQManage), typeof(XHQEnemyManage),
+                typeof(BoInfoPanel), typeof(PropertiesPanele), typeof(StudySkillPanelXHQ), typeof(XHQBackPanel), typeof(SettlementPanelLocal) })
                 new GameObject(t.Name).AddComponent(t);
+            foreach (var team in Kids<DropSelectTeam>(Make<DropSelectPanel>("DropSelectPanel").selectTeamNode, "team", 6))
+                Kids<DropItem>(team, "item", 3);                                             // six groups of three drops at most
+            var shop = Make<LocalScenceShopController>("LocalScenceShopController");
+            shop.ShopPanel.gameObject.AddComponent<ShopPanelLocal>();
+            Make<LocalCommodity>("commodity", shop.ShopPanel);
             Make<TownerSelectBuildPanel>("TownerSelectBuildPanel").toggle_爆.isOn = true;   // on in the scene: its Start sets it again
-            Shelve(Make<BossListPanel>("BossListPanel").bossInfo, typeof(BossInfoGroup));
+            var boss = Make<BossListPanel>("BossListPanel");
+            Shelve(boss.bossInfo, typeof(BossInfoGroup));
+            Hide(boss);                                  // shown by a scene button: its Start reads DF.playerData, set by a log-in
+            Make<Button>("bossListBtn").onClick.AddListener(() => boss.gameObject.SetActive(true));
             for (int i = 0; i < 4; i++) Make<XHXCubeClickEvent>("Cube" + i);                 // build spots on the map
             Make<Camera>("Main Camera").gameObject.tag = "MainCamera";
             foreach (var tower in new[] { "XHQSunTr1", "XHQMageTr1", "XHQArrowTr1", "XHQCannonTr1" })   // the Resources prefabs it builds
@@ -159,9 +174,68 @@ public static class Host
         Add<Text>(Child(jjc.changeBtn, "Text"));
         jjc.playerInfo.gameObject.AddComponent<JJCPanel_userfulInfo>();
         foreach (var card in Kids<JJCPanel_enemyInfo>(jjc.enemyGroup, "enemy", 4)) Add<Text>(Child(card.challenge, "Text"));
+        var fuben = ui._FubenPanel.GetComponent<FubenPanel>();          // its four cards, one mode each
+        foreach (var (card, type) in new[] { (fuben.cjg, FubenIcon.藏经阁), (fuben.muo, FubenIcon.心魔之路), (fuben.xhq, FubenIcon.绿圈), (fuben.luMaster, FubenIcon.鹿大师) })
+        {
+            var info = card.AddComponent<FuBenIconInfo>();
+            info._type = type;
+            Add<Text>(Child(info.watchADS, "Text"));
+        }
+        var library = ui._CjgPanel.GetComponent<CJGPanel>();
+        Kids<NetCJGSample>(library.netCPNode, "draw", 7);                // the draw's slots (the server's draw holds seven)
+        var pick = Shelve(library.cjgObject, typeof(MyCJGSample)).GetComponent<MyCJGSample>();   // the template of the player's picks
+        Add<Text>(Child(pick.sureBtn, "Text"));
+        Add<Animator>(ui._GoBossPanel.GetComponent<ScrUITanChuangPanle>().YesNoPanle);   // the yes/no box's closing animation
+        var bag = ui._BackPackSys.GetComponent<BackpackSysteam>();                          // a page of 21 item cells, 4 tier tabs
+        foreach (var cell in Kids<SkillBook>(bag.objpanel, "cell", 21)) Child(cell.select, "Background", typeof(Image));
+        Kids<Toggle>(bag.tipNode, "tip", 4);
+        var towerBag = ui._TowerBackPackSysPanel.GetComponent<TowerBackPackSysPanel>();     // type tabs and the row prefabs it copies
+        foreach (var tab in new[] { towerBag.sunTog, towerBag.magicTog, towerBag.sheTog, towerBag.paoTog }) { Child(tab, "Name", typeof(Text)); Child(tab, "CheckmarkDown"); }
+        Child(Shelve(towerBag.towerSample, typeof(TpsTowerSample)).GetComponent<TpsTowerSample>().played, "Text", typeof(Text));
+        Shelve(towerBag.emptySample, typeof(Button));
+        Child(Shelve(towerBag.addSample, typeof(Button)), "Text", typeof(Text));
+        var layerUp = ui._layerPanel.GetComponent<LayerUpPanel>();                        // its reward row template
+        Child(layerUp.sample, "bg/Icon", typeof(Image));
+        Add<Image>(Child(layerUp.sample, "bg"));
+        Child(layerUp.sample, "Text_Value", typeof(Text));
+        Child(layerUp.sample, "Bonus");
         var set = ui._SetPanel.GetComponent<SetPanel>();
         foreach (var (node, names) in new[] { (set.enemyNumLv, "low center hight top"), (set.qualityImages, "lowQuality centerQuality hightQuality"), (set.chartlet, "lowchartlet centerchartlet hightchartlet") })
             foreach (var name in names.Split(' ')) Child(node, name, typeof(Toggle));
+        var market = ui._MarketPanel.GetComponent<MarketPanelPageVersion>();
+        Kids<MarketIteam>(market.markertNode_ShowPanel, "item", 7, typeof(Toggle));   // a page of the trade list
+        Add<Image>(market.buyOrSaleBtn.gameObject);
+        foreach (var row in Kids<SkillbookForMarketBackPack>(market.backpackNode_ShowPanel, "bag", 21)) Child(row.select, "Background", typeof(Image));   // a bag page
+        var sign = ui._RewardWeekSignPanel.GetComponent<RewardWeekSignPanel>();
+        foreach (var day in Kids<Button>(sign.oneToSixNode, "day", 6).Append(Add<Button>(Go(sign.seven))))
+            foreach (var mark in new[] { "lock", "Focus", "Clear" }) Child(day, mark);
+        var season = ui._SeasonCardPanel.GetComponent<SeasonCardPanel>();          // one slot per DF.jjlUpData entry on each track
+        foreach (var slot in Kids<Button>(season.goldenPassNode, "slot", 57).Concat(Kids<Button>(season.freeNode, "slot", 57)))
+        {
+            Child(slot, "Icon_Lock"); Child(slot, "Icon_Check"); Child(slot, "Image_Item", typeof(Image)); Child(slot, "bd", typeof(Text));
+        }
+        Kids<Image>(season.layerNode, "mark", 57);
+        foreach (var (node, n) in new[] { (ui._AdsSkillBookActivityPanel.GetComponent<AdsSkillBookActivityPanel>().node, 6), (ui._TotalPayActivityPanel.GetComponent<TotalPayActivityPanel>().node, 19) })
+            for (int i = 0; i < n; i++)                                    // claim rows: DF.SignDays, DF.CZTotal
+            {
+                Child(node, $"row{i}/GetPanel/getBtn", typeof(Button)); Child(node, $"row{i}/GetPanel/getBtn/Text", typeof(Text));
+                Child(node, $"row{i}/GetPanel/Silder", typeof(Slider)); Child(node, $"row{i}/GetPanel/Silder/ratio", typeof(TMPro.TextMeshProUGUI));
+            }
+        var shop = ui._ChangeUiShopPanel.GetComponent<NewShopPanel>();
+        foreach (var gift in new[] { shop.dayGift, shop.layerGift, shop.suijiGift, shop.lockGift }) Add<GiftSample>(gift);
+        foreach (var star in new[] { shop.freeGift, shop.goldenGift, shop.dimondGift, shop.dhqGift })   // star bundle slots, four item cells each
+            foreach (var cell in Kids<Button>(star.gameObject.AddComponent<StarGiftSample>().node, "cell", 4)) { Child(cell, "Image", typeof(Image)); Child(cell, "num", typeof(Text)); Child(cell, "tip"); }
+        Add<MiniItemInfoSample>(shop.ConformStarGiftPanel.gameObject.AddComponent<ConformItemListPanel>().itemInfoSample);
+        Hide(shop.ConformStarGiftPanel);
+        for (int i = 0; i < DF.Pay_Shop.Count; i++)                        // the top-up tiers and the voucher exchange tiers
+        {
+            var pay = Make<PaySample>("pay" + i, shop.payPanel);
+            (pay.index, pay.Code) = (i, DF.Pay_Shop[i].ToString());
+            Make<DHSample>("dh" + i, shop.changePanel).code = i + 1;
+        }
+        var activity = ui._NewActivityPanel.GetComponent<ActivityPanel>();
+        Add<ActivityIteam>(activity.actInfo_iteam);
+        Make<ActivityTipIteamInfo>("tipInfo", activity.transform);
         var chat = Make<ChatPanel>("ChatPanel", go.transform);
         chat.gameObject.AddComponent<ChatText>();
         chat.hornBtns = Kids<Button>(chat, "hornBtn", 3, typeof(CanvasGroup));
@@ -174,6 +248,10 @@ public static class Host
         Add<Text>(Child(chat.sendBtn, "Text"));
         Add<Text>(chat.txtRectTransform.gameObject);
         chat.towerMiniInfo = Make<TowerMiniInfo>("towerMiniInfo", chat.transform);
+        foreach (var (list, cell) in new[] { (chat.loopScrollRect, typeof(ScrollIndexCallback)), (chat.outerLoopScrollRect, typeof(ScrollIndexCallback2)), (chat.systemLoopScrollRect, typeof(ScrollIndexCallback3)) })
+            list.prefabSource = Shelve(new GameObject(cell.Name), typeof(VerticalLayoutGroup), cell);   // the lists' cell templates
+        Child(chat.loopScrollRect.prefabSource, "BG", typeof(Button));
+        Hide(chat.towerMiniInfo);                                        // opened by a cell that shows a tower
         return go;
     }
 

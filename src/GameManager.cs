@@ -761,6 +761,7 @@ public class GameManager : MonoBehaviour
         {
             DF.ACGifts.Add(g);
         }
+        if (NewShopPanel.Instance != null) NewShopPanel.Instance.UpdatGiftContent();
     }
 
     #endregion

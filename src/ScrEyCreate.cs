@@ -300,13 +300,12 @@ public class ScrEyCreate : MonoBehaviour
 	{
 		yield return new WaitForSeconds(c延迟时间);
 		// During scene loading, before the guide flag is set, or during the boss preparation and
-		// boss phases for non-boss waves, the unit is silently dropped. The wave count was already
-		// recorded.
+		// boss phases for non-boss waves, the unit waits one frame; it is spawned either way, as in
+		// ScrEnemyCreateCC.
 		if (GameManager.Instance.加载场景中阀 || !DF.playerData.Guide || ((DF.GoBoos时期_准备阀 || DF.GoBoos时期阀) && attributeEy.FbType != 1))
 		{
 			yield return null;
 		}
-		else
 		{
 			ScrEy ulQuantity_enemy = ScrPoolManger.instance.OutPool(c兵种名称, true).GetComponent<ScrEy>();
 			// Local position is set while the object is still under its pooled parent. SetParent

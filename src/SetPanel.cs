@@ -124,6 +124,7 @@ public class SetPanel : MonoBehaviour {
         cashgiftBtn.onClick.AddListener(() => {
             UIManager.Instance.OpenUI(EnumUIType.InputMessageBox);
         });
+        CheckCodeButton();
 
         // 开发进度
         progressofthedevelopmentBtn.onClick.AddListener(() => {

@@ -58,13 +58,26 @@ namespace DefendStar.Server
 
         MessageResponse Message(string text, int type) => new MessageResponse { Username = me.Username, Nickname = me.Nickname, VipLevel = me.VipLevel, Message = text, Type = type };
 
-        /// <summary>To every joined receiver; a muted player gets ChatSystemCD (-1), one not logged in -6.</summary>
+        /// <summary>Takes the horn the client spends for the type (1 and 4: 500076, else 500071; 2: 500077/500072;
+        /// 3: 500078/500073; other types none); without one, the type's limit code (-2, -3, -4).</summary>
+        int Horn(int type)
+        {
+            if (type < 1 || type > 4) return 1;
+            int n = type == 4 ? 1 : type;
+            foreach (var id in new[] { 500075 + n, 500070 + n })
+                if (me.PlayerData.ItemCount(id) > 0) { me.PlayerData.DicHandling(id, -1); return 1; }
+            return -1 - n;
+        }
+
+        /// <summary>To every joined receiver, for a horn; a muted player gets ChatSystemCD (-1), one not logged in -6.</summary>
         public Task<int> SendMessageAsync(string message, int type)
         {
             lock (s)
             {
                 if (me == null) return Task.FromResult(-6);
                 if (me.IsForbiddenChat) return Task.FromResult(ErrorCode.ChatSystemCD);
+                var horn = Horn(type);
+                if (horn < 0) return Task.FromResult(horn);
                 world.All.OnSendMessage(Message(message, type));
                 return Task.FromResult(1);
             }
@@ -78,6 +91,8 @@ namespace DefendStar.Server
                 if (me == null) return Task.FromResult(-6);
                 if (me.IsForbiddenChat) return Task.FromResult(ErrorCode.ChatSystemCD);
                 if (!s.Towers.TryGetValue(TrId, out var t) || t.Username != me.Username) return Task.FromResult(-1);
+                var horn = Horn(4);
+                if (horn < 0) return Task.FromResult(horn);
                 var m = Message(t.Name, type);
                 m.TowerCase = new TowerCase(t, (int)t.TowerType);
                 world.All.OnSendMessage(m);

@@ -90,13 +90,16 @@ namespace DefendStar.Server
     /// <summary>What one account has beyond the Player record.</summary>
     public sealed class Extra
     {
-        public int LibraryTimes = 3, Views, ViewDays, MovieTicket;
+        public const int AdsPerDay = 10;
+        public int LibraryTimes = 3, Views = AdsPerDay, ViewDays, MovieTicket; // Views: ads left today, as the client reads it
         public DateTime LastView;
         public int[] AdViews = { 3, 3, 3 }; // green circle, LuMaster, library
         public readonly List<PurchaseHistory> Library = new List<PurchaseHistory>();
         public readonly List<int> CuteRewarded = new List<int>(), SignRewarded = new List<int>(), RechargeSteps = new List<int>();
         public readonly List<OrderResponse> Orders = new List<OrderResponse>(); // created, never paid here
         public readonly Dictionary<int, int> ProductLimit = new Dictionary<int, int>();
+        public readonly List<int> TokenFree = new List<int>(), Bundles = new List<int>(), StarBought = new List<int>(); // free season-pass layers claimed; bundles and star bundles bought
+        public readonly List<string> CdKeys = new List<string>(); // gift codes used
     }
 
     /// <summary>The server's whole state; every call locks it.</summary>
@@ -112,7 +115,23 @@ namespace DefendStar.Server
         public readonly Dictionary<string, GameHub> Sessions = new Dictionary<string, GameHub>();
         public readonly Dictionary<int, TradeData> Trades = new Dictionary<int, TradeData>();
         public readonly Dictionary<int, int> Stock = new Dictionary<int, int>();
-        public readonly List<Product> Products = new List<Product>(); // added by the GM tool; Amount is the id
+        public readonly List<Product> Products = new List<Product> // a plain catalogue, more added by the GM tool; Amount is the id
+        {
+            new Product { Amount = 1, ItemId = 500031, LeftNum = 50, OriginalPrice = 100, CurrentPrice = 50, LimitTimes = 2, ExpireDate = DateTime.Today.AddYears(1), IsShow = true },
+        };
+        /// <summary>The shop's bundles (reward type 4 = gold); a player buys each once.</summary>
+        public readonly List<BundleResponse> Bundles = new List<BundleResponse>
+        {
+            new BundleResponse { Id = 1, BundleType = 1, RewardTypes = new[] { 4 }, RewardNums = new[] { 5000 }, DiamondCost = 100, Desc = "gold" },
+        };
+        /// <summary>The star bundles (星辰礼包): a free one and one for diamonds, each bought once until a refresh.</summary>
+        public readonly List<NewBundleData> StarBundles = new List<NewBundleData>
+        {
+            new NewBundleData { Id = 1, Name = "free", CurrencyType = BundleCurrencyType.Coin, Amount = 0, ItemDic = new Dictionary<int, int> { [500031] = 1 } },
+            new NewBundleData { Id = 2, Name = "diamond", CurrencyType = BundleCurrencyType.Diamond, Amount = 100, ItemDic = new Dictionary<int, int> { [500003] = 1 } },
+        };
+        /// <summary>Gift codes: each pays its gold and diamonds once to a player.</summary>
+        public readonly Dictionary<string, (long Gold, long Diamond)> CdKeys = new Dictionary<string, (long, long)> { ["WELCOME2026"] = (1000, 100) };
         /// <summary>PropID -> (SkillID, Type, Rarity, BangD) from the client's own item table.</summary>
         public readonly Dictionary<int, (int Skill, int Type, int Rarity, int Bound)> Items = new Dictionary<int, (int, int, int, int)>();
         /// <summary>The library (藏经阁) draw that InitRecords shows and RunLottery pays against.</summary>

@@ -1,8 +1,8 @@
 // Stands in for the game's server, which is not to be had here: IGameService over the in-memory Store.
 // The caller is the player named by the "Username" header. Each call changes the stored player as its
 // name and the client's handling say and answers with the codes the client handles. Nothing spends
-// real money here: orders are created but never paid, so every Verify* call answers unpaid. The shop
-// catalogues (bundles, star bundles, time-limited bundles, redeem codes) hold nothing here.
+// real money here: orders are created but never paid, so every Verify* call answers unpaid. The
+// time-limited bundles hold nothing here; bundles, star bundles, products and gift codes are a small catalogue (Store).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -49,13 +49,38 @@ namespace DefendStar.Server
         public UnaryResult<MonthlyCardResponse> VerifyMonthlyCard() => InitMonthlyCard();
         public UnaryResult<GeneralTokenResponse> VerifyGeneralToken() => InitGeneralToken();
         public UnaryResult<PayTimeLimitBundleResponse> VerifyTimeLimitBundle() => R((p, x) => new PayTimeLimitBundleResponse { Result = 0, Coin = p.PlayerData.Gold, MagicStone = p.PlayerData.Diamond });
-        public UnaryResult<NewBundleResponse> InitNewBundles() => R((p, x) => new NewBundleResponse { Result = 1, RefreshTime = DateTime.Today.AddDays(1) });
-        public UnaryResult<NewBundleResponse> RefreshNewBundles() => R((p, x) => new NewBundleResponse { Result = 2, RefreshTime = DateTime.Today.AddDays(1) });
-        public UnaryResult<NewBundleResponse> PayNewBundle(int bundleIndex) => R((p, x) => new NewBundleResponse { Result = -1 }); // no such bundle
+        NewBundleResponse Star(Extra x, int result) => new NewBundleResponse { Result = result, RefreshTime = DateTime.Today.AddDays(1), BundleData = s.StarBundles, BundleLimits = x.StarBought };
+        public UnaryResult<NewBundleResponse> InitNewBundles() => R((p, x) => Star(x, 1));
+        public UnaryResult<NewBundleResponse> RefreshNewBundles() => R((p, x) => { x.StarBought.Clear(); return Star(x, 2); });
+
+        /// <summary>Buys a star bundle by its Id: -1 no such bundle (or one for money), -2 bought already, -4/-5/-6 too little gold/diamonds/vouchers, 3 bought.</summary>
+        public UnaryResult<NewBundleResponse> PayNewBundle(int bundleIndex) => R((p, x) =>
+        {
+            var b = s.StarBundles.Find(o => o.Id == bundleIndex);
+            var d = p.PlayerData;
+            if (b == null || b.CurrencyType == BundleCurrencyType.Charge) return Star(x, -1);
+            if (x.StarBought.Contains(b.Id)) return Star(x, -2);
+            if (b.CurrencyType == BundleCurrencyType.Coin && d.Gold < b.Amount) return Star(x, -4);
+            if (b.CurrencyType == BundleCurrencyType.Diamond && d.Diamond < b.Amount) return Star(x, -5);
+            if (b.CurrencyType == BundleCurrencyType.Voucher && d.Voucher < b.Amount) return Star(x, -6);
+            if (b.CurrencyType == BundleCurrencyType.Coin) d.SetGold(-b.Amount);
+            if (b.CurrencyType == BundleCurrencyType.Diamond) d.SetDiamond(-b.Amount);
+            if (b.CurrencyType == BundleCurrencyType.Voucher) { d.SetVoucher(-b.Amount); d.AllCostVoucher += b.Amount; }
+            foreach (var item in b.ItemDic) d.DicHandling(item.Key, item.Value);
+            x.StarBought.Add(b.Id);
+            return Star(x, 3);
+        });
         public UnaryResult<MonthlyCardResponse> InitMonthlyCard() => R((p, x) => new MonthlyCardResponse { Result = -1, MovieTicket = x.MovieTicket }); // not opened
         public UnaryResult<MonthlyCardResponse> GetMonthlyCardReward() => InitMonthlyCard();
-        public UnaryResult<GeneralTokenResponse> InitGeneralToken() => R((p, x) => new GeneralTokenResponse { Result = 1, IsValid = false });
-        public UnaryResult<GeneralTokenResponse> GetGeneralTokenReward(int type, int layer) => R((p, x) => new GeneralTokenResponse { Result = layer > p.Layer ? -6 : -3 });
+        public UnaryResult<GeneralTokenResponse> InitGeneralToken() => R((p, x) => new GeneralTokenResponse { Result = 1, IsValid = false, OffSteps = x.TokenFree });
+
+        /// <summary>The season pass: a layer reached pays once on the free track (type 1); the golden track needs the pass, never paid here.</summary>
+        public UnaryResult<GeneralTokenResponse> GetGeneralTokenReward(int type, int layer) => R((p, x) =>
+        {
+            var result = layer > p.PlayerData.MaxLayer ? -6 : type != 1 ? -3 : x.TokenFree.Contains(layer) ? -4 : 3;
+            if (result == 3) x.TokenFree.Add(layer);
+            return new GeneralTokenResponse { Result = result, OffSteps = x.TokenFree };
+        });
 
         /// <summary>Records the order and answers it for the payment SDK; it stays unpaid.</summary>
         public UnaryResult<OrderResponse> RequestOrder(string customProduct, long limitBundleId) => R((p, x) =>
@@ -71,22 +96,24 @@ namespace DefendStar.Server
         public UnaryResult<int[]> InitRecords() => R((p, x) => s.Draw);
         public UnaryResult<LibraryResponse> InitPurchaseHistory() => R((p, x) => new LibraryResponse { LibraryTimes = x.LibraryTimes, PurchaseHistoryList = x.Library });
 
-        /// <summary>Spends the books and a library try on an entry; answers its index.</summary>
+        /// <summary>Spends the books (the client pads its 13 slots with 0) and a library try on an entry;
+        /// answers its index. The draw is out at once here, so the entry is drawn (Status 2) until claimed (1).</summary>
         public UnaryResult<long> BuyBookLibrary(int[] books) => R((p, x) =>
         {
+            books = books?.Where(b => b > 0).ToArray();
             if (books == null || books.Length == 0 || books.Length > 13) return -1L;
             if (x.LibraryTimes <= 0) return -2L;
             if (books.GroupBy(b => b).Any(g => p.PlayerData.ItemCount(g.Key) < g.Count())) return -3L;
             foreach (var b in books) Take(p, b);
             x.LibraryTimes--;
-            x.Library.Add(new PurchaseHistory { Index = x.Library.Count + 1, Books = books.ToList() });
+            x.Library.Add(new PurchaseHistory { Index = x.Library.Count + 1, Books = books.ToList(), Status = 2 });
             return (long)x.Library.Count;
         });
 
         /// <summary>Pays 100 magic stones per book of the entry found in the draw; Type 1 is the best.</summary>
         public UnaryResult<LotteryResponse> RunLottery(long id) => R((p, x) =>
         {
-            var entry = x.Library.Find(h => h.Index == id && h.Status == 0);
+            var entry = x.Library.Find(h => h.Index == id && h.Status == 2);
             if (entry == null) return new LotteryResponse { Result = -1, MagicStone = p.PlayerData.Diamond };
             var hits = entry.Books.Count(s.Draw.Contains);
             entry.Status = 1;
@@ -116,8 +143,8 @@ namespace DefendStar.Server
 
         public UnaryResult<bool> TurntableResult(int score) => R((p, x) => { p.PlayerData.SetTotalScore(score); return true; });
 
-        /// <summary>Whether the guide is still to be shown; asking marks it shown.</summary>
-        public UnaryResult<bool> GetGuide() => R((p, x) => { var need = p.PlayerData.IsNeedGuide; p.PlayerData.IsNeedGuide = false; return need; });
+        /// <summary>Asked when the guide has played: marks it shown and answers that it is no longer needed.</summary>
+        public UnaryResult<bool> GetGuide() => R((p, x) => p.PlayerData.IsNeedGuide = false);
 
         public UnaryResult<bool> ChangeNickname(string nickname) => R((p, x) =>
         {
@@ -131,10 +158,10 @@ namespace DefendStar.Server
         {
             var b = p.BattleData;
             b.GreenCircleTimes = b.MaxGreenCircleTimes; b.LuMasterTimes = b.MaxLuMasterTimes; b.ArenaTimes = b.MaxArenaTimes; b.TicketLimitTimes = 0;
-            p.PlayerData.IsPullDownLayerDiamond = p.PlayerData.IsPullDownRankGold = true;
-            x.LibraryTimes = 3; x.AdViews = new[] { 3, 3, 3 }; x.Views = 0;
-            return new UpdateResponse { GreenCircleTimes = b.GreenCircleTimes, LuMasterTimes = b.LuMasterTimes, ArenaTimes = b.ArenaTimes, IsPullDownLayerDiamond = true,
-                IsPullDownRankGold = true, LibraryTimes = x.LibraryTimes, KaiFuHourValue = (int)(DateTime.Now - s.Opened).TotalHours };
+            p.PlayerData.IsPullDownLayerDiamond = p.PlayerData.IsPullDownRankGold = false;
+            x.LibraryTimes = 3; x.AdViews = new[] { 3, 3, 3 }; x.Views = Extra.AdsPerDay;
+            return new UpdateResponse { GreenCircleTimes = b.GreenCircleTimes, LuMasterTimes = b.LuMasterTimes, ArenaTimes = b.ArenaTimes, IsPullDownLayerDiamond = false,
+                IsPullDownRankGold = false, LibraryTimes = x.LibraryTimes, KaiFuHourValue = (int)(DateTime.Now - s.Opened).TotalHours };
         });
 
         /// <summary>The idle reward: the floor's worth of gold per minute since the last claim.</summary>
@@ -353,7 +380,16 @@ namespace DefendStar.Server
             return new AddPointResponse { Result = 1, Points = t.AddPoints(opCode, opPoints), GameobjectId = id };
         });
 
-        public UnaryResult<CodeResponse> CdKey(string codeStr) => R((p, x) => new CodeResponse { Result = -1 }); // no codes are issued here
+        /// <summary>A gift code of the catalogue pays once: 1 paid, -1 no such code, -2 used already.</summary>
+        public UnaryResult<CodeResponse> CdKey(string codeStr) => R((p, x) =>
+        {
+            if (!s.CdKeys.TryGetValue(codeStr ?? "", out var pay)) return new CodeResponse { Result = -1 };
+            if (x.CdKeys.Contains(codeStr)) return new CodeResponse { Result = -2 };
+            x.CdKeys.Add(codeStr);
+            p.PlayerData.SetGold(pay.Gold);
+            p.PlayerData.SetDiamond(pay.Diamond);
+            return new CodeResponse { Result = 1, Gold = pay.Gold, Diamond = pay.Diamond };
+        });
 
         /// <summary>The sign-in stage reward, once per stage reached by days of watching.</summary>
         public UnaryResult<PangolinResponse> PangolinReward(int stage) => R((p, x) =>
@@ -366,12 +402,13 @@ namespace DefendStar.Server
         public UnaryResult<InitPangolinResponse> InitPangolin() => R((p, x) => new InitPangolinResponse { Views = x.Views, ViewDays = x.ViewDays, Rewarded = x.SignRewarded, UpdateTime = x.LastView, MovieTicket = x.MovieTicket });
         public UnaryResult<int> CheckMovieTicket() => R((p, x) => x.MovieTicket > 0 ? --x.MovieTicket : -1);
 
-        /// <summary>An ad was watched: ten magic stones, and a day of watching counted once a day.</summary>
+        /// <summary>An ad was watched: ten magic stones, one of the day's ads used, and a day of watching counted once a day.</summary>
         public UnaryResult<PangolinEndResponse> PangolinEnd(int type, bool isSkip) => R((p, x) =>
         {
+            if (x.Views <= 0) return new PangolinEndResponse { Result = -1, MagicStone = p.PlayerData.Diamond };
             if (x.LastView.Date != DateTime.Today) x.ViewDays++;
             x.LastView = DateTime.Now;
-            x.Views++;
+            x.Views--;
             p.PlayerData.SetDiamond(10);
             return new PangolinEndResponse { Result = 1, Views = x.Views, ViewDays = x.ViewDays, GetMagicStone = 10, MagicStone = p.PlayerData.Diamond, MovieTicket = x.MovieTicket };
         });
@@ -384,11 +421,11 @@ namespace DefendStar.Server
         public UnaryResult<int[]> PangolinLuMaster(bool isSkip) => R((p, x) => AdTry(x, 1, () => p.BattleData.LuMasterTimes, () => ++p.BattleData.LuMasterTimes));
         public UnaryResult<int[]> PangolinLibrary(bool isSkip) => R((p, x) => AdTry(x, 2, () => x.LibraryTimes, () => ++x.LibraryTimes));
 
-        /// <summary>The arena rank's daily gold: {rank, gold}; null once claimed.</summary>
+        /// <summary>The arena rank's daily gold: {rank, gold}; null once claimed (IsPullDown* is "claimed", as the client reads it).</summary>
         public UnaryResult<long[]> RankGold() => R((p, x) =>
         {
-            if (!p.PlayerData.IsPullDownRankGold) return null;
-            p.PlayerData.IsPullDownRankGold = false;
+            if (p.PlayerData.IsPullDownRankGold) return null;
+            p.PlayerData.IsPullDownRankGold = true;
             var rank = 1 + s.Players.Values.Count(o => o.RankPoint > p.RankPoint);
             p.PlayerData.SetGold(10000 / rank);
             return new long[] { rank, p.PlayerData.Gold };
@@ -397,8 +434,8 @@ namespace DefendStar.Server
         /// <summary>The floor's daily diamonds: {floor rank, diamonds}; null once claimed.</summary>
         public UnaryResult<long[]> LayerDiamond() => R((p, x) =>
         {
-            if (!p.PlayerData.IsPullDownLayerDiamond) return null;
-            p.PlayerData.IsPullDownLayerDiamond = false;
+            if (p.PlayerData.IsPullDownLayerDiamond) return null;
+            p.PlayerData.IsPullDownLayerDiamond = true;
             p.PlayerData.SetDiamond(10 * p.Layer);
             return new long[] { 1 + s.Players.Values.Count(o => o.Layer > p.Layer), p.PlayerData.Diamond };
         });
@@ -459,11 +496,11 @@ namespace DefendStar.Server
         /// <summary>The client's anti-cheat freezes its own account; 2 sends it back to the start.</summary>
         public UnaryResult<int> Freeze() => R((p, x) => { p.AccountData.PlayerStatus = PlayerStatus.Freeze; return 2; });
 
-        /// <summary>An admin mutes (type 1) or unmutes a player by nickname.</summary>
+        /// <summary>An admin mutes (type 1) or unmutes a player by the user ID a chat cell holds (MessageResponse.Username).</summary>
         public UnaryResult<int> ChatForbidden(string evilName, int type) => R((p, x) =>
         {
             if (!p.IsAdmin) return -1;
-            var evil = s.Players.Values.FirstOrDefault(o => o.Nickname == evilName);
+            var evil = s.Players.GetValueOrDefault(evilName ?? "");
             if (evil == null) return -2;
             evil.IsForbiddenChat = type == 1;
             return 1;
@@ -479,18 +516,33 @@ namespace DefendStar.Server
             return new M2CResponse { Result = 1, MagicStone = p.PlayerData.Diamond, Coin = p.PlayerData.Gold };
         });
 
-        /// <summary>Vouchers to magic stones, ten each; spent vouchers count toward VIP.</summary>
+        /// <summary>The shop's exchange tiers 1..6 (DHSample.code): 1000 magic stones a voucher, as the client shows; spent vouchers count toward VIP.</summary>
+        static readonly int[] Tiers = { 1000, 6000, 30000, 98000, 320000, 648000 };
         public UnaryResult<ConvertResponse> VoucherConvert(int stage) => R((p, x) =>
         {
-            if (stage <= 0) return new ConvertResponse { Result = -1 };
-            if (p.PlayerData.Voucher < stage) return new ConvertResponse { Result = -2 };
-            p.PlayerData.SetVoucher(-stage);
-            p.PlayerData.AllCostVoucher += stage;
-            p.PlayerData.SetDiamond(10L * stage);
+            if (stage <= 0 || stage > Tiers.Length) return new ConvertResponse { Result = -1 };
+            var cost = Tiers[stage - 1] / 1000;
+            if (p.PlayerData.Voucher < cost) return new ConvertResponse { Result = -2 };
+            p.PlayerData.SetVoucher(-cost);
+            p.PlayerData.AllCostVoucher += cost;
+            p.PlayerData.SetDiamond(Tiers[stage - 1]);
             return new ConvertResponse { Result = 1, Voucher = p.PlayerData.Voucher, Diamond = p.PlayerData.Diamond, AllCostVoucher = p.PlayerData.AllCostVoucher };
         });
 
-        public UnaryResult<BundleResponse[]> InitBundles() => R((p, x) => Array.Empty<BundleResponse>());
-        public UnaryResult<ExchangeResponse> ExchangeBundles(int bundleId) => R((p, x) => new ExchangeResponse { Result = -1 }); // no such bundle
+        public UnaryResult<BundleResponse[]> InitBundles() => R((p, x) => s.Bundles.Where(b => !x.Bundles.Contains(b.Id)).ToArray());
+
+        /// <summary>Buys a bundle of the catalogue once: -1 no such bundle (or bought), -2 too few vouchers or diamonds.</summary>
+        public UnaryResult<ExchangeResponse> ExchangeBundles(int bundleId) => R((p, x) =>
+        {
+            var b = s.Bundles.Find(o => o.Id == bundleId);
+            if (b == null || x.Bundles.Contains(bundleId)) return new ExchangeResponse { Result = -1 };
+            if (p.PlayerData.Voucher < b.VoucherCost || p.PlayerData.Diamond < b.DiamondCost) return new ExchangeResponse { Result = -2 };
+            x.Bundles.Add(bundleId);
+            p.PlayerData.SetVoucher(-b.VoucherCost);
+            p.PlayerData.SetDiamond(-b.DiamondCost);
+            var gold = b.RewardTypes.Select((t, i) => t == 4 ? b.RewardNums[i] : 0).Sum();
+            p.PlayerData.SetGold(gold);
+            return new ExchangeResponse { Result = 1, Gold = gold, Voucher = p.PlayerData.Voucher, Diamond = p.PlayerData.Diamond, AllCostVoucher = p.PlayerData.AllCostVoucher };
+        });
     }
 }

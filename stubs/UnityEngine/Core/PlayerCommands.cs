@@ -3,10 +3,13 @@
 //   type PATH TEXT        sets InputField.text (onValueChanged) and ends the edit (onEndEdit)
 //   toggle PATH on|off    sets Toggle.isOn
 //   wait SECONDS          lets that much game time run before the next command
-//   screen                prints each active object that shows a text or a control, by path
+//   screen                prints each active object that shows a text or a control, by path (not
+//                         those scaled to zero, nor under one: nothing of them shows on a screen)
 //   quit                  ends the loop (as Application.Quit)
 // PATH is the object's path by names from its root ("Canvas/Login/OkButton"); put it in double
-// quotes when a name holds spaces. Frames keep running between commands, paced in real time.
+// quotes when a name holds spaces. Among children of the same name, NAME#N picks the N-th (from 1, in
+// child order, active or not), as `screen` prints them: "NetPanelLocal/togSNode/netTog(Clone)#2".
+// Frames keep running between commands, paced in real time.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -60,7 +63,7 @@ namespace UnityEngine
                     case "screen": PrintScreen(); return 0.1f;
                 }
                 var path = Word(ref rest);
-                var go = Find("/" + path, false) ?? throw new ArgumentException("no active object at " + path);
+                var go = (path.Contains('#') ? At(path) : Find("/" + path, false)) ?? throw new ArgumentException("no active object at " + path);
                 switch (cmd)
                 {
                     case "click":
@@ -94,14 +97,35 @@ namespace UnityEngine
             return w;
         }
 
+        // A path whose names may carry #N: the N-th of that name at each level.
+        static GameObject At(string path)
+        {
+            IEnumerable<Transform> level = roots.Select(r => r.transform);
+            Transform t = null;
+            foreach (var part in path.Split('/'))
+            {
+                int k = part.LastIndexOf('#'), n = 1;
+                var name = k > 0 && int.TryParse(part.Substring(k + 1), out n) ? part.Substring(0, k) : part;
+                if ((t = level.Where(c => c.name == name && !c.destroyed).Skip(n - 1).FirstOrDefault()) == null) return null;
+                level = t.children;
+            }
+            return t.gameObject.activeInHierarchy ? t.gameObject : null;
+        }
+        static string Named(IEnumerable<Transform> level, Transform t)
+        {
+            int n = level.TakeWhile(c => c != t).Count(c => c.name == t.name && !c.destroyed);
+            return n == 0 ? t.name : t.name + "#" + (n + 1);
+        }
+
         static void PrintScreen()
         {
-            foreach (var r in roots.ToArray()) Print(r, r.name);
+            var all = roots.Select(r => r.transform).ToArray();
+            foreach (var r in all) Print(r.gameObject, Named(all, r));
             Console.WriteLine("--");
         }
         static void Print(GameObject g, string path)
         {
-            if (!g.activeInHierarchy) return;
+            if (!g.activeInHierarchy || g.transform.localScale == Vector3.zero) return;
             var shown = new List<string>();
             foreach (var c in g.components)
                 if (c is Behaviour b && !b.enabled) continue;
@@ -113,7 +137,8 @@ namespace UnityEngine
                 else if (c is Text tx && tx.text != "") shown.Add(tx.text);
                 else if (c is TMPro.TextMeshProUGUI tm && tm.text != "") shown.Add(tm.text);
             if (shown.Count > 0) Console.WriteLine(path + ": " + string.Join(" ", shown).Replace("\n", "\\n"));
-            foreach (var ch in g.transform.children.ToArray()) Print(ch.go, path + "/" + ch.name);
+            var kids = g.transform.children.ToArray();
+            foreach (var ch in kids) Print(ch.go, path + "/" + Named(kids, ch));
         }
     }
 }

@@ -1,0 +1,288 @@
+using System;
+using System.IO;
+using System.Linq;
+using DefendStar.Server;
+using DefendStar.Shared;
+using Grpc.Core;
+using MagicOnion.Client;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+using Object = UnityEngine.Object;
+using Player = UnityEngine.Player;
+
+// Jobs §1 (account/session), §6 (settings) and §8 (GM tools) through host/'s scenes and the server stand-in.
+[Collection("Player")]
+public class AccountJobsTests : IClassFixture<ServerFixture>
+{
+    readonly GameServer server;
+    public AccountJobsTests(ServerFixture fixture) => server = fixture.Game;
+
+    const string Box = "GameManager(Clone)/noticeboard/", Ui = "GameManager(Clone)/UIManager/";
+    static string Local(int id) => TextDataManger.Instance.LocalLanguageDesc(id);
+    static bool Shows(Func<string, bool> text) => GameManager.Instance.noticeboard.gameObject.activeInHierarchy && text(GameManager.Instance.noticeboardText_big.GetComponent<Text>().text);
+    static bool Hud(string text) => GameManager.Instance.hudNode.GetComponentsInChildren<HudComponent>().Any(h => h.Str == text);
+    DefendStar.Shared.Player Stored(string id) { lock (server.Store) return server.Store.Players[id]; }
+
+    // host/'s settings with the GM tools' addresses at this server.
+    void GmSettingsHere()
+    {
+        var s = Settings.Load();
+        (s.gmPort, s.gmToolPorts) = (server.Port, new[] { server.Port, server.Port });
+        Host.Register(s);
+    }
+
+    void Register(string id, string name)
+    {
+        foreach (var line in new[] { "click LoginPanel/RegisterBtn", "type LoginPanel/registerPanel/register_userID " + id, "type LoginPanel/registerPanel/register_password pass01",
+            "type LoginPanel/registerPanel/register_userName " + name, "click LoginPanel/registerPanel/okNameBtn" })
+            Player.Command(line);
+    }
+
+    SetPanel OpenSettings()
+    {
+        UIManager.Instance.CloseUIAll();
+        Player.Step();
+        Player.Command("click NewMainPanel/setPanelBtn");
+        Player.Step(2);
+        return GameObject.Find(Ui + "SetPanel(Clone)")?.GetComponent<SetPanel>();
+    }
+
+    [Fact]
+    public void RegisterRefusesAnIllFormedIdLocallyAndAnIdThatExists()
+    {
+        lock (server.Store) server.Store.Register("taken01", "pass01", "Taken", "PC");
+        Play.Start(server, server.Store.Version);
+        Register("9bad", "Other");                               // an ID must start with a letter
+        Assert.True(Shows(t => t.Contains(Local(96))));
+        Assert.False(server.Store.Players.ContainsKey("9bad"));
+        GameManager.Instance.CloseMessageBoxPanel();
+        Register("taken01", "Other");                            // its text (319) is not in the text table: no box
+        Assert.True(Player.RunUntil(() => !LoginUI.Instance.registerPanel.gameObject.activeSelf, 10));
+        Assert.NotEqual("taken01", LoginUI.Instance.login_userID.text);
+        Assert.Equal("Taken", Stored("taken01").Nickname);
+    }
+
+    // The text table holds some messages in English only (293, 351): those run with language 1, as LanguageSelect sets it.
+    static void InEnglish(Action body)
+    {
+        DF.language = 1;
+        PlayerPrefs.SetInt("language", 1);
+        try { body(); }
+        finally { DF.language = 0; PlayerPrefs.SetInt("language", 0); }
+    }
+
+    [Fact]
+    public void LogInWithAnUnknownIdShowsItsMessageAndStaysOnTheStartScene() => InEnglish(() =>
+    {
+        Play.Start(server, server.Store.Version);
+        Player.Command("type LoginPanel/login_userID nobody77");
+        Player.Command("click LoginPanel/SignInBtn");
+        Assert.True(Player.RunUntil(() => Shows(t => t == "Player does not exist"), 10));
+        Assert.Equal(Host.FirstScene, SceneManager.GetActiveScene().name);
+    });
+
+    [Fact]
+    public void LanguageSelectSavesTheLanguageAndRefreshesTheLoginTexts()
+    {
+        Play.Start(server, server.Store.Version);
+        var language = GameObject.Find("LanguageSelect").GetComponent<LanguageSelect>().language;
+        var chinese = LoginUIText.instance.logunBtn.text;
+        try
+        {
+            language.value = 1;
+            Assert.Equal((1, 1), (PlayerPrefs.GetInt("language"), DF.language));
+            Assert.Equal(Local(128), LoginUIText.instance.logunBtn.text);
+            Assert.NotEqual(chinese, LoginUIText.instance.logunBtn.text);
+        }
+        finally { language.value = 0; }
+        Assert.Equal(chinese, LoginUIText.instance.logunBtn.text);
+    }
+
+    sealed class Nobody : IGameHubReceiver
+    {
+        public void OnBroadcast(BroadcastResponse response) { }
+        public void OnBroadcastPrice(int type, int itemId, string nickname) { }
+        public void OnSendMessage(MessageResponse messageResponse) { }
+        public void OnLeave(string userName) { }
+        public void OnLogin(string message) { }
+    }
+
+    [Fact]
+    public void AnotherLoginOnTheAccountOpensTheAccountOutPanel()
+    {
+        var id = Play.RegisterAndLogIn(server);
+        UIManager.Instance.CloseUIAll();
+        var channel = new Channel("127.0.0.1", server.Port, ChannelCredentials.Insecure);
+        var other = StreamingHubClient.Connect<IGameHub, IGameHubReceiver>(channel, new Nobody());
+        try
+        {
+            _ = other.LoginAsync(id, "text");
+            Assert.True(Player.RunUntil(() => UIManager.Instance.IsOpen(EnumUIType.AccountOutPanel), 10));
+            Assert.True(Hud("当前账号已在别处登陆"));
+        }
+        finally
+        {
+            var done = System.Threading.Tasks.Task.Run(async () => { await other.DisposeAsync(); await channel.ShutdownAsync(); });
+            Player.RunUntil(() => done.IsCompleted, 5);
+            UIManager.Instance.CloseUIAll();
+        }
+    }
+
+    [Fact]
+    public void AServerConflictShowsTheBackToLoginBoxWhoseOkLoadsTheStartScene() => InEnglish(() =>
+    {
+        Play.RegisterAndLogIn(server);
+        Player.RunFor(2);                                         // the clouds open
+        var call = new ExceptionFilter().SendAsync(null, _ => throw new RpcException(new Status(StatusCode.Aborted, "Conflict")));
+        Assert.True(call.IsFaulted);                              // the filter shows, then rethrows
+        Assert.True(Shows(t => t == "Conflict"));
+        Player.Command("click " + Box + "oKBtn");
+        Assert.True(Player.RunUntil(() => SceneManager.GetActiveScene().name == Host.FirstScene, 10));
+    });
+
+    [Fact]
+    public void FreezeAcFreezesTheAccountSendsItToTheStartSceneAndItsLoginIsRefused()
+    {
+        var id = Play.RegisterAndLogIn(server);
+        try { Frozen(id); }
+        finally { DF.此账号已封号 = false; }                     // FreezeAC's flag would freeze later tests' accounts
+    }
+
+    void Frozen(string id)
+    {
+        GameManager.Instance.FreezeAC(0);
+        Assert.True(Player.RunUntil(() => Stored(id).AccountData.PlayerStatus == PlayerStatus.Freeze, 10));
+        Player.RunFor(61);                                        // code 2: back after 10 to 60 s
+        Assert.True(Player.RunUntil(() => SceneManager.GetActiveScene().name == Host.FirstScene && Shows(t => t.Contains(id)), 10));
+        GameManager.Instance.CloseMessageBoxPanel();
+        Player.Command("toggle NetPanelLocal/agreeXY on");
+        Player.Step();
+        Player.Command("click NetPanelLocal/okBtn");
+        Assert.True(Player.RunUntil(() => LoginUI.Instance != null && LoginUI.Instance.isActiveAndEnabled && LoginUI.Instance.login_userID.text == id, 10));
+        Player.Command("click LoginPanel/SignInBtn");
+        Assert.True(Player.RunUntil(() => Shows(t => t.Contains(id)), 10));
+        Assert.Equal(Host.FirstScene, SceneManager.GetActiveScene().name);
+    }
+
+    [Fact]
+    public void SettingsControlsWriteTheirPlayerPrefs()
+    {
+        Play.RegisterAndLogIn(server);
+        var set = OpenSettings();
+        Assert.NotNull(set);
+        var music = AudioManager.Instance.bgToggle;
+        var (words, sun, volume) = (set.detail_harmWord.isOn, set.sunEffect.isOn, set.volume.value);
+        Player.Command($"click {Ui}SetPanel(Clone)/musicBtn");
+        Player.Command($"toggle {Ui}SetPanel(Clone)/detail_harmWord " + (words ? "off" : "on"));
+        Player.Command($"toggle {Ui}SetPanel(Clone)/sunEffect " + (sun ? "off" : "on"));
+        set.volume.value = 0.25f;
+        Assert.Equal((1 - music, words ? 0 : 1, 0.25f), (PlayerPrefs.GetInt("bgToggle"), PlayerPrefs.GetInt("detail_harmWord"), PlayerPrefs.GetFloat("volume")));
+        Assert.Equal((!words, !sun, sun ? 0 : 1), (DF.Eff_伤害文字_阀, QualityAndChartletManger.Instance.爆射特效, PlayerPrefs.GetInt("BaosheEffect")));
+        Player.Command($"click {Ui}SetPanel(Clone)/musicBtn");                 // back as they were, for later tests
+        (set.detail_harmWord.isOn, set.sunEffect.isOn, set.volume.value) = (words, sun, volume);
+        UIManager.Instance.CloseUIAll();
+    }
+
+    [Fact]
+    public void RebirthIsOfferedFromFloorTwentyAndClearsTheRun()
+    {
+        var id = Play.RegisterAndLogIn(server);
+        Assert.False(OpenSettings().clearBtn.gameObject.activeSelf);      // floor 1
+        lock (server.Store) Stored(id).Layer = 30;
+        DF.playerData.layer = 30;
+        Assert.True(OpenSettings().clearBtn.gameObject.activeSelf);
+        Player.Command($"click {Ui}SetPanel(Clone)/clearBtn");
+        Assert.True(Shows(t => t.StartsWith("重生")));
+        Player.Command("click " + Box + "oKBtn");
+        Assert.True(Player.RunUntil(() => DF.playerData.layer == 20, 10));    // above 20 the floor falls back
+        Assert.Equal((20, 1), (Stored(id).Layer, Stored(id).PlayerData.Death));
+        UIManager.Instance.CloseUIAll();
+    }
+
+    [Fact]
+    public void GiftCodeIsShownOnlyWhenTheServerOpensItAndOpensTheCodeBox()
+    {
+        Play.RegisterAndLogIn(server);
+        lock (server.Store) server.Store.RedemptionCodes["LeCheniOS"] = false;
+        var set = OpenSettings();
+        Assert.True(Player.RunUntil(() => !set.cashgiftBtn.gameObject.activeSelf, 5));
+        lock (server.Store) server.Store.RedemptionCodes["LeCheniOS"] = true;
+        set = OpenSettings();
+        Assert.True(Player.RunUntil(() => set.cashgiftBtn.gameObject.activeSelf, 5));
+        Player.Command($"click {Ui}SetPanel(Clone)/cashgiftBtn");
+        Player.Step(2);
+        Assert.True(UIManager.Instance.IsOpen(EnumUIType.InputMessageBox));
+        Player.Command($"type {Ui}InputMessageBox(Clone)/InputField abc");
+        Player.Command($"click {Ui}InputMessageBox(Clone)/okBtn");
+        Player.RunFor(0.5f);
+        Assert.Equal("abc", InputMessageBox.instance.InputField.text);   // under six characters: not sent (a sent code clears it)
+        UIManager.Instance.CloseUIAll();
+    }
+
+    [Fact]
+    public void GmToolCallsTheServerAtTheHostsSettings()
+    {
+        GmSettingsHere();
+        var gm = new GameObject("GM").AddComponent<GM>();
+        Player.Step();
+        var log = new StringWriter();
+        var console = Console.Out;
+        Console.SetOut(TextWriter.Synchronized(log));
+        try
+        {
+            gm.OpenRedemptionCode();
+            Assert.True(Player.RunUntil(() => log.ToString().Contains("激活码: True"), 10));
+            Assert.True(server.Store.RedemptionCodes["LeCheniOS"]);
+            gm.SaveAllPlayers(); gm.SaveAllTrades(); gm.SaveServerData(); gm.GetNationalConsumptionValue();
+            Assert.True(Player.RunUntil(() => log.ToString().Contains("全民消耗值: "), 10));
+            gm.CloseRedemptionCode();
+            Assert.True(Player.RunUntil(() => !server.Store.RedemptionCodes["LeCheniOS"], 10));
+        }
+        finally { Console.SetOut(console); Object.Destroy(gm.gameObject); }
+        Assert.Contains($"SaveAllPlayers : {server.Store.Players.Count}", log.ToString());
+        Assert.Contains($"SaveAllTrades : {server.Store.Trades.Count}", log.ToString());
+        Assert.Contains("SaveServerData : ", log.ToString());
+    }
+
+    [Fact]
+    public void SpecialGmToolConnectsAndShowsTheServerVersion()
+    {
+        Play.Start(server, server.Store.Version);
+        GmSettingsHere();
+        var tool = new GameObject("SpecialGMTool").AddComponent<SpecialGMTool>();
+        Player.Step();
+        tool.dropdown.value = 1;
+        Player.Command("click SpecialGMTool/connectBtn");
+        Assert.True(Player.RunUntil(() => tool.hudText.text.Contains("连接服务器成功"), 10));
+        Assert.StartsWith($"当前的游戏版本号：{server.Store.Version}\n", tool.hudText.text);
+        Object.Destroy(tool.gameObject);
+    }
+}
+
+// A lost connection: its own server, stopped under the logged-in game (a class of its own, so that the
+// game's channel is not still held by another test's live server).
+[Collection("Player")]
+public class DropLineJobTests
+{
+    [Fact]
+    public void LosingTheServerOpensTheDropNetLinePanel()
+    {
+        PlayerPrefs.FilePath = Path.GetTempFileName();
+        var own = new GameServer();
+        own.Start(0);
+        try
+        {
+            Play.RegisterAndLogIn(own);
+            Player.RunUntil(() => false, 1);                      // the main panel's own start calls answer
+            UIManager.Instance.CloseUIAll();
+            Player.Step();
+            Assert.False(UIManager.Instance.IsOpen(EnumUIType.DropNetLinePanel));
+        }
+        finally { own.Stop(); }
+        Assert.True(Player.RunUntil(() => UIManager.Instance.IsOpen(EnumUIType.DropNetLinePanel), 10));
+        Player.RunUntil(() => false, 1);                          // the game's failing calls settle here, not in a later test
+        UIManager.Instance.CloseUIAll();
+    }
+}

@@ -1,0 +1,284 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using DefendStar.Server;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+// The economy jobs (jobs.md §5) through host/'s main scene against the server stand-in: market, shop,
+// payment, season pass, recharge, activities, seven-day sign-in, ad rewards, gift code, gems to gold.
+[Collection("Player")]
+public class EconomyJobsTests : IClassFixture<ServerFixture>
+{
+    readonly GameServer server;
+    public EconomyJobsTests(ServerFixture fixture) => server = fixture.Game;
+
+    Store S => server.Store;
+    const string Ui = "GameManager(Clone)/UIManager/";
+    static bool Until(Func<bool> cond) => Player.RunUntil(cond, 5);
+    static void Click(string path) { Player.Step(); Player.Command("click " + path); Player.Step(); }
+    static void On(string path) { Player.Step(); Player.Command($"toggle {path} on"); Player.Step(); }
+    static void Ok() => Click("GameManager(Clone)/noticeboard/oKBtn");
+    static string Hud => GameManager.Instance.hudNode.childCount == 0 ? null : GameManager.Instance.hudNode.GetChild(GameManager.Instance.hudNode.childCount - 1).GetComponentInChildren<HudComponent>().Str;
+
+    // Logs a new account in and waits for the main panel's own start-up calls (sign-in days) to answer.
+    (DefendStar.Shared.Player p, Extra x) LogIn()
+    {
+        var id = Play.RegisterAndLogIn(server);
+        Assert.True(Until(() => DF._MoeSinIndex > 0));
+        return (S.Players[id], S.Extras[id]);
+    }
+
+    [Fact]
+    public void MarketBuyTakesStockAndDiamondsAndFillsTheBag()
+    {
+        var (p, _) = LogIn();
+        Click("NewMainPanel/marketPanelBtn");
+        var market = MarketPanelPageVersion.Instance;
+        Assert.True(Until(() => market.marketPanelShowIteams.Count == 7));
+        int item = market.marketPanelShowIteams[0], stock = S.Stock[item];
+        long price = (long)S.Trades[item].CurPrice, diamonds = p.PlayerData.Diamond;
+        On($"{Ui}MarketPanel(Clone)/markertNode_ShowPanel/item0");
+        Assert.Equal(item, market.selectIteamID);
+        Click(Ui + "MarketPanel(Clone)/buyOrSaleBtn");
+        Assert.True(GameManager.Instance.noticeboard.gameObject.activeSelf);
+        Ok();
+        Assert.True(Until(() => S.Stock[item] == stock - 1));
+        Assert.Equal(diamonds - price, p.PlayerData.Diamond);
+        Assert.Equal(1, p.PlayerData.ItemCount(item));
+        Assert.True(Until(() => DF.bpItemDataDic.TryGetValue(item, out var i) && i.count == 1));
+    }
+
+    [Fact]
+    public void ShopBundleIsBoughtOnceForDiamondsAndPaysGold()
+    {
+        var (p, x) = LogIn();
+        long diamonds = p.PlayerData.Diamond, gold = p.PlayerData.Gold;
+        Click("NewMainPanel/shopPanelBtn");
+        On($"{Ui}ChangeUiShopPanel(Clone)/giftTgl");
+        var row = Ui + "ChangeUiShopPanel(Clone)/giftNode/dayGift(Clone)";
+        Assert.True(Until(() => GameObject.Find(row) != null));
+        Click(row + "/getBtn");
+        Ok();
+        Assert.True(Until(() => DF.playerData.Diamond == diamonds - 100 && DF.ACGifts.Count == 0));   // the list is fetched again without it
+        Assert.Equal((diamonds - 100, gold + 5000, 1), (p.PlayerData.Diamond, p.PlayerData.Gold, x.Bundles.Single()));
+    }
+
+    [Fact]
+    public void StarBundleForDiamondsIsBoughtOnceAndAddsItsItems()
+    {
+        var (p, x) = LogIn();
+        long diamonds = p.PlayerData.Diamond;
+        Click("NewMainPanel/shopPanelBtn");
+        var shop = Ui + "ChangeUiShopPanel(Clone)/";
+        On(shop + "startTgl");
+        Assert.True(Until(() => NewShopPanel.Instance.dimondGift.GetComponent<StarGiftSample>().data?.Id == 2));
+        Click(shop + "dimondGift");
+        Click(shop + "ConformStarGiftPanel/ok");
+        Assert.True(Until(() => DF.playerData.Diamond == diamonds - 100 && !NewShopPanel.Instance.dimondGift.interactable));
+        Assert.Equal((diamonds - 100, 1, 2), (p.PlayerData.Diamond, p.PlayerData.ItemCount(500003), x.StarBought.Single()));
+        Assert.Equal(1, DF.bpItemDataDic[500003].count);
+        NewShopPanel.Instance.PayGift(2);                // once more: refused
+        Assert.True(Until(() => Hud == "礼包已被领取"));
+        Assert.Equal(diamonds - 100, p.PlayerData.Diamond);
+    }
+
+    [Fact]
+    public void VoucherExchangeTurnsVouchersIntoTheTiersDiamonds()
+    {
+        var (p, _) = LogIn();
+        p.PlayerData.SetVoucher(6);                      // as if topped up; nothing pays here
+        long diamonds = p.PlayerData.Diamond;
+        Click("NewMainPanel/shopPanelBtn");
+        On($"{Ui}ChangeUiShopPanel(Clone)/changeTgl");
+        Click(Ui + "ChangeUiShopPanel(Clone)/changePanel/dh1/btn");   // tier 2: 6000 stones
+        Ok();
+        Assert.True(Until(() => DF.playerData.Diamond == diamonds + 6000));
+        Assert.Equal((0, 6, diamonds + 6000), (p.PlayerData.Voucher, p.PlayerData.AllCostVoucher, p.PlayerData.Diamond));
+        Assert.Equal(0, DF.dhqNum);
+    }
+
+    [Fact]
+    public void TopUpMakesAnOrderThatStaysUnpaidAndGrantsNothing()
+    {
+        var (p, x) = LogIn();
+        long diamonds = p.PlayerData.Diamond;
+        Click("NewMainPanel/shopPanelBtn");
+        On($"{Ui}ChangeUiShopPanel(Clone)/payTgl");
+        Click(Ui + "ChangeUiShopPanel(Clone)/payPanel/pay0/btn");
+        Ok();
+        Assert.True(Until(() => x.Orders.Count == 1 && Hud == "交易失败"));
+        Assert.Equal("60", x.Orders[0].ProductId);
+        Assert.False(GameManager.Instance.IsInvoking("InvokeVerify"));
+        Player.RunFor(1.5f);
+        Assert.Equal((diamonds, diamonds), (p.PlayerData.Diamond, DF.playerData.Diamond));
+    }
+
+    [Fact]
+    public void WithoutAMonthlyCardTheShopOffersTheBuyAndPaysNoDailyReward()
+    {
+        var (p, _) = LogIn();
+        long diamonds = p.PlayerData.Diamond;
+        Click("NewMainPanel/shopPanelBtn");
+        var shop = NewShopPanel.Instance;
+        On(Ui + "ChangeUiShopPanel(Clone)/cardTgl");
+        Assert.True(Until(() => shop.monthCardBuyText.text == "购买"));
+        Assert.False(shop.monthCardGetBtn.gameObject.activeSelf);
+        shop.GetMonthlyCardReward();                     // what the claim button sends
+        Player.RunFor(1);
+        Assert.Equal((diamonds, diamonds), (p.PlayerData.Diamond, DF.playerData.Diamond));
+        Assert.False(shop.monthCardGetBtn.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void SeasonPassFreeRewardIsClaimedOnceAndTheGoldenTrackNeedsThePass()
+    {
+        var (_, x) = LogIn();
+        Click("NewMainPanel/jjlPanelBtn");
+        var card = SeasonCardPanel.instance;
+        Assert.True(Until(() => !card.goldenPassNode.GetChild(0).GetComponent<Button>().interactable));   // no pass bought
+        Assert.True(card.freeNode.GetChild(0).GetComponent<Button>().interactable);
+        Assert.False(card.freeNode.GetChild(1).GetComponent<Button>().interactable);         // layer 2 not reached
+        Click(Ui + "SeasonCardPanel(Clone)/freeNode/slot0");
+        Click(Ui + "SeasonCardPackPanel(Clone)/getBtn");
+        Assert.True(Until(() => x.TokenFree.Contains(1) && card.freeNode.GetChild(0).Find("Icon_Check").gameObject.activeSelf));
+        Assert.False(card.freeNode.GetChild(0).GetComponent<Button>().interactable);
+
+        SeasonCardPackPanel.instance.GetJJL(2, "1");     // what the golden slot's pop-up sends
+        Assert.True(Until(() => Hud == "将军令已经到期"));
+        SeasonCardPackPanel.instance.GetJJL(1, "1");
+        Assert.True(Until(() => Hud == "此档位的普通奖励已被领取"));
+        Assert.Equal(new[] { 1 }, x.TokenFree);
+    }
+
+    [Fact]
+    public void RechargeRewardsStayLockedWithoutAPaidTopUp()
+    {
+        LogIn();
+        Click("NewMainPanel/SCJLAward");
+        var panel = TotalPayActivityPanel.instance;
+        Assert.True(Until(() => panel.node.GetChild(0).Find("GetPanel/Silder/ratio").GetComponent<TMPro.TextMeshProUGUI>().text.StartsWith("0 /")));
+        Assert.False(panel.node.GetChild(0).Find("GetPanel/getBtn").gameObject.activeSelf);
+        Assert.False(panel.scgiftBtn.interactable);
+        GameManager.Instance.GetLCGift("1");             // what a row's claim button sends
+        Player.RunFor(1);
+        Assert.Empty(DF.lcData.Steps);
+        Assert.False(panel.node.GetChild(0).Find("GetPanel/getBtn").gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void ActivityProductIsBoughtForDiamondsUpToItsLimit()
+    {
+        var (p, x) = LogIn();
+        long diamonds = p.PlayerData.Diamond;
+        Click("NewMainPanel/ActivityPanel");
+        var row = Ui + "NewActivityPanel(Clone)/npTimeACSP/actInfo_iteam(Clone)";
+        Assert.True(Until(() => GameObject.Find(row) != null));
+        On($"{row}/Select");
+        var tip = Ui + "NewActivityPanel(Clone)/tipInfo/";
+        Click(tip + "addBtn");
+        Click(tip + "buyBtn");
+        Ok();
+        Assert.True(Until(() => x.ProductLimit.GetValueOrDefault(1) == 1));
+        Assert.Equal((diamonds - 50, 1, 49), (p.PlayerData.Diamond, p.PlayerData.ItemCount(500031), S.Products[0].LeftNum));
+
+        GameManager.Instance.OpenMessageBox("?", 80, 1, "活动商品", new[] { 1, 2 });   // two more pass the limit of two
+        Ok();
+        Player.RunFor(1);
+        Assert.Equal((1, diamonds - 50), (x.ProductLimit[1], p.PlayerData.Diamond));
+    }
+
+    [Fact]
+    public void WeekSignInClaimsTodayOnlyAndOnce()
+    {
+        var (_, x) = LogIn();
+        Click("NewMainPanel/dailylPanelBtnl");
+        var days = Ui + "RewardWeekSignPanel(Clone)/oneToSixNode/";
+        var day2 = GameObject.Find(days + "day1").transform;
+        Assert.True(day2.Find("lock").gameObject.activeSelf);
+        Assert.False(day2.GetComponent<Button>().interactable);
+        Click(days + "day0");
+        Assert.True(Until(() => x.CuteRewarded.Contains(1) && DF._MoeSinRewardedList.Contains(1)));
+        var day1 = GameObject.Find(days + "day0").transform;
+        Assert.True(day1.Find("Clear").gameObject.activeSelf);
+        Assert.False(day1.GetComponent<Button>().interactable);
+    }
+
+    [Fact]
+    public void WatchingAnAdPaysStonesAndCountsTheDayTowardTheStageReward()
+    {
+        var (p, x) = LogIn();
+        (x.ViewDays, x.LastView) = (2, DateTime.Today.AddDays(-1));   // two earlier days of watching
+        long diamonds = p.PlayerData.Diamond;
+        Click("NewMainPanel/rewardBtn");
+        Click(Ui + "AdsSkillBookActivityPanel(Clone)/watchAds");
+        var shop = Ui + "ChangeUiShopPanel(Clone)/";
+        On($"{shop}ADSCM");
+        Click(shop + "linkBtn");
+        Assert.True(Until(() => x.ViewDays == 3 && DF.SignData == 3));
+        Assert.Equal((diamonds + 10, Extra.AdsPerDay - 1), (p.PlayerData.Diamond, x.Views));
+
+        Click("NewMainPanel/rewardBtn");
+        var row = Ui + "AdsSkillBookActivityPanel(Clone)/node/row0/GetPanel/getBtn";
+        Assert.True(Until(() => GameObject.Find(row) != null));
+        Click(row);
+        Assert.True(Until(() => x.SignRewarded.Contains(3) && DF.SignStage.Contains(3)));
+        Assert.False(GameObject.Find(row).GetComponent<Button>().interactable);
+    }
+
+    [Fact]
+    public void GiftCodePaysOnceAndAnUnknownCodeIsRefused()
+    {
+        var (p, x) = LogIn();
+        S.RedemptionCodes["LeCheniOS"] = true;
+        long gold = p.PlayerData.Gold;
+        Click("NewMainPanel/setPanelBtn");
+        var cash = Ui + "SetPanel(Clone)/cashgiftBtn";
+        Assert.True(Until(() => GameObject.Find(cash) != null));
+        Click(cash);
+        var box = Ui + "InputMessageBox(Clone)/";
+        foreach (var code in new[] { "WELCOME2026", "WELCOME2026", "NOSUCHCODE" })
+        {
+            Player.Command($"type {box}InputField {code}");
+            Click(box + "okBtn");
+            Player.RunFor(0.5f);
+            Assert.True(Until(() => InputMessageBox.instance.InputField.text == ""));
+        }
+        Assert.Equal(new[] { "WELCOME2026" }, x.CdKeys);
+        Assert.Equal(gold + 1000, p.PlayerData.Gold);
+        Assert.Equal(p.PlayerData.Diamond, DF.playerData.Diamond);
+    }
+
+    [Fact]
+    public void GemToGoldMessageBoxExchangesStonesForGold()
+    {
+        var (p, _) = LogIn();
+        long diamonds = p.PlayerData.Diamond, gold = p.PlayerData.Gold;
+        GameManager.Instance.OpenMessageBox("?", "魔石兑换金币", 2);   // nothing in src opens this box
+        Ok();
+        Assert.True(Until(() => DF.playerData.Diamond == diamonds - 20));
+        Assert.Equal((diamonds - 20, gold + 2000, gold + 2000), (p.PlayerData.Diamond, p.PlayerData.Gold, DF.playerData.DataGold));
+    }
+
+    [Fact]
+    public void RefusedTradeAndExchangesChangeNothing()
+    {
+        var (p, _) = LogIn();
+        long diamonds = p.PlayerData.Diamond;
+        Click("NewMainPanel/marketPanelBtn");
+        Assert.True(Until(() => MarketPanelPageVersion.Instance.marketPanelShowIteams.Count == 7));
+        int item = MarketPanelPageVersion.Instance.marketPanelShowIteams[6], stock = S.Stock[item];
+        GameManager.Instance.SendTrade(item, 2, 1);      // a sale with none in the bag, as the 交易行 box sends it
+        Assert.True(Until(() => DF.BlackIteamList.Contains(item)));   // the client then blocks trading it
+        Assert.Equal(stock, S.Stock[item]);
+        DF.BlackIteamList.Remove(item);
+
+        GameManager.Instance.OpenMessageBox("?", "魔石兑换金币", 1000);   // 10000 stones, more than held
+        Ok();
+        Assert.True(Until(() => Hud == "魔石不足"));
+        GameManager.Instance.SendNetDHPanel(1);          // a voucher tier with no vouchers
+        Player.RunFor(1);
+        Assert.Equal((diamonds, diamonds, 0), (p.PlayerData.Diamond, DF.playerData.Diamond, p.PlayerData.Voucher));
+    }
+}

@@ -1,0 +1,173 @@
+using System;
+using DefendStar.Server;
+using LORRADEX;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+// The local single-player mode (jobs.md §7): host/'s start scene, its second server entry (no connect,
+// no log-in), then the local scene's panels.
+[Collection("Player")]
+public class LocalModeJobsTests : IClassFixture<ServerFixture>
+{
+    readonly GameServer server;
+    public LocalModeJobsTests(ServerFixture fixture) => server = fixture.Game;
+
+    // Start scene → the 精英服 entry (the second "netTog(Clone)") → ok: the local scene, with a fresh run's gold and no towers.
+    void EnterLocal()
+    {
+        var settings = Settings.Load();
+        settings.noticeUrl = $"http://127.0.0.1:{server.Port + 1}/Notice.txt";
+        Host.Register(settings);
+        GameManager.Instance?.CloseMessageBoxPanel();
+        SceneManager.LoadScene(Host.FirstScene);
+        Player.Step(2);
+        Assert.True(Player.RunUntil(() => NetPanelLocal.instance.contentText.text == server.Store.Notice, 10));
+        (DF.goldXhq, DF.已建造塔x的数量Xhq) = (100, new int[4]);
+        foreach (var line in new[] { "toggle NetPanelLocal/togSNode/netTog(Clone)#2 on", "toggle NetPanelLocal/agreeXY on", "click NetPanelLocal/okBtn" })
+        { Player.Command(line); Player.Step(); }
+        Assert.True(Player.RunUntil(() => SceneManager.GetActiveScene().name == "FB_xunhuanquanLocal" && TownerSelectBuildPanel.Instance != null
+            && !TownerSelectBuildPanel.Instance.gameObject.activeSelf, 10));
+        Player.RunFor(0.5f);
+    }
+    static void Click(string path) { Player.Command("click " + path); Player.Step(); }
+
+    [Fact]
+    public void TheLocalEntryLoadsTheLocalSceneWithoutLogIn()
+    {
+        int exceptions = Player.Exceptions;
+        EnterLocal();
+        Assert.Equal(2, DF.XHQ_1网络_2单机);
+        Assert.Equal(channel.精英服, DF.channelSelect);
+        Assert.Equal(exceptions, Player.Exceptions);
+    }
+
+    [Fact]
+    public void ABuildSpotBuildsTheChosenTowerForGold()
+    {
+        EnterLocal();
+        Click("Cube0");
+        var panel = TownerSelectBuildPanel.Instance;
+        Assert.True(panel.isActiveAndEnabled);
+        Assert.Equal("100", panel.label_魔.text);
+        Player.Command("toggle TownerSelectBuildPanel/toggle_魔 on");
+        Click("TownerSelectBuildPanel/okBtn");
+        Assert.Equal(0, DF.goldXhq);
+        Assert.Equal(new[] { 0, 1, 0, 0 }, DF.已建造塔x的数量Xhq);
+        var tower = Assert.Single(XHQManage.Instance.towers);
+        Assert.Equal(("XHQMageTr1(Clone)", 1), (tower.name, tower.TrType));
+        Assert.Same(XHQManage.Instance.Tr__, tower.transform.parent);
+        Assert.Equal("0", XHQDataInfoManger.Instance.goldText.text);
+        Assert.False(panel.gameObject.activeSelf);
+        Assert.True(GameObject.Find("Cube0").GetComponent<XHXCubeClickEvent>().已建造);
+    }
+
+    [Fact]
+    public void ThePriceTriplesWithEachTowerAndShortGoldDisablesBuilding()
+    {
+        EnterLocal();
+        DF.已建造塔x的数量Xhq = new[] { 1, 0, 1, 0 };
+        DF.goldXhq = 899;
+        Click("Cube1");
+        var panel = TownerSelectBuildPanel.Instance;
+        Assert.Equal("900", panel.label_爆.text);
+        Assert.False(panel.okBtn.interactable);
+        Assert.False(panel.toggle_炮.interactable);
+        Click("TownerSelectBuildPanel/okBtn");
+        Assert.Equal(899, DF.goldXhq);
+        Assert.Empty(XHQManage.Instance.towers);
+        Click("TownerSelectBuildPanel/quiteBtn");
+        DF.goldXhq = 900;
+        Click("Cube1");
+        Assert.True(panel.okBtn.interactable);
+        Click("TownerSelectBuildPanel/quiteBtn");       // the spot's click paused the game; leaving resumes it
+        Assert.Equal(1, Time.timeScale);
+    }
+
+    [Fact]
+    public void OneOfThreeDropsGoesToTheLocalBag()
+    {
+        EnterLocal();
+        DF.bpItemDataDicXHQ.Clear();
+        DropSelectPanel.Instance.AddNewDropGroup(new[] { 500001, 500002, 500003 });
+        Player.Step(2);
+        Click("DropSelectPanel/selectTeamNode/team0/item1/item");
+        Assert.Equal(1, Assert.Single(DF.bpItemDataDicXHQ).Value.count);
+        Assert.True(DF.bpItemDataDicXHQ.ContainsKey(500002));
+        Assert.Empty(DF.dropGroupList);
+        Assert.False(DropSelectPanel.Instance.selectTeamNode.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void ASeventhDropGroupFirstTakesOneItemOfTheOldest()
+    {
+        EnterLocal();
+        DF.bpItemDataDicXHQ.Clear();
+        for (int i = 0; i < 7; i++) DropSelectPanel.Instance.AddNewDropGroup(i == 0 ? new[] { 500001, 500002, 500003 } : new[] { 500006, 500007, 500006 });
+        Assert.Equal(6, DF.dropGroupList.Count);
+        Assert.Contains(Assert.Single(DF.bpItemDataDicXHQ).Key, new[] { 500001, 500002, 500003 });
+        DropSelectPanel.Instance.AddNewDropGroup(new[] { 500001, 500002 });     // not three: ignored
+        Assert.Equal(6, DF.dropGroupList.Count);
+    }
+
+    [Fact]
+    public void TheLocalSettlementShowsItsTextAndNextStartsTheLocalRunAgain()
+    {
+        EnterLocal();
+        var build = TownerSelectBuildPanel.Instance;
+        SettlementPanelLocal.Instance.ShowText("Wave 12");
+        Assert.Equal("Wave 12", SettlementPanelLocal.Instance.Str.text);
+        Click("SettlementPanelLocal/nextBtn");
+        Assert.True(Player.RunUntil(() => TownerSelectBuildPanel.Instance != null && TownerSelectBuildPanel.Instance != build, 10));
+        Assert.Equal("FB_xunhuanquanLocal", SceneManager.GetActiveScene().name);
+    }
+
+    [Fact]
+    public void TheWaveBannerShowsItsTextForThreeSeconds()
+    {
+        EnterLocal();
+        BoInfoPanel.Instance.ChangeText("Wave 3");
+        Assert.True(BoInfoPanel.Instance.gameObject.activeSelf);
+        Assert.Equal("Wave 3", BoInfoPanel.Instance.text.text);
+        Player.RunFor(3.1f);
+        Assert.False(BoInfoPanel.Instance.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void TheLocalShopOpensAndItsGoodsOnlyAskInAMessageBox()
+    {
+        EnterLocal();
+        Click("LocalScenceShopController/ShopBtn");
+        Click("LocalScenceShopController/ShopPanel/commodity/select");
+        Assert.True(GameManager.Instance.noticeboard.gameObject.activeSelf);
+        Assert.StartsWith(TextDataManger.Instance.LocalLanguageDesc(330), GameManager.Instance.noticeboardText_big.GetComponent<Text>().text);
+        Click("LocalScenceShopController/ShopPanel/quiteBtn");
+        Assert.False(GameObject.Find("LocalScenceShopController").GetComponent<LocalScenceShopController>().ShopPanel.gameObject.activeSelf);
+    }
+
+    // A player logged in online keeps DF.playerData, which the boss list reads (a fresh local run has none).
+    [Fact]
+    public void TheBossListShowsSixEnemyTypesOfThePlayersLayer()
+    {
+        Play.RegisterAndLogIn(server);
+        EnterLocal();
+        Click("bossListBtn");
+        var rows = BossListPanel.Instance.infoNode;
+        Assert.Equal(6, rows.childCount);
+        var first = LORRADEXTools.计算兵的属性(DF.playerData.layer)[0];
+        var shown = rows.GetChild(0).GetComponent<BossInfoGroup>();
+        Assert.Equal((first.typeName, (first.hp * 88).ToString()), (shown.type.text, shown.hp.text));
+    }
+
+    [Fact]
+    public void TheBackButtonReturnsALoggedInPlayerToTheMainPanel()
+    {
+        var name = "B" + Environment.TickCount % 100000;
+        Play.RegisterAndLogIn(server, name);
+        EnterLocal();
+        Click("XHQBackPanel/backBtn");
+        Assert.True(Player.RunUntil(() => SceneManager.GetActiveScene().name == "GameMainPanel" && NewMainPanel.instance != null
+            && NewMainPanel.instance.nickName.text == name, 20));
+    }
+}
