@@ -131,7 +131,7 @@ namespace DefendStar.Server
             new NewBundleData { Id = 2, Name = "diamond", CurrencyType = BundleCurrencyType.Diamond, Amount = 100, ItemDic = new Dictionary<int, int> { [500003] = 1 } },
         };
         /// <summary>Gift codes: each pays its gold and diamonds once to a player.</summary>
-        public readonly Dictionary<string, (long Gold, long Diamond)> CdKeys = new Dictionary<string, (long, long)> { ["WELCOME2026"] = (1000, 100) };
+        public readonly Dictionary<string, (long Gold, long Diamond)> CdKeys = new Dictionary<string, (long, long)>(); // gift codes the operator issues (none built in)
         /// <summary>PropID -> (SkillID, Type, Rarity, BangD) from the client's own item table.</summary>
         public readonly Dictionary<int, (int Skill, int Type, int Rarity, int Bound)> Items = new Dictionary<int, (int, int, int, int)>();
         /// <summary>The library (藏经阁) draw that InitRecords shows and RunLottery pays against.</summary>

@@ -232,6 +232,7 @@ public class EconomyJobsTests : IClassFixture<ServerFixture>
     {
         var (p, x) = LogIn();
         S.RedemptionCodes["LeCheniOS"] = true;
+        S.CdKeys["WELCOME2026"] = (1000, 100);
         long gold = p.PlayerData.Gold;
         Click("NewMainPanel/setPanelBtn");
         var cash = Ui + "SetPanel(Clone)/cashgiftBtn";
