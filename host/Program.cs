@@ -73,6 +73,7 @@ public static class Host
             Make<ScrEyM>("ScrEyM").Textures = Enumerable.Range(0, 8).Select(_ => new Texture2D()).ToArray();   // a skin per ten floors
             Make<ScrEyCreate>("ScrEyCreate");
             var towers = Make<ScrTrM>("ScrTrM");
+            Hide(towers.ui_GameOver, towers.ui_GameOver_SP);       // the game-over screens, shown by CommonGameOver
             var names = new[] { "SunTower_", "MagicTower_", "ArrowTower_", "CannonTower_" };
             for (int i = 0; i < 4; i++) towers.Tr_z[i] = Make<ScrTr>(names[i], towers.transform);
             foreach (var tower in towers.Tr_z) tower.Eff_出生shader = Add<QFX.MFX.MfxController>(tower.身体.gameObject);   // the body's damage shader (Awake ran before it was added)
@@ -100,6 +101,11 @@ public static class Host
             Child(main.towerTog, "HarmList");
             Make<RayManager>("RayManager");
             Make<LightManger>("LightManger");
+            Make<AutoStudySkill>("AutoStudySkill");                    // runs the study panel's auto-study (DF.isAutoStudy)
+            var skillBtn = Resources.Load<GameObject>("Skills/skill");  // the active-skill button NewMainPanel copies
+            Add<Button>(skillBtn);
+            Child(skillBtn, "Image", typeof(Image));
+            Child(skillBtn, "skill_kuang", typeof(Image));
             foreach (var enemy in "001民兵 002民兵 011长枪 012长枪 041剑士 042剑士 051锤兵 052锤兵 061斧兵 062斧兵 101弓箭 102弓箭 201法师 202法师 21战车 301骑兵 302骑兵 311骑射 312骑射 321法骑 322法骑".Split(' '))
                 Add<ScrEy>(Add<Animator>(Resources.Load<GameObject>("Prefabs/WKz_" + enemy)).gameObject);   // the enemy prefabs ScrEyCreate takes from the pool
             foreach (var text in new[] { "FloatingText", "FloatingText_加血", "FloatingText_塔被扣血", "FloatingText_技能展示" })   // UIManageCC's hit numbers

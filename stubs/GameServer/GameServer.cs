@@ -33,6 +33,7 @@ namespace DefendStar.Server
 
         public void Start(int port)
         {
+            MessagePack.Resolvers.GeneratedResolver.Register();   // the same wire format as the client's
             grpc = new Grpc.Core.Server
             {
                 Services =

@@ -59,6 +59,20 @@ public class MainGameJobsTests : IClassFixture<ServerFixture>
 
     static bool Shown(string hud) => GameManager.Instance.hudNode.GetComponentsInChildren<HudComponent>(true).Any(h => h.Str == hud);
 
+    static bool Asking => GameManager.Instance.noticeboard.gameObject.activeSelf;   // a message box is open
+
+    // Opens the bag (as itemBag does), shows the item in the study panel as a bag cell's toggle does, and presses study.
+    static void Use(int item)
+    {
+        if (!UIManager.Instance.IsOpen(EnumUIType.BackPackSys)) { UIManager.Instance.OpenUICloseOthers(EnumUIType.BackPackSys); Player.Step(2); }
+        if (!UIManager.Instance.IsOpen(EnumUIType.StudySkillPanel)) { UIManager.Instance.OpenUI(EnumUIType.StudySkillPanel); Player.Step(2); }
+        StudySkillPanel.instance.UpdateStudyPanelShowInfo(item);
+        Click(StudySkillPanel.instance.studyBtn);
+    }
+
+    DefendStar.Shared.TowerEntity Sun(DefendStar.Shared.Player q) =>
+        server.Store.TowersOf(q).First(t => t.IsEquip && t.TowerType == DefendStar.Shared.TowerType.Sun);
+
     [Fact]
     public void AClearedWaveIsSettledAndPaysGold()
     {
@@ -259,5 +273,195 @@ public class MainGameJobsTests : IClassFixture<ServerFixture>
         Click(EnemyPanel.instance.backBtn);
         Player.Step(2);
         Assert.Equal(1, Time.timeScale);
+    }
+
+    [Fact]
+    public void StudySendsEachItemKindToItsOwnServerCall()
+    {
+        DefendStar.Shared.TowerEntity t = null;
+        var items = new[] { 500011, 500001, 500053, 600021, 500021, 500041 };
+        var p = LogInWith(items.Select(i => (i, 1)).ToArray(), q => (t = Sun(q)).HpPoints = 3);
+        double hp = t.HpTalent;
+        int arena = p.BattleData.ArenaTimes;
+        var done = new Func<bool>[] {
+            () => t.HpTalent > hp,                                  // aptitude pill: TakeMedicine (the panel's hp aptitude)
+            () => t.WashTime[0] == 1,                               // plastic 66: Take66Async (a level-1 tower of 6000 asks nothing)
+            () => t.HpPoints == 0 && t.Points == 4,                 // top point wash: TaskWashDan
+            () => t.SkillList.Contains(11162),                      // potion: TakePowerGrid
+            () => p.BattleData.ArenaTimes == arena + 1,             // arena ticket: TakeTicket
+            () => t.Variation == 1 && DF.playerData.isvariation[0] == 1 };   // mutation: Variation
+        for (int i = 0; i < items.Length; i++)
+        {
+            Use(items[i]);
+            Assert.True(Player.RunUntil(() => !DF.bpItemDataDic.ContainsKey(items[i]), 5), "item " + items[i]);
+            Assert.True(done[i](), "item " + items[i]);
+            Assert.Equal(0, p.PlayerData.ItemCount(items[i]));
+        }
+    }
+
+    [Fact]
+    public void ARareTowersWashAsksFirstAndItsTickIsSaved()
+    {
+        DefendStar.Shared.TowerEntity t = null;
+        var p = LogInWith(new[] { (500001, 1), (500021, 1) }, q =>
+        {
+            t = Sun(q);
+            t.MaxHpTalent = t.MaxAtkTalent = t.MaxAtkSpTalent = t.MaxAtkRgTalent = 2.5;   // 10000 x PH: above 8000
+        });
+        (DF.CanUse66ToHightAp, DF.ArenaItemLimit) = (false, 3);
+        Use(500021);   // three tickets used already: refused on the client (text 336, empty in the text table)
+        Player.RunUntil(() => false, 0.5f);
+        Assert.Equal(1, p.PlayerData.ItemCount(500021));
+        Use(500001);   // MB 66确认, with the don't-ask-again tick
+        Assert.True(Player.RunUntil(() => Asking, 5));
+        Assert.Equal(1, p.PlayerData.ItemCount(500001));
+        Player.Command("toggle " + Path(GameManager.Instance.msgTog) + " on");
+        Click(GameManager.Instance.oKBtn);
+        Assert.True(Player.RunUntil(() => !DF.bpItemDataDic.ContainsKey(500001), 5));
+        Assert.Equal(1, t.WashTime[0]);
+        Assert.True(DF.CanUse66ToHightAp);
+        Assert.Equal(1, PlayerPrefs.GetInt("HightApUse66"));
+        PlayerPrefs.SetInt("HightApUse66", 0);
+        DF.CanUse66ToHightAp = false;
+    }
+
+    [Fact]
+    public void AnEmptySkillSlotPointsToTheBagUntilItsTickIsSaved()
+    {
+        LogInWith(new[] { (500001, 1) }, q => { var t = Sun(q); t.SlotNum = 3; t.SkillList.Add(11162); q.PlayerData.MaxLayer = 3; });   // one slot of three taken; the slots show from floor 3
+        Assert.Equal(3, DF.playerData.DataBoMaxNum);   // the best floor comes over the wire through the generated formatters
+        ScrUIRightPanle.Instance.刷新塔的各项属性();
+        Player.Step(2);
+        DF.CloseEmptySkillMsg = false;
+        var empty = TownSkillShowPanel.instance.skillNode.GetComponentsInChildren<PanelSkill>().First(s => s.id == 0);
+        Player.Command("click " + Path(empty.transform.Find("Image")));   // MB 空白技能
+        Assert.True(Player.RunUntil(() => Asking, 2));
+        Assert.Equal("请到背包内学习技能!", GameManager.Instance.noticeboardText_big.GetComponent<Text>().text);
+        Click(GameManager.Instance.oKBtn);
+        TownSkillShowPanel.instance.UpdateTextAndShowBackPacPanel(0, true);   // a selected empty slot: the box with its tick
+        Player.Command("toggle " + Path(GameManager.Instance.msgTog) + " on");
+        Click(GameManager.Instance.oKBtn);
+        Assert.True(DF.CloseEmptySkillMsg);
+        Assert.Equal(1, PlayerPrefs.GetInt("CloseEmptySkillMsg"));
+        Player.Command("click " + Path(empty.transform.Find("Image")));
+        Player.Step(2);
+        Assert.False(Asking);
+        PlayerPrefs.SetInt("CloseEmptySkillMsg", 0);
+        DF.CloseEmptySkillMsg = false;
+    }
+
+    [Fact]
+    public void AutoStudyLearnsTheCommonBooksUntilNoneIsLeft()
+    {
+        var books = server.Store.Items.Where(i => i.Value.Type == 1 && i.Value.Skill > 0 && i.Value.Rarity == 1).Take(2).ToArray();
+        DefendStar.Shared.TowerEntity t = null;
+        var p = LogInWith(books.Select(b => (b.Key, 1)).ToArray(), q => (t = Sun(q)).SkillList.AddRange(new[] { 11162, 11162, 11162 }));   // slots full: a book replaces
+        UIManager.Instance.OpenUI(EnumUIType.StudySkillPanel);
+        Player.Step(2);
+        Click(StudySkillPanel.instance.autoBtn);
+        Assert.True(DF.isAutoStudy);
+        Assert.True(Player.RunUntil(() => !DF.isAutoStudy, 5));   // off once no common book is left
+        Assert.All(books, b => Assert.Equal(0, p.PlayerData.ItemCount(b.Key)));
+        Assert.Contains(t.SkillList, s => books.Any(b => b.Value.Skill == s));
+        Assert.Equal(3, t.SkillList.Count);
+    }
+
+    [Fact]
+    public void TheBossRewardIsPaidTwiceAfterTheAdButOnce()
+    {
+        var p = LogIn();
+        DF.adsTog = true;   // the scene's ads setting (off in host/)
+        try
+        {
+            UIManager.Instance.OpenUI(EnumUIType.GoBossPanel);
+            Player.Step(2);
+            Click(ScrUITanChuangPanle.Instance.YesBtn);
+            Assert.True(Player.RunUntil(() => DF.GoBoos时期阀, 5));
+            UIManageCC.Instance.SendBossOverMessage();
+            Assert.True(Player.RunUntil(() => LayerUpPanel.instance != null && LayerUpPanel.instance.x2Btn.gameObject.activeInHierarchy, 5));
+            Player.Step(2);
+            Click(LayerUpPanel.instance.x2Btn);   // no skip ticket: the ad, then DoubleAwardAds
+            Assert.True(Player.RunUntil(() => DF.playerData.DataGold == 200, 5));
+            Assert.Equal(200, p.PlayerData.Gold);
+            Assert.True(GameManager.Instance.awardIteampanel.gameObject.activeSelf);
+            Assert.Equal("200", GameManager.Instance.coinsNum.text);
+            GameManager.Instance.DoubleAwardAds(1);   // a second time: the server has no reward left
+            Assert.True(Player.RunUntil(() => Shown("客户端数据异常, 奖励不存在"), 5));
+            Assert.Equal(200, p.PlayerData.Gold);
+        }
+        finally { DF.adsTog = false; }
+    }
+
+    [Fact]
+    public void TheBossButtonsSendTheNextWaveAndGiveUp()
+    {
+        var p = LogInWith(new[] { (500001, 1) }, q => q.PlayerData.IsNeedGuide = false);   // the buttons work once the guide is over
+        UIManager.Instance.OpenUI(EnumUIType.GoBossPanel);
+        Player.Step(2);
+        Click(ScrUITanChuangPanle.Instance.YesBtn);
+        Assert.True(Player.RunUntil(() => DF.GoBoos时期阀 && !ScrEyCreate.Ins.正在生产中, 10));
+        int enemies = ScrEyM.Ins.AllEnemys.Count;
+        Click(GameController.Instance.boss下一波Btn);   // MB boss下一波Btn
+        Click(GameManager.Instance.oKBtn);
+        Assert.True(Player.RunUntil(() => ScrEyM.Ins.AllEnemys.Count > enemies, 5));
+        Click(GameController.Instance.boss退出Btn);     // MB boss退出Btn
+        Click(GameManager.Instance.oKBtn);
+        Assert.True(Player.RunUntil(() => p.PlayerData.Death == 1, 5));
+        Assert.False(p.IgnoreData.IsGoingBoss);
+    }
+
+    [Fact]
+    public void TheRestartButtonReloadsTheGameScene()
+    {
+        var p = LogIn();
+        PastTheGuide();
+        DF.playerData.HpCur[0] = 0;
+        Assert.True(Player.RunUntil(() => p.PlayerData.Death == 1 && UIManageCC.Instance.游戏重开按钮.enabled, 10));   // enabled once the Clear answer is in
+        var old = ScrTrM.Ins;
+        Click(UIManageCC.Instance.游戏重开按钮);
+        Assert.True(RunGame(() => ScrTrM.Ins != old && !GameManager.Instance.加载场景中阀 && NewMainPanel.instance != null, 10));
+        Assert.False(ScrTrM.Ins.ui_GameOver.activeSelf);
+        Assert.Equal(1, Time.timeScale);
+    }
+
+    [Fact]
+    public void TheActiveSkillButtonsHitEveryEnemyAndFreeze()
+    {
+        LogInWith(new[] { (500001, 1) }, q =>
+        {
+            var t = Sun(q);
+            t.SkillList.AddRange(new[] { 16001, 12001, 10071, 11041, 11121, 12021, 12041 });   // the sets of 20000 and 20020
+            (t.SlotNum, t.HpPoints) = (7, 1000);   // a hit is a hundredth of the hit points / 8.3: a new tower's does nothing
+            q.PlayerData.IsNeedGuide = false;
+        });
+        Assert.True(RunGame(() => ScrEyM.Ins.AllEnemys.Count > 0, 30));
+        Assert.True(Player.RunUntil(() => NewMainPanel.instance.skillsBtnGroup_.childCount == 2, 5));
+        var sun = NewMainPanel.instance.skillsBtnGroup_.GetComponentInChildren<Skills20000>();
+        var frost = NewMainPanel.instance.skillsBtnGroup_.GetComponentInChildren<Skills20020>();
+        Assert.Equal((20001, 20021), (sun.skillId, frost.skillId));
+        long hits = DF.DataTrAttValue[0];
+        Click(sun.btnSkill);
+        Assert.True(RunGame(() => !sun.技能可使用, 5));   // ten hits 0.2 s apart, then the cooldown
+        Assert.True(DF.DataTrAttValue[0] > hits);
+        Assert.False(sun.btnSkill.interactable);
+        frost.btnSkill.onClick.Invoke();   // both buttons are "skill(Clone)": no path tells them apart
+        Assert.Equal(1 - 0.1511f, DF.零度防御倒计时, 3);   // zero defence: 0.85 s from the next hit on a tower
+        Assert.False(frost.btnSkill.interactable);
+        var hp = DF.playerData.HpCur[0];
+        GameData.AddHpCur(0, -1f);
+        Assert.Equal(hp, DF.playerData.HpCur[0]);
+        DF.零度防御倒计时 = 0;   // static: the next test's first hit would be absorbed too
+    }
+
+    [Fact]
+    public void TheAptitudeViewShowsTheSelectedTowersTalents()
+    {
+        LogIn();
+        Player.Step(2);
+        var view = ScrUIRightPanle.Instance.AptitudePanel.GetComponent<AptitudePanel>();
+        Assert.Equal("1200 / 1800", view.hp_text.text);   // talent 1 of 1.5: the flat scale of 1200
+        Assert.Equal(1 / 1.5f, view.hp.fillAmount, 3);
+        Assert.StartsWith("战斗力: ", view.battleNum.text);
+        Assert.Equal(Singleton<TextDataManger>.Instance.LocalLanguageDesc(DF.playerData.PH[0] * 6000 <= 6000 ? 473 : 474), view.apTitleText.text);
     }
 }

@@ -199,6 +199,24 @@ namespace UnityEngine
         public static bool GetMouseButtonUp(int button) => false;
         public static float GetAxis(string axisName) => 0;
     }
+
+    // Unity calls these static methods once, before the first scene loads (here: at the first load).
+    public enum RuntimeInitializeLoadType { AfterSceneLoad, BeforeSceneLoad }
+    [AttributeUsage(AttributeTargets.Method)]
+    public sealed class RuntimeInitializeOnLoadMethodAttribute : Attribute
+    {
+        public RuntimeInitializeOnLoadMethodAttribute(RuntimeInitializeLoadType loadType = RuntimeInitializeLoadType.AfterSceneLoad) { }
+        static bool done;
+        internal static void RunOnce()
+        {
+            if (done) return;
+            done = true;
+            foreach (var a in AppDomain.CurrentDomain.GetAssemblies().Where(a => a.GetReferencedAssemblies().Any(r => r.Name == "UnityEngine")))
+                foreach (var t in a.GetTypes())
+                    foreach (var m in t.GetMethods(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic))
+                        if (m.IsDefined(typeof(RuntimeInitializeOnLoadMethodAttribute), false)) m.Invoke(null, null);
+        }
+    }
 }
 
 namespace UnityEngine.SceneManagement
@@ -221,6 +239,7 @@ namespace UnityEngine.SceneManagement
         public static void LoadScene(string sceneName) { var op = LoadSceneAsync(sceneName); if (op != null) op.progress = 0.9f; }
         public static AsyncOperation LoadSceneAsync(string sceneName)
         {
+            RuntimeInitializeOnLoadMethodAttribute.RunOnce();
             if (!scenes.ContainsKey(sceneName))
             {
                 Debug.LogError($"Scene '{sceneName}' couldn't be loaded because it has not been added to the build settings.");
