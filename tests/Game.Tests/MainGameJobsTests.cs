@@ -22,10 +22,10 @@ public class MainGameJobsTests : IClassFixture<ServerFixture>
     // The new player's guide plays for 20 s, then the scene reloads and the waves start.
     static void PastTheGuide() => Assert.True(RunGame(() => ScrEyM.Ins != null && ScrEyM.Ins.AllEnemys.Count > 0, 90));
 
-    // Runs game time (not paced to the clock) until done or the game seconds are over.
+    // Runs game time (faster than the clock, with a little real time for the server's answers) until done or the game seconds are over.
     static bool RunGame(Func<bool> done, float seconds, Action each = null)
     {
-        for (float t = 0; t < seconds && !done(); t += 0.5f) { Player.RunFor(0.5f); each?.Invoke(); }
+        for (float t = 0; t < seconds && !done(); t += 0.5f) { Player.RunFor(0.5f); each?.Invoke(); System.Threading.Thread.Sleep(20); }
         return done();
     }
 
@@ -419,7 +419,7 @@ public class MainGameJobsTests : IClassFixture<ServerFixture>
         Assert.True(Player.RunUntil(() => p.PlayerData.Death == 1 && UIManageCC.Instance.游戏重开按钮.enabled, 10));   // enabled once the Clear answer is in
         var old = ScrTrM.Ins;
         Click(UIManageCC.Instance.游戏重开按钮);
-        Assert.True(RunGame(() => ScrTrM.Ins != old && !GameManager.Instance.加载场景中阀 && NewMainPanel.instance != null, 10));
+        Assert.True(Player.RunUntil(() => ScrTrM.Ins != old && !GameManager.Instance.加载场景中阀 && NewMainPanel.instance != null, 20));
         Assert.False(ScrTrM.Ins.ui_GameOver.activeSelf);
         Assert.Equal(1, Time.timeScale);
     }
