@@ -52,7 +52,7 @@ public static class Host
         (SpecialGMTool.ip1, SpecialGMTool.ip2, SpecialGMTool.port1, SpecialGMTool.port2) = (s.gmToolIps[0], s.gmToolIps[1], s.gmToolPorts[0], s.gmToolPorts[1]);
         SceneManager.Register(FirstScene, () =>
         {
-            var net = Make<NetPanelLocal>("NetPanelLocal");
+            var net = Make<NetPanelLocal>();
             net.types = s.types;
             net.noticeUrl = s.noticeUrl;
             net.GameManger = gameManager ??= GameManagerPrefab();
@@ -65,14 +65,14 @@ public static class Host
             Under(login.nodeXY, login.xyOkBtn);
             Hide(login.registerPanel, login.nodeXY);
             net.LoginPanel.gameObject.SetActive(false);     // CheckVersion shows it
-            Make<LanguageSelect>("LanguageSelect").language.options.AddRange(new[] { new Dropdown.OptionData { text = "中文" }, new Dropdown.OptionData { text = "English" } });
+            Make<LanguageSelect>().language.options.AddRange(new[] { new Dropdown.OptionData { text = "中文" }, new Dropdown.OptionData { text = "English" } });
         });
         SceneManager.Register("GameMainPanel", () =>
         {
-            Make<ScrPoolManger>("ScrPoolManger");
-            Make<ScrEyM>("ScrEyM").Textures = Enumerable.Range(0, 8).Select(_ => new Texture2D()).ToArray();   // a skin per ten floors
-            Make<ScrEyCreate>("ScrEyCreate");
-            var towers = Make<ScrTrM>("ScrTrM");
+            Make<ScrPoolManger>();
+            Make<ScrEyM>().Textures = Enumerable.Range(0, 8).Select(_ => new Texture2D()).ToArray();   // a skin per ten floors
+            Make<ScrEyCreate>();
+            var towers = Make<ScrTrM>();
             Hide(towers.ui_GameOver, towers.ui_GameOver_SP);       // the game-over screens, shown by CommonGameOver
             var names = new[] { "SunTower_", "MagicTower_", "ArrowTower_", "CannonTower_" };
             for (int i = 0; i < 4; i++) towers.Tr_z[i] = Make<ScrTr>(names[i], towers.transform);
@@ -80,12 +80,12 @@ public static class Host
             Add<Animator>(towers.Tr_z[0].gameObject);
             Child(towers.Tr_z[1].头部, "Tow_Crystal3/Base/Crystal", typeof(Renderer));
             Child(towers.Tr_z[2].头部, "半藏女CC", typeof(Animator));
-            var game = Make<GameController>("GameController");
+            var game = Make<GameController>();
             game.地面list.Add(Child(game, "地面"));
             game.fPS = Make<FPS>("FPS", game.transform);
             Child(game.加载播报层数UI, "Ant/Text", typeof(Text));
-            Make<UIManageCC>("UIManageCC");
-            var right = Make<ScrUIRightPanle>("ScrUIRightPanle");
+            Make<UIManageCC>();
+            var right = Make<ScrUIRightPanle>();
             var skills = right.TownSkillShowPanel.gameObject.AddComponent<TownSkillShowPanel>();
             foreach (var slot in Kids<PanelSkill>(skills.skillNode, "skill", 12).Concat(Kids<PanelSkill>(skills.skillSPNode, "skill", 12)))
             {                                                                   // the skill slots (SkMaxNum at most)
@@ -95,13 +95,13 @@ public static class Host
             }
             right.AptitudePanel.gameObject.AddComponent<AptitudePanel>();
             foreach (var tip in new[] { right.baoTip, right.moTip, right.sheTip, right.cannonTip }) tip.AddComponent<Toggle>();
-            Make<RedPotManger>("RedPotManger");
-            var main = Make<NewMainPanel>("NewMainPanel");
+            Make<RedPotManger>();
+            var main = Make<NewMainPanel>();
             main.signPanel.gameObject.AddComponent<Button>();
             Child(main.towerTog, "HarmList");
-            Make<RayManager>("RayManager");
-            Make<LightManger>("LightManger");
-            Make<AutoStudySkill>("AutoStudySkill");                    // runs the study panel's auto-study (DF.isAutoStudy)
+            Make<RayManager>();
+            Make<LightManger>();
+            Make<AutoStudySkill>();                    // runs the study panel's auto-study (DF.isAutoStudy)
             var skillBtn = Resources.Load<GameObject>("Skills/skill");  // the active-skill button NewMainPanel copies
             Add<Button>(skillBtn);
             Child(skillBtn, "Image", typeof(Image));
@@ -112,19 +112,19 @@ public static class Host
                 Child(Resources.Load<GameObject>("Prefabs/" + text), "Text_", typeof(Text)).transform.parent.gameObject.AddComponent<FloatingText>();
             Make<Camera>("Main Camera").gameObject.tag = "MainCamera";
         });
-        SceneManager.Register("FB_xunhuanquancc", () => Make<XHQEnemyManage>("XHQEnemyManage"));
+        SceneManager.Register("FB_xunhuanquancc", () => Make<XHQEnemyManage>());
         SceneManager.Register("FB_xunhuanquanLocal", () =>
         {
             foreach (var t in new[] { typeof(XHQDataInfoManger), typeof(XHQManage), typeof(XHQEnemyManage),
                 typeof(BoInfoPanel), typeof(PropertiesPanele), typeof(StudySkillPanelXHQ), typeof(XHQBackPanel), typeof(SettlementPanelLocal) })
                 new GameObject(t.Name).AddComponent(t);
-            foreach (var team in Kids<DropSelectTeam>(Make<DropSelectPanel>("DropSelectPanel").selectTeamNode, "team", 6))
+            foreach (var team in Kids<DropSelectTeam>(Make<DropSelectPanel>().selectTeamNode, "team", 6))
                 Kids<DropItem>(team, "item", 3);                                             // six groups of three drops at most
-            var shop = Make<LocalScenceShopController>("LocalScenceShopController");
+            var shop = Make<LocalScenceShopController>();
             shop.ShopPanel.gameObject.AddComponent<ShopPanelLocal>();
             Make<LocalCommodity>("commodity", shop.ShopPanel);
-            Make<TownerSelectBuildPanel>("TownerSelectBuildPanel").toggle_爆.isOn = true;   // on in the scene: its Start sets it again
-            var boss = Make<BossListPanel>("BossListPanel");
+            Make<TownerSelectBuildPanel>().toggle_爆.isOn = true;   // on in the scene: its Start sets it again
+            var boss = Make<BossListPanel>();
             Shelve(boss.bossInfo, typeof(BossInfoGroup));
             Hide(boss);                                  // shown by a scene button: its Start reads DF.playerData, set by a log-in
             Make<Button>("bossListBtn").onClick.AddListener(() => boss.gameObject.SetActive(true));
@@ -133,12 +133,12 @@ public static class Host
             foreach (var tower in new[] { "XHQSunTr1", "XHQMageTr1", "XHQArrowTr1", "XHQCannonTr1" })   // the Resources prefabs it builds
                 Add<XHQTower>(Resources.Load<GameObject>("Towers/" + tower));
         });
-        SceneManager.Register("心魔之路", () => Make<ScrBigZhuanPan>("ScrBigZhuanPan"));
+        SceneManager.Register("心魔之路", () => Make<ScrBigZhuanPan>());
         SceneManager.Register("PVP_Panel_cc", () =>
         {
-            var jjc = Make<JJCManagerCC>("JJCManagerCC");
+            var jjc = Make<JJCManagerCC>();
             for (int i = 0; i < 4; i++) (jjc.pTr_z[i], jjc.eTr_z[i]) = (Make<ScrTower2CC>("pTr" + i, jjc.transform), Make<ScrTower2CC>("eTr" + i, jjc.transform));
-            Make<JJCUIManagerCC>("JJCUIManagerCC");
+            Make<JJCUIManagerCC>();
         });
     }
 
@@ -280,9 +280,9 @@ public static class Host
     };
 
     // ---- helpers: a root (or child) object with a script; a prefab on the shelf; a named child ----
-    static T Make<T>(string name, Transform parent = null) where T : Component
+    static T Make<T>(string name = null, Transform parent = null) where T : Component
     {
-        var go = new GameObject(name);
+        var go = new GameObject(name ?? typeof(T).Name);
         if (parent != null) go.transform.SetParent(parent, false);
         return go.AddComponent<T>();
     }

@@ -56,14 +56,10 @@ public class StudySkillPanel : MonoBehaviour
     }
 
     /// <summary>Only an item still in the bag is sent; otherwise the panel empties.</summary>
-    public void Study()
+    void Study()
     {
-        if (trID <= 0 || !DF.bpItemDataDic.ContainsKey(trID))
-        {
-            NoIteam();
-            return;
-        }
-        GameManager.Instance.CheckSkillBookNetType(trID, selectAp);
+        CheckStudyPanelInfo();
+        if (trID > 0) GameManager.Instance.CheckSkillBookNetType(trID, selectAp);
     }
 
     public void UpdateStudyPanelShowInfo(int skillID)

@@ -15,14 +15,16 @@ public class TimerManager : MonoBehaviour
     {
         get
         {
-            if (instance == null)
-            {
-                GameObject go = new GameObject("TimerManager");
-                DontDestroyOnLoad(go);
-                instance = go.AddComponent<TimerManager>();
-            }
+            if (instance == null) instance = Create<TimerManager>();
             return instance;
         }
+    }
+
+    public static T Create<T>() where T : MonoBehaviour
+    {
+        GameObject go = new GameObject(typeof(T).Name);
+        DontDestroyOnLoad(go);
+        return go.AddComponent<T>();
     }
 
     private class Timer
@@ -94,12 +96,7 @@ public class TimerTotalManger : MonoBehaviour
     {
         get
         {
-            if (instance == null)
-            {
-                GameObject go = new GameObject("TimerTotalManger");
-                DontDestroyOnLoad(go);
-                instance = go.AddComponent<TimerTotalManger>();
-            }
+            if (instance == null) instance = TimerManager.Create<TimerTotalManger>();
             return instance;
         }
     }

@@ -26,11 +26,6 @@ public class XHQDataInfoManger : MonoBehaviour
 
     public void ModXHQRankInfo(XHQRankInfotype type, int value)
     {
-        switch (type)
-        {
-            case XHQRankInfotype.People:
-                myRankInfo.peopleNum = value;
-                break;
-        }
+        if (type == XHQRankInfotype.People) myRankInfo.peopleNum = value;
     }
 }

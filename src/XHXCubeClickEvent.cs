@@ -35,9 +35,6 @@ public class XHXCubeClickEvent : MonoBehaviour, IPointerClickHandler
 
     public void IntState()
     {
-        太阳塔预览.SetActive(false);
-        魔法塔预览.SetActive(false);
-        弓箭塔预览.SetActive(false);
-        大炮塔预览.SetActive(false);
+        ChoseChange(TowerType.None);
     }
 }

@@ -56,8 +56,6 @@ namespace DefendStar.Server
             }
         }
 
-        MessageResponse Message(string text, int type) => new MessageResponse { Username = me.Username, Nickname = me.Nickname, VipLevel = me.VipLevel, Message = text, Type = type };
-
         /// <summary>Takes the horn the client spends for the type (1 and 4: 500076, else 500071; 2: 500077/500072;
         /// 3: 500078/500073; other types none); without one, the type's limit code (-2, -3, -4).</summary>
         int Horn(int type)
@@ -69,36 +67,25 @@ namespace DefendStar.Server
             return -1 - n;
         }
 
-        /// <summary>To every joined receiver, for a horn; a muted player gets ChatSystemCD (-1), one not logged in -6.</summary>
-        public Task<int> SendMessageAsync(string message, int type)
+        /// <summary>To every joined receiver, for a horn of hornType; a muted player gets ChatSystemCD (-1), one not logged in -6.
+        /// With trId, shows that tower of the sender's (-1 when it is not one).</summary>
+        Task<int> Say(int hornType, int type, string text, long? trId = null)
         {
             lock (s)
             {
                 if (me == null) return Task.FromResult(-6);
                 if (me.IsForbiddenChat) return Task.FromResult(ErrorCode.ChatSystemCD);
-                var horn = Horn(type);
-                if (horn < 0) return Task.FromResult(horn);
-                world.All.OnSendMessage(Message(message, type));
-                return Task.FromResult(1);
+                TowerEntity t = null;
+                if (trId != null && (!s.Towers.TryGetValue(trId.Value, out t) || t.Username != me.Username)) return Task.FromResult(-1);
+                var horn = Horn(hornType);
+                if (horn > 0) world.All.OnSendMessage(new MessageResponse { Username = me.Username, Nickname = me.Nickname, VipLevel = me.VipLevel, Message = t?.Name ?? text, Type = type,
+                    TowerCase = t == null ? null : new TowerCase(t, (int)t.TowerType) });
+                return Task.FromResult(horn);
             }
         }
 
-        /// <summary>Shows one of the sender's towers to every joined receiver.</summary>
-        public Task<int> SendMessageShowTr(int type, long TrId)
-        {
-            lock (s)
-            {
-                if (me == null) return Task.FromResult(-6);
-                if (me.IsForbiddenChat) return Task.FromResult(ErrorCode.ChatSystemCD);
-                if (!s.Towers.TryGetValue(TrId, out var t) || t.Username != me.Username) return Task.FromResult(-1);
-                var horn = Horn(4);
-                if (horn < 0) return Task.FromResult(horn);
-                var m = Message(t.Name, type);
-                m.TowerCase = new TowerCase(t, (int)t.TowerType);
-                world.All.OnSendMessage(m);
-                return Task.FromResult(1);
-            }
-        }
+        public Task<int> SendMessageAsync(string message, int type) => Say(type, type, message);
+        public Task<int> SendMessageShowTr(int type, long TrId) => Say(4, type, null, TrId);
 
         public Task SendBroadcast(int type, int sub)
         {

@@ -183,8 +183,14 @@ namespace DefendStar.Server
             return p.PlayerData.ItemCount(Revive);
         });
 
-        BossEndResponse BossState(Player p, int result) => new BossEndResponse { Result = result, Layer = p.Layer, CodeStr = string.Empty, Gold = p.PlayerData.Gold,
-            Diamond = p.PlayerData.Diamond, FhbAmount = p.PlayerData.ItemCount(Revive) };
+        /// <summary>Pays gold and diamonds and answers the player's state after it.</summary>
+        BossEndResponse BossState(Player p, int result, int gold = 0, int diamond = 0)
+        {
+            p.PlayerData.SetGold(gold);
+            p.PlayerData.SetDiamond(diamond);
+            return new BossEndResponse { Result = result, Layer = p.Layer, CodeStr = string.Empty, Gold = p.PlayerData.Gold, Diamond = p.PlayerData.Diamond,
+                FhbAmount = p.PlayerData.ItemCount(Revive), GetGold = gold, GetDiamond = diamond };
+        }
 
         /// <summary>The boss is beaten: one floor up, paid in gold (and diamonds every fifth floor).</summary>
         public UnaryResult<BossEndResponse> BossEnd() => R((p, x) =>
@@ -193,12 +199,8 @@ namespace DefendStar.Server
             p.IgnoreData.IsGoingBoss = false;
             p.SetLayer(p);
             int gold = 50 * p.Layer, diamond = p.Layer % 5 == 0 ? 20 : 0;
-            p.PlayerData.SetGold(gold);
-            p.PlayerData.SetDiamond(diamond);
             p.IgnoreData.BossEndReward = new BossEndResponse { GetGold = gold, GetDiamond = diamond };
-            var r = BossState(p, 1);
-            r.GetGold = gold; r.GetDiamond = diamond;
-            return r;
+            return BossState(p, 1, gold, diamond);
         });
 
         /// <summary>Pays the last boss reward once more (after the ad).</summary>
@@ -207,11 +209,7 @@ namespace DefendStar.Server
             var reward = p.IgnoreData.BossEndReward;
             if (reward == null) return BossState(p, -1);
             p.IgnoreData.BossEndReward = null;
-            p.PlayerData.SetGold(reward.GetGold);
-            p.PlayerData.SetDiamond(reward.GetDiamond);
-            var r = BossState(p, 1);
-            r.GetGold = reward.GetGold; r.GetDiamond = reward.GetDiamond;
-            return r;
+            return BossState(p, 1, reward.GetGold, reward.GetDiamond);
         });
 
         /// <summary>The run is over (all towers down, or rebirth): above floor 20 the floor falls back.</summary>

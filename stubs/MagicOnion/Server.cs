@@ -68,13 +68,12 @@ namespace MagicOnion.Server
     {
         internal readonly ConcurrentDictionary<Guid, Connection> Members = new ConcurrentDictionary<Guid, Connection>();
         readonly MessagePackSerializerOptions options;
-        public string Name { get; }
         public TReceiver All { get; }
         public int Count => Members.Count;
 
-        internal Group(string name, MessagePackSerializerOptions options)
+        internal Group(MessagePackSerializerOptions options)
         {
-            Name = name; this.options = options;
+            this.options = options;
             All = ReceiverProxy.Create<TReceiver>(() => Members.Values.ToArray(), options);
         }
 
@@ -88,21 +87,20 @@ namespace MagicOnion.Server
         internal Connection Connection;
         internal ConcurrentDictionary<string, Group<TReceiver>> Groups;
         internal MessagePackSerializerOptions Options;
-        public ServerCallContext Context { get; internal set; }
         public Guid ConnectionId => Connection.Id;
         /// <summary>Pushes to this connection's receiver only.</summary>
         protected TReceiver Client { get; private set; }
 
-        internal void Attach(ServerCallContext context, Connection connection, ConcurrentDictionary<string, Group<TReceiver>> groups, MessagePackSerializerOptions options)
+        internal void Attach(Connection connection, ConcurrentDictionary<string, Group<TReceiver>> groups, MessagePackSerializerOptions options)
         {
-            Context = context; Connection = connection; Groups = groups; Options = options;
+            Connection = connection; Groups = groups; Options = options;
             Client = ReceiverProxy.Create<TReceiver>(() => new[] { connection }, options);
         }
 
         /// <summary>Adds this connection to the named group (made on first use) and returns the group.</summary>
         protected Group<TReceiver> Join(string groupName)
         {
-            var group = Groups.GetOrAdd(groupName, n => new Group<TReceiver>(n, Options));
+            var group = Groups.GetOrAdd(groupName, _ => new Group<TReceiver>(Options));
             group.Members[Connection.Id] = Connection;
             return group;
         }
@@ -117,28 +115,29 @@ namespace MagicOnion.Server
 
     public static class MagicOnionServer
     {
-        static MethodInfo[] Methods(Type contract) => contract.GetMethods()
-            .Concat(contract.GetInterfaces().Where(i => !i.IsGenericType).SelectMany(i => i.GetMethods())).ToArray();
+        /// <summary>Runs the method (its own exceptions unwrapped) and serializes what its task or UnaryResult gives (Nil for a plain Task).</summary>
+        static async Task<byte[]> Call(MethodInfo m, object target, object[] args, MessagePackSerializerOptions options)
+        {
+            var result = m.Invoke(target, BindingFlags.DoNotWrapExceptions, null, args, null);
+            var task = result as Task ?? (Task)result.GetType().GetProperty("ResponseAsync").GetValue(result);
+            await task;
+            return m.ReturnType.IsGenericType
+                ? MessagePackSerializer.Serialize(m.ReturnType.GetGenericArguments()[0], task.GetType().GetProperty("Result").GetValue(task), options)
+                : MessagePackSerializer.Serialize(Nil.Default, options);
+        }
 
         /// <summary>Each method of TService becomes the unary method "TService/Name".</summary>
         public static ServerServiceDefinition BindService<TService>(TService implementation, MessagePackSerializerOptions options = null)
         {
             options ??= MessagePackSerializer.DefaultOptions;
             var builder = ServerServiceDefinition.CreateBuilder();
-            foreach (var m in Methods(typeof(TService)))
+            foreach (var m in typeof(TService).GetMethods())
             {
                 var method = new Method<byte[], byte[]>(MethodType.Unary, typeof(TService).Name, m.Name, MagicOnionMarshallers.ThroughMarshaller, MagicOnionMarshallers.ThroughMarshaller);
                 builder.AddMethod(method, async (request, context) =>
                 {
                     ServiceBase<TService>.Current.Value = context;
-                    var args = Arguments.Read(m, request, options);
-                    object result;
-                    try { result = m.Invoke(implementation, args); }
-                    catch (TargetInvocationException ex) { throw ex.InnerException; }
-                    var task = (Task)result.GetType().GetProperty("ResponseAsync").GetValue(result);
-                    await task;
-                    var resultType = m.ReturnType.GetGenericArguments()[0];
-                    return MessagePackSerializer.Serialize(resultType, task.GetType().GetProperty("Result").GetValue(task), options);
+                    return await Call(m, implementation, Arguments.Read(m, request, options), options);
                 });
             }
             return builder.Build();
@@ -151,7 +150,7 @@ namespace MagicOnion.Server
         public static ServerServiceDefinition BindHub<THub, TReceiver>(Func<StreamingHubBase<THub, TReceiver>> factory, MessagePackSerializerOptions options = null)
         {
             options ??= MessagePackSerializer.DefaultOptions;
-            var methods = Methods(typeof(THub)).Where(m => m.GetCustomAttribute<MethodIdAttribute>() != null).ToDictionary(Arguments.Id);
+            var methods = typeof(THub).GetMethods().ToDictionary(Arguments.Id);
             var groups = new ConcurrentDictionary<string, Group<TReceiver>>();
             var method = new Method<byte[], byte[]>(MethodType.DuplexStreaming, typeof(THub).Name, "Connect", MagicOnionMarshallers.ThroughMarshaller, MagicOnionMarshallers.ThroughMarshaller);
             return ServerServiceDefinition.CreateBuilder().AddMethod(method, async (requests, responses, context) =>
@@ -159,7 +158,7 @@ namespace MagicOnion.Server
                 var connection = new Connection();
                 connection.Start(responses);
                 var hub = factory();
-                hub.Attach(context, connection, groups, options);
+                hub.Attach(connection, groups, options);
                 try
                 {
                     while (await requests.MoveNext())
@@ -167,18 +166,10 @@ namespace MagicOnion.Server
                         var head = Frame.Unpack(requests.Current, out var body);
                         if (!methods.TryGetValue(head[1], out var m)) continue;
                         byte[] reply;
-                        try
-                        {
-                            var task = (Task)m.Invoke(hub, Arguments.Read(m, body, options));
-                            await task;
-                            reply = m.ReturnType.IsGenericType
-                                ? Frame.Pack(MessagePackSerializer.Serialize(m.ReturnType.GetGenericArguments()[0], task.GetType().GetProperty("Result").GetValue(task), options), Frame.Reply, head[0], head[1])
-                                : Frame.Pack(MessagePackSerializer.Serialize(Nil.Default, options), Frame.Reply, head[0], head[1]);
-                        }
+                        try { reply = Frame.Pack(await Call(m, hub, Arguments.Read(m, body, options), options), Frame.Reply, head[0], head[1]); }
                         catch (Exception ex)
                         {
-                            var error = (ex as TargetInvocationException)?.InnerException ?? ex;
-                            var status = (error as RpcException)?.Status ?? new Status(StatusCode.Internal, error.Message);
+                            var status = (ex as RpcException)?.Status ?? new Status(StatusCode.Internal, ex.Message);
                             reply = Frame.Pack(MessagePackSerializer.Serialize(status.Detail, options), Frame.Error, head[0], (int)status.StatusCode);
                         }
                         if (head[0] != 0) connection.Send(reply);

@@ -5,9 +5,6 @@ public class LechenSDKManger
 {
     public static LechenSDKManger instance = new LechenSDKManger();
 
-    /// <summary>Only a test's own call sets this; nothing in the game or the host does.</summary>
-    public bool paidForTest;
-
     /// <summary>The SDK's save on exit: nothing is kept outside the game here.</summary>
     public void Save()
     {
@@ -21,6 +18,6 @@ public class LechenSDKManger
     /// <summary>Answers 0 (not paid), which LeChenPay shows as a failed trade and does not verify.</summary>
     public void Pay(string productId, string productName, int count, int amount, string productDesc, string extraInfo)
     {
-        GameManager.Instance.LeChenPay(paidForTest ? 1 : 0);
+        GameManager.Instance.LeChenPay(0);
     }
 }

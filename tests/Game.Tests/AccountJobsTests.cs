@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Linq;
 using DefendStar.Server;
 using DefendStar.Shared;
 using Grpc.Core;
@@ -13,17 +12,13 @@ using Object = UnityEngine.Object;
 using Player = UnityEngine.Player;
 
 // Jobs §1 (account/session), §6 (settings) and §8 (GM tools) through host/'s scenes and the server stand-in.
-[Collection("Player")]
-public class AccountJobsTests : IClassFixture<ServerFixture>
+public class AccountJobsTests : PlayerTests
 {
-    readonly GameServer server;
-    public AccountJobsTests(ServerFixture fixture) => server = fixture.Game;
+    public AccountJobsTests(ServerFixture fixture) : base(fixture) { }
 
     const string Box = "GameManager(Clone)/noticeboard/", Ui = "GameManager(Clone)/UIManager/";
     static string Local(int id) => TextDataManger.Instance.LocalLanguageDesc(id);
     static bool Shows(Func<string, bool> text) => GameManager.Instance.noticeboard.gameObject.activeInHierarchy && text(GameManager.Instance.noticeboardText_big.GetComponent<Text>().text);
-    static bool Hud(string text) => GameManager.Instance.hudNode.GetComponentsInChildren<HudComponent>().Any(h => h.Str == text);
-    DefendStar.Shared.Player Stored(string id) { lock (server.Store) return server.Store.Players[id]; }
 
     // host/'s settings with the GM tools' addresses at this server.
     void GmSettingsHere()
@@ -31,13 +26,6 @@ public class AccountJobsTests : IClassFixture<ServerFixture>
         var s = Settings.Load();
         (s.gmPort, s.gmToolPorts) = (server.Port, new[] { server.Port, server.Port });
         Host.Register(s);
-    }
-
-    void Register(string id, string name)
-    {
-        foreach (var line in new[] { "click LoginPanel/RegisterBtn", "type LoginPanel/registerPanel/register_userID " + id, "type LoginPanel/registerPanel/register_password pass01",
-            "type LoginPanel/registerPanel/register_userName " + name, "click LoginPanel/registerPanel/okNameBtn" })
-            Player.Command(line);
     }
 
     SetPanel OpenSettings()
@@ -53,12 +41,12 @@ public class AccountJobsTests : IClassFixture<ServerFixture>
     public void RegisterRefusesAnIllFormedIdLocallyAndAnIdThatExists()
     {
         lock (server.Store) server.Store.Register("taken01", "pass01", "Taken", "PC");
-        Play.Start(server, server.Store.Version);
-        Register("9bad", "Other");                               // an ID must start with a letter
+        Play.Start(server);
+        Play.Register("9bad", "Other");                               // an ID must start with a letter
         Assert.True(Shows(t => t.Contains(Local(96))));
         Assert.False(server.Store.Players.ContainsKey("9bad"));
         GameManager.Instance.CloseMessageBoxPanel();
-        Register("taken01", "Other");                            // its text (319) is not in the text table: no box
+        Play.Register("taken01", "Other");                            // its text (319) is not in the text table: no box
         Assert.True(Player.RunUntil(() => !LoginUI.Instance.registerPanel.gameObject.activeSelf, 10));
         Assert.NotEqual("taken01", LoginUI.Instance.login_userID.text);
         Assert.Equal("Taken", Stored("taken01").Nickname);
@@ -76,7 +64,7 @@ public class AccountJobsTests : IClassFixture<ServerFixture>
     [Fact]
     public void LogInWithAnUnknownIdShowsItsMessageAndStaysOnTheStartScene() => InEnglish(() =>
     {
-        Play.Start(server, server.Store.Version);
+        Play.Start(server);
         Player.Command("type LoginPanel/login_userID nobody77");
         Player.Command("click LoginPanel/SignInBtn");
         Assert.True(Player.RunUntil(() => Shows(t => t == "Player does not exist"), 10));
@@ -86,7 +74,7 @@ public class AccountJobsTests : IClassFixture<ServerFixture>
     [Fact]
     public void LanguageSelectSavesTheLanguageAndRefreshesTheLoginTexts()
     {
-        Play.Start(server, server.Store.Version);
+        Play.Start(server);
         var language = GameObject.Find("LanguageSelect").GetComponent<LanguageSelect>().language;
         var chinese = LoginUIText.instance.logunBtn.text;
         try
@@ -100,27 +88,18 @@ public class AccountJobsTests : IClassFixture<ServerFixture>
         Assert.Equal(chinese, LoginUIText.instance.logunBtn.text);
     }
 
-    sealed class Nobody : IGameHubReceiver
-    {
-        public void OnBroadcast(BroadcastResponse response) { }
-        public void OnBroadcastPrice(int type, int itemId, string nickname) { }
-        public void OnSendMessage(MessageResponse messageResponse) { }
-        public void OnLeave(string userName) { }
-        public void OnLogin(string message) { }
-    }
-
     [Fact]
     public void AnotherLoginOnTheAccountOpensTheAccountOutPanel()
     {
         var id = Play.RegisterAndLogIn(server);
         UIManager.Instance.CloseUIAll();
         var channel = new Channel("127.0.0.1", server.Port, ChannelCredentials.Insecure);
-        var other = StreamingHubClient.Connect<IGameHub, IGameHubReceiver>(channel, new Nobody());
+        var other = StreamingHubClient.Connect<IGameHub, IGameHubReceiver>(channel, new Play.Receiver());
         try
         {
             _ = other.LoginAsync(id, "text");
             Assert.True(Player.RunUntil(() => UIManager.Instance.IsOpen(EnumUIType.AccountOutPanel), 10));
-            Assert.True(Hud("当前账号已在别处登陆"));
+            Assert.True(Play.Hud("当前账号已在别处登陆"));
         }
         finally
         {
@@ -249,7 +228,7 @@ public class AccountJobsTests : IClassFixture<ServerFixture>
     [Fact]
     public void SpecialGmToolConnectsAndShowsTheServerVersion()
     {
-        Play.Start(server, server.Store.Version);
+        Play.Start(server);
         GmSettingsHere();
         var tool = new GameObject("SpecialGMTool").AddComponent<SpecialGMTool>();
         Player.Step();

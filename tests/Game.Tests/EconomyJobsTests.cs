@@ -8,15 +8,12 @@ using Xunit;
 
 // The economy jobs (jobs.md §5) through host/'s main scene against the server stand-in: market, shop,
 // payment, season pass, recharge, activities, seven-day sign-in, ad rewards, gift code, gems to gold.
-[Collection("Player")]
-public class EconomyJobsTests : IClassFixture<ServerFixture>
+public class EconomyJobsTests : PlayerTests
 {
-    readonly GameServer server;
-    public EconomyJobsTests(ServerFixture fixture) => server = fixture.Game;
+    public EconomyJobsTests(ServerFixture fixture) : base(fixture) { }
 
     Store S => server.Store;
     const string Ui = "GameManager(Clone)/UIManager/";
-    static bool Until(Func<bool> cond) => Player.RunUntil(cond, 5);
     static void Click(string path) { Player.Step(); Player.Command("click " + path); Player.Step(); }
     static void On(string path) { Player.Step(); Player.Command($"toggle {path} on"); Player.Step(); }
     static void Ok() => Click("GameManager(Clone)/noticeboard/oKBtn");

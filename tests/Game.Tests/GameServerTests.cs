@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Concurrent;
 using System.Linq;
 using System.Threading.Tasks;
 using DefendStar.Server;
@@ -22,24 +21,13 @@ public class GameServerTests
 
     static IGameService Game(Channel channel, string user) => MagicOnionClient.Create<IGameService>(channel).WithHeaders(new Metadata { { "Username", user } });
 
-    class Receiver : IGameHubReceiver
-    {
-        readonly BlockingCollection<string> events = new BlockingCollection<string>();
-        public string Next() => events.TryTake(out var e, 5000) ? e : "nothing";
-        public void OnLogin(string message) => events.Add("login " + message);
-        public void OnSendMessage(MessageResponse m) => events.Add($"{m.Nickname}: {m.Message}");
-        public void OnBroadcast(BroadcastResponse response) => events.Add("broadcast");
-        public void OnBroadcastPrice(int type, int itemId, string nickname) => events.Add("price");
-        public void OnLeave(string userName) => events.Add("leave");
-    }
-
     [Fact]
     public Task RegisterRefusesATakenIdAndLoginGivesTheStoredPlayer() => Hosted(async channel =>
     {
         var gateway = MagicOnionClient.Create<IGatewayService>(channel);
         Assert.Equal(1, await gateway.RegisterAsync("ann01", "pass01", "Ann", "PC"));
         Assert.Equal(-1, await gateway.RegisterAsync("ann01", "other1", "Anna", "PC"));
-        var hub = StreamingHubClient.Connect<IGameHub, IGameHubReceiver>(channel, new Receiver());
+        var hub = StreamingHubClient.Connect<IGameHub, IGameHubReceiver>(channel, new Play.Receiver());
         Assert.Equal((int)LoginResult.PlayerNotExist, (await hub.LoginAsync("nobody", "text")).Result);
         var login = await hub.LoginAsync("ann01", "text");
         Assert.Equal(((int)LoginResult.Succeed, "Ann", 1), (login.Result, login.Player.Nickname, login.Player.Layer));
@@ -53,13 +41,13 @@ public class GameServerTests
         var gateway = MagicOnionClient.Create<IGatewayService>(channel);
         await gateway.RegisterAsync("ann01", "pass01", "Ann", "PC");
         await gateway.RegisterAsync("bob01", "pass01", "Bob", "PC");
-        Receiver ra = new Receiver(), rb = new Receiver();
+        Play.Receiver ra = new(), rb = new();
         var a = StreamingHubClient.Connect<IGameHub, IGameHubReceiver>(channel, ra);
         var b = StreamingHubClient.Connect<IGameHub, IGameHubReceiver>(channel, rb);
         await a.LoginAsync("ann01", "text");
         await b.LoginAsync("bob01", "text");
         Assert.Equal(1, await a.SendMessageAsync("hello", 0));
-        Assert.Equal("Ann: hello", rb.Next());
+        Assert.Equal("ann01 Ann: hello 0", rb.Next());
         await a.DisposeAsync();
         await b.DisposeAsync();
     });
@@ -68,7 +56,7 @@ public class GameServerTests
     public Task LevelUpSpendsGoldAndIsRefusedWithoutIt() => Hosted(async channel =>
     {
         await MagicOnionClient.Create<IGatewayService>(channel).RegisterAsync("ann01", "pass01", "Ann", "PC");
-        var hub = StreamingHubClient.Connect<IGameHub, IGameHubReceiver>(channel, new Receiver());
+        var hub = StreamingHubClient.Connect<IGameHub, IGameHubReceiver>(channel, new Play.Receiver());
         var tower = (await hub.LoginAsync("ann01", "text")).Towers[0];
         var game = Game(channel, "ann01");
         Assert.Equal(-2, (await game.LevelUp(tower.Id)).Result);

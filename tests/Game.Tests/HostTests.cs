@@ -1,19 +1,14 @@
-using System;
-using System.IO;
-using DefendStar.Server;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
 // The start job through host/'s own scenes, against the server stand-in hosted here on a free port.
-[Collection("Player")]
-public class HostTests : IClassFixture<ServerFixture>
+public class HostTests : PlayerTests
 {
-    readonly GameServer server;
-    public HostTests(ServerFixture fixture) => server = fixture.Game;
+    public HostTests(ServerFixture fixture) : base(fixture) { }
 
-    void Start(int clientVersion)
+    void Start(int? clientVersion = null)
     {
         Play.Start(server, clientVersion);
         Assert.NotNull(GameObject.Find("GameManager(Clone)"));
@@ -26,7 +21,7 @@ public class HostTests : IClassFixture<ServerFixture>
     [Fact]
     public void TheOnlineEntryChecksTheVersionAndShowsTheLoginPanel()
     {
-        Start(server.Store.Version);
+        Start();
         Assert.False(MessageBox.gameObject.activeInHierarchy);
     }
 

@@ -1,5 +1,4 @@
 using System;
-using DefendStar.Server;
 using LORRADEX;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -8,22 +7,14 @@ using Xunit;
 
 // The local single-player mode (jobs.md §7): host/'s start scene, its second server entry (no connect,
 // no log-in), then the local scene's panels.
-[Collection("Player")]
-public class LocalModeJobsTests : IClassFixture<ServerFixture>
+public class LocalModeJobsTests : PlayerTests
 {
-    readonly GameServer server;
-    public LocalModeJobsTests(ServerFixture fixture) => server = fixture.Game;
+    public LocalModeJobsTests(ServerFixture fixture) : base(fixture) { }
 
     // Start scene → the 精英服 entry (the second "netTog(Clone)") → ok: the local scene, with a fresh run's gold and no towers.
     void EnterLocal()
     {
-        var settings = Settings.Load();
-        settings.noticeUrl = $"http://127.0.0.1:{server.Port + 1}/Notice.txt";
-        Host.Register(settings);
-        GameManager.Instance?.CloseMessageBoxPanel();
-        SceneManager.LoadScene(Host.FirstScene);
-        Player.Step(2);
-        Assert.True(Player.RunUntil(() => NetPanelLocal.instance.contentText.text == server.Store.Notice, 10));
+        Play.ToStartScene(server);
         (DF.goldXhq, DF.已建造塔x的数量Xhq) = (100, new int[4]);
         foreach (var line in new[] { "toggle NetPanelLocal/togSNode/netTog(Clone)#2 on", "toggle NetPanelLocal/agreeXY on", "click NetPanelLocal/okBtn" })
         { Player.Command(line); Player.Step(); }

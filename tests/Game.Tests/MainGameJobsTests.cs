@@ -1,16 +1,13 @@
 using System;
 using System.Linq;
-using DefendStar.Server;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
 // The main game (GameMainPanel): waves, game over, tower upgrade, boss, items, towers, rewards.
-[Collection("Player")]
-public class MainGameJobsTests : IClassFixture<ServerFixture>
+public class MainGameJobsTests : PlayerTests
 {
-    readonly GameServer server;
-    public MainGameJobsTests(ServerFixture fixture) => server = fixture.Game;
+    public MainGameJobsTests(ServerFixture fixture) : base(fixture) { }
 
     // A scene load still running from the test before (its cloud animation) would land on the start scene.
     DefendStar.Shared.Player LogIn()
@@ -48,16 +45,12 @@ public class MainGameJobsTests : IClassFixture<ServerFixture>
     {
         var p = LogIn();
         lock (server.Store) { foreach (var (item, count) in items) p.PlayerData.DicHandling(item, count); more?.Invoke(p); }
-        Play.Start(server, server.Store.Version);
-        Player.Command("type LoginPanel/login_userID " + p.Username);
-        Player.Command("click LoginPanel/SignInBtn");
+        Play.LogIn(server, p.Username);
         Assert.True(Player.RunUntil(() => NewMainPanel.instance != null && DF.bpItemDataDic.ContainsKey(items[0].item), 20));
         return p;
     }
 
     DefendStar.Shared.TowerEntity Tower(DefendStar.Shared.Player p, int i) => server.Store.Towers[DF.playerData.ObjectIds[i]];
-
-    static bool Shown(string hud) => GameManager.Instance.hudNode.GetComponentsInChildren<HudComponent>(true).Any(h => h.Str == hud);
 
     static bool Asking => GameManager.Instance.noticeboard.gameObject.activeSelf;   // a message box is open
 
@@ -135,7 +128,7 @@ public class MainGameJobsTests : IClassFixture<ServerFixture>
         var hp = Tower(p, 0).HpPoints;
         ScrUIRightPanle.Instance.按下_加点press阀(0);   // the hp button's pointer down and up
         ScrUIRightPanle.Instance.松手_加点press阀();
-        Assert.True(Player.RunUntil(() => Shown("加点成功"), 5));
+        Assert.True(Player.RunUntil(() => Play.Hud("加点成功"), 5));
         Assert.Equal(hp + 1, Tower(p, 0).HpPoints);
         Assert.Equal(0, Tower(p, 0).Points);
     }
@@ -235,7 +228,7 @@ public class MainGameJobsTests : IClassFixture<ServerFixture>
         Player.Step(2);
         Player.Command("type " + Path(ReNamePanel.instance.inputField) + " Sun fuck");
         Click(ReNamePanel.instance.ok);
-        Assert.True(Player.RunUntil(() => Shown("改名成功"), 5));
+        Assert.True(Player.RunUntil(() => Play.Hud("改名成功"), 5));
         Assert.Equal("Sun ****", Tower(p, 0).Name);
     }
 
@@ -250,7 +243,7 @@ public class MainGameJobsTests : IClassFixture<ServerFixture>
         var old = p.Nickname;
         Player.Command("type " + Path(panel.field) + " shitking");
         Click(panel.ok);
-        Assert.True(Player.RunUntil(() => Shown("昵称中含有敏感词汇，请重新输入！"), 5));
+        Assert.True(Player.RunUntil(() => Play.Hud("昵称中含有敏感词汇，请重新输入！"), 5));
         Assert.Equal(old, p.Nickname);
         Player.Command("type " + Path(panel.field) + " Ranger7");
         Click(panel.ok);
@@ -386,7 +379,7 @@ public class MainGameJobsTests : IClassFixture<ServerFixture>
             Assert.True(GameManager.Instance.awardIteampanel.gameObject.activeSelf);
             Assert.Equal("200", GameManager.Instance.coinsNum.text);
             GameManager.Instance.DoubleAwardAds(1);   // a second time: the server has no reward left
-            Assert.True(Player.RunUntil(() => Shown("客户端数据异常, 奖励不存在"), 5));
+            Assert.True(Player.RunUntil(() => Play.Hud("客户端数据异常, 奖励不存在"), 5));
             Assert.Equal(200, p.PlayerData.Gold);
         }
         finally { DF.adsTog = false; }

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using DefendStar.Server;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -16,22 +17,38 @@ public sealed class ServerFixture : IDisposable
     public void Dispose() => Game.Stop();
 }
 
+// A test class that drives the game (one at a time, in the "Player" collection) against its own server stand-in.
+[Collection("Player")]
+public abstract class PlayerTests : IClassFixture<ServerFixture>
+{
+    protected readonly GameServer server;
+    protected PlayerTests(ServerFixture fixture) => server = fixture.Game;
+    protected DefendStar.Shared.Player Stored(string id) { lock (server.Store) return server.Store.Players[id]; }
+    protected static bool Until(Func<bool> done, float seconds = 10) => Player.RunUntil(done, seconds);
+}
+
 // What a user does through host/'s scenes: start, choose the online entry, register, log in.
 public static class Play
 {
     static int accounts;
 
-    // host/'s settings with the online entry at the test's server; loads the first scene, agrees, presses ok.
-    public static void Start(GameServer server, int clientVersion)
+    // host/'s settings (as set here) with the notice at the test's server; loads the first scene and waits for the notice.
+    public static void ToStartScene(GameServer server, Action<Settings> set = null)
     {
         var settings = Settings.Load();
-        (settings.types[0].port, settings.types[0].versions) = (server.Port, clientVersion);
+        set?.Invoke(settings);
         settings.noticeUrl = $"http://127.0.0.1:{server.Port + 1}/Notice.txt";
         Host.Register(settings);
         GameManager.Instance?.CloseMessageBoxPanel();
         SceneManager.LoadScene(Host.FirstScene);
         Player.Step(2);
         Assert.True(Player.RunUntil(() => NetPanelLocal.instance.contentText.text == server.Store.Notice, 10));
+    }
+
+    // The online entry at the test's server (its version unless given): the first scene, agree, ok.
+    public static void Start(GameServer server, int? clientVersion = null)
+    {
+        ToStartScene(server, s => (s.types[0].port, s.types[0].versions) = (server.Port, clientVersion ?? server.Store.Version));
         Player.Command("toggle NetPanelLocal/agreeXY on");
         Player.Step();
         Player.Command("click NetPanelLocal/okBtn");
@@ -39,19 +56,47 @@ public static class Play
         Player.RunFor(2.5f);   // NetPanelLocal's own connection check runs 2 s after ok
     }
 
-    // Registers a new account through LoginUI's register panel and logs in; returns its user ID.
-    public static string RegisterAndLogIn(GameServer server, string name = null)
+    // Back to the start and signs the account in (what the server holds for it now).
+    public static void LogIn(GameServer server, string id)
     {
-        Start(server, server.Store.Version);
-        string id = "user" + (++accounts) + Environment.TickCount % 10000;
-        name ??= "N" + id;
+        Start(server);
+        Player.Command("type LoginPanel/login_userID " + id);
+        Player.Command("click LoginPanel/SignInBtn");
+    }
+
+    // Fills LoginUI's register panel and presses ok.
+    public static void Register(string id, string name)
+    {
         foreach (var line in new[] { "click LoginPanel/RegisterBtn", "type LoginPanel/registerPanel/register_userID " + id,
             "type LoginPanel/registerPanel/register_password pass01", "type LoginPanel/registerPanel/register_userName " + name, "click LoginPanel/registerPanel/okNameBtn" })
             Player.Command(line);
+    }
+
+    // Registers a new account through LoginUI's register panel and logs in; returns its user ID.
+    public static string RegisterAndLogIn(GameServer server, string name = null)
+    {
+        Start(server);
+        string id = "user" + (++accounts) + Environment.TickCount % 10000;
+        Register(id, name ??= "N" + id);
         Assert.True(Player.RunUntil(() => LoginUI.Instance.login_userID.text == id, 10));
         Player.Command("click LoginPanel/SignInBtn");
         Assert.True(Player.RunUntil(() => NewMainPanel.instance != null && NewMainPanel.instance.nickName.text == name, 20));
         Assert.Equal("GameMainPanel", SceneManager.GetActiveScene().name);
         return id;
+    }
+
+    // A HUD message with this text is shown (or was, and has faded).
+    public static bool Hud(string text) => GameManager.Instance.hudNode.GetComponentsInChildren<HudComponent>(true).Any(h => h.Str == text);
+
+    // A second player's hub client receiver: what the server pushes, in order, as text.
+    public class Receiver : DefendStar.Shared.IGameHubReceiver
+    {
+        readonly System.Collections.Concurrent.BlockingCollection<string> events = new();
+        public string Next() => events.TryTake(out var e, 5000) ? e : "nothing";
+        public void OnLogin(string message) => events.Add("login " + message);
+        public void OnSendMessage(DefendStar.Shared.MessageResponse m) => events.Add($"{m.Username} {m.Nickname}: {m.Message} {m.Type}");
+        public void OnBroadcast(DefendStar.Shared.BroadcastResponse response) => events.Add("broadcast");
+        public void OnBroadcastPrice(int type, int itemId, string nickname) => events.Add("price");
+        public void OnLeave(string userName) => events.Add("leave");
     }
 }

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -115,29 +114,18 @@ public class ProtocolTests
         public Task<TradeData> SinglePrice(int itemId) => throw new NotImplementedException();
     }
 
-    class Receiver : IGameHubReceiver
-    {
-        readonly BlockingCollection<string> events = new BlockingCollection<string>();
-        public string Next() => events.TryTake(out var e, 5000) ? e : "nothing";
-        public void OnLogin(string message) => events.Add("login " + message);
-        public void OnSendMessage(MessageResponse m) => events.Add($"message {m.Username} {m.Message} {m.Type}");
-        public void OnBroadcast(BroadcastResponse response) => events.Add("broadcast");
-        public void OnBroadcastPrice(int type, int itemId, string nickname) => events.Add("price");
-        public void OnLeave(string userName) => events.Add("leave");
-    }
-
     [Fact]
     public Task GameHubClientCallsAndReceivesPushes() => Hosted(MagicOnionServer.BindHub<IGameHub, IGameHubReceiver>(() => new GameHub()), async channel =>
     {
-        Receiver ra = new Receiver(), rb = new Receiver();
+        Play.Receiver ra = new(), rb = new();
         var a = StreamingHubClient.Connect<IGameHub, IGameHubReceiver>(channel, ra);
         var b = StreamingHubClient.Connect<IGameHub, IGameHubReceiver>(channel, rb);
         Assert.Equal((int)LoginResult.Succeed, (await a.LoginAsync("ann", "sdk")).Result);
         await b.LoginAsync("bob", "sdk");
         Assert.Equal("login bob/sdk", ra.Next());
         Assert.Equal(2, await b.SendMessageAsync("hi", 3));
-        Assert.Equal("message bob hi 3", ra.Next());
-        Assert.Equal("message bob hi 3", rb.Next());
+        Assert.Equal("bob : hi 3", ra.Next());
+        Assert.Equal("bob : hi 3", rb.Next());
         await a.DisposeAsync();
         Assert.Same(a.WaitForDisconnect(), await Task.WhenAny(a.WaitForDisconnect(), Task.Delay(5000)));
         Assert.Equal(1, await b.SendMessageAsync("bye", 1));

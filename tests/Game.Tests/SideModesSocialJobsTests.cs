@@ -2,7 +2,6 @@ using System;
 using System.Collections.Concurrent;
 using System.Linq;
 using System.Threading.Tasks;
-using DefendStar.Server;
 using Grpc.Core;
 using MagicOnion.Client;
 using UnityEngine;
@@ -13,14 +12,11 @@ using Shared = DefendStar.Shared;
 
 // The side modes (stage hub, LuMaster, green circle, 心魔之路, 藏经阁, arena, ranking) and chat, through
 // host/'s scenes; the other chat side is a second hub client made here with the game's generated client.
-[Collection("Player")]
-public class SideModesSocialJobsTests : IClassFixture<ServerFixture>
+public class SideModesSocialJobsTests : PlayerTests
 {
     const string UI = "GameManager(Clone)/UIManager/";
-    readonly GameServer server;
-    public SideModesSocialJobsTests(ServerFixture fixture) => server = fixture.Game;
+    public SideModesSocialJobsTests(ServerFixture fixture) : base(fixture) { }
 
-    Shared.Player Stored(string id) => server.Store.Players[id];
     static GameObject Shown(string path) => GameObject.Find(path);
     static void Click(string path, float seconds = 0.2f)
     {
@@ -29,7 +25,6 @@ public class SideModesSocialJobsTests : IClassFixture<ServerFixture>
         Player.Command("click " + path);
         Player.RunFor(seconds);
     }
-    static bool Wait(Func<bool> condition, float seconds = 10) => Player.RunUntil(condition, seconds);
 
     // A new account at the main panel; ready: the guide is over, as for a player who has played before.
     string LogIn(bool ready = false)
@@ -47,10 +42,8 @@ public class SideModesSocialJobsTests : IClassFixture<ServerFixture>
     // Back to the start and in again, with what the server now holds for the account.
     string LogInAgain(string id)
     {
-        Play.Start(server, server.Store.Version);
-        Player.Command("type LoginPanel/login_userID " + id);
-        Player.Command("click LoginPanel/SignInBtn");
-        Assert.True(Wait(() => SceneManager.GetActiveScene().name == "GameMainPanel" && NewMainPanel.instance != null && NewMainPanel.instance.nickName.text == Stored(id).Nickname, 20));
+        Play.LogIn(server, id);
+        Assert.True(Until(() => SceneManager.GetActiveScene().name == "GameMainPanel" && NewMainPanel.instance != null && NewMainPanel.instance.nickName.text == Stored(id).Nickname, 20));
         Player.RunUntil(() => false, 0.5f);
         return id;
     }
@@ -60,7 +53,7 @@ public class SideModesSocialJobsTests : IClassFixture<ServerFixture>
     void OpenCard(string stageButton)
     {
         Click("NewMainPanel/fubenPanelBtn");
-        Assert.True(Wait(() => StagePanel.instance != null && StagePanel.instance.moNum.text.StartsWith("总分")));
+        Assert.True(Until(() => StagePanel.instance != null && StagePanel.instance.moNum.text.StartsWith("总分")));
         Click(UI + "StagePanel(Clone)/" + stageButton);
     }
 
@@ -87,7 +80,7 @@ public class SideModesSocialJobsTests : IClassFixture<ServerFixture>
         lock (server.Store) Stored(id).PlayerData.SetTotalScore(5);
         OpenCard("moBtn");
         Click(UI + "FubenPanel(Clone)/muo/SureBtn");
-        Assert.True(Wait(() => SceneManager.GetActiveScene().name == "心魔之路"));
+        Assert.True(Until(() => SceneManager.GetActiveScene().name == "心魔之路"));
     }
 
     [Fact]
@@ -101,7 +94,7 @@ public class SideModesSocialJobsTests : IClassFixture<ServerFixture>
         Assert.Equal(2, ScrEyM.Ins.当前刷波类型);
         Player.RunUntil(() => false, 0.3f);   // the run's clock starts
         Player.RunFor(65);
-        Assert.True(Wait(() => DF.LuMasterLeftTimes == times - 1));   // GS.LuMaterEnd
+        Assert.True(Until(() => DF.LuMasterLeftTimes == times - 1));   // GS.LuMaterEnd
         Assert.Equal(times - 1, Stored(id).BattleData.LuMasterTimes);
         Assert.True(Stored(id).PlayerData.Gold > gold);
     }
@@ -114,7 +107,7 @@ public class SideModesSocialJobsTests : IClassFixture<ServerFixture>
         LogInAgain(id);
         OpenCard("lumasterBtn");
         Assert.False(UIManager.Instance.IsOpen(EnumUIType.FubenPanel));
-        Assert.Contains("暂无挑战机会", GameManager.Instance.hudNode.GetComponentsInChildren<HudComponent>().Select(h => h.Str));   // ads are off
+        Assert.True(Play.Hud("暂无挑战机会"));   // ads are off
     }
 
     [Fact]
@@ -124,10 +117,10 @@ public class SideModesSocialJobsTests : IClassFixture<ServerFixture>
         int times = Stored(id).BattleData.GreenCircleTimes;
         OpenCard("xhqBtn");
         Click(UI + "FubenPanel(Clone)/xhq/SureBtn");
-        Assert.True(Wait(() => SceneManager.GetActiveScene().name == "FB_xunhuanquancc" && XHQEnemyManage.Instance != null));
+        Assert.True(Until(() => SceneManager.GetActiveScene().name == "FB_xunhuanquancc" && XHQEnemyManage.Instance != null));
         GameManager.Instance.结算界面ShowText("end");   // what the run (not in src) shows at its end
         Click("GameManager(Clone)/结算界面/结算界面_nextBtn");
-        Assert.True(Wait(() => DF.XHQLeftTimes == times - 1));   // GS.GreenCircleEnd -> GetXHQGift
+        Assert.True(Until(() => DF.XHQLeftTimes == times - 1));   // GS.GreenCircleEnd -> GetXHQGift
         Assert.Equal(times - 1, Stored(id).BattleData.GreenCircleTimes);
     }
 
@@ -137,14 +130,14 @@ public class SideModesSocialJobsTests : IClassFixture<ServerFixture>
         var id = LogIn();
         OpenCard("xhqBtn");
         Click(UI + "FubenPanel(Clone)/xhq/SureBtn");
-        Assert.True(Wait(() => SceneManager.GetActiveScene().name == "FB_xunhuanquancc" && XHQEnemyManage.Instance != null));
+        Assert.True(Until(() => SceneManager.GetActiveScene().name == "FB_xunhuanquancc" && XHQEnemyManage.Instance != null));
         XHQEnemyManage.Instance.boNum = 6;    // the wave count moved without its shadow copy
         GameManager.Instance.结算界面ShowText("end");
         Click("GameManager(Clone)/结算界面/结算界面_nextBtn");
         Player.RunFor(10.5f);
-        Assert.True(Wait(() => Stored(id).AccountData.PlayerStatus == Shared.PlayerStatus.Freeze));   // GS.Freeze
+        Assert.True(Until(() => Stored(id).AccountData.PlayerStatus == Shared.PlayerStatus.Freeze));   // GS.Freeze
         Player.RunFor(61);
-        Assert.True(Wait(() => SceneManager.GetActiveScene().name == Host.FirstScene));   // sent back to the start
+        Assert.True(Until(() => SceneManager.GetActiveScene().name == Host.FirstScene));   // sent back to the start
         DF.此账号已封号 = false;   // as a new start of the program would have it, for the tests after this one
     }
 
@@ -158,17 +151,17 @@ public class SideModesSocialJobsTests : IClassFixture<ServerFixture>
         var extra = server.Store.Extras[id];
         OpenCard("cjgBtn");
         Click(UI + "FubenPanel(Clone)/cjg/SureBtn");
-        Assert.True(Wait(() => DF.CJGNetInfos.Select(n => n.iteamID).SequenceEqual(server.Store.Draw) && DF.cjgNum == extra.LibraryTimes, 5));   // GS.InitRecords, GS.InitPurchaseHistory
+        Assert.True(Until(() => DF.CJGNetInfos.Select(n => n.iteamID).SequenceEqual(server.Store.Draw) && DF.cjgNum == extra.LibraryTimes, 5));   // GS.InitRecords, GS.InitPurchaseHistory
         int tries = extra.LibraryTimes;
         long stones = Stored(id).PlayerData.Diamond;
         GameManager.Instance.OpenMessageBox("?", 80, 1, "藏经阁", new[] { 0 }.Concat(picks).ToArray());   // what a pick's sure button opens
         Click("GameManager(Clone)/noticeboard/oKBtn");
         var card = UI + "CjgPanel(Clone)/playerCPNode/cjgObject(Clone)";
-        Assert.True(Wait(() => Shown(card) != null && DF.cjgNum == tries - 1, 5));   // GS.BuyBookLibrary
+        Assert.True(Until(() => Shown(card) != null && DF.cjgNum == tries - 1, 5));   // GS.BuyBookLibrary
         Assert.Equal(picks, extra.Library.Single().Books);
         Assert.All(picks, b => Assert.Equal(0, Stored(id).PlayerData.ItemCount(b)));
         Click(card + "/sureBtn");
-        Assert.True(Wait(() => DF.playerData.Diamond == stones + 200, 5));   // GS.RunLottery: both picks drawn
+        Assert.True(Until(() => DF.playerData.Diamond == stones + 200, 5));   // GS.RunLottery: both picks drawn
         Assert.Equal(1, extra.Library.Single().Status);
     }
 
@@ -179,7 +172,7 @@ public class SideModesSocialJobsTests : IClassFixture<ServerFixture>
         LogIn();
         Click("NewMainPanel/jjcPanelBtn");
         var cards = Enumerable.Range(0, 4).Select(i => UI + "JJCPanel(Clone)/enemyGroup/enemy" + i).ToArray();
-        Assert.True(Wait(() => cards.All(c => Shown(c)?.GetComponent<JJCPanel_enemyInfo>().username.text != ""), 5));   // GS.ArenaOpponents
+        Assert.True(Until(() => cards.All(c => Shown(c)?.GetComponent<JJCPanel_enemyInfo>().username.text != ""), 5));   // GS.ArenaOpponents
         Assert.All(cards, c => Assert.True(server.Store.Players.Values.Any(p => p.Nickname == Shown(c).GetComponent<JJCPanel_enemyInfo>().username.text)));
         var change = JJCPanel.Instance.changeBtn;
         Assert.False(change.interactable);
@@ -190,7 +183,7 @@ public class SideModesSocialJobsTests : IClassFixture<ServerFixture>
         Player.RunUntil(() => false, 0.6f);   // the challenge buttons follow the tries left
         var rival = Shown(cards[0]).GetComponent<JJCPanel_enemyInfo>().username.text;
         Click(cards[0] + "/challenge");
-        Assert.True(Wait(() => SceneManager.GetActiveScene().name == "PVP_Panel_cc"));
+        Assert.True(Until(() => SceneManager.GetActiveScene().name == "PVP_Panel_cc"));
         Assert.Equal(rival, DF.enemyData.Name);
     }
 
@@ -201,12 +194,12 @@ public class SideModesSocialJobsTests : IClassFixture<ServerFixture>
         LogIn();
         Click("NewMainPanel/rankPanelBtn");
         var rows = UI + "RankingPanel(Clone)/rankInfo/row";
-        Assert.True(Wait(() => DF.netLayerMaxPageNum >= 2 && Enumerable.Range(0, 5).All(i => Shown(rows + i)?.GetComponent<RankingPanel_PlayerInfo>().username.text != ""), 5));
+        Assert.True(Until(() => DF.netLayerMaxPageNum >= 2 && Enumerable.Range(0, 5).All(i => Shown(rows + i)?.GetComponent<RankingPanel_PlayerInfo>().username.text != ""), 5));
         Assert.True(RankingPanel.instance.over.gameObject.activeSelf);
         var top = server.Store.Players.Values.OrderByDescending(p => p.Layer).Take(5).Select(p => p.Nickname);
         Assert.Equal(top, Enumerable.Range(0, 5).Select(i => Shown(rows + i).GetComponent<RankingPanel_PlayerInfo>().username.text));
         Click(UI + "RankingPanel(Clone)/over", 0.5f);
-        Assert.True(Wait(() => DF.netLayerPageNum == 2 && RankingPanel.instance.back.gameObject.activeSelf));   // GS.LayerLeaderBoards(2)
+        Assert.True(Until(() => DF.netLayerPageNum == 2 && RankingPanel.instance.back.gameObject.activeSelf));   // GS.LayerLeaderBoards(2)
     }
 
     // ---- chat ----
@@ -264,9 +257,9 @@ public class SideModesSocialJobsTests : IClassFixture<ServerFixture>
         Assert.True(other.got.Messages.TryTake(out var m, 5000));   // Hub.SendMessageAsync
         Assert.Equal(("hello all", Stored(id).Nickname, 1), (m.Message, m.Nickname, m.Type));
         Assert.Equal(2, Stored(id).PlayerData.ItemCount(500071));
-        Assert.True(Wait(() => !ChatPanel.Instance.sendBtn.interactable));   // the send cooldown
+        Assert.True(Until(() => !ChatPanel.Instance.sendBtn.interactable));   // the send cooldown
         Task.Run(() => other.hub.SendMessageAsync("hi back", 1)).Wait();
-        Assert.True(Wait(() => ChatPanel.Instance.InterMessageList.Any(x => x.Message == "hi back")));   // OnSendMessage
+        Assert.True(Until(() => ChatPanel.Instance.InterMessageList.Any(x => x.Message == "hi back")));   // OnSendMessage
         Assert.Contains(Cells("outerLoopScrollRect"), t => t.Contains(other.name) && t.Contains("hi back"));
     }
 
@@ -281,7 +274,7 @@ public class SideModesSocialJobsTests : IClassFixture<ServerFixture>
         Send();
         Assert.True(other.got.Messages.TryTake(out var m, 5000));   // Hub.SendMessageShowTr
         Assert.Equal((4, server.Store.Towers[DF.playerData.ObjectIds[1]].Name), (m.Type, m.Message));
-        Assert.True(Wait(() => Cells("loopScrollRect").Length == 1));   // the sender's own list shows it too
+        Assert.True(Until(() => Cells("loopScrollRect").Length == 1));   // the sender's own list shows it too
         Click("GameManager(Clone)/ChatPanel/loopScrollRect/content/ScrollIndexCallback(Clone)/BG");
         Assert.True(ChatPanel.Instance.towerMiniInfo.gameObject.activeInHierarchy);   // its cell opens TowerMiniInfo
         Assert.NotEqual("", ChatPanel.Instance.towerMiniInfo.hpAp.text);
@@ -309,12 +302,12 @@ public class SideModesSocialJobsTests : IClassFixture<ServerFixture>
         Click("NewMainPanel/chatPanelBtn");
         Click("GameManager(Clone)/ChatPanel/clearBtn");
         Task.Run(() => other.hub.SendMessageAsync("spam", 1)).Wait();
-        Assert.True(Wait(() => Cells("loopScrollRect").Length == 1));
+        Assert.True(Until(() => Cells("loopScrollRect").Length == 1));
         Click("GameManager(Clone)/ChatPanel/loopScrollRect/content/ScrollIndexCallback(Clone)/BG");
         Assert.True(GameManager.Instance.noticeboard.gameObject.activeSelf);   // MB 禁言面板
         Click("GameManager(Clone)/noticeboard/oKBtn");
         var muted = server.Store.Players.Values.First(p => p.Nickname == other.name);
-        Assert.True(Wait(() => muted.IsForbiddenChat));   // GS.ChatForbidden
+        Assert.True(Until(() => muted.IsForbiddenChat));   // GS.ChatForbidden
         Assert.Equal(ErrorCode.ChatSystemCD, Task.Run(() => other.hub.SendMessageAsync("more", 1)).Result);
     }
 
@@ -328,6 +321,6 @@ public class SideModesSocialJobsTests : IClassFixture<ServerFixture>
         Assert.True(other.got.Broadcasts.TryTake(out var b, 5000));   // Hub.SendMessageExceptSelfAsync
         Assert.Contains("maintenance", b.Nickname);
         Task.Run(() => other.hub.SendBroadcast(9, 30)).Wait();
-        Assert.True(Wait(() => Cells("systemLoopScrollRect").Any(t => t.Contains(other.name))));   // OnBroadcast
+        Assert.True(Until(() => Cells("systemLoopScrollRect").Any(t => t.Contains(other.name))));   // OnBroadcast
     }
 }

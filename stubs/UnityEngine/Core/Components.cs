@@ -24,8 +24,8 @@ namespace UnityEngine
     }
     public class Graphics { }
 
-    public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
-    public enum DepthTextureMode { None = 0, Depth = 1, DepthNormals = 2, MotionVectors = 4 }
+    public enum TextAnchor { UpperLeft, UpperCenter, UpperRight }
+    public enum DepthTextureMode { None, Depth }
 
     public class Camera : Behaviour
     {
@@ -55,8 +55,7 @@ namespace UnityEngine
     public class SkinnedMeshRenderer : Renderer { }
     public class LineRenderer : Renderer
     {
-        Vector3[] points = new Vector3[2];
-        public void SetPositions(Vector3[] positions) => points = (Vector3[])positions.Clone();
+        public void SetPositions(Vector3[] positions) { }
     }
     public class Light : Behaviour
     {
@@ -73,10 +72,7 @@ namespace UnityEngine
     {
         public bool enabled { get; set; } = true;
     }
-    public class BoxCollider : Collider
-    {
-        public Vector3 center { get; set; }
-    }
+    public class BoxCollider : Collider { }
     public enum QueryTriggerInteraction { UseGlobal, Ignore, Collide }
     public struct Ray
     {
@@ -138,11 +134,10 @@ namespace UnityEngine
     }
     public class AnimationCurve { }
 
-    // ---- particles and audio: playing state only ----
+    // ---- particles and audio: nothing plays ----
     public class ParticleSystem : Component
     {
-        public bool isPlaying { get; private set; }
-        public void Play() => isPlaying = true;
+        public void Play() { }
     }
     public class AudioSource : Behaviour
     {

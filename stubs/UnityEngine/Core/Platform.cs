@@ -4,8 +4,7 @@
 //
 // Settings: PlayerPrefs file = env UNITY_PLAYERPREFS, else ~/.unity-standin/playerprefs.txt
 // (PlayerPrefs.FilePath may be set; it reloads). Resources folder = env UNITY_RESOURCES, else the
-// first src/Resources found walking up from the program's folder, then from the current folder
-// (Resources.Folder may be set).
+// first src/Resources found walking up from the program's folder, then from the current folder.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -20,7 +19,6 @@ namespace UnityEngine
         public static float time { get; internal set; }
         public static float deltaTime { get; internal set; }
         public static float unscaledTime { get; internal set; }
-        public static float unscaledDeltaTime { get; internal set; }
         public static float realtimeSinceStartup { get; internal set; }
         public static int frameCount { get; internal set; }
         public static float timeScale { get; set; } = 1;
@@ -30,11 +28,8 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) => Console.WriteLine(message);
-        public static void Log(object message, Object context) => Log(message);
         public static void LogWarning(object message) => Console.WriteLine("Warning: " + message);
-        public static void LogWarning(object message, Object context) => LogWarning(message);
         public static void LogError(object message) => Console.WriteLine("Error: " + message);
-        public static void LogError(object message, Object context) => LogError(message);
         public static void LogException(Exception exception) => Console.WriteLine("Exception: " + exception);
     }
 
@@ -90,8 +85,6 @@ namespace UnityEngine
         public static float GetFloat(string key, float defaultValue = 0) => Values.TryGetValue(key, out var v) && v is float f ? f : defaultValue;
         public static string GetString(string key, string defaultValue = "") => Values.TryGetValue(key, out var v) && v is string s ? s : defaultValue;
         public static bool HasKey(string key) => Values.ContainsKey(key);
-        public static void DeleteKey(string key) { if (Values.Remove(key)) Save(); }
-        public static void DeleteAll() { Values.Clear(); Save(); }
         public static void Save()
         {
             if (values == null) return;
@@ -103,9 +96,8 @@ namespace UnityEngine
 
     public static class Resources
     {
-        static string folder = Environment.GetEnvironmentVariable("UNITY_RESOURCES") ?? Locate();
+        static readonly string folder = Environment.GetEnvironmentVariable("UNITY_RESOURCES") ?? Locate();
         static readonly Dictionary<(string, Type), Object> loaded = new Dictionary<(string, Type), Object>();
-        public static string Folder { get => folder; set { folder = value; loaded.Clear(); } }
 
         static string Locate()
         {
@@ -155,12 +147,8 @@ namespace UnityEngine
     public class TextAsset : Object
     {
         readonly byte[] data;
-        public TextAsset() : this("") { }
-        public TextAsset(string text) => data = Encoding.UTF8.GetBytes(text);
         internal TextAsset(byte[] bytes) => data = bytes;
-        public byte[] bytes => data;
         public string text => Encoding.UTF8.GetString(data).TrimStart('\uFEFF');
-        public override string ToString() => text;
     }
 
     public static class Screen
@@ -169,7 +157,7 @@ namespace UnityEngine
         public static int height => 1080;
         public static int sleepTimeout { get; set; }
     }
-    public static class SleepTimeout { public const int NeverSleep = -1, SystemSetting = -2; }
+    public static class SleepTimeout { public const int NeverSleep = -1; }
 
     public static class QualitySettings
     {
@@ -177,7 +165,7 @@ namespace UnityEngine
     }
 
     public enum KeyCode { Alpha1 = 49, Alpha2, Alpha3, Alpha4, Keypad1 = 257, Keypad2, Keypad3, Keypad4, RightArrow = 275, LeftArrow = 276 }
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchPhase { Began, Moved }
     public struct Touch
     {
         public Vector2 position { get; set; }

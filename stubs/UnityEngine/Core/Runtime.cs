@@ -9,7 +9,7 @@
 //   Player.RunUntil(cond, secs)  runs real-time paced frames until cond() or secs pass; true if cond.
 //   Player.Run(TextReader)       the stand-in player: commands from the reader, frames paced in real time.
 //   Player.Command(line)         runs one command line of the stand-in player (PlayerCommands.cs).
-//   Player.FrameStep             seconds per frame (0.02).   Player.Exceptions: script exceptions logged.
+//   A frame is 0.02 s of game time.   Player.Exceptions: script exceptions logged.
 //   The thread that calls Step/RunFor/RunUntil/Run/Command becomes the main thread: its
 //   SynchronizationContext stays the player's, so an await there resumes in a later frame (an
 //   async test that awaits after calling them would wait for frames that never run).
@@ -32,7 +32,7 @@ namespace UnityEngine
 {
     public static partial class Player
     {
-        public static float FrameStep = 0.02f;
+        const float FrameStep = 0.02f;
         public static int Exceptions;
         internal static bool quitting, quitAsked;
         internal static readonly List<GameObject> roots = new List<GameObject>();
@@ -75,7 +75,6 @@ namespace UnityEngine
         static void Frame()
         {
             Time.frameCount++;
-            Time.unscaledDeltaTime = FrameStep;
             Time.deltaTime = FrameStep * Time.timeScale;
             Time.unscaledTime += FrameStep; Time.realtimeSinceStartup = Time.unscaledTime;
             Time.time += Time.deltaTime;
@@ -246,7 +245,7 @@ namespace UnityEngine
         {
             if ((mb.life & Live) == 0) return;
             mb.life &= ~Live; live.Remove(mb);
-            if (stopCoroutines) StopCoroutine(mb, null, null, null);
+            if (stopCoroutines) StopCoroutine(mb, null);
             Call(mb, "OnDisable");
         }
         static void ActivateTree(GameObject go)
@@ -267,8 +266,14 @@ namespace UnityEngine
             if (go.active == value) return;
             bool was = go.activeInHierarchy;
             go.active = value;
-            if (was && !value) DeactivateTree(go);
-            else if (!was && go.activeInHierarchy && suspend == 0) ActivateTree(go);
+            Changed(go, was);
+        }
+        // Runs the lifecycle for a change of go's activeInHierarchy from was.
+        static void Changed(GameObject go, bool was)
+        {
+            bool now = go.activeInHierarchy;
+            if (was && !now) DeactivateTree(go);
+            else if (!was && now && suspend == 0) ActivateTree(go);
         }
         internal static void SetEnabled(Behaviour b, bool value)
         {
@@ -285,9 +290,7 @@ namespace UnityEngine
             if (t._parent != null) t._parent.children.Remove(t); else roots.Remove(t.go);
             t._parent = parent;
             if (parent != null) parent.children.Add(t); else { roots.Add(t.go); t.go.sceneOf = scene; }
-            bool now = t.go.activeInHierarchy;
-            if (was && !now) DeactivateTree(t.go);
-            else if (!was && now && suspend == 0) ActivateTree(t.go);
+            Changed(t.go, was);
         }
 
         internal static void DontDestroyOnLoad(Object target)
@@ -323,7 +326,7 @@ namespace UnityEngine
         {
             if (c is MonoBehaviour mb)
             {
-                StopCoroutine(mb, null, null, null);
+                StopCoroutine(mb, null);
                 CancelInvoke(mb, null);
                 if ((mb.life & Awoken) != 0) Call(mb, "OnDestroy");
             }
@@ -454,30 +457,24 @@ namespace UnityEngine
                 if (ready) Advance(co);
             }
         }
-        internal static void StopCoroutine(MonoBehaviour mb, Coroutine c, IEnumerator routine, string name)
+        // routine null: all of mb's coroutines.
+        internal static void StopCoroutine(MonoBehaviour mb, IEnumerator routine)
         {
             foreach (var co in coroutines.ToArray())
-                if (co.owner == (object)mb && (c == null && routine == null && name == null || co == c || co.routine == routine
-                    || name != null && co.routine.GetType().Name.StartsWith("<" + name + ">")))
-                { co.done = true; coroutines.Remove(co); }
+                if (co.owner == (object)mb && (routine == null || co.routine == routine)) { co.done = true; coroutines.Remove(co); }
         }
         internal static void Invoke(MonoBehaviour mb, string method, float time, float repeat) => invokes.Add((mb, method, Time.time + time, repeat));
         internal static void CancelInvoke(MonoBehaviour mb, string method) => invokes.RemoveAll(i => i.mb == (object)mb && (method == null || i.method == method));
-        internal static bool IsInvoking(MonoBehaviour mb, string method) => invokes.Exists(i => i.mb == (object)mb && (method == null || i.method == method));
+        internal static bool IsInvoking(MonoBehaviour mb, string method) => invokes.Exists(i => i.mb == (object)mb && i.method == method);
 
         // ---- scenes ----
         internal static void DoLoad(string name)
         {
-            if (!SceneManager.scenes.TryGetValue(name, out var build))
-            {
-                Debug.LogError($"Scene '{name}' couldn't be loaded because it has not been added to the build settings.");
-                return;
-            }
             foreach (var r in roots.ToArray())
                 if (r.sceneOf.name != SceneManager.dontDestroy.name) DestroyNow(r);
             SceneManager.active = new Scene(name);
             suspend++;
-            try { build(); }
+            try { SceneManager.scenes[name](); }
             catch (Exception e) { LogException(e); }
             finally { suspend--; }
             if (suspend == 0) ActivateAll();
