@@ -25,6 +25,7 @@ public class Settings
     public int gmPort;
     public string[] gmToolIps;            // SpecialGMTool's two dropdown entries
     public int[] gmToolPorts;
+    public bool adsTog;                   // NetPanelLocal's ads switch (DF.adsTog): the ad offers show
 
     public static Settings Load(string path = null) => JsonSerializer.Deserialize<Settings>(
         File.ReadAllText(path ?? Environment.GetEnvironmentVariable("HOST_SETTINGS") ?? Path.Combine(AppContext.BaseDirectory, "settings.json")),
@@ -55,6 +56,7 @@ public static class Host
             var net = Make<NetPanelLocal>();
             net.types = s.types;
             net.noticeUrl = s.noticeUrl;
+            net.adsTog = s.adsTog;
             net.GameManger = gameManager ??= GameManagerPrefab();
             net.togSNode.gameObject.AddComponent<ToggleGroup>();
             Add<Text>(Child(Shelve(net.netTog, typeof(Toggle)), "Label"));
