@@ -100,14 +100,14 @@ public class SideModesSocialJobsTests : PlayerTests
     }
 
     [Fact]
-    public void WithNoLuMasterTriesLeftTheCardDoesNotOpen()
+    public void WithNoLuMasterTriesLeftTheCardOffersAnAd()
     {
         var id = LogIn();
         lock (server.Store) Stored(id).BattleData.LuMasterTimes = 0;
         LogInAgain(id);
         OpenCard("lumasterBtn");
         Assert.False(UIManager.Instance.IsOpen(EnumUIType.FubenPanel));
-        Assert.True(Play.Hud("暂无挑战机会"));   // ads are off
+        Assert.Equal("确认看广告 获得 挑战鹿大师 的机会么 ?", GameManager.Instance.noticeboardText_big.GetComponent<UnityEngine.UI.Text>().text);   // ads are on
     }
 
     [Fact]
