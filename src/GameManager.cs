@@ -754,6 +754,7 @@ public class GameManager : MonoBehaviour
 
         if (goods.Length == 0)
         {
+            if (NewShopPanel.Instance != null) NewShopPanel.Instance.UpdatGiftContent();   // the last bundle's row goes too
             return;
         }
 

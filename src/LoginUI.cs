@@ -191,8 +191,11 @@ public class LoginUI : MonoBehaviour
         int result = await NetManager.Instance.GatewayService.RegisterAsync(register_userID.text,
             register_password.text, register_userName.text, platform);
 
-        DF.playerData?.UserID = register_userID.text;
-        DF.playerData?.Name = register_userName.text;
+        if (DF.playerData != null)
+        {
+            DF.playerData.UserID = register_userID.text;
+            DF.playerData.Name = register_userName.text;
+        }
 
         OnRegister(result);
     }

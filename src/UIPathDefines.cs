@@ -1,4 +1,3 @@
-
 /// <summary>
 /// Maps each panel type to a prefab path and a script type; a type that is not listed gets an empty
 /// path and a null script.

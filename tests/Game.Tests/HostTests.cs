@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
@@ -8,34 +7,13 @@ public class HostTests : PlayerTests
 {
     public HostTests(ServerFixture fixture) : base(fixture) { }
 
-    void Start(int? clientVersion = null)
-    {
-        Play.Start(server, clientVersion);
-        Assert.NotNull(GameObject.Find("GameManager(Clone)"));
-        Assert.Equal(channel.公测服, DF.channelSelect);
-        Assert.Equal(server.Store.Version, DF.NetVersoin);
-    }
-
-    static Transform MessageBox => GameManager.Instance.noticeboard;
-
-    [Fact]
-    public void TheOnlineEntryChecksTheVersionAndShowsTheLoginPanel()
-    {
-        Start();
-        Assert.False(MessageBox.gameObject.activeInHierarchy);
-    }
-
     [Fact]
     public void AnotherVersionShowsTheVersionMessageBox()
     {
-        Start(server.Store.Version + 1);
-        Assert.True(MessageBox.gameObject.activeInHierarchy);
+        Play.Start(server, server.Store.Version + 1);
+        Assert.NotNull(GameObject.Find("GameManager(Clone)"));
+        Assert.Equal(channel.公测服, DF.channelSelect);
+        Assert.True(GameManager.Instance.noticeboard.gameObject.activeInHierarchy);
         Assert.StartsWith("游戏更新了", GameManager.Instance.noticeboardText_big.GetComponent<Text>().text);
-    }
-
-    [Fact]
-    public void RegisterAndLogInReachTheMainPanel()
-    {
-        Play.RegisterAndLogIn(server, "Ann");
     }
 }

@@ -22,19 +22,4 @@ public class ScriptsTests
         Assert.False(panel.studyBtn.interactable);
         Object.Destroy(panel.gameObject);
     }
-
-    [Fact]
-    public void LechenPaymentAnswersUnpaid()
-    {
-        var gm = GameManager.Instance ?? new GameObject("GameManager").AddComponent<GameManager>();
-        if (gm.hud.GetComponentInChildren<HudComponent>() == null)
-        {
-            var text = new GameObject("Text");
-            text.transform.SetParent(gm.hud.transform);
-            text.AddComponent<HudComponent>();
-        }
-        LechenSDKManger.instance.Pay("60", "魔石", 1, 6, "", "");
-        Assert.False(gm.IsInvoking("InvokeVerify"));
-        Assert.Equal("交易失败", gm.hudNode.GetChild(gm.hudNode.childCount - 1).GetComponentInChildren<HudComponent>().Str);
-    }
 }

@@ -204,23 +204,12 @@ public class SideModesSocialJobsTests : PlayerTests
 
     // ---- chat ----
 
-    sealed class Receiver : Shared.IGameHubReceiver
-    {
-        public readonly BlockingCollection<Shared.MessageResponse> Messages = new BlockingCollection<Shared.MessageResponse>();
-        public readonly BlockingCollection<Shared.BroadcastResponse> Broadcasts = new BlockingCollection<Shared.BroadcastResponse>();
-        public void OnBroadcast(Shared.BroadcastResponse response) => Broadcasts.Add(response);
-        public void OnBroadcastPrice(int type, int itemId, string nickname) { }
-        public void OnSendMessage(Shared.MessageResponse messageResponse) => Messages.Add(messageResponse);
-        public void OnLeave(string userName) { }
-        public void OnLogin(string message) { }
-    }
-
     // Another player logged in on their own hub connection.
-    (Shared.IGameHub hub, Receiver got, string name) Other()
+    (Shared.IGameHub hub, Play.Receiver got, string name) Other()
     {
         string id = "c" + Guid.NewGuid().ToString("N")[..8], name = "C" + id;
         lock (server.Store) { server.Store.Register(id, "pw", name, "test"); Stored(id).PlayerData.DicHandling(500071, 5); }
-        var got = new Receiver();
+        var got = new Play.Receiver();
         var hub = Task.Run(async () =>
         {
             var h = StreamingHubClient.Connect<Shared.IGameHub, Shared.IGameHubReceiver>(new Channel("127.0.0.1", server.Port, ChannelCredentials.Insecure), got);

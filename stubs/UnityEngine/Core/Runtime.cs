@@ -182,8 +182,6 @@ namespace UnityEngine
         internal static Component AddComponent(GameObject go, Type type)
         {
             if (typeof(Transform).IsAssignableFrom(type)) return go.transform;
-            foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
-                if (go.GetComponent(r.m_Type0) == null) AddComponent(go, r.m_Type0);
             var c = (Component)Activator.CreateInstance(type, true);
             c.go = go;
             go.components.Add(c);

@@ -28,46 +28,44 @@ namespace UnityEngine.UI
     public class Selectable : MonoBehaviour
     {
         public bool interactable = true;
-        Image m_Image;
-        // Unity's default target graphic is the Image on the same object.
-        public Image image { get => m_Image != null ? m_Image : (m_Image = GetComponent<Image>() ?? gameObject.AddComponent<Image>()); set => m_Image = value; }
+        Image shown;
+        // The default target graphic is the Image on the same object.
+        public Image image { get => shown != null ? shown : (shown = GetComponent<Image>() ?? gameObject.AddComponent<Image>()); set => shown = value; }
         protected bool Usable => isActiveAndEnabled && interactable;
     }
 
     public class Button : Selectable, IPointerClickHandler
     {
-        public class ButtonClickedEvent : UnityEvent { }
-        public ButtonClickedEvent onClick = new ButtonClickedEvent();
+        public UnityEvent onClick = new UnityEvent();
         public void OnPointerClick(PointerEventData eventData) { if (Usable) onClick.Invoke(); }
     }
 
     public class Toggle : Selectable, IPointerClickHandler
     {
-        public class ToggleEvent : UnityEvent<bool> { }
-        public ToggleEvent onValueChanged = new ToggleEvent();
-        ToggleGroup m_Group;
-        internal bool m_IsOn;
+        public UnityEvent<bool> onValueChanged = new UnityEvent<bool>();
+        ToggleGroup inGroup;
+        internal bool on;
 
         public ToggleGroup group
         {
-            get => m_Group;
-            set { m_Group?.toggles.Remove(this); m_Group = value; value?.toggles.Add(this); if (m_IsOn) value?.NotifyToggleOn(this); }
+            get => inGroup;
+            set { inGroup?.toggles.Remove(this); inGroup = value; value?.toggles.Add(this); if (on) value?.TurnOthersOff(this); }
         }
 
         public bool isOn
         {
-            get => m_IsOn;
+            get => on;
             set
             {
-                if (m_IsOn == value) return;
-                m_IsOn = value;
+                if (on == value) return;
+                on = value;
                 // In an active group the last toggle on stays on, and turning one on turns the others off.
-                if (m_Group != null && m_Group.isActiveAndEnabled && isActiveAndEnabled && (m_IsOn || !m_Group.toggles.Exists(t => t.m_IsOn)))
+                if (inGroup != null && inGroup.isActiveAndEnabled && isActiveAndEnabled && (on || !inGroup.toggles.Exists(t => t.on)))
                 {
-                    m_IsOn = true;
-                    m_Group.NotifyToggleOn(this);
+                    on = true;
+                    inGroup.TurnOthersOff(this);
                 }
-                onValueChanged.Invoke(m_IsOn);
+                onValueChanged.Invoke(on);
             }
         }
 
@@ -78,7 +76,7 @@ namespace UnityEngine.UI
     {
         internal readonly List<Toggle> toggles = new List<Toggle>();
 
-        internal void NotifyToggleOn(Toggle toggle)
+        internal void TurnOthersOff(Toggle toggle)
         {
             foreach (var t in toggles.ToArray()) if (t != toggle) t.isOn = false;
         }
@@ -86,28 +84,25 @@ namespace UnityEngine.UI
 
     public class Slider : Selectable
     {
-        public class SliderEvent : UnityEvent<float> { }
-        public SliderEvent onValueChanged = new SliderEvent();
-        float m_Value;
+        public UnityEvent<float> onValueChanged = new UnityEvent<float>();
+        float current;
         // The range is set in the scene in Unity; with no scene, values are kept as given.
-        public float value { get => m_Value; set { if (m_Value == value) return; m_Value = value; onValueChanged.Invoke(value); } }
+        public float value { get => current; set { if (current == value) return; current = value; onValueChanged.Invoke(value); } }
     }
 
     public class InputField : Selectable
     {
-        public class SubmitEvent : UnityEvent<string> { }
-        public SubmitEvent onEndEdit = new SubmitEvent(); // the stand-in player ends an edit with it
+        public UnityEvent<string> onEndEdit = new UnityEvent<string>(); // the stand-in player ends an edit with it
         public string text = "";
     }
 
     public class Dropdown : Selectable
     {
         public class OptionData { public string text; }
-        public class DropdownEvent : UnityEvent<int> { }
-        public DropdownEvent onValueChanged = new DropdownEvent();
+        public UnityEvent<int> onValueChanged = new UnityEvent<int>();
         public List<OptionData> options = new List<OptionData>(); // set in the scene in Unity
-        int m_Value;
-        public int value { get => m_Value; set { if (m_Value == value) return; m_Value = value; onValueChanged.Invoke(value); } }
+        int chosen;
+        public int value { get => chosen; set { if (chosen == value) return; chosen = value; onValueChanged.Invoke(value); } }
     }
 
     /// <summary>Nothing is drawn, so no graphic lies under any screen point.</summary>
