@@ -46,30 +46,22 @@ public class AccountJobsTests : PlayerTests
         Assert.True(Shows(t => t.Contains(Local(96))));
         Assert.False(server.Store.Players.ContainsKey("9bad"));
         GameManager.Instance.CloseMessageBoxPanel();
-        Play.Register("taken01", "Other");                            // its text (319) is not in the text table: no box
-        Assert.True(Player.RunUntil(() => !LoginUI.Instance.registerPanel.gameObject.activeSelf, 10));
+        Play.Register("taken01", "Other");
+        Assert.True(Player.RunUntil(() => Shows(t => t == Local(319)), 10));   // the ID exists
+        Assert.False(LoginUI.Instance.registerPanel.gameObject.activeSelf);
         Assert.NotEqual("taken01", LoginUI.Instance.login_userID.text);
         Assert.Equal("Taken", Stored("taken01").Nickname);
     }
 
-    // The text table holds some messages in English only (293, 351): those run with language 1, as LanguageSelect sets it.
-    static void InEnglish(Action body)
-    {
-        DF.language = 1;
-        PlayerPrefs.SetInt("language", 1);
-        try { body(); }
-        finally { DF.language = 0; PlayerPrefs.SetInt("language", 0); }
-    }
-
     [Fact]
-    public void LogInWithAnUnknownIdShowsItsMessageAndStaysOnTheStartScene() => InEnglish(() =>
+    public void LogInWithAnUnknownIdShowsItsMessageAndStaysOnTheStartScene()
     {
         Play.Start(server);
         Player.Command("type LoginPanel/login_userID nobody77");
         Player.Command("click LoginPanel/SignInBtn");
-        Assert.True(Player.RunUntil(() => Shows(t => t == "Player does not exist"), 10));
+        Assert.True(Player.RunUntil(() => Shows(t => t == Local(293)), 10));
         Assert.Equal(Host.FirstScene, SceneManager.GetActiveScene().name);
-    });
+    }
 
     [Fact]
     public void LanguageSelectSavesTheLanguageAndRefreshesTheLoginTexts()
@@ -110,16 +102,16 @@ public class AccountJobsTests : PlayerTests
     }
 
     [Fact]
-    public void AServerConflictShowsTheBackToLoginBoxWhoseOkLoadsTheStartScene() => InEnglish(() =>
+    public void AServerConflictShowsTheBackToLoginBoxWhoseOkLoadsTheStartScene()
     {
         Play.RegisterAndLogIn(server);
         Player.RunFor(2);                                         // the clouds open
         var call = new ExceptionFilter().SendAsync(null, _ => throw new RpcException(new Status(StatusCode.Aborted, "Conflict")));
         Assert.True(call.IsFaulted);                              // the filter shows, then rethrows
-        Assert.True(Shows(t => t == "Conflict"));
+        Assert.True(Shows(t => t == Local(351)));
         Player.Command("click " + Box + "oKBtn");
         Assert.True(Player.RunUntil(() => SceneManager.GetActiveScene().name == Host.FirstScene, 10));
-    });
+    }
 
     [Fact]
     public void FreezeAcFreezesTheAccountSendsItToTheStartSceneAndItsLoginIsRefused()

@@ -116,7 +116,7 @@ public class MainGameJobsTests : PlayerTests
     {
         var p = LogIn();
         ScrUIRightPanle.Instance.SendLevelUpMessage(0);   // what the upgrade button sends (the client disables it without the gold)
-        Player.RunUntil(() => false, 0.5f);                // the -2 answer shows text 113, which the text table lacks
+        Assert.True(Player.RunUntil(() => Play.Hud(TextDataManger.Instance.LocalLanguageDesc(113)), 5));   // the -2 answer: not enough gold
         Assert.Equal(1, Tower(p, 0).Level);
         Assert.Equal(1, DF.playerData.Lever[0]);
     }
@@ -302,8 +302,8 @@ public class MainGameJobsTests : PlayerTests
             t.MaxHpTalent = t.MaxAtkTalent = t.MaxAtkSpTalent = t.MaxAtkRgTalent = 2.5;   // 10000 x PH: above 8000
         });
         (DF.CanUse66ToHightAp, DF.ArenaItemLimit) = (false, 3);
-        Use(500021);   // three tickets used already: refused on the client (text 336, empty in the text table)
-        Player.RunUntil(() => false, 0.5f);
+        Use(500021);   // three tickets used already: refused on the client
+        Assert.True(Player.RunUntil(() => Play.Hud(TextDataManger.Instance.LocalLanguageDesc(336)), 5));
         Assert.Equal(1, p.PlayerData.ItemCount(500021));
         Use(500001);   // MB 66确认, with the don't-ask-again tick
         Assert.True(Player.RunUntil(() => Asking, 5));
