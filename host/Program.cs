@@ -135,7 +135,17 @@ public static class Host
             foreach (var tower in new[] { "XHQSunTr1", "XHQMageTr1", "XHQArrowTr1", "XHQCannonTr1" })   // the Resources prefabs it builds
                 Add<XHQTower>(Resources.Load<GameObject>("Towers/" + tower));
         });
-        SceneManager.Register("心魔之路", () => Make<ScrBigZhuanPan>());
+        SceneManager.Register("心魔之路", () =>
+        {
+            var wheel = Make<ScrBigZhuanPan>();                 // its GoBtn, the way out (backBtn) and the pool's texts
+            for (int i = 0; i < 8; i++)                          // eight tiles: tile i (note i) pays i + 1 times its bet
+            {
+                var tu = Make<ScrTu>("tu" + i, wheel.transform);
+                (tu.压住时的ID, tu.index, tu.jiaZhiText.text, tu.购买数量Text.text) = (i, i, "" + (i + 1), "00");
+                Hide(tu.被选中Image);
+                wheel.yaZhuList.Add(tu);
+            }
+        });
         SceneManager.Register("PVP_Panel_cc", () =>
         {
             var jjc = Make<JJCManagerCC>();

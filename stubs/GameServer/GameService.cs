@@ -133,15 +133,25 @@ namespace DefendStar.Server
 
         public UnaryResult<int> TurntableInit() => R((p, x) => p.PlayerData.TotalScore);
 
+        // 心魔之路: the bet comes off the score, the stop is drawn from all the tiles (index into betArray); the
+        // reported win is added back, at most the bet times the highest tile value (8, as host/ places them).
+        readonly Dictionary<string, int> staked = new Dictionary<string, int>();
+
         public UnaryResult<BetResponse> TurntableBet(int[] betArray) => R((p, x) =>
         {
             var bet = betArray?.Sum() ?? 0;
             if (bet <= 0 || bet > p.PlayerData.TotalScore) return new BetResponse { Result = -1, TotalScore = p.PlayerData.TotalScore };
             p.PlayerData.SetTotalScore(-bet);
+            staked[p.Username] = bet;
             return new BetResponse { Result = 1, SelectIdList = new List<int> { s.Random.Next(betArray.Length) }, TotalScore = p.PlayerData.TotalScore };
         });
 
-        public UnaryResult<bool> TurntableResult(int score) => R((p, x) => { p.PlayerData.SetTotalScore(score); return true; });
+        public UnaryResult<bool> TurntableResult(int score) => R((p, x) =>
+        {
+            if (!staked.Remove(p.Username, out var bet) || score < 0 || score > bet * 8) return false;
+            p.PlayerData.SetTotalScore(score);
+            return true;
+        });
 
         /// <summary>Asked when the guide has played: marks it shown and answers that it is no longer needed.</summary>
         public UnaryResult<bool> GetGuide() => R((p, x) => p.PlayerData.IsNeedGuide = false);

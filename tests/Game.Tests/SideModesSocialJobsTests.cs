@@ -68,7 +68,7 @@ public class SideModesSocialJobsTests : PlayerTests
     }
 
     [Fact]
-    public void The心魔之路CardOpensItsSceneOnlyWithAScore()
+    public void The心魔之路CardOpensItsWheelOnlyWithAScoreWhichPaysTheStopAndConvertsOnLeaving()
     {
         var id = LogIn();
         lock (server.Store) Stored(id).PlayerData.SetTotalScore(-1000000);
@@ -81,6 +81,24 @@ public class SideModesSocialJobsTests : PlayerTests
         OpenCard("moBtn");
         Click(UI + "FubenPanel(Clone)/muo/SureBtn");
         Assert.True(Until(() => SceneManager.GetActiveScene().name == "心魔之路"));
+        // The wheel: three taps bet 3 of the 5 (tile i pays i + 1); with the server's score gone the bet is refused.
+        var wheel = ScrBigZhuanPan.Instance;
+        foreach (var tile in new[] { "tu2", "tu2", "tu6" }) Click("ScrBigZhuanPan/" + tile + "/JiazhuBtn");
+        Assert.Equal(2, wheel.总分池);
+        lock (server.Store) Stored(id).PlayerData.SetTotalScore(-5);
+        Click("ScrBigZhuanPan/GoBtn");
+        Assert.True(Until(() => Play.Hud("总分不足")));
+        lock (server.Store) Stored(id).PlayerData.SetTotalScore(5);
+        Click("ScrBigZhuanPan/GoBtn");
+        Assert.True(Until(() => wheel.是否是继续游戏_有继承压住));
+        var stop = wheel.yaZhuList.Single(t => t.被选中Image.gameObject.activeSelf);
+        Assert.Equal(new[] { 0, 0, 6, 0, 0, 0, 7, 0 }[stop.index], wheel.得分池);
+        var (won, diamonds) = (2 + wheel.得分池, Stored(id).PlayerData.Diamond);
+        Assert.Equal(won, Stored(id).PlayerData.TotalScore);
+        Click("ScrBigZhuanPan/backBtn");
+        Click("GameManager(Clone)/noticeboard/oKBtn");     // MB 心魔之路特殊兑换退出: the score becomes magic stones
+        Assert.True(Until(() => SceneManager.GetActiveScene().name == "GameMainPanel" && Stored(id).PlayerData.TotalScore == 0));
+        Assert.Equal(diamonds + won, Stored(id).PlayerData.Diamond);
     }
 
     [Fact]
