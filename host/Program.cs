@@ -142,6 +142,7 @@ public static class Host
             {
                 var tu = Make<ScrTu>("tu" + i, wheel.transform);
                 (tu.压住时的ID, tu.index, tu.jiaZhiText.text, tu.购买数量Text.text) = (i, i, "" + (i + 1), "00");
+                Child(tu.被选中Image, "Text", typeof(Text)).GetComponent<Text>().text = "选中";   // the light, as screen shows it
                 Hide(tu.被选中Image);
                 wheel.yaZhuList.Add(tu);
             }
