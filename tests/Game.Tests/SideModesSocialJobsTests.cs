@@ -68,7 +68,7 @@ public class SideModesSocialJobsTests : PlayerTests
     }
 
     [Fact]
-    public void The心魔之路CardOpensItsWheelOnlyWithAScoreWhichPaysTheStopAndConvertsOnLeaving()
+    public void The心魔之路CardOpensItsSceneOnlyWithAScore()
     {
         var id = LogIn();
         lock (server.Store) Stored(id).PlayerData.SetTotalScore(-1000000);
@@ -99,6 +99,11 @@ public class SideModesSocialJobsTests : PlayerTests
         Click("GameManager(Clone)/noticeboard/oKBtn");     // MB 心魔之路特殊兑换退出: the score becomes magic stones
         Assert.True(Until(() => SceneManager.GetActiveScene().name == "GameMainPanel" && Stored(id).PlayerData.TotalScore == 0));
         Assert.Equal(diamonds + won, Stored(id).PlayerData.Diamond);
+        Click(UI + "FubenPanel(Clone)/quiteBtn");          // the hub, open since the card, shows the new 总分 when opened again
+        Click(UI + "StagePanel(Clone)/backBtn");
+        Click("NewMainPanel/fubenPanelBtn");
+        Assert.True(Until(() => StagePanel.instance.moNum.text == "总分: 0\n明日 + 0"));
+        Click(UI + "StagePanel(Clone)/backBtn");
     }
 
     [Fact]
