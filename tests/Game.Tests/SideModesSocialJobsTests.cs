@@ -128,6 +128,7 @@ public class SideModesSocialJobsTests : PlayerTests
         var id = LogIn();
         lock (server.Store) Stored(id).BattleData.LuMasterTimes = 0;
         LogInAgain(id);
+        UIManager.Instance.CloseUIAll();   // what an earlier test left open
         OpenCard("lumasterBtn");
         Assert.False(UIManager.Instance.IsOpen(EnumUIType.FubenPanel));
         Assert.Equal("确认看广告 获得 挑战鹿大师 的机会么 ?", GameManager.Instance.noticeboardText_big.GetComponent<UnityEngine.UI.Text>().text);   // ads are on
