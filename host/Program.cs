@@ -4,6 +4,7 @@
 // placeholders for the rest (Runtime.cs), and only what the scripts read from a placeholder is
 // wired here. Then it loads the first scene and runs the stand-in player on standard input.
 //   dotnet run --project host          (settings: host/settings.json, or the file named by env HOST_SETTINGS)
+//   dotnet run --project host -- gm    the operator's GM tools (SpecialGMTool and GM) instead of the game
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -35,11 +36,12 @@ public class Settings
 public static class Host
 {
     public const string FirstScene = "Start_LORRADEX_local";
+    public const string GmScene = "GMTools";
 
-    public static void Main()
+    public static void Main(string[] args)
     {
         Register(Settings.Load());
-        SceneManager.LoadScene(FirstScene);
+        SceneManager.LoadScene(args.FirstOrDefault() == "gm" ? GmScene : FirstScene);
         Player.Run(Console.In);
     }
 
@@ -141,6 +143,15 @@ public static class Host
             var jjc = Make<JJCManagerCC>();
             for (int i = 0; i < 4; i++) (jjc.pTr_z[i], jjc.eTr_z[i]) = (Make<ScrTower2CC>("pTr" + i, jjc.transform), Make<ScrTower2CC>("eTr" + i, jjc.transform));
             Make<JJCUIManagerCC>();
+        });
+        SceneManager.Register(GmScene, () =>                     // the operator's GM tools
+        {
+            Make<NetManager>();                                    // SpecialGMTool connects through it
+            var tool = Make<SpecialGMTool>();
+            for (int i = 0; i < 2; i++) tool.dropdown.options.Add(new Dropdown.OptionData { text = s.gmToolIps[i] + ":" + s.gmToolPorts[i] });
+            var gm = Make<GM>();
+            foreach (var call in new UnityEngine.Events.UnityAction[] { gm.SaveAllPlayers, gm.SaveAllTrades, gm.SaveServerData, gm.GetNationalConsumptionValue, gm.OpenRedemptionCode, gm.CloseRedemptionCode })
+                Make<Button>(call.Method.Name, gm.transform).onClick.AddListener(call);   // its buttons, one per public method
         });
     }
 

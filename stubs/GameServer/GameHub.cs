@@ -67,6 +67,9 @@ namespace DefendStar.Server
             return -1 - n;
         }
 
+        /// <summary>The tower types' names as the chat cell matches them; the client reads a type as TowerType - 1.</summary>
+        static readonly string[] TowerNames = { "爆射塔", "魔法塔", "半藏塔", "排炮塔" };
+
         /// <summary>To every joined receiver, for a horn of hornType; a muted player gets ChatSystemCD (-1), one not logged in -6.
         /// With trId, shows that tower of the sender's (-1 when it is not one).</summary>
         Task<int> Say(int hornType, int type, string text, long? trId = null)
@@ -78,8 +81,8 @@ namespace DefendStar.Server
                 TowerEntity t = null;
                 if (trId != null && (!s.Towers.TryGetValue(trId.Value, out t) || t.Username != me.Username)) return Task.FromResult(-1);
                 var horn = Horn(hornType);
-                if (horn > 0) world.All.OnSendMessage(new MessageResponse { Username = me.Username, Nickname = me.Nickname, VipLevel = me.VipLevel, Message = t?.Name ?? text, Type = type,
-                    TowerCase = t == null ? null : new TowerCase(t, (int)t.TowerType) });
+                if (horn > 0) world.All.OnSendMessage(new MessageResponse { Username = me.Username, Nickname = me.Nickname, VipLevel = me.VipLevel, Message = t == null ? text : TowerNames[(int)t.TowerType - 1], Type = type,
+                    TowerCase = t == null ? null : new TowerCase(t, (int)t.TowerType - 1) });
                 return Task.FromResult(horn);
             }
         }
@@ -93,10 +96,11 @@ namespace DefendStar.Server
             return Task.CompletedTask;
         }
 
-        /// <summary>The global notice to everyone else; the only text a BroadcastResponse carries is Nickname.</summary>
+        /// <summary>The global notice to everyone else; the only text a BroadcastResponse carries is Nickname, which
+        /// ChatPanel.OnBroadcast shows for types 1-11; type 8 adds no number or fixed word to it.</summary>
         public Task SendMessageExceptSelfAsync(string message)
         {
-            lock (s) world?.Except(ConnectionId).OnBroadcast(new BroadcastResponse { Nickname = message });
+            lock (s) world?.Except(ConnectionId).OnBroadcast(new BroadcastResponse { Nickname = message, Type = 8 });
             return Task.CompletedTask;
         }
 

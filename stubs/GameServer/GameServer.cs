@@ -2,7 +2,9 @@
 // that serves IGatewayService, IGameService, IGmService and IGameHub over gRPC on 127.0.0.1 only.
 //   dotnet run --project stubs/GameServer -- PORT [VERSION]
 // PORT: the gRPC port (default 12345). VERSION: what GetVersion answers (else env GAMESERVER_VERSION,
-// else 1); the client compares it with its server entry's version. Notice.txt, which the client
+// else 1); the client compares it with its server entry's version. The operator's setting, in environment
+// variables: GAMESERVER_ADMINS, the admin accounts' user IDs ("id1,id2"); GAMESERVER_CDKEYS, the gift
+// codes and what each pays ("CODE:GOLD:DIAMOND,..."). Notice.txt, which the client
 // downloads at start, is served over plain HTTP at http://127.0.0.1:PORT+1/Notice.txt with every
 // feature unlocked from floor 0. Tests host it in-process: new GameServer().Start(port) ... Stop().
 using System;
@@ -79,6 +81,9 @@ namespace DefendStar.Server
             var port = args.Length > 0 ? int.Parse(args[0]) : 12345;
             var version = int.Parse(args.Length > 1 ? args[1] : Environment.GetEnvironmentVariable("GAMESERVER_VERSION") ?? "1");
             var server = new GameServer(version);
+            foreach (var id in (Environment.GetEnvironmentVariable("GAMESERVER_ADMINS") ?? "").Split(',', StringSplitOptions.RemoveEmptyEntries)) server.Store.Admins.Add(id.Trim());
+            foreach (var code in (Environment.GetEnvironmentVariable("GAMESERVER_CDKEYS") ?? "").Split(',', StringSplitOptions.RemoveEmptyEntries).Select(c => c.Trim().Split(':')))
+                server.Store.CdKeys[code[0]] = (long.Parse(code[1]), long.Parse(code[2]));
             server.Start(port);
             Console.WriteLine($"Game server stand-in: gRPC 127.0.0.1:{server.Port}, http://127.0.0.1:{server.Port + 1}/Notice.txt, version {version}. Ctrl+C stops.");
             var done = new ManualResetEventSlim();
@@ -113,6 +118,7 @@ namespace DefendStar.Server
         public readonly Dictionary<string, Extra> Extras = new Dictionary<string, Extra>();
         public readonly Dictionary<long, TowerEntity> Towers = new Dictionary<long, TowerEntity>();
         public readonly Dictionary<string, bool> RedemptionCodes = new Dictionary<string, bool>();
+        public readonly HashSet<string> Admins = new HashSet<string>(); // the operator's admin accounts, by user ID
         public readonly Dictionary<string, GameHub> Sessions = new Dictionary<string, GameHub>();
         public readonly Dictionary<int, TradeData> Trades = new Dictionary<int, TradeData>();
         public readonly Dictionary<int, int> Stock = new Dictionary<int, int>();
@@ -181,9 +187,13 @@ namespace DefendStar.Server
 
         public List<TowerEntity> TowersOf(Player p) => Towers.Values.Where(t => t.Username == p.Username).ToList();
 
-        public LoginResponse Login(Player p) => p.AccountData.PlayerStatus == PlayerStatus.Freeze
-            ? new LoginResponse { Result = (int)LoginResult.Freeze }
-            : new LoginResponse { Result = (int)LoginResult.Succeed, Player = p, Towers = TowersOf(p) };
+        public LoginResponse Login(Player p)
+        {
+            p.IsAdmin = Admins.Contains(p.Username);
+            return p.AccountData.PlayerStatus == PlayerStatus.Freeze
+                ? new LoginResponse { Result = (int)LoginResult.Freeze }
+                : new LoginResponse { Result = (int)LoginResult.Succeed, Player = p, Towers = TowersOf(p) };
+        }
 
         /// <summary>A buy or sell of the trade list at its current price; stock and price move with it.</summary>
         public PriceModel Trade(Player p, int itemId, int count, bool buy)

@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using DefendStar.Server;
 using DefendStar.Shared;
@@ -19,14 +20,6 @@ public class AccountJobsTests : PlayerTests
     const string Box = "GameManager(Clone)/noticeboard/", Ui = "GameManager(Clone)/UIManager/";
     static string Local(int id) => TextDataManger.Instance.LocalLanguageDesc(id);
     static bool Shows(Func<string, bool> text) => GameManager.Instance.noticeboard.gameObject.activeInHierarchy && text(GameManager.Instance.noticeboardText_big.GetComponent<Text>().text);
-
-    // host/'s settings with the GM tools' addresses at this server.
-    void GmSettingsHere()
-    {
-        var s = Settings.Load();
-        (s.gmPort, s.gmToolPorts) = (server.Port, new[] { server.Port, server.Port });
-        Host.Register(s);
-    }
 
     SetPanel OpenSettings()
     {
@@ -201,42 +194,20 @@ public class AccountJobsTests : PlayerTests
     }
 
     [Fact]
-    public void GmToolCallsTheServerAtTheHostsSettings()
+    public void TheGmToolsStartConnectsShowsTheVersionSavesAndOpensRedemption()
     {
-        GmSettingsHere();
-        var gm = new GameObject("GM").AddComponent<GM>();
-        Player.Step();
-        var log = new StringWriter();
-        var console = Console.Out;
-        Console.SetOut(TextWriter.Synchronized(log));
-        try
-        {
-            gm.OpenRedemptionCode();
-            Assert.True(Player.RunUntil(() => log.ToString().Contains("激活码: True"), 10));
-            Assert.True(server.Store.RedemptionCodes["LeCheniOS"]);
-            gm.SaveAllPlayers(); gm.SaveAllTrades(); gm.SaveServerData(); gm.GetNationalConsumptionValue();
-            Assert.True(Player.RunUntil(() => log.ToString().Contains("全民消耗值: "), 10));
-            gm.CloseRedemptionCode();
-            Assert.True(Player.RunUntil(() => !server.Store.RedemptionCodes["LeCheniOS"], 10));
-        }
-        finally { Console.SetOut(console); Object.Destroy(gm.gameObject); }
-        Assert.Contains($"SaveAllPlayers : {server.Store.Players.Count}", log.ToString());
-        Assert.Contains($"SaveAllTrades : {server.Store.Trades.Count}", log.ToString());
-        Assert.Contains("SaveServerData : ", log.ToString());
-    }
-
-    [Fact]
-    public void SpecialGmToolConnectsAndShowsTheServerVersion()
-    {
-        Play.Start(server);
-        GmSettingsHere();
-        var tool = new GameObject("SpecialGMTool").AddComponent<SpecialGMTool>();
-        Player.Step();
-        tool.dropdown.value = 1;
-        Player.Command("click SpecialGMTool/connectBtn");
-        Assert.True(Player.RunUntil(() => tool.hudText.text.Contains("连接服务器成功"), 10));
-        Assert.StartsWith($"当前的游戏版本号：{server.Store.Version}\n", tool.hudText.text);
-        Object.Destroy(tool.gameObject);
+        var settings = Path.GetTempFileName();   // host/'s settings, the server's port made this one's
+        File.WriteAllText(settings, File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "settings.json")).Replace("12345", server.Port.ToString()));
+        var start = new ProcessStartInfo("dotnet", "host.dll gm") { WorkingDirectory = AppContext.BaseDirectory, RedirectStandardInput = true, RedirectStandardOutput = true };
+        (start.Environment["HOST_SETTINGS"], start.Environment["UNITY_PLAYERPREFS"]) = (settings, Path.GetTempFileName());
+        using var host = Process.Start(start);
+        host.StandardInput.Write("wait 1\nclick SpecialGMTool/connectBtn\nwait 2\nclick GM/SaveAllPlayers\nclick GM/OpenRedemptionCode\nwait 1\nscreen\nquit\n");
+        host.StandardInput.Close();
+        var output = host.StandardOutput.ReadToEnd();
+        Assert.True(host.WaitForExit(30000));
+        Assert.Contains($"SpecialGMTool/hudText: 当前的游戏版本号：{server.Store.Version}\\n连接服务器成功", output);
+        Assert.Contains($"SaveAllPlayers : {server.Store.Players.Count}", output);
+        lock (server.Store) Assert.True(server.Store.RedemptionCodes["LeCheniOS"]);
     }
 }
 

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Concurrent;
 using System.Linq;
 using System.Threading.Tasks;
 using Grpc.Core;
@@ -204,23 +203,12 @@ public class SideModesSocialJobsTests : PlayerTests
 
     // ---- chat ----
 
-    sealed class Receiver : Shared.IGameHubReceiver
-    {
-        public readonly BlockingCollection<Shared.MessageResponse> Messages = new BlockingCollection<Shared.MessageResponse>();
-        public readonly BlockingCollection<Shared.BroadcastResponse> Broadcasts = new BlockingCollection<Shared.BroadcastResponse>();
-        public void OnBroadcast(Shared.BroadcastResponse response) => Broadcasts.Add(response);
-        public void OnBroadcastPrice(int type, int itemId, string nickname) { }
-        public void OnSendMessage(Shared.MessageResponse messageResponse) => Messages.Add(messageResponse);
-        public void OnLeave(string userName) { }
-        public void OnLogin(string message) { }
-    }
-
     // Another player logged in on their own hub connection.
-    (Shared.IGameHub hub, Receiver got, string name) Other()
+    (Shared.IGameHub hub, Play.Receiver got, string name) Other()
     {
         string id = "c" + Guid.NewGuid().ToString("N")[..8], name = "C" + id;
         lock (server.Store) { server.Store.Register(id, "pw", name, "test"); Stored(id).PlayerData.DicHandling(500071, 5); }
-        var got = new Receiver();
+        var got = new Play.Receiver();
         var hub = Task.Run(async () =>
         {
             var h = StreamingHubClient.Connect<Shared.IGameHub, Shared.IGameHubReceiver>(new Channel("127.0.0.1", server.Port, ChannelCredentials.Insecure), got);
@@ -254,8 +242,7 @@ public class SideModesSocialJobsTests : PlayerTests
         var id = LogInWithHorns();
         Click("NewMainPanel/chatPanelBtn");
         Send("hello all");
-        Assert.True(other.got.Messages.TryTake(out var m, 5000));   // Hub.SendMessageAsync
-        Assert.Equal(("hello all", Stored(id).Nickname, 1), (m.Message, m.Nickname, m.Type));
+        Assert.Equal($"{id} {Stored(id).Nickname}: hello all 1", other.got.Next());   // Hub.SendMessageAsync
         Assert.Equal(2, Stored(id).PlayerData.ItemCount(500071));
         Assert.True(Until(() => !ChatPanel.Instance.sendBtn.interactable));   // the send cooldown
         Task.Run(() => other.hub.SendMessageAsync("hi back", 1)).Wait();
@@ -272,9 +259,10 @@ public class SideModesSocialJobsTests : PlayerTests
         Click("GameManager(Clone)/ChatPanel/clearBtn");
         Click("GameManager(Clone)/ChatPanel/showTowerPanel/showTowerBtn1");
         Send();
-        Assert.True(other.got.Messages.TryTake(out var m, 5000));   // Hub.SendMessageShowTr
-        Assert.Equal((4, server.Store.Towers[DF.playerData.ObjectIds[1]].Name), (m.Type, m.Message));
-        Assert.True(Until(() => Cells("loopScrollRect").Length == 1));   // the sender's own list shows it too
+        Assert.Equal($"{id} {Stored(id).Nickname}: 魔法塔 4", other.got.Next());   // Hub.SendMessageShowTr: the tower type's name
+        Assert.True(Until(() => Cells("loopScrollRect").Length == 1));   // the sender's own list shows it too, by its type
+        Assert.Contains("魔法塔", Cells("loopScrollRect")[0]);
+        Assert.Contains(Cells("outerLoopScrollRect"), t => t.Contains("魔法塔"));
         Click("GameManager(Clone)/ChatPanel/loopScrollRect/content/ScrollIndexCallback(Clone)/BG");
         Assert.True(ChatPanel.Instance.towerMiniInfo.gameObject.activeInHierarchy);   // its cell opens TowerMiniInfo
         Assert.NotEqual("", ChatPanel.Instance.towerMiniInfo.hpAp.text);
@@ -287,8 +275,8 @@ public class SideModesSocialJobsTests : PlayerTests
         LogIn();
         Click("NewMainPanel/chatPanelBtn");
         Send("hello");
-        Player.RunFor(1);
-        Assert.False(other.got.Messages.TryTake(out _, 300));
+        Task.Run(() => other.hub.SendMessageAsync("mine", 1)).Wait();
+        Assert.EndsWith(": mine 1", other.got.Next());   // the first message it gets is its own
         Assert.Equal("hello", ChatPanel.Instance.inputField.text);
     }
 
@@ -297,7 +285,7 @@ public class SideModesSocialJobsTests : PlayerTests
     {
         var other = Other();
         var id = LogIn();
-        lock (server.Store) Stored(id).IsAdmin = true;
+        lock (server.Store) server.Store.Admins.Add(id);   // the operator's setting (GAMESERVER_ADMINS)
         LogInAgain(id);
         Click("NewMainPanel/chatPanelBtn");
         Click("GameManager(Clone)/ChatPanel/clearBtn");
@@ -318,9 +306,8 @@ public class SideModesSocialJobsTests : PlayerTests
         LogIn();
         GameManager.Instance.全服广播公告Text.text = "maintenance";
         Click("GameManager(Clone)/全服广播公告Btn");
-        Assert.True(other.got.Broadcasts.TryTake(out var b, 5000));   // Hub.SendMessageExceptSelfAsync
-        Assert.Contains("maintenance", b.Nickname);
-        Task.Run(() => other.hub.SendBroadcast(9, 30)).Wait();
-        Assert.True(Until(() => Cells("systemLoopScrollRect").Any(t => t.Contains(other.name))));   // OnBroadcast
+        Assert.Equal("broadcast", other.got.Next());   // Hub.SendMessageExceptSelfAsync
+        Task.Run(() => other.hub.SendMessageExceptSelfAsync("back soon")).Wait();
+        Assert.True(Until(() => Cells("systemLoopScrollRect").Any(t => t.Contains("back soon"))));   // OnBroadcast shows its text
     }
 }
