@@ -9,7 +9,6 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
-using Object = UnityEngine.Object;
 using Player = UnityEngine.Player;
 
 // Jobs §1 (account/session), §6 (settings) and §8 (GM tools) through host/'s scenes and the server stand-in.
