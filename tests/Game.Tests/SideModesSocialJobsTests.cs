@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Concurrent;
 using System.Linq;
 using System.Threading.Tasks;
 using Grpc.Core;
@@ -267,8 +266,7 @@ public class SideModesSocialJobsTests : PlayerTests
         var id = LogInWithHorns();
         Click("NewMainPanel/chatPanelBtn");
         Send("hello all");
-        Assert.True(other.got.Messages.TryTake(out var m, 5000));   // Hub.SendMessageAsync
-        Assert.Equal(("hello all", Stored(id).Nickname, 1), (m.Message, m.Nickname, m.Type));
+        Assert.Equal($"{id} {Stored(id).Nickname}: hello all 1", other.got.Next());   // Hub.SendMessageAsync
         Assert.Equal(2, Stored(id).PlayerData.ItemCount(500071));
         Assert.True(Until(() => !ChatPanel.Instance.sendBtn.interactable));   // the send cooldown
         Task.Run(() => other.hub.SendMessageAsync("hi back", 1)).Wait();
@@ -285,9 +283,10 @@ public class SideModesSocialJobsTests : PlayerTests
         Click("GameManager(Clone)/ChatPanel/clearBtn");
         Click("GameManager(Clone)/ChatPanel/showTowerPanel/showTowerBtn1");
         Send();
-        Assert.True(other.got.Messages.TryTake(out var m, 5000));   // Hub.SendMessageShowTr
-        Assert.Equal((4, server.Store.Towers[DF.playerData.ObjectIds[1]].Name), (m.Type, m.Message));
-        Assert.True(Until(() => Cells("loopScrollRect").Length == 1));   // the sender's own list shows it too
+        Assert.Equal($"{id} {Stored(id).Nickname}: 魔法塔 4", other.got.Next());   // Hub.SendMessageShowTr: the tower type's name
+        Assert.True(Until(() => Cells("loopScrollRect").Length == 1));   // the sender's own list shows it too, by its type
+        Assert.Contains("魔法塔", Cells("loopScrollRect")[0]);
+        Assert.Contains(Cells("outerLoopScrollRect"), t => t.Contains("魔法塔"));
         Click("GameManager(Clone)/ChatPanel/loopScrollRect/content/ScrollIndexCallback(Clone)/BG");
         Assert.True(ChatPanel.Instance.towerMiniInfo.gameObject.activeInHierarchy);   // its cell opens TowerMiniInfo
         Assert.NotEqual("", ChatPanel.Instance.towerMiniInfo.hpAp.text);
@@ -300,8 +299,8 @@ public class SideModesSocialJobsTests : PlayerTests
         LogIn();
         Click("NewMainPanel/chatPanelBtn");
         Send("hello");
-        Player.RunFor(1);
-        Assert.False(other.got.Messages.TryTake(out _, 300));
+        Task.Run(() => other.hub.SendMessageAsync("mine", 1)).Wait();
+        Assert.EndsWith(": mine 1", other.got.Next());   // the first message it gets is its own
         Assert.Equal("hello", ChatPanel.Instance.inputField.text);
     }
 
@@ -310,7 +309,7 @@ public class SideModesSocialJobsTests : PlayerTests
     {
         var other = Other();
         var id = LogIn();
-        lock (server.Store) Stored(id).IsAdmin = true;
+        lock (server.Store) server.Store.Admins.Add(id);   // the operator's setting (GAMESERVER_ADMINS)
         LogInAgain(id);
         Click("NewMainPanel/chatPanelBtn");
         Click("GameManager(Clone)/ChatPanel/clearBtn");
@@ -331,9 +330,8 @@ public class SideModesSocialJobsTests : PlayerTests
         LogIn();
         GameManager.Instance.全服广播公告Text.text = "maintenance";
         Click("GameManager(Clone)/全服广播公告Btn");
-        Assert.True(other.got.Broadcasts.TryTake(out var b, 5000));   // Hub.SendMessageExceptSelfAsync
-        Assert.Contains("maintenance", b.Nickname);
-        Task.Run(() => other.hub.SendBroadcast(9, 30)).Wait();
-        Assert.True(Until(() => Cells("systemLoopScrollRect").Any(t => t.Contains(other.name))));   // OnBroadcast
+        Assert.Equal("broadcast", other.got.Next());   // Hub.SendMessageExceptSelfAsync
+        Task.Run(() => other.hub.SendMessageExceptSelfAsync("back soon")).Wait();
+        Assert.True(Until(() => Cells("systemLoopScrollRect").Any(t => t.Contains("back soon"))));   // OnBroadcast shows its text
     }
 }
