@@ -88,15 +88,15 @@ public static class Play
     // A HUD message with this text is shown (or was, and has faded).
     public static bool Hud(string text) => GameManager.Instance.hudNode.GetComponentsInChildren<HudComponent>(true).Any(h => h.Str == text);
 
-    // A second player's hub client receiver: the chat messages and broadcasts the server pushes to it.
-    public sealed class Receiver : DefendStar.Shared.IGameHubReceiver
+    // A second player's hub client receiver: what the server pushes, in order, as text.
+    public class Receiver : DefendStar.Shared.IGameHubReceiver
     {
-        public readonly System.Collections.Concurrent.BlockingCollection<DefendStar.Shared.MessageResponse> Messages = new();
-        public readonly System.Collections.Concurrent.BlockingCollection<DefendStar.Shared.BroadcastResponse> Broadcasts = new();
-        public void OnBroadcast(DefendStar.Shared.BroadcastResponse response) => Broadcasts.Add(response);
-        public void OnBroadcastPrice(int type, int itemId, string nickname) { }
-        public void OnSendMessage(DefendStar.Shared.MessageResponse messageResponse) => Messages.Add(messageResponse);
-        public void OnLeave(string userName) { }
-        public void OnLogin(string message) { }
+        readonly System.Collections.Concurrent.BlockingCollection<string> events = new();
+        public string Next() => events.TryTake(out var e, 5000) ? e : "nothing";
+        public void OnLogin(string message) => events.Add("login " + message);
+        public void OnSendMessage(DefendStar.Shared.MessageResponse m) => events.Add($"{m.Username} {m.Nickname}: {m.Message} {m.Type}");
+        public void OnBroadcast(DefendStar.Shared.BroadcastResponse response) => events.Add($"broadcast {response.Type}: {response.Nickname}");
+        public void OnBroadcastPrice(int type, int itemId, string nickname) => events.Add("price");
+        public void OnLeave(string userName) => events.Add("leave");
     }
 }

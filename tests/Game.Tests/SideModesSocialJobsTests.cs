@@ -330,7 +330,7 @@ public class SideModesSocialJobsTests : PlayerTests
         LogIn();
         GameManager.Instance.全服广播公告Text.text = "maintenance";
         Click("GameManager(Clone)/全服广播公告Btn");
-        Assert.Equal("broadcast", other.got.Next());   // Hub.SendMessageExceptSelfAsync
+        Assert.Contains("maintenance", other.got.Next());   // Hub.SendMessageExceptSelfAsync
         Task.Run(() => other.hub.SendMessageExceptSelfAsync("back soon")).Wait();
         Assert.True(Until(() => Cells("systemLoopScrollRect").Any(t => t.Contains("back soon"))));   // OnBroadcast shows its text
     }
