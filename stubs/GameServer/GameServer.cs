@@ -101,6 +101,7 @@ namespace DefendStar.Server
         public readonly Dictionary<int, int> ProductLimit = new Dictionary<int, int>();
         public readonly List<int> TokenFree = new List<int>(), Bundles = new List<int>(), StarBought = new List<int>(); // free season-pass layers claimed; bundles and star bundles bought
         public readonly List<string> CdKeys = new List<string>(); // gift codes used
+        public int Waves; // normal waves cleared
     }
 
     /// <summary>The server's whole state; every call locks it.</summary>
@@ -116,7 +117,7 @@ namespace DefendStar.Server
         public readonly Dictionary<string, GameHub> Sessions = new Dictionary<string, GameHub>();
         public readonly Dictionary<int, TradeData> Trades = new Dictionary<int, TradeData>();
         public readonly Dictionary<int, int> Stock = new Dictionary<int, int>();
-        public readonly List<Product> Products = new List<Product> // a plain catalogue, more added by the GM tool; Amount is the id
+        public readonly List<Product> Products = new List<Product> // a plain catalogue; Amount is the id
         {
             new Product { Amount = 1, ItemId = 500031, LeftNum = 50, OriginalPrice = 100, CurrentPrice = 50, LimitTimes = 2, ExpireDate = DateTime.Today.AddYears(1), IsShow = true },
         };
@@ -189,7 +190,7 @@ namespace DefendStar.Server
         public PriceModel Trade(Player p, int itemId, int count, bool buy)
         {
             if (count <= 0 || !Trades.TryGetValue(itemId, out var t)) return null;
-            var price = t.CurPrice * count;
+            var price = buy ? t.CurPrice * count : (int)(t.CurPrice * count * 0.85f); // a sale pays the seller 85%, as the client shows it (a 15% fee)
             if (buy ? Stock[itemId] < count || p.PlayerData.Diamond < price : p.PlayerData.ItemCount(itemId) < count) return null;
             p.PlayerData.SetDiamond(buy ? -(long)price : (long)price);
             p.PlayerData.DicHandling(itemId, buy ? count : -count);
@@ -230,12 +231,7 @@ namespace DefendStar.Server
             lock (s) return new UnaryResult<int>(s.Register(username, password, nickname, platform));
         }
 
-        public UnaryResult<LoginResponse> LoginAsync_OLD(string username, string password, string contextId)
-        {
-            lock (s)
-                return new UnaryResult<LoginResponse>(s.Players.TryGetValue(username, out var p) && p.AccountData.Password == password
-                    ? s.Login(p) : new LoginResponse { Result = (int)LoginResult.PlayerNotExist });
-        }
+        public UnaryResult<LoginResponse> LoginAsync_OLD(string username, string password, string contextId) => throw new RpcException(new Status(StatusCode.Unimplemented, "no client calls LoginAsync_OLD"));
     }
 
     public sealed class GmService : ServiceBase<IGmService>, IGmService
@@ -247,11 +243,7 @@ namespace DefendStar.Server
         public UnaryResult<int> SaveAllPlayers() => new UnaryResult<int>(Locked(() => s.Players.Count));
         public UnaryResult<int> SaveAllTrades() => new UnaryResult<int>(Locked(() => s.Trades.Count));
         public UnaryResult<int> SaveServerData() => new UnaryResult<int>(Locked(() => s.RedemptionCodes.Count));
-        public UnaryResult<int> AddProductAsync(int itemId, int saleNum, int oriPrice, int curPrice, int limitTimes, DateTime dateTime) => new UnaryResult<int>(Locked(() =>
-        {
-            s.Products.Add(new Product { Amount = s.Products.Count + 1, ItemId = itemId, LeftNum = saleNum, OriginalPrice = oriPrice, CurrentPrice = curPrice, LimitTimes = limitTimes, ExpireDate = dateTime, IsShow = true });
-            return s.Products.Count;
-        }));
+        public UnaryResult<int> AddProductAsync(int itemId, int saleNum, int oriPrice, int curPrice, int limitTimes, DateTime dateTime) => throw new RpcException(new Status(StatusCode.Unimplemented, "no client calls AddProductAsync"));
         public UnaryResult<int> GetNationalConsumptionValue() => new UnaryResult<int>(Locked(() => s.Players.Values.Sum(p => p.PlayerData.AllCostVoucher)));
 
         public UnaryResult<bool> SetRedemptionCode(string platform, bool isActive)

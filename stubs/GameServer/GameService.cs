@@ -17,6 +17,23 @@ namespace DefendStar.Server
     public sealed class GameService : ServiceBase<IGameService>, IGameService
     {
         const int Revive = 500031, Mutation = 500041;
+        const int TopBook = -1, TopItem = -2; // a random skill book or other item of the table's top rarity (3): 极品, 史诗 and 传说 alike
+
+        /// <summary>The season pass by floor, as the client lists it (NewMainPanel.AddjjlUpData).</summary>
+        static readonly Dictionary<int, (int Item, int Count)> TokenRewards = new Dictionary<int, (int, int)>
+        {
+            [1] = (TopBook, 1), [2] = (500013, 2), [4] = (500021, 3), [6] = (Mutation, 1), [8] = (TopItem, 99), [10] = (TopItem, 9), [15] = (TopBook, 3), [25] = (600061, 2),
+            [20] = (TopBook, 44), [30] = (TopBook, 9), [40] = (TopItem, 99), [50] = (TopBook, 44), [60] = (TopBook, 9), [70] = (TopItem, 99), [80] = (TopBook, 44), [90] = (TopBook, 9),
+            [100] = (500003, 15), [110] = (TopItem, 122), [120] = (TopBook, 66), [130] = (TopBook, 15), [140] = (TopItem, 122), [150] = (TopBook, 66), [160] = (TopBook, 15), [170] = (TopItem, 122), [180] = (TopBook, 66), [190] = (TopBook, 15),
+            [200] = (500003, 35), [210] = (TopItem, 333), [220] = (TopBook, 111), [230] = (TopBook, 33), [240] = (TopItem, 333), [250] = (TopBook, 111), [260] = (TopBook, 33), [270] = (TopItem, 333), [280] = (TopBook, 111), [290] = (TopBook, 33),
+            [300] = (500003, 99), [310] = (TopItem, 555), [320] = (TopBook, 333), [330] = (TopBook, 111), [340] = (TopItem, 555), [350] = (TopBook, 333), [360] = (TopBook, 111), [370] = (TopItem, 555), [380] = (TopBook, 333), [390] = (TopBook, 111),
+            [400] = (500003, 222), [410] = (TopItem, 5555), [420] = (TopBook, 3333), [430] = (TopBook, 1111), [440] = (TopItem, 5555), [450] = (TopBook, 3333), [460] = (TopBook, 1111), [470] = (TopItem, 5555), [480] = (TopBook, 3333), [490] = (TopBook, 1111),
+            [500] = (500003, 2222),
+        };
+
+        /// <summary>The seven-day sign-in's rewards by day, as the main panel names them (NewMainPanel.signStrList), bound where
+        /// the table has a bound one: 金66, 分裂箭III (the top split arrow, which scatters), 铁66, 塑66, 资质铜丹, 资质金丹, 变异药水.</summary>
+        static readonly (int Item, int Count)[] CuteRewards = { (500008, 1), (101163, 2), (500007, 20), (500006, 999), (500016, 30), (500018, 20), (Mutation, 1) };
         readonly Store s;
         public GameService(Store s) { this.s = s; }
 
@@ -39,6 +56,26 @@ namespace DefendStar.Server
             if (count <= 0 || p.PlayerData.ItemCount(itemId) < count) return false;
             p.PlayerData.DicHandling(itemId, -count);
             return true;
+        }
+
+        /// <summary>A random unbound item of the table of a type (1 skill book, 2 other) and rarity.</summary>
+        int RandomItem(int type, int rarity)
+        {
+            var ids = s.Items.Where(i => i.Value.Type == type && i.Value.Rarity == rarity && i.Value.Bound == 0).Select(i => i.Key).ToList();
+            return ids[s.Random.Next(ids.Count)];
+        }
+
+        /// <summary>Puts the rewards into the bag and answers them as an ItemDic; TopBook and TopItem draw a random one.</summary>
+        Dictionary<int, int> Pay(Player p, params (int Item, int Count)[] rewards)
+        {
+            var paid = new Dictionary<int, int>();
+            foreach (var (item, count) in rewards)
+            {
+                var id = item == TopBook ? RandomItem(1, 3) : item == TopItem ? RandomItem(2, 3) : item;
+                p.PlayerData.DicHandling(id, count);
+                paid[id] = paid.GetValueOrDefault(id) + count;
+            }
+            return paid;
         }
 
         #region Payment
@@ -77,9 +114,10 @@ namespace DefendStar.Server
         /// <summary>The season pass: a layer reached pays once on the free track (type 1); the golden track needs the pass, never paid here.</summary>
         public UnaryResult<GeneralTokenResponse> GetGeneralTokenReward(int type, int layer) => R((p, x) =>
         {
-            var result = layer > p.PlayerData.MaxLayer ? -6 : type != 1 ? -3 : x.TokenFree.Contains(layer) ? -4 : 3;
-            if (result == 3) x.TokenFree.Add(layer);
-            return new GeneralTokenResponse { Result = result, OffSteps = x.TokenFree };
+            var result = layer > p.PlayerData.MaxLayer ? -6 : type != 1 ? -3 : x.TokenFree.Contains(layer) ? -4 : !TokenRewards.ContainsKey(layer) ? -1 : 3;
+            if (result != 3) return new GeneralTokenResponse { Result = result, OffSteps = x.TokenFree };
+            x.TokenFree.Add(layer);
+            return new GeneralTokenResponse { Result = result, OffSteps = x.TokenFree, ItemDic = Pay(p, TokenRewards[layer]) };
         });
 
         /// <summary>Records the order and answers it for the payment SDK; it stays unpaid.</summary>
@@ -110,12 +148,16 @@ namespace DefendStar.Server
             return (long)x.Library.Count;
         });
 
-        /// <summary>Pays 100 magic stones per book of the entry found in the draw; Type 1 is the best.</summary>
+        /// <summary>A pick wins against a drawn book at these id offsets, as the client's panel shows it (CJGPanel).</summary>
+        static bool Near(int pick, int drawn) => drawn > 0 && new[] { 0, 1, 2, -1, -2, 5, 6, 7, -6, -7 }.Contains(pick - drawn);
+
+        /// <summary>Pays 100 magic stones per book of the entry that wins by the client's rule: the first against the first
+        /// drawn, each other against any other drawn; Type 1 is the best.</summary>
         public UnaryResult<LotteryResponse> RunLottery(long id) => R((p, x) =>
         {
             var entry = x.Library.Find(h => h.Index == id && h.Status == 2);
             if (entry == null) return new LotteryResponse { Result = -1, MagicStone = p.PlayerData.Diamond };
-            var hits = entry.Books.Count(s.Draw.Contains);
+            var hits = (Near(entry.Books[0], s.Draw[0]) ? 1 : 0) + entry.Books.Skip(1).Count(b => s.Draw.Skip(1).Any(d => Near(b, d)));
             entry.Status = 1;
             p.PlayerData.SetDiamond(hits * 100);
             return new LotteryResponse { Result = 1, Type = Math.Clamp(11 - hits, 1, 10), GetMagicStone = hits * 100, MagicStone = p.PlayerData.Diamond };
@@ -212,21 +254,25 @@ namespace DefendStar.Server
             return BossState(p, 1, reward.GetGold, reward.GetDiamond);
         });
 
-        /// <summary>The run is over (all towers down, or rebirth): above floor 20 the floor falls back.</summary>
+        /// <summary>The run is over (all towers down, or rebirth): in a boss fight started with the revive item (BossStart(1 or 2))
+        /// one 500031 held is used and the floor stays (2, with the count left); else above floor 20 the floor falls back.</summary>
         public UnaryResult<ClearResponse> Clear() => R((p, x) =>
         {
-            if (p.Layer > 20) p.DeclineLayer();
+            var revived = p.IgnoreData.IsGoingBoss && p.BattleData.ResurrectionType > 0 && Take(p, Revive);
+            if (!revived && p.Layer > 20) p.DeclineLayer();
             p.IgnoreData.IsGoingBoss = false;
             p.BattleData.IsDirectBoss = false;
             p.PlayerData.SetDeathNum(1);
-            return new ClearResponse { Result = 0, Player = p, Towers = s.TowersOf(p) };
+            return new ClearResponse { Result = revived ? 2 : 0, ResurrectionCount = p.PlayerData.ItemCount(Revive), Player = p, Towers = s.TowersOf(p) };
         });
 
-        /// <summary>A normal wave cleared: ten gold per floor.</summary>
+        /// <summary>A normal wave cleared: ten gold per floor, and every third wave a random skill book of the table.</summary>
         public UnaryResult<WaveResponse> WaveEnd() => R((p, x) =>
         {
             p.PlayerData.SetGold(10 * p.Layer);
-            return new WaveResponse { Result = 1, GetGold = 10 * p.Layer, Gold = p.PlayerData.Gold };
+            var item = ++x.Waves % 3 == 0 ? RandomItem(1, 1 + s.Random.Next(3)) : 0;
+            if (item > 0) p.PlayerData.DicHandling(item, 1);
+            return new WaveResponse { Result = 1, GetGold = 10 * p.Layer, Gold = p.PlayerData.Gold, ItemId = item };
         });
 
         public UnaryResult<LuMasterResponse> LuMaterEnd(int waveNum) => R((p, x) =>
@@ -336,7 +382,7 @@ namespace DefendStar.Server
             return new WashDanResponse { Result = 1, AttrType = attrType, Points = a[0], AttrPoints = a[1] };
         });
 
-        public UnaryResult<List<TowerEntity>> GetTypeTrList(int type) => R((p, x) => s.TowersOf(p).Where(t => (int)t.TowerType == type).ToList());
+        public UnaryResult<List<TowerEntity>> GetTypeTrList(int type) => throw new RpcException(new Status(StatusCode.Unimplemented, "no client calls GetTypeTrList"));
 
         public UnaryResult<int> Rename(long id, string newName) => R((p, x) =>
         {
@@ -468,7 +514,7 @@ namespace DefendStar.Server
             if (index < 1 || index > CuteDays(p)) return new CuteNewResponse { Result = -1 };
             if (x.CuteRewarded.Contains(index)) return new CuteNewResponse { Result = -2 };
             x.CuteRewarded.Add(index);
-            return new CuteNewResponse { Result = 1 };
+            return new CuteNewResponse { Result = 1, ItemDic = Pay(p, CuteRewards[index - 1]) };
         });
 
         /// <summary>Buys from the GM tool's products for diamonds.</summary>

@@ -17,6 +17,7 @@ public class EconomyJobsTests : PlayerTests
     static void Click(string path) { Player.Step(); Player.Command("click " + path); Player.Step(); }
     static void On(string path) { Player.Step(); Player.Command($"toggle {path} on"); Player.Step(); }
     static void Ok() => Click("GameManager(Clone)/noticeboard/oKBtn");
+    static (int, int)[] Awarded => GameManager.Instance.showViewPoint.GetComponentsInChildren<SkillBookForAwardPanel>().Select(b => (b.skillID, b.count)).ToArray();   // the award panel's cards
     static string Hud => GameManager.Instance.hudNode.childCount == 0 ? null : GameManager.Instance.hudNode.GetChild(GameManager.Instance.hudNode.childCount - 1).GetComponentInChildren<HudComponent>().Str;
 
     // Logs a new account in and waits for the main panel's own start-up calls (sign-in days) to answer.
@@ -28,7 +29,7 @@ public class EconomyJobsTests : PlayerTests
     }
 
     [Fact]
-    public void MarketBuyTakesStockAndDiamondsAndFillsTheBag()
+    public void MarketBuyTakesStockAndDiamondsAndFillsTheBagAndASalePaysTheShownPrice()
     {
         var (p, _) = LogIn();
         Click("NewMainPanel/marketPanelBtn");
@@ -45,6 +46,14 @@ public class EconomyJobsTests : PlayerTests
         Assert.Equal(diamonds - price, p.PlayerData.Diamond);
         Assert.Equal(1, p.PlayerData.ItemCount(item));
         Assert.True(Until(() => DF.bpItemDataDic.TryGetValue(item, out var i) && i.count == 1));
+
+        Player.RunFor(0.5f);                             // the trade box takes one tap in 0.3 s
+        On($"{Ui}MarketPanel(Clone)/backpackNode_ShowPanel/bag0/select");   // sold back: the panel shows 85% of the price
+        var shown = long.Parse(market.price.text);
+        Click(Ui + "MarketPanel(Clone)/buyOrSaleBtn");
+        Ok();
+        Assert.True(Until(() => DF.playerData.Diamond == diamonds - price + shown));
+        Assert.Equal((diamonds - price + shown, 0), (p.PlayerData.Diamond, p.PlayerData.ItemCount(item)));
     }
 
     [Fact]
@@ -131,7 +140,7 @@ public class EconomyJobsTests : PlayerTests
     [Fact]
     public void SeasonPassFreeRewardIsClaimedOnceAndTheGoldenTrackNeedsThePass()
     {
-        var (_, x) = LogIn();
+        var (p, x) = LogIn();
         Click("NewMainPanel/jjlPanelBtn");
         var card = SeasonCardPanel.instance;
         Assert.True(Until(() => !card.goldenPassNode.GetChild(0).GetComponent<Button>().interactable));   // no pass bought
@@ -141,6 +150,8 @@ public class EconomyJobsTests : PlayerTests
         Click(Ui + "SeasonCardPackPanel(Clone)/getBtn");
         Assert.True(Until(() => x.TokenFree.Contains(1) && card.freeNode.GetChild(0).Find("Icon_Check").gameObject.activeSelf));
         Assert.False(card.freeNode.GetChild(0).GetComponent<Button>().interactable);
+        var (book, n) = Awarded.Single();                // floor 1: 史诗技能书 X 1, a top skill book
+        Assert.Equal((1, 3, 1, 1, 1), (S.Items[book].Type, S.Items[book].Rarity, n, p.PlayerData.ItemCount(book), DF.bpItemDataDic[book].count));
 
         SeasonCardPackPanel.instance.GetJJL(2, "1");     // what the golden slot's pop-up sends
         Assert.True(Until(() => Hud == "将军令已经到期"));
@@ -187,9 +198,9 @@ public class EconomyJobsTests : PlayerTests
     }
 
     [Fact]
-    public void WeekSignInClaimsTodayOnlyAndOnce()
+    public void WeekSignInClaimsTodayOnlyAndOncePayingItsReward()
     {
-        var (_, x) = LogIn();
+        var (p, x) = LogIn();
         Click("NewMainPanel/dailylPanelBtnl");
         var days = Ui + "RewardWeekSignPanel(Clone)/oneToSixNode/";
         var day2 = GameObject.Find(days + "day1").transform;
@@ -197,6 +208,8 @@ public class EconomyJobsTests : PlayerTests
         Assert.False(day2.GetComponent<Button>().interactable);
         Click(days + "day0");
         Assert.True(Until(() => x.CuteRewarded.Contains(1) && DF._MoeSinRewardedList.Contains(1)));
+        Assert.Equal(new[] { (500008, 1) }, Awarded);    // day 1: 1瓶金66
+        Assert.Equal((1, 1), (p.PlayerData.ItemCount(500008), DF.bpItemDataDic[500008].count));
         var day1 = GameObject.Find(days + "day0").transform;
         Assert.True(day1.Find("Clear").gameObject.activeSelf);
         Assert.False(day1.GetComponent<Button>().interactable);

@@ -74,6 +74,8 @@ public class MainGameJobsTests : PlayerTests
         Assert.True(FightUntil(() => p.PlayerData.Gold > 0, 60));
         Assert.Equal(10 * p.Layer, p.PlayerData.Gold);
         Assert.True(Player.RunUntil(() => DF.playerData.DataGold == p.PlayerData.Gold, 5));
+        Assert.True(FightUntil(() => DF.bpItemDataDic.Count > 0, 180));   // every third wave drops a skill book
+        Assert.Equal(1, p.PlayerData.ItemCount(DF.bpItemDataDic.Keys.Single()));
     }
 
     [Fact]
@@ -386,9 +388,9 @@ public class MainGameJobsTests : PlayerTests
     }
 
     [Fact]
-    public void TheBossButtonsSendTheNextWaveAndGiveUp()
+    public void TheBossButtonsSendTheNextWaveAndGiveUpSpendingAReviveItem()
     {
-        var p = LogInWith(new[] { (500001, 1) }, q => q.PlayerData.IsNeedGuide = false);   // the buttons work once the guide is over
+        var p = LogInWith(new[] { (500031, 2) }, q => q.PlayerData.IsNeedGuide = false);   // the buttons work once the guide is over; the boss panel picks the revive
         UIManager.Instance.OpenUI(EnumUIType.GoBossPanel);
         Player.Step(2);
         Click(ScrUITanChuangPanle.Instance.YesBtn);
@@ -401,6 +403,8 @@ public class MainGameJobsTests : PlayerTests
         Click(GameManager.Instance.oKBtn);
         Assert.True(Player.RunUntil(() => p.PlayerData.Death == 1, 5));
         Assert.False(p.IgnoreData.IsGoingBoss);
+        Assert.True(Player.RunUntil(() => Play.Hud("1符火笔"), 5));   // texts 378 and 248 (empty here), the number used, the item's name
+        Assert.Equal((1, 1), (p.PlayerData.ItemCount(500031), DF.bpItemDataDic[500031].count));
     }
 
     [Fact]

@@ -142,10 +142,11 @@ public class SideModesSocialJobsTests : PlayerTests
     }
 
     [Fact]
-    public void The藏经阁ShowsTheDrawTakesAPickAndPaysIt()
+    public void The藏经阁ShowsTheDrawTakesAPickAndPaysItsNearMatches()
     {
         var id = LogIn();
-        int[] picks = server.Store.Draw.Take(2).ToArray();
+        var draw = server.Store.Draw;   // the first pick is drawn; the second is a drawn book's neighbour (id ± 1), a near match the panel counts
+        int[] picks = { draw[0], draw.Skip(1).SelectMany(d => new[] { d + 1, d - 1 }).First(b => server.Store.Items.ContainsKey(b) && !draw.Contains(b)) };
         lock (server.Store) foreach (var b in picks) Stored(id).PlayerData.DicHandling(b, 1);
         LogInAgain(id);
         var extra = server.Store.Extras[id];
@@ -161,7 +162,7 @@ public class SideModesSocialJobsTests : PlayerTests
         Assert.Equal(picks, extra.Library.Single().Books);
         Assert.All(picks, b => Assert.Equal(0, Stored(id).PlayerData.ItemCount(b)));
         Click(card + "/sureBtn");
-        Assert.True(Until(() => DF.playerData.Diamond == stones + 200, 5));   // GS.RunLottery: both picks drawn
+        Assert.True(Until(() => DF.playerData.Diamond == stones + 200, 5));   // GS.RunLottery: both picks win
         Assert.Equal(1, extra.Library.Single().Status);
     }
 
