@@ -138,9 +138,22 @@ public static class Host
         SceneManager.Register("心魔之路", () => Make<ScrBigZhuanPan>());
         SceneManager.Register("PVP_Panel_cc", () =>
         {
+            Make<ScrPoolManger>();
             var jjc = Make<JJCManagerCC>();
-            for (int i = 0; i < 4; i++) (jjc.pTr_z[i], jjc.eTr_z[i]) = (Make<ScrTower2CC>("pTr" + i, jjc.transform), Make<ScrTower2CC>("eTr" + i, jjc.transform));
+            Transform pl = Child(jjc, "TrPl").transform, ey = Child(jjc, "TrEy").transform;   // the two sides, 10 apart
+            (pl.localPosition, ey.localPosition) = (new Vector3(-5, 0, 0), new Vector3(5, 0, 0));
+            var names = new[] { "SunTower_", "MagicTower_", "ArrowTower_", "CannonTower_" };   // alike on both sides: a tower's keys add its side
+            for (int i = 0; i < 4; i++) (jjc.pTr_z[i], jjc.eTr_z[i]) = (Make<ScrTower2CC>(names[i], pl), Make<ScrTower2CC>(names[i], ey));
+            foreach (var tower in jjc.pTr_z.Concat(jjc.eTr_z))
+            {
+                tower.transform.localPosition = new Vector3(0, 0, 3 - 2 * Array.IndexOf(names, tower.name));   // a row of four
+                tower.eff_jian_res_.transform.localPosition = new Vector3(0, 2, 0);                              // the arrows leave from its top
+            }
+            Add<ScrEffjianCC_2>(Child(Resources.Load<GameObject>("Prefabs/" + JJCManagerCC.箭名), "eff_jian", typeof(Animator)).transform.parent.gameObject);   // the arrow the pool copies
             Make<JJCUIManagerCC>();
+            var camera = Make<JJCCameraAnimaCC>("Main Camera");
+            camera.gameObject.AddComponent<Camera>().gameObject.tag = "MainCamera";
+            (camera.TrPl, camera.TrEy) = (pl, ey);
         });
     }
 

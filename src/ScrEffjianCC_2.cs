@@ -92,8 +92,9 @@ public class ScrEffjianCC_2 : MonoBehaviour
             return;
         }
         Gravity.y = 重力 * (dTime += Time.fixedDeltaTime);
-        transform.Translate(jianSpeed * Time.fixedDeltaTime); // 匀速直线运动
-        transform.Translate(Gravity * Time.fixedDeltaTime); // 垂直上抛运动
+        // The speeds are worked out in world space, while LookAt below turns the arrow.
+        transform.Translate(jianSpeed * Time.fixedDeltaTime, Space.World); // 匀速直线运动
+        transform.Translate(Gravity * Time.fixedDeltaTime, Space.World); // 垂直上抛运动
 
         if (transform.localScale.x <= ls_float) {
             transform.localScale += new Vector3(0.04f, 0.04f, 0.04f);

@@ -169,7 +169,9 @@ public class SideModesSocialJobsTests : PlayerTests
     public void TheArenaListsFourOpponentsRefreshesAfterItsCooldownAndChallenges()
     {
         Others(4);
-        LogIn();
+        var id = LogIn();
+        int tries = Stored(id).BattleData.ArenaTimes;
+        long points = Stored(id).RankPoint;
         Click("NewMainPanel/jjcPanelBtn");
         var cards = Enumerable.Range(0, 4).Select(i => UI + "JJCPanel(Clone)/enemyGroup/enemy" + i).ToArray();
         Assert.True(Until(() => cards.All(c => Shown(c)?.GetComponent<JJCPanel_enemyInfo>().username.text != ""), 5));   // GS.ArenaOpponents
@@ -185,6 +187,18 @@ public class SideModesSocialJobsTests : PlayerTests
         Click(cards[0] + "/challenge");
         Assert.True(Until(() => SceneManager.GetActiveScene().name == "PVP_Panel_cc"));
         Assert.Equal(rival, DF.enemyData.Name);
+        var sides = new[] { JJCManagerCC.Instance.pTr_z, JJCManagerCC.Instance.eTr_z };
+        Assert.True(Until(() => sides.All(side => side.Any(t => t.Trdf.HpCur < t.Trdf.HpMax)), 20));   // the towers' arrows hit both sides
+        Assert.True(Until(() => GameManager.Instance.noticeboard.gameObject.activeSelf || GameManager.Instance.awardIteampanel.gameObject.activeSelf, 60));
+        bool won = GameManager.Instance.awardIteampanel.gameObject.activeSelf;   // GS.Battle: a win's award, a loss's box
+        Assert.Equal(won, sides[1].All(t => t.Trdf.HpCur <= 0));
+        Assert.Equal((tries - 1, points + (won ? 10 : -10)), (Stored(id).BattleData.ArenaTimes, Stored(id).RankPoint));
+        Click(won ? "GameManager(Clone)/awardIteampanel/okBtn_awardIteampanel" : "GameManager(Clone)/noticeboard/oKBtn");
+        Assert.True(Until(() => SceneManager.GetActiveScene().name == "GameMainPanel" && NewMainPanel.instance != null));
+        Click(UI + "JJCPanel(Clone)/quiteBtn");   // the panel stayed open over the battle
+        Click("NewMainPanel/jjcPanelBtn");
+        Assert.True(Until(() => JJCPanel.Instance.playerInfo.GetComponent<JJCPanel_userfulInfo>().rank.text == (points + (won ? 10 : -10)).ToString(), 5));
+        Assert.EndsWith(": " + (tries - 1), JJCPanel.Instance.NumText.text);
     }
 
     [Fact]
