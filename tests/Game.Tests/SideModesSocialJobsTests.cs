@@ -189,9 +189,9 @@ public class SideModesSocialJobsTests : PlayerTests
         Assert.Equal(rival, DF.enemyData.Name);
         var sides = new[] { JJCManagerCC.Instance.pTr_z, JJCManagerCC.Instance.eTr_z };
         Assert.True(Until(() => sides.All(side => side.Any(t => t.Trdf.HpCur < t.Trdf.HpMax)), 20));   // the towers' arrows hit both sides
-        Assert.True(Until(() => GameManager.Instance.noticeboard.gameObject.activeSelf || GameManager.Instance.awardIteampanel.gameObject.activeSelf, 60));
-        bool won = GameManager.Instance.awardIteampanel.gameObject.activeSelf;   // GS.Battle: a win's award, a loss's box
-        Assert.Equal(won, sides[1].All(t => t.Trdf.HpCur <= 0));
+        Assert.True(Until(() => sides.Any(side => side.All(t => t.Trdf.HpCur <= 0)), 60));
+        bool won = sides[0].Any(t => t.Trdf.HpCur > 0);   // GS.Battle, then a win's award or a loss's box
+        Assert.True(Until(() => won ? GameManager.Instance.awardIteampanel.gameObject.activeSelf : GameManager.Instance.noticeboardText_big.GetComponent<Text>().text == "挑战失败", 5));
         Assert.Equal((tries - 1, points + (won ? 10 : -10)), (Stored(id).BattleData.ArenaTimes, Stored(id).RankPoint));
         Click(won ? "GameManager(Clone)/awardIteampanel/okBtn_awardIteampanel" : "GameManager(Clone)/noticeboard/oKBtn");
         Assert.True(Until(() => SceneManager.GetActiveScene().name == "GameMainPanel" && NewMainPanel.instance != null));
@@ -199,6 +199,25 @@ public class SideModesSocialJobsTests : PlayerTests
         Click("NewMainPanel/jjcPanelBtn");
         Assert.True(Until(() => JJCPanel.Instance.playerInfo.GetComponent<JJCPanel_userfulInfo>().rank.text == (points + (won ? 10 : -10)).ToString(), 5));
         Assert.EndsWith(": " + (tries - 1), JJCPanel.Instance.NumText.text);
+    }
+
+    [Fact]
+    public void AnArenaResultTheServerRefusesSendsThePlayerBackWithNothingChanged()
+    {
+        Others(1);
+        var id = LogIn();
+        lock (server.Store) Stored(id).BattleData.ArenaTimes = 0;   // spent elsewhere since the log-in
+        long points = Stored(id).RankPoint;
+        Click("NewMainPanel/jjcPanelBtn");
+        Assert.True(Until(() => Shown(UI + "JJCPanel(Clone)/enemyGroup/enemy0") != null, 5));
+        Player.RunUntil(() => false, 0.6f);
+        Click(UI + "JJCPanel(Clone)/enemyGroup/enemy0/challenge");
+        Assert.True(Until(() => GameManager.Instance.noticeboard.gameObject.activeSelf, 60));   // GS.Battle: Result -1
+        Assert.Equal("重新加载游戏场景", GameManager.Instance.noticeboardText_big.GetComponent<Text>().text);
+        Assert.Equal((0, points), (Stored(id).BattleData.ArenaTimes, Stored(id).RankPoint));
+        Click("GameManager(Clone)/noticeboard/oKBtn");
+        Assert.True(Until(() => SceneManager.GetActiveScene().name == "GameMainPanel" && NewMainPanel.instance != null));
+        Click(UI + "JJCPanel(Clone)/quiteBtn");   // still open, over the main panel
     }
 
     [Fact]
