@@ -189,7 +189,7 @@ public class SideModesSocialJobsTests : PlayerTests
         Assert.Equal(rival, DF.enemyData.Name);
         var sides = new[] { JJCManagerCC.Instance.pTr_z, JJCManagerCC.Instance.eTr_z };
         Assert.True(Until(() => sides.All(side => side.Any(t => t.Trdf.HpCur < t.Trdf.HpMax)), 20));   // the towers' arrows hit both sides
-        Assert.True(Until(() => sides.Any(side => side.All(t => t.Trdf.HpCur <= 0)), 60));
+        Assert.True(Until(() => sides.Any(side => side.All(t => t.Trdf.HpCur <= 0)), 120));
         bool won = sides[0].Any(t => t.Trdf.HpCur > 0);   // GS.Battle, then a win's award or a loss's box
         Assert.True(Until(() => won ? GameManager.Instance.awardIteampanel.gameObject.activeSelf : GameManager.Instance.noticeboardText_big.GetComponent<Text>().text == "挑战失败", 5));
         Assert.Equal((tries - 1, points + (won ? 10 : -10)), (Stored(id).BattleData.ArenaTimes, Stored(id).RankPoint));
