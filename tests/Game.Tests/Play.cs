@@ -79,6 +79,7 @@ public static class Play
         string id = "user" + (++accounts) + Environment.TickCount % 10000;
         Register(id, name ??= "N" + id);
         Assert.True(Player.RunUntil(() => LoginUI.Instance.login_userID.text == id, 10));
+        Player.Command("click GameManager(Clone)/noticeboard/oKBtn");   // the register success box
         Player.Command("click LoginPanel/SignInBtn");
         Assert.True(Player.RunUntil(() => NewMainPanel.instance != null && NewMainPanel.instance.nickName.text == name, 20));
         Assert.Equal("GameMainPanel", SceneManager.GetActiveScene().name);

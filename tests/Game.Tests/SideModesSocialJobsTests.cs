@@ -216,7 +216,7 @@ public class SideModesSocialJobsTests : PlayerTests
         Assert.True(Until(() => sides.Any(side => side.All(t => t.Trdf.HpCur <= 0)), 120));
         bool won = sides[0].Any(t => t.Trdf.HpCur > 0);   // GS.Battle, then a win's award or a loss's box
         Assert.True(Until(() => won ? GameManager.Instance.awardIteampanel.gameObject.activeSelf : GameManager.Instance.noticeboardText_big.GetComponent<Text>().text == "挑战失败", 5));
-        Assert.Equal((tries - 1, points + (won ? 10 : -10)), (Stored(id).BattleData.ArenaTimes, Stored(id).RankPoint));
+        Assert.True(Until(() => (Stored(id).BattleData.ArenaTimes, Stored(id).RankPoint) == (tries - 1, points + (won ? 10 : -10)), 5));
         Click(won ? "GameManager(Clone)/awardIteampanel/okBtn_awardIteampanel" : "GameManager(Clone)/noticeboard/oKBtn");
         Assert.True(Until(() => SceneManager.GetActiveScene().name == "GameMainPanel" && NewMainPanel.instance != null));
         Click(UI + "JJCPanel(Clone)/quiteBtn");   // the panel stayed open over the battle
