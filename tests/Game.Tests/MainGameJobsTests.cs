@@ -403,7 +403,7 @@ public class MainGameJobsTests : PlayerTests
         Click(GameManager.Instance.oKBtn);
         Assert.True(Player.RunUntil(() => p.PlayerData.Death == 1, 5));
         Assert.False(p.IgnoreData.IsGoingBoss);
-        Assert.True(Player.RunUntil(() => Play.Hud("1符火笔"), 5));   // texts 378 and 248 (empty here), the number used, the item's name
+        Assert.True(Player.RunUntil(() => Play.Hud("本次消耗 1个符火笔"), 5));   // texts 378 and 248, the number used, the item's name
         Assert.Equal((1, 1), (p.PlayerData.ItemCount(500031), DF.bpItemDataDic[500031].count));
     }
 
