@@ -11,6 +11,7 @@ using System.Linq;
 using System.Text.Json;
 using System.Text.Json.Serialization;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Object = UnityEngine.Object;
@@ -78,6 +79,7 @@ public static class Host
             Hide(towers.ui_GameOver, towers.ui_GameOver_SP);       // the game-over screens, shown by CommonGameOver
             var names = new[] { "SunTower_", "MagicTower_", "ArrowTower_", "CannonTower_" };
             for (int i = 0; i < 4; i++) towers.Tr_z[i] = Make<ScrTr>(names[i], towers.transform);
+            foreach (var tower in towers.Tr_z) { tower.gameObject.tag = "Tower"; tower.gameObject.AddComponent<BoxCollider>(); }   // what a tap's ray hits
             foreach (var tower in towers.Tr_z) tower.Eff_出生shader = Add<QFX.MFX.MfxController>(tower.身体.gameObject);   // the body's damage shader (Awake ran before it was added)
             Add<Animator>(towers.Tr_z[0].gameObject);
             Child(towers.Tr_z[1].头部, "Tow_Crystal3/Base/Crystal", typeof(Renderer));
@@ -97,11 +99,20 @@ public static class Host
             }
             right.AptitudePanel.gameObject.AddComponent<AptitudePanel>();
             foreach (var tip in new[] { right.baoTip, right.moTip, right.sheTip, right.cannonTip }) tip.AddComponent<Toggle>();
+            foreach (var (button, type) in new[] { (right.HpAddPoint_Button, 0), (right.AtkAddPoint_Button, 1), (right.AtkSpAddPoint_Button, 2), (right.AtkRgAddPoint_Button, 3) })
+            {                                                                   // the stat buttons: pointer down holds, up sends
+                var trigger = button.gameObject.AddComponent<EventTrigger>();
+                trigger.triggers.Add(new EventTrigger.Entry { eventID = EventTriggerType.PointerDown });
+                trigger.triggers[0].callback.AddListener(_ => right.按下_加点press阀(type));
+                trigger.triggers.Add(new EventTrigger.Entry { eventID = EventTriggerType.PointerUp });
+                trigger.triggers[1].callback.AddListener(_ => right.松手_加点press阀());
+            }
             Make<RedPotManger>();
             var main = Make<NewMainPanel>();
             main.signPanel.gameObject.AddComponent<Button>();
             Child(main.towerTog, "HarmList");
-            Make<RayManager>();
+            Make<RayManager>().gameObject.AddComponent<GraphicRaycaster>();
+            Make<JBCheck>();                           // the repeated-tap check
             Make<LightManger>();
             Make<AutoStudySkill>();                    // runs the study panel's auto-study (DF.isAutoStudy)
             var skillBtn = Resources.Load<GameObject>("Skills/skill");  // the active-skill button NewMainPanel copies
@@ -109,8 +120,8 @@ public static class Host
             Child(skillBtn, "Image", typeof(Image));
             Child(skillBtn, "skill_kuang", typeof(Image));
             foreach (var enemy in "001民兵 002民兵 011长枪 012长枪 041剑士 042剑士 051锤兵 052锤兵 061斧兵 062斧兵 101弓箭 102弓箭 201法师 202法师 21战车 301骑兵 302骑兵 311骑射 312骑射 321法骑 322法骑".Split(' '))
-                Add<ScrEy>(Add<Animator>(Resources.Load<GameObject>("Prefabs/WKz_" + enemy)).gameObject);   // the enemy prefabs ScrEyCreate takes from the pool
-            foreach (var text in new[] { "FloatingText", "FloatingText_加血", "FloatingText_塔被扣血", "FloatingText_技能展示" })   // UIManageCC's hit numbers
+                Add<BoxCollider>(Add<ScrEy>(Add<Animator>(Resources.Load<GameObject>("Prefabs/WKz_" + enemy)).gameObject).gameObject);   // the enemy prefabs ScrEyCreate takes from the pool
+            foreach (var text in new[] { "FloatingText", "FloatingText_加血", "FloatingText_塔被扣血", "FloatingText_技能展示", "ChatBoxText", "ThinkBoxText" })   // UIManageCC's hit numbers and speech bubbles
                 Child(Resources.Load<GameObject>("Prefabs/" + text), "Text_", typeof(Text)).transform.parent.gameObject.AddComponent<FloatingText>();
             Make<Camera>("Main Camera").gameObject.tag = "MainCamera";
         });
@@ -124,7 +135,8 @@ public static class Host
                 Kids<DropItem>(team, "item", 3);                                             // six groups of three drops at most
             var shop = Make<LocalScenceShopController>();
             shop.ShopPanel.gameObject.AddComponent<ShopPanelLocal>();
-            Make<LocalCommodity>("commodity", shop.ShopPanel);
+            var commodity = Make<LocalCommodity>("commodity", shop.ShopPanel);
+            (commodity.info, commodity.price) = ("100 钻石", "6 元");    // its Inspector strings
             Make<TownerSelectBuildPanel>().toggle_爆.isOn = true;   // on in the scene: its Start sets it again
             var boss = Make<BossListPanel>();
             Shelve(boss.bossInfo, typeof(BossInfoGroup));
@@ -151,6 +163,7 @@ public static class Host
             typeof(ResManger), typeof(QualityAndChartletManger), typeof(GameMangerText));
         var gm = go.GetComponent<GameManager>();
         Add<Text>(gm.noticeboardText_big);
+        go.AddComponent<GraphicRaycaster>().gameObject.AddComponent<GameMangerRayController>();   // RayManager asks it whether a tap is on the UI
         Add<Text>(gm.noticeboardText_smo);
         Add<Button>(Child(gm.victoryPanel, "button"));
         Add<HudComponent>(Child(Shelve(gm.hud), "Text"));                // HudComponent destroys its parent
@@ -178,6 +191,7 @@ public static class Host
         var ranking = ui._RankingPanel.GetComponent<RankingPanel>();
         Kids<RankingPanel_PlayerInfo>(ranking.rankInfo, "row", 5);       // five rows a page
         ranking.userInfo.gameObject.AddComponent<RankingPanel_userfulInfo>();
+        Group(ranking, ranking.jjc_Tog, ranking.layer_Tog);              // its two tabs
         var jjc = ui._JJCPanel.GetComponent<JJCPanel>();
         Add<Text>(Child(jjc.changeBtn, "Text"));
         jjc.playerInfo.gameObject.AddComponent<JJCPanel_userfulInfo>();
@@ -193,12 +207,22 @@ public static class Host
         Kids<NetCJGSample>(library.netCPNode, "draw", 7);                // the draw's slots (the server's draw holds seven)
         var pick = Shelve(library.cjgObject, typeof(MyCJGSample)).GetComponent<MyCJGSample>();   // the template of the player's picks
         Add<Text>(Child(pick.sureBtn, "Text"));
+        pick.bpNode.name = "SelectNode";                                 // the book picker, that a slot opens by this name
+        Under(pick.bpNode, pick.bpShowNode);
+        pick.bpShowNode.gameObject.AddComponent<ToggleGroup>();
+        Under(Child(pick, "books"), pick.node);                          // a slot's third parent is the pick
+        Kids<MyCJGSampleIteam>(pick.node, "book", 13);                    // the thirteen book slots
+        var icon = Shelve(pick.sample_Object, typeof(Toggle), typeof(CjgMySampleBPIcon)).GetComponent<CjgMySampleBPIcon>();   // a book of the bag in the picker
+        Object.Destroy(icon.toggle.gameObject);
+        icon.toggle = icon.GetComponent<Toggle>();
+        Hide(icon.btn);
         Add<Animator>(ui._GoBossPanel.GetComponent<ScrUITanChuangPanle>().YesNoPanle);   // the yes/no box's closing animation
         var bag = ui._BackPackSys.GetComponent<BackpackSysteam>();                          // a page of 21 item cells, 4 tier tabs
         foreach (var cell in Kids<SkillBook>(bag.objpanel, "cell", 21)) Child(cell.select, "Background", typeof(Image));
-        Kids<Toggle>(bag.tipNode, "tip", 4);
+        Under(bag.tipNode, bag.iteam, bag.common, bag.advanced, bag.top);
+        Group(bag.tipNode, bag.iteam, bag.common, bag.advanced, bag.top);
         var towerBag = ui._TowerBackPackSysPanel.GetComponent<TowerBackPackSysPanel>();     // type tabs and the row prefabs it copies
-        foreach (var tab in new[] { towerBag.sunTog, towerBag.magicTog, towerBag.sheTog, towerBag.paoTog }) { Child(tab, "Name", typeof(Text)); Child(tab, "CheckmarkDown"); }
+        foreach (var tab in new[] { towerBag.sunTog, towerBag.magicTog, towerBag.sheTog, towerBag.paoTog, bag.iteam, bag.common, bag.advanced, bag.top }) { Child(tab, "Name", typeof(Text)); Child(tab, "CheckmarkDown"); }
         Child(Shelve(towerBag.towerSample, typeof(TpsTowerSample)).GetComponent<TpsTowerSample>().played, "Text", typeof(Text));
         Shelve(towerBag.emptySample, typeof(Button));
         Child(Shelve(towerBag.addSample, typeof(Button)), "Text", typeof(Text));
@@ -210,9 +234,13 @@ public static class Host
         var set = ui._SetPanel.GetComponent<SetPanel>();
         foreach (var (node, names) in new[] { (set.enemyNumLv, "low center hight top"), (set.qualityImages, "lowQuality centerQuality hightQuality"), (set.chartlet, "lowchartlet centerchartlet hightchartlet") })
             foreach (var name in names.Split(' ')) Child(node, name, typeof(Toggle));
+        Group(set.enemyNumLv, set.enemyNumLv.GetComponentsInChildren<Toggle>(true));   // the enemy-count row
         var market = ui._MarketPanel.GetComponent<MarketPanelPageVersion>();
         Kids<MarketIteam>(market.markertNode_ShowPanel, "item", 7, typeof(Toggle));   // a page of the trade list
         Add<Image>(market.buyOrSaleBtn.gameObject);
+        Under(market.tipNodes, market.iteam, market.common, market.advanced, market.top);   // the bag's tier tabs; the market's in a group
+        Group(market.marketPanelNode, market.iteam_jyh, market.common_jyh, market.advanced_jyh, market.top_jyh);
+        foreach (var tab in new[] { market.iteam, market.common, market.advanced, market.top, market.iteam_jyh, market.common_jyh, market.advanced_jyh, market.top_jyh }) { Child(tab, "line"); Child(tab, "Label", typeof(Text)); }
         foreach (var row in Kids<SkillbookForMarketBackPack>(market.backpackNode_ShowPanel, "bag", 21)) Child(row.select, "Background", typeof(Image));   // a bag page
         var sign = ui._RewardWeekSignPanel.GetComponent<RewardWeekSignPanel>();
         foreach (var day in Kids<Button>(sign.oneToSixNode, "day", 6).Append(Add<Button>(Go(sign.seven))))
@@ -320,6 +348,7 @@ public static class Host
         return list;
     }
     static void Under(Object parent, params Object[] children) { foreach (var c in children) Go(c).transform.SetParent(Go(parent).transform, false); }
+    static void Group(Object holder, params Toggle[] toggles) { var g = Add<ToggleGroup>(Go(holder)); foreach (var t in toggles) t.group = g; }
     static void Hide(params Object[] objects) { foreach (var o in objects) Go(o).SetActive(false); }
     static GameObject Go(Object o) => o as GameObject ?? ((Component)o).gameObject;
     static T Add<T>(GameObject go) where T : Component => go.GetComponent<T>() ?? go.AddComponent<T>();

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using DefendStar.Server;
 using DefendStar.Shared;
 using Grpc.Core;
@@ -75,16 +76,15 @@ public class AccountJobsTests : PlayerTests
     public void LanguageSelectSavesTheLanguageAndRefreshesTheLoginTexts()
     {
         Play.Start(server);
-        var language = GameObject.Find("LanguageSelect").GetComponent<LanguageSelect>().language;
         var chinese = LoginUIText.instance.logunBtn.text;
         try
         {
-            language.value = 1;
+            Player.Command("choose LanguageSelect/language English");
             Assert.Equal((1, 1), (PlayerPrefs.GetInt("language"), DF.language));
             Assert.Equal(Local(128), LoginUIText.instance.logunBtn.text);
             Assert.NotEqual(chinese, LoginUIText.instance.logunBtn.text);
         }
-        finally { language.value = 0; }
+        finally { Player.Command("choose LanguageSelect/language 中文"); }
         Assert.Equal(chinese, LoginUIText.instance.logunBtn.text);
     }
 
@@ -156,7 +156,11 @@ public class AccountJobsTests : PlayerTests
         Player.Command($"click {Ui}SetPanel(Clone)/musicBtn");
         Player.Command($"toggle {Ui}SetPanel(Clone)/detail_harmWord " + (words ? "off" : "on"));
         Player.Command($"toggle {Ui}SetPanel(Clone)/sunEffect " + (sun ? "off" : "on"));
-        set.volume.value = 0.25f;
+        Player.Command($"slide {Ui}SetPanel(Clone)/volume 0.25");
+        Player.Command($"toggle {Ui}SetPanel(Clone)/enemyNumLv/top on");      // the enemy-count row: one on at a time, each asks first
+        Assert.Equal("top", set.enemyNumLv.GetComponentsInChildren<Toggle>().Single(t => t.isOn).name);
+        Assert.True(Shows(t => t.EndsWith(" ? ")));
+        Player.Command("click " + Box + "noBtn");
         Assert.Equal((1 - music, words ? 0 : 1, 0.25f), (PlayerPrefs.GetInt("bgToggle"), PlayerPrefs.GetInt("detail_harmWord"), PlayerPrefs.GetFloat("volume")));
         Assert.Equal((!words, !sun, sun ? 0 : 1), (DF.Eff_伤害文字_阀, QualityAndChartletManger.Instance.爆射特效, PlayerPrefs.GetInt("BaosheEffect")));
         Player.Command($"click {Ui}SetPanel(Clone)/musicBtn");                 // back as they were, for later tests

@@ -48,6 +48,19 @@ public class EconomyJobsTests : PlayerTests
     }
 
     [Fact]
+    public void TheMarketsTierTabsSwitchTheListAndTheBagTogether()
+    {
+        LogIn();
+        Click("NewMainPanel/marketPanelBtn");
+        var market = MarketPanelPageVersion.Instance;
+        Assert.True(Until(() => market.marketPanelShowIteams.Count == 7));
+        On(Ui + "MarketPanel(Clone)/advanced_jyh");                        // the list's tier 3: its first page, and the bag's tab
+        Assert.Equal((8, true, false, true), (DF.marketPanelIteamPage, market.advanced.isOn, market.iteam_jyh.isOn, market.advanced_jyh.transform.Find("line").gameObject.activeSelf));
+        On(Ui + "MarketPanel(Clone)/tipNodes/common");                     // the bag's tier 2
+        Assert.Equal((3, 1, true, false), (DF.marketPanelIteamPage, market.packBackTipSelectNum_Market, market.common_jyh.isOn, market.advanced_jyh.isOn));
+    }
+
+    [Fact]
     public void ShopBundleIsBoughtOnceForDiamondsAndPaysGold()
     {
         var (p, x) = LogIn();

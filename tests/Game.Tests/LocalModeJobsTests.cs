@@ -132,7 +132,8 @@ public class LocalModeJobsTests : PlayerTests
         Click("LocalScenceShopController/ShopBtn");
         Click("LocalScenceShopController/ShopPanel/commodity/select");
         Assert.True(GameManager.Instance.noticeboard.gameObject.activeSelf);
-        Assert.StartsWith(TextDataManger.Instance.LocalLanguageDesc(330), GameManager.Instance.noticeboardText_big.GetComponent<Text>().text);
+        Assert.Equal(TextDataManger.Instance.LocalLanguageDesc(330) + "100 钻石 ? ", GameManager.Instance.noticeboardText_big.GetComponent<Text>().text);
+        Assert.Contains("<b>6 元</b>", GameObject.Find("LocalScenceShopController/ShopPanel/commodity").GetComponent<LocalCommodity>().priceText.text);
         Click("LocalScenceShopController/ShopPanel/quiteBtn");
         Assert.False(GameObject.Find("LocalScenceShopController").GetComponent<LocalScenceShopController>().ShopPanel.gameObject.activeSelf);
     }

@@ -125,10 +125,14 @@ public class MainGameJobsTests : PlayerTests
     public void AStatPointButtonPutsAFreePointIntoTheAttribute()
     {
         var p = LogIn();
-        var hp = Tower(p, 0).HpPoints;
-        ScrUIRightPanle.Instance.按下_加点press阀(0);   // the hp button's pointer down and up
-        ScrUIRightPanle.Instance.松手_加点press阀();
+        var (hp, shown) = (Tower(p, 0).HpPoints, ScrUIRightPanle.Instance.HpPoint_Text.text);
+        Assert.Equal("待分配属性点: 1", ScrUIRightPanle.Instance.Group_3_NotUsePoint_Text.text);
+        Player.Command("press ScrUIRightPanle/HpAddPoint_Button");
+        Player.RunFor(0.5f);
+        Player.Command("release ScrUIRightPanle/HpAddPoint_Button");
         Assert.True(Player.RunUntil(() => Play.Hud("加点成功"), 5));
+        Assert.Equal("待分配属性点: 0", ScrUIRightPanle.Instance.Group_3_NotUsePoint_Text.text);
+        Assert.True(int.Parse(ScrUIRightPanle.Instance.HpPoint_Text.text) > int.Parse(shown));
         Assert.Equal(hp + 1, Tower(p, 0).HpPoints);
         Assert.Equal(0, Tower(p, 0).Points);
     }
@@ -198,6 +202,24 @@ public class MainGameJobsTests : PlayerTests
     }
 
     [Fact]
+    public void TheBagsTierTabsSwitch()
+    {
+        LogInWith(new[] { (100011, 1), (100012, 1) });                  // a book of tier 1 and one of tier 2
+        Player.Command("click ScrUIRightPanle/TownSkillShowPanel/背包Btn");
+        Player.Step(2);
+        var tabs = "GameManager(Clone)/UIManager/BackPackSys(Clone)/tipNode/";
+        Player.Command($"toggle {tabs}common on");
+        Player.Step();
+        Assert.Equal(1, DF.packBackSelectNum);
+        Assert.Equal(100011, UIManager.Instance.GetComponentsInChildren<SkillBook>().First().skillID);
+        Player.Command($"toggle {tabs}advanced on");
+        Player.Step();
+        var bag = BackpackSysteam.instance;
+        Assert.Equal((2, false, true), (DF.packBackSelectNum, bag.common.isOn, bag.advanced.transform.Find("CheckmarkDown").gameObject.activeSelf));
+        Assert.Equal(100012, UIManager.Instance.GetComponentsInChildren<SkillBook>().First().skillID);
+    }
+
+    [Fact]
     public void TheTowerInventoryPutsATowerIntoPlayAndOpensASlot()
     {
         const int slotItem = 600101;   // a sun tower slot
@@ -256,16 +278,25 @@ public class MainGameJobsTests : PlayerTests
     {
         LogIn();
         PastTheGuide();
-        var enemy = ScrEyM.Ins.AllEnemys[0];
-        UIManager.Instance.OpenUI(EnumUIType.EnemyPanel);   // what RayManager does when a tap's ray hits an enemy
-        EnemyPanel.instance.UpdateEnemyInfo(enemy.gameObject);
-        Player.Step(2);
+        Player.Command("tap " + Path(ScrEyM.Ins.AllEnemys[0]));   // RayManager's ray from the tap hits it
+        Player.Step(3);
         Assert.True(EnemyPanel.instance.isActiveAndEnabled);
         Assert.Equal("民兵", EnemyPanel.instance.enemyName.text);
         Assert.Equal(0, Time.timeScale);   // play waits while the panel is open
         Click(EnemyPanel.instance.backBtn);
         Player.Step(2);
         Assert.Equal(1, Time.timeScale);
+    }
+
+    [Fact]
+    public void TenTapsOnOneSpotAreFlaggedAndSendThePlayerBackToTheStart()
+    {
+        LogIn();
+        RunGame(() => !GameManager.Instance.加载场景中阀, 10);   // the scene's opening clouds
+        for (int i = 0; i < 9; i++) { Player.Command("tap ScrTrM/SunTower_"); Player.Step(2); }
+        Assert.Equal("GameMainPanel", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+        Player.Command("tap ScrTrM/SunTower_");   // the tenth: JBCheck's message (text 882) and BackStartPanel
+        Assert.True(Player.RunUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == Host.FirstScene, 10));
     }
 
     [Fact]

@@ -144,9 +144,10 @@ public class SideModesSocialJobsTests : PlayerTests
     [Fact]
     public void The藏经阁ShowsTheDrawTakesAPickAndPaysIt()
     {
+        var other = Other();
         var id = LogIn();
-        int[] picks = server.Store.Draw.Take(2).ToArray();
-        lock (server.Store) foreach (var b in picks) Stored(id).PlayerData.DicHandling(b, 1);
+        int[] books = server.Store.Items.Keys.Where(b => GameData.GetIteamType(b) == 1 && GameData.GetIteamRarity(b) == 1).Take(7).ToArray();   // seven slots, none near another
+        lock (server.Store) { books.CopyTo(server.Store.Draw, 0); foreach (var b in books) Stored(id).PlayerData.DicHandling(b, 1); }
         LogInAgain(id);
         var extra = server.Store.Extras[id];
         OpenCard("cjgBtn");
@@ -154,15 +155,23 @@ public class SideModesSocialJobsTests : PlayerTests
         Assert.True(Until(() => DF.CJGNetInfos.Select(n => n.iteamID).SequenceEqual(server.Store.Draw) && DF.cjgNum == extra.LibraryTimes, 5));   // GS.InitRecords, GS.InitPurchaseHistory
         int tries = extra.LibraryTimes;
         long stones = Stored(id).PlayerData.Diamond;
-        GameManager.Instance.OpenMessageBox("?", 80, 1, "藏经阁", new[] { 0 }.Concat(picks).ToArray());   // what a pick's sure button opens
-        Click("GameManager(Clone)/noticeboard/oKBtn");
+        Click(UI + "CjgPanel(Clone)/tjBtn");                             // a new pick
         var card = UI + "CjgPanel(Clone)/playerCPNode/cjgObject(Clone)";
-        Assert.True(Until(() => Shown(card) != null && DF.cjgNum == tries - 1, 5));   // GS.BuyBookLibrary
-        Assert.Equal(picks, extra.Library.Single().Books);
-        Assert.All(picks, b => Assert.Equal(0, Stored(id).PlayerData.ItemCount(b)));
+        for (int i = 0; i < 7; i++)                                       // each slot: a book of the bag, then its button
+        {
+            Click(card + "/SelectNode/bpShowNode/sample_Object(Clone)");
+            Click(card + "/SelectNode/bpShowNode/sample_Object(Clone)/btn");
+        }
+        Assert.Equal(books, DF.myCJGSamples.Single().cjgSamples.Take(7).Select(c => c.iteam).OrderBy(b => b));
         Click(card + "/sureBtn");
-        Assert.True(Until(() => DF.playerData.Diamond == stones + 200, 5));   // GS.RunLottery: both picks drawn
+        Click("GameManager(Clone)/noticeboard/oKBtn");
+        Assert.True(Until(() => Shown(card) != null && DF.cjgNum == tries - 1, 5));   // GS.BuyBookLibrary
+        Assert.Equal(books, extra.Library.Single().Books.OrderBy(b => b));
+        Assert.All(books, b => Assert.Equal(0, Stored(id).PlayerData.ItemCount(b)));
+        Click(card + "/sureBtn");
+        Assert.True(Until(() => DF.playerData.Diamond == stones + 700, 5));   // GS.RunLottery: all seven drawn
         Assert.Equal(1, extra.Library.Single().Status);
+        Assert.True(other.got.Broadcasts.TryTake(out _, 5000));             // its broadcast
     }
 
     [Fact]
@@ -200,6 +209,9 @@ public class SideModesSocialJobsTests : PlayerTests
         Assert.Equal(top, Enumerable.Range(0, 5).Select(i => Shown(rows + i).GetComponent<RankingPanel_PlayerInfo>().username.text));
         Click(UI + "RankingPanel(Clone)/over", 0.5f);
         Assert.True(Until(() => DF.netLayerPageNum == 2 && RankingPanel.instance.back.gameObject.activeSelf));   // GS.LayerLeaderBoards(2)
+        Click(UI + "RankingPanel(Clone)/jjc_Tog");                          // the other tab: the layer tab goes off
+        Assert.Equal((true, false), (RankingPanel.instance.jjc_Tog.isOn, RankingPanel.instance.layer_Tog.isOn));
+        Assert.Equal(RankSelect.JJC, DF.rankSelect);
     }
 
     // ---- chat ----

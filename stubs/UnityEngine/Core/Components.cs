@@ -67,7 +67,9 @@ namespace UnityEngine
         public float alpha { get; set; } = 1;
     }
 
-    // ---- physics: there is no physics scene, so rays and overlaps hit nothing ----
+    // ---- physics: there is no physics scene, so overlaps hit nothing, and a ray hits only what shows
+    // under its screen point: the nearest enabled collider within half a unit of it (one unit across),
+    // not on the UI layer (5: what UI cameras draw elsewhere on the screen) ----
     public class Collider : Component
     {
         public bool enabled { get; set; } = true;
@@ -95,7 +97,14 @@ namespace UnityEngine
     public static class Physics
     {
         public static bool Raycast(Ray ray, float maxDistance, int layerMask, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal) => false;
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) { hitInfo = default; return false; }
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
+        {
+            var cam = Camera.main;
+            float Off(Collider c) { var p = cam.WorldToScreenPoint(c.transform.position); return new Vector3(p.x - ray.origin.x, p.y - ray.origin.y, 0).magnitude; }
+            var hit = cam == null ? null : Player.AllObjects(false).SelectMany(g => g.GetComponents<Collider>()).Where(c => c.enabled && c.gameObject.layer != 5 && Off(c) <= 0.5f).OrderBy(Off).FirstOrDefault();
+            hitInfo = new RaycastHit { collider = hit, point = hit == null ? default : hit.transform.position };
+            return hit != null;
+        }
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal) { hitInfo = default; return false; }
         public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask = -1, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal) => new Collider[0];
     }

@@ -1,6 +1,6 @@
 // Stands in for Unity's platform services: Time, Debug (to standard output), Application,
 // PlayerPrefs (kept in a file), Resources (text assets from src/Resources, blanks for art and
-// prefabs), Screen, Input (no device: nothing is pressed), QualitySettings, and SceneManagement.
+// prefabs), Screen, Input (no device: only the stand-in player's taps), QualitySettings, and SceneManagement.
 //
 // Settings: PlayerPrefs file = env UNITY_PLAYERPREFS, else ~/.unity-standin/playerprefs.txt
 // (PlayerPrefs.FilePath may be set; it reloads). Resources folder = env UNITY_RESOURCES, else the
@@ -173,18 +173,21 @@ namespace UnityEngine
         public TouchPhase phase { get; set; }
     }
 
-    // There is no keyboard, mouse or touch screen: the stand-in player's commands drive the UI.
+    // There is no keyboard, mouse or touch screen: the stand-in player's commands drive the UI. Its
+    // tap (Tap) puts the pointer at a screen point, the left button down in the next frame, up in the one after.
     public static class Input
     {
-        public static Vector3 mousePosition => Vector3.zero;
+        static int downFrame = -2;
+        public static Vector3 mousePosition { get; private set; }
         public static int touchCount => 0;
         public static Touch[] touches => new Touch[0];
         public static bool anyKeyDown => false;
         public static Touch GetTouch(int index) => touches[index];
         public static bool GetKeyDown(KeyCode key) => false;
-        public static bool GetMouseButton(int button) => false;
-        public static bool GetMouseButtonDown(int button) => false;
-        public static bool GetMouseButtonUp(int button) => false;
+        public static bool GetMouseButton(int button) => GetMouseButtonDown(button);
+        public static bool GetMouseButtonDown(int button) => button == 0 && Time.frameCount == downFrame;
+        public static bool GetMouseButtonUp(int button) => button == 0 && Time.frameCount == downFrame + 1;
+        internal static void Tap(Vector3 position) { mousePosition = position; downFrame = Time.frameCount + 1; }
         public static float GetAxis(string axisName) => 0;
     }
 

@@ -2,8 +2,14 @@
 //   click PATH            clicks the object (Button.onClick, Toggle flip: its IPointerClickHandlers)
 //   type PATH TEXT        sets InputField.text (onValueChanged) and ends the edit (onEndEdit)
 //   toggle PATH on|off    sets Toggle.isOn
+//   choose PATH OPTION    chooses the Dropdown's option by its text or its number (from 0): Dropdown.value
+//   slide PATH VALUE      sets Slider.value
+//   press PATH            puts a finger down on the object (its IPointerDownHandlers, e.g. an EventTrigger)
+//   release PATH          lifts it (IPointerUpHandlers); press, wait, release holds a control
+//   tap PATH              taps the screen where the 3D object shows (the main camera's screen point of
+//                         its position): Input's pointer goes there, the left button goes down, then up
 //   wait SECONDS          lets that much game time run before the next command
-//   screen                prints each active object that shows a text or a control, by path (not
+//   screen                prints each active object that shows a text or a control ([tap]: a 3D object), by path (not
 //                         those scaled to zero, nor under one: nothing of them shows on a screen)
 //   quit                  ends the loop (as Application.Quit)
 // PATH is the object's path by names from its root ("Canvas/Login/OkButton"); put it in double
@@ -80,6 +86,26 @@ namespace UnityEngine
                     case "toggle":
                         (go.GetComponent<Toggle>() ?? throw new ArgumentException(path + " is not a toggle")).isOn = rest == "on";
                         break;
+                    case "choose":
+                        var list = go.GetComponent<Dropdown>() ?? throw new ArgumentException(path + " is not a dropdown");
+                        int option = list.options.FindIndex(o => o.text == rest);
+                        list.value = option >= 0 ? option : int.Parse(rest, CultureInfo.InvariantCulture);
+                        break;
+                    case "slide":
+                        (go.GetComponent<Slider>() ?? throw new ArgumentException(path + " is not a slider")).value = float.Parse(rest, CultureInfo.InvariantCulture);
+                        break;
+                    case "press":
+                    case "release":
+                        var data = new PointerEventData(EventSystem.current);
+                        var pressed = cmd == "press" ? go.GetComponents<IPointerDownHandler>().Select(h => (Action)(() => h.OnPointerDown(data)))
+                            : go.GetComponents<IPointerUpHandler>().Select(h => (Action)(() => h.OnPointerUp(data)));
+                        if (cmd == "press" && go.GetComponent<Image>() is Image graphic && !graphic.enabled) throw new ArgumentException(path + " does not show");
+                        if (!pressed.Any()) throw new ArgumentException(path + " has nothing to " + cmd);
+                        foreach (var a in pressed.ToArray()) a();
+                        break;
+                    case "tap":
+                        Input.Tap((Camera.main ?? throw new ArgumentException("no main camera")).WorldToScreenPoint(go.transform.position));
+                        break;
                     default: throw new ArgumentException("unknown command " + cmd);
                 }
             }
@@ -134,6 +160,8 @@ namespace UnityEngine
                 else if (c is InputField f) shown.Add("[input] " + f.text);
                 else if (c is Slider sl) shown.Add("[slider] " + sl.value.ToString(CultureInfo.InvariantCulture));
                 else if (c is Dropdown d) shown.Add("[dropdown] " + (d.value < d.options.Count ? d.options[d.value].text : ""));
+                else if (c is IPointerDownHandler && !(g.GetComponent<Image>() is Image im && !im.enabled)) shown.Add("[press]");
+                else if (c is Collider col && col.enabled) shown.Add("[tap]");
                 else if (c is Text tx && tx.text != "") shown.Add(tx.text);
                 else if (c is TMPro.TextMeshProUGUI tm && tm.text != "") shown.Add(tm.text);
             if (shown.Count > 0) Console.WriteLine(path + ": " + string.Join(" ", shown).Replace("\n", "\\n"));
