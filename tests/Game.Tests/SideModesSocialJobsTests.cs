@@ -153,6 +153,7 @@ public class SideModesSocialJobsTests : PlayerTests
         OpenCard("cjgBtn");
         Click(UI + "FubenPanel(Clone)/cjg/SureBtn");
         Assert.True(Until(() => DF.CJGNetInfos.Select(n => n.iteamID).SequenceEqual(server.Store.Draw) && DF.cjgNum == extra.LibraryTimes, 5));   // GS.InitRecords, GS.InitPurchaseHistory
+        Player.RunUntil(() => false, 0.5f);                              // GS.InitPurchaseHistory's answer replaces the picks
         int tries = extra.LibraryTimes;
         long stones = Stored(id).PlayerData.Diamond;
         Click(UI + "CjgPanel(Clone)/tjBtn");                             // a new pick
