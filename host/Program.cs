@@ -162,8 +162,8 @@ public static class Host
         var go = Shelve(new GameObject("GameManager"), typeof(GameManager), typeof(NetManager), typeof(AudioManager), typeof(AdsManager),
             typeof(ResManger), typeof(QualityAndChartletManger), typeof(GameMangerText));
         var gm = go.GetComponent<GameManager>();
-        Add<Text>(gm.noticeboardText_big);
         go.AddComponent<GraphicRaycaster>().gameObject.AddComponent<GameMangerRayController>();   // RayManager asks it whether a tap is on the UI
+        Add<Text>(gm.noticeboardText_big);
         Add<Text>(gm.noticeboardText_smo);
         Add<Button>(Child(gm.victoryPanel, "button"));
         Add<HudComponent>(Child(Shelve(gm.hud), "Text"));                // HudComponent destroys its parent

@@ -107,7 +107,7 @@ public class SideModesSocialJobsTests : PlayerTests
         LogInAgain(id);
         OpenCard("lumasterBtn");
         Assert.False(UIManager.Instance.IsOpen(EnumUIType.FubenPanel));
-        Assert.True(Play.Hud("暂无挑战机会"));   // ads are off
+        Assert.True(GameManager.Instance.noticeboard.gameObject.activeSelf);   // ads are on: the box offers an ad for a try
     }
 
     [Fact]
