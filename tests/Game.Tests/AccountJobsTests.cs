@@ -19,7 +19,8 @@ public class AccountJobsTests : PlayerTests
 
     const string Box = "GameManager(Clone)/noticeboard/", Ui = "GameManager(Clone)/UIManager/";
     static string Local(int id) => TextDataManger.Instance.LocalLanguageDesc(id);
-    static bool Shows(Func<string, bool> text) => GameManager.Instance.noticeboard.gameObject.activeInHierarchy && text(GameManager.Instance.noticeboardText_big.GetComponent<Text>().text);
+    static bool Shows(Func<string, bool> text) => GameManager.Instance.noticeboard.gameObject.activeInHierarchy    // the big text box, or the small one for a long text
+        && text((GameManager.Instance.noticeboardText_big.activeSelf ? GameManager.Instance.noticeboardText_big : GameManager.Instance.noticeboardText_smo).GetComponent<Text>().text);
 
     // host/'s settings with the GM tools' addresses at this server.
     void GmSettingsHere()
