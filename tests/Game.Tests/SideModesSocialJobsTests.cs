@@ -167,26 +167,36 @@ public class SideModesSocialJobsTests : PlayerTests
     [Fact]
     public void The藏经阁ShowsTheDrawTakesAPickAndPaysItsNearMatches()
     {
+        var other = Other();
         var id = LogIn();
-        var draw = server.Store.Draw;   // the first pick is drawn; the second is a drawn book's neighbour (id ± 1), a near match the panel counts
-        int[] picks = { draw[0], draw.Skip(1).SelectMany(d => new[] { d + 1, d - 1 }).First(b => server.Store.Items.ContainsKey(b) && !draw.Contains(b)) };
-        lock (server.Store) foreach (var b in picks) Stored(id).PlayerData.DicHandling(b, 1);
+        int[] books = server.Store.Items.Keys.Where(b => GameData.GetIteamType(b) == 1 && GameData.GetIteamRarity(b) == 1).Take(7).ToArray();   // seven slots
+        var (k, near) = Enumerable.Range(1, 6).SelectMany(i => new[] { (i, books[i] + 1), (i, books[i] - 1) }).First(t => server.Store.Items.ContainsKey(t.Item2) && !books.Contains(t.Item2));
+        lock (server.Store) { books.CopyTo(server.Store.Draw, 0); server.Store.Draw[k] = near; foreach (var b in books) Stored(id).PlayerData.DicHandling(b, 1); }   // one pick is a drawn book's neighbour: a near match the panel counts
         LogInAgain(id);
         var extra = server.Store.Extras[id];
         OpenCard("cjgBtn");
         Click(UI + "FubenPanel(Clone)/cjg/SureBtn");
         Assert.True(Until(() => DF.CJGNetInfos.Select(n => n.iteamID).SequenceEqual(server.Store.Draw) && DF.cjgNum == extra.LibraryTimes, 5));   // GS.InitRecords, GS.InitPurchaseHistory
+        Player.RunUntil(() => false, 0.5f);                              // GS.InitPurchaseHistory's answer replaces the picks
         int tries = extra.LibraryTimes;
         long stones = Stored(id).PlayerData.Diamond;
-        GameManager.Instance.OpenMessageBox("?", 80, 1, "藏经阁", new[] { 0 }.Concat(picks).ToArray());   // what a pick's sure button opens
-        Click("GameManager(Clone)/noticeboard/oKBtn");
+        Click(UI + "CjgPanel(Clone)/tjBtn");                             // a new pick
         var card = UI + "CjgPanel(Clone)/playerCPNode/cjgObject(Clone)";
-        Assert.True(Until(() => Shown(card) != null && DF.cjgNum == tries - 1, 5));   // GS.BuyBookLibrary
-        Assert.Equal(picks, extra.Library.Single().Books);
-        Assert.All(picks, b => Assert.Equal(0, Stored(id).PlayerData.ItemCount(b)));
+        for (int i = 0; i < 7; i++)                                       // each slot: a book of the bag, then its button
+        {
+            Click(card + "/SelectNode/bpShowNode/sample_Object(Clone)");
+            Click(card + "/SelectNode/bpShowNode/sample_Object(Clone)/btn");
+        }
+        Assert.Equal(books, DF.myCJGSamples.Single().cjgSamples.Take(7).Select(c => c.iteam).OrderBy(b => b));
         Click(card + "/sureBtn");
-        Assert.True(Until(() => DF.playerData.Diamond == stones + 200, 5));   // GS.RunLottery: both picks win
+        Click("GameManager(Clone)/noticeboard/oKBtn");
+        Assert.True(Until(() => Shown(card) != null && DF.cjgNum == tries - 1, 5));   // GS.BuyBookLibrary
+        Assert.Equal(books, extra.Library.Single().Books.OrderBy(b => b));
+        Assert.All(books, b => Assert.Equal(0, Stored(id).PlayerData.ItemCount(b)));
+        Click(card + "/sureBtn");
+        Assert.True(Until(() => DF.playerData.Diamond == stones + 700, 5));   // GS.RunLottery: six drawn, one near
         Assert.Equal(1, extra.Library.Single().Status);
+        Assert.StartsWith("broadcast", other.got.Next());                  // its broadcast
     }
 
     [Fact]
@@ -257,6 +267,9 @@ public class SideModesSocialJobsTests : PlayerTests
         Assert.Equal(top, Enumerable.Range(0, 5).Select(i => Shown(rows + i).GetComponent<RankingPanel_PlayerInfo>().username.text));
         Click(UI + "RankingPanel(Clone)/over", 0.5f);
         Assert.True(Until(() => DF.netLayerPageNum == 2 && RankingPanel.instance.back.gameObject.activeSelf));   // GS.LayerLeaderBoards(2)
+        Click(UI + "RankingPanel(Clone)/jjc_Tog");                          // the other tab: the layer tab goes off
+        Assert.Equal((true, false), (RankingPanel.instance.jjc_Tog.isOn, RankingPanel.instance.layer_Tog.isOn));
+        Assert.Equal(RankSelect.JJC, DF.rankSelect);
     }
 
     // ---- chat ----
