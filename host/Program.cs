@@ -79,7 +79,8 @@ public static class Host
             var names = new[] { "SunTower_", "MagicTower_", "ArrowTower_", "CannonTower_" };
             for (int i = 0; i < 4; i++) towers.Tr_z[i] = Make<ScrTr>(names[i], towers.transform);
             foreach (var tower in towers.Tr_z) tower.Eff_出生shader = Add<QFX.MFX.MfxController>(tower.身体.gameObject);   // the body's damage shader (Awake ran before it was added)
-            Add<Animator>(towers.Tr_z[0].gameObject);
+            Add<Animator>(towers.Tr_z[0].gameObject)       // the sun tower's attack loop (its start state), one second at speed 1
+                .Clip("", "SunAttack", 1, 0.1f, "Event太阳塔攻击前检测是否有敌人打断动画").Clip("", "SunAttack", 1, 0.5f, "UpdateTrAtt");
             Child(towers.Tr_z[1].头部, "Tow_Crystal3/Base/Crystal", typeof(Renderer));
             Child(towers.Tr_z[2].头部, "半藏女CC", typeof(Animator));
             var game = Make<GameController>();
@@ -108,8 +109,28 @@ public static class Host
             Add<Button>(skillBtn);
             Child(skillBtn, "Image", typeof(Image));
             Child(skillBtn, "skill_kuang", typeof(Image));
+            var attacks = new (string kinds, string clips, float at, string method, string arg)[]   // the enemies' attack clips (ScrEy plays them by name, its bosses' too), one second each, and their events
+            {
+                ("民兵 剑士", "WK_infantry_07_attack_A WK_infantry_08_attack_B standing_melee_attack_360_high standing_melee_attack_horizontal standing_melee_attack_downward", 0.5f, "步兵Event", null),
+                ("锤兵", "WK_infantry_07_attack_A standing_melee_combo_attack_ver_1 standing_melee_combo_attack_ver_2", 0.5f, "步兵Event", null),
+                ("斧兵", "standing_melee_attack_360_high standing_melee_run_jump_attack", 0.5f, "步兵Event", null),
+                ("长枪", "WK_spearman_07_attack 跳起猛戳 猛戳4连", 0.5f, "长枪Event", null),
+                ("弓箭", "WK_archer_07_attack Attack1", 0.5f, "弓箭Event", null),
+                ("骑射", "WK_cavalry_archer_07_attack", 0.5f, "弓箭Event", null),
+                ("法师", "WK_mage_11_cast_A Standing_2H_Magic_Attack_01", 0.2f, "法师AtkEvent", "冰球"),
+                ("法师", "WK_mage_11_cast_A Standing_2H_Magic_Attack_01", 0.5f, "法师Event", "冰球"),
+                ("骑兵", "WK_cavalry_spear_07_attack WK_cavalry_07_attack_A WK_cavalry_08_attack_B", 0.5f, "骑兵Event", null),
+                ("法骑", "WK_cavalry_mage_11_cast_A", 0.5f, "法师闪电链", null),
+            };
             foreach (var enemy in "001民兵 002民兵 011长枪 012长枪 041剑士 042剑士 051锤兵 052锤兵 061斧兵 062斧兵 101弓箭 102弓箭 201法师 202法师 21战车 301骑兵 302骑兵 311骑射 312骑射 321法骑 322法骑".Split(' '))
-                Add<ScrEy>(Add<Animator>(Resources.Load<GameObject>("Prefabs/WKz_" + enemy)).gameObject);   // the enemy prefabs ScrEyCreate takes from the pool
+            {
+                var animator = Add<Animator>(Resources.Load<GameObject>("Prefabs/WKz_" + enemy));   // the enemy prefabs ScrEyCreate takes from the pool
+                Add<ScrEy>(animator.gameObject);
+                foreach (var a in attacks.Where(a => a.kinds.Split(' ').Contains(enemy.TrimStart("0123456789".ToCharArray()))))
+                    foreach (var clip in a.clips.Split(' ')) animator.Clip(clip, clip, 1, a.at, a.method, a.arg);
+            }
+            foreach (var shot in new[] { "eff_jian_TY_1", "Eff_FaShi_Bullet" }) Add<ScrEff_jian_TongYong>(Resources.Load<GameObject>("Prefabs/" + shot));   // the arrow and the ice ball
+            Add<LineRenderer>(Resources.Load<GameObject>("Prefabs/eff_mofa_Line_1"));   // the chain lightning
             foreach (var text in new[] { "FloatingText", "FloatingText_加血", "FloatingText_塔被扣血", "FloatingText_技能展示" })   // UIManageCC's hit numbers
                 Child(Resources.Load<GameObject>("Prefabs/" + text), "Text_", typeof(Text)).transform.parent.gameObject.AddComponent<FloatingText>();
             Make<Camera>("Main Camera").gameObject.tag = "MainCamera";

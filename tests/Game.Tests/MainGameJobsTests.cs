@@ -20,16 +20,14 @@ public class MainGameJobsTests : PlayerTests
     static void PastTheGuide() => Assert.True(RunGame(() => ScrEyM.Ins != null && ScrEyM.Ins.AllEnemys.Count > 0, 90));
 
     // Runs game time (faster than the clock, with a little real time for the server's answers) until done or the game seconds are over.
-    static bool RunGame(Func<bool> done, float seconds, Action each = null)
+    static bool RunGame(Func<bool> done, float seconds)
     {
-        for (float t = 0; t < seconds && !done(); t += 0.5f) { Player.RunFor(0.5f); each?.Invoke(); System.Threading.Thread.Sleep(20); }
+        for (float t = 0; t < seconds && !done(); t += 0.5f) { Player.RunFor(0.5f); System.Threading.Thread.Sleep(20); }
         return done();
     }
 
-    // The sun tower hits through its attack clip's animation event (UpdateTrAtt); the Animator
-    // stand-in plays no clips, so this fires that event as the clip would, about once a second.
-    static bool FightUntil(Func<bool> done, float seconds) =>
-        RunGame(done, seconds, () => { if (ScrTrM.Ins.Tr_z[0].能力激活阀) ScrTrM.Ins.Tr_z[0].SendMessage("UpdateTrAtt"); });
+    // The towers and the enemies hit through their clips' animation events, as host/ declares them.
+    static bool FightUntil(Func<bool> done, float seconds) => RunGame(done, seconds);
 
     // Clicks an object by its path from the root, as a user does.
     static void Click(Component c) => Player.Command("click " + Path(c));
@@ -79,10 +77,8 @@ public class MainGameJobsTests : PlayerTests
     [Fact]
     public void AllTowersDownClearsTheRun()
     {
-        var p = LogIn();
-        PastTheGuide();
-        DF.playerData.HpCur[0] = 0;   // floor 1 shows only the sun tower; no hit can take its last tenth (next test), so it is down as above floor 4
-        Assert.True(Player.RunUntil(() => p.PlayerData.Death == 1, 10));   // ScrTrM's once-a-second check sends Clear
+        var p = LogInWith(new[] { (500001, 1) }, q => (q.Layer, q.PlayerData.IsNeedGuide) = (5, false));   // on floors 1-4 no hit takes a tower's last tenth (next test)
+        Assert.True(FightUntil(() => p.PlayerData.Death == 1, 120));   // the enemies' hits take all four; ScrTrM's once-a-second check sends Clear
         Assert.True(ScrTrM.Ins.ui_GameOver.activeSelf);
     }
 
@@ -133,18 +129,25 @@ public class MainGameJobsTests : PlayerTests
         Assert.Equal(0, Tower(p, 0).Points);
     }
 
-    [Fact]
-    public void GoBossStartsTheBossAndItsEndRaisesTheFloor()
+    // Goes to the boss (what goBossBtn opens, then yes) and lets the sun tower beat its wave.
+    DefendStar.Shared.Player BeatTheBoss()
     {
-        var p = LogIn();
-        UIManager.Instance.OpenUI(EnumUIType.GoBossPanel);   // what goBossBtn opens
+        var p = LogInWith(new[] { (500001, 1) }, q => q.PlayerData.IsNeedGuide = false);
+        Assert.True(FightUntil(() => p.PlayerData.Gold > 0, 90));   // a wave first, as a player does: a body taken back from the pool within a second of its death still sinks (ScrEy.火化流程's Invoke)
+        UIManager.Instance.OpenUI(EnumUIType.GoBossPanel);   // what goBossBtn opens (from tower level 5)
         Player.Step(2);
         Click(ScrUITanChuangPanle.Instance.YesBtn);
         Assert.True(Player.RunUntil(() => p.IgnoreData.IsGoingBoss && DF.GoBoos时期阀, 5));
-        UIManageCC.Instance.SendBossOverMessage();   // what ScrEyM sends once the boss field is empty
-        Assert.True(Player.RunUntil(() => DF.playerData.layer == 2, 5));
+        Assert.True(FightUntil(() => DF.playerData.layer == 2 && LayerUpPanel.instance != null && LayerUpPanel.instance.isActiveAndEnabled, 180));   // ScrEyM sends BossEnd once the boss field is empty
+        return p;
+    }
+
+    [Fact]
+    public void GoBossStartsTheBossAndItsEndRaisesTheFloor()
+    {
+        var p = BeatTheBoss();
         Assert.Equal(2, p.Layer);
-        Assert.Equal(100, p.PlayerData.Gold);
+        Assert.Equal(100, p.IgnoreData.BossEndReward.GetGold);
         Assert.True(UIManager.Instance.IsOpen(EnumUIType.layerPanel));
     }
 
@@ -362,27 +365,18 @@ public class MainGameJobsTests : PlayerTests
     [Fact]
     public void TheBossRewardIsPaidTwiceAfterTheAdButOnce()
     {
-        var p = LogIn();
-        DF.adsTog = true;   // the scene's ads setting (off in host/)
-        try
-        {
-            UIManager.Instance.OpenUI(EnumUIType.GoBossPanel);
-            Player.Step(2);
-            Click(ScrUITanChuangPanle.Instance.YesBtn);
-            Assert.True(Player.RunUntil(() => DF.GoBoos时期阀, 5));
-            UIManageCC.Instance.SendBossOverMessage();
-            Assert.True(Player.RunUntil(() => LayerUpPanel.instance != null && LayerUpPanel.instance.x2Btn.gameObject.activeInHierarchy, 5));
-            Player.Step(2);
-            Click(LayerUpPanel.instance.x2Btn);   // no skip ticket: the ad, then DoubleAwardAds
-            Assert.True(Player.RunUntil(() => DF.playerData.DataGold == 200, 5));
-            Assert.Equal(200, p.PlayerData.Gold);
-            Assert.True(GameManager.Instance.awardIteampanel.gameObject.activeSelf);
-            Assert.Equal("200", GameManager.Instance.coinsNum.text);
-            GameManager.Instance.DoubleAwardAds(1);   // a second time: the server has no reward left
-            Assert.True(Player.RunUntil(() => Play.Hud("客户端数据异常, 奖励不存在"), 5));
-            Assert.Equal(200, p.PlayerData.Gold);
-        }
-        finally { DF.adsTog = false; }
+        var p = BeatTheBoss();
+        Assert.True(Player.RunUntil(() => LayerUpPanel.instance.x2Btn.gameObject.activeInHierarchy && DF.playerData.DataGold == p.PlayerData.Gold, 5));   // ads on (host/settings.json)
+        var gold = p.PlayerData.Gold;
+        Player.Step(2);
+        Click(LayerUpPanel.instance.x2Btn);   // no skip ticket: the ad, then DoubleAwardAds
+        Assert.True(Player.RunUntil(() => DF.playerData.DataGold == gold + 100, 5));
+        Assert.Equal(gold + 100, p.PlayerData.Gold);
+        Assert.True(GameManager.Instance.awardIteampanel.gameObject.activeSelf);
+        Assert.Equal("200", GameManager.Instance.coinsNum.text);   // the panel shows the reward doubled
+        GameManager.Instance.DoubleAwardAds(1);   // a second time: the server has no reward left
+        Assert.True(Player.RunUntil(() => Play.Hud("客户端数据异常, 奖励不存在"), 5));
+        Assert.Equal(gold + 100, p.PlayerData.Gold);
     }
 
     [Fact]

@@ -101,14 +101,20 @@ namespace UnityEngine
     }
 
     // ---- animation: the animator keeps its parameters and the state that Play/CrossFade set;
-    // every clip is taken to last one second, so a state's normalizedTime reaches 1 after 1 s. ----
+    // normalizedTime counts one second per unit from the last trigger or Play. What a clip holds is
+    // the scene's art, so host/ declares it (Animator.Clip): the state that plays it, its length and
+    // the event methods it calls; the animator plays that clip at its pace times speed and calls each
+    // event as SendMessage does. No blending, no curves. ----
     public class AnimationClip : Object
     {
-        public float length => 1;
+        public float length { get; internal set; } = 1;
+        internal readonly List<(float at, string method, string arg)> events = new List<(float, string, string)>();
     }
+    // The clips by the state that plays them ("" is the state an animator starts in); shared by copies.
     public class RuntimeAnimatorController : Object
     {
-        public AnimationClip[] animationClips => new AnimationClip[0];
+        internal readonly Dictionary<string, AnimationClip> states = new Dictionary<string, AnimationClip>();
+        public AnimationClip[] animationClips => states.Values.ToArray();
     }
     public struct AnimatorStateInfo
     {
@@ -116,21 +122,65 @@ namespace UnityEngine
     }
     public class Animator : Behaviour
     {
+        static readonly List<Animator> all = new List<Animator>();
         readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
         string state = "";
-        float since;
+        float since, clipTime;
+        int starts;
+        public Animator() => all.Add(this);
         public float speed { get; set; } = 1;
         public RuntimeAnimatorController runtimeAnimatorController { get; set; } = new RuntimeAnimatorController();
         public void SetBool(string name, bool value) => parameters[name] = value;
         public bool GetBool(string name) => parameters.TryGetValue(name, out var v) && v is bool b && b;
         public void SetInteger(string name, int value) => parameters[name] = value;
         public void SetFloat(string name, float value) => parameters[name] = value;
-        // A trigger starts a transition: the current state restarts its one-second clock.
-        public void SetTrigger(string name) { parameters[name] = true; since = Time.time; }
-        public void Play(string stateName, int layer = -1, float normalizedTime = 0) { state = stateName; since = Time.time - normalizedTime; }
+        // A trigger starts a transition: the current state restarts its one-second clock; a trigger
+        // that names a declared state starts that state's clip.
+        public void SetTrigger(string name)
+        {
+            parameters[name] = true; since = Time.time;
+            if (runtimeAnimatorController.states.ContainsKey(name)) Enter(name);
+        }
+        public void Play(string stateName, int layer = -1, float normalizedTime = 0) { Enter(stateName); since = Time.time - normalizedTime; }
         public void CrossFade(string stateName, float normalizedTransitionDuration, int layer = -1) => Play(stateName, layer);
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) =>
             new AnimatorStateInfo { normalizedTime = (Time.time - since) * speed };
+
+        // For host/: in `state` the clip `clip`, `length` seconds long, calls `method` (with `arg` where
+        // the method takes a string) at `at` seconds. Returns this, to declare more.
+        public Animator Clip(string state, string clip, float length, float at, string method, string arg = null)
+        {
+            if (!runtimeAnimatorController.states.TryGetValue(state, out var c))
+                runtimeAnimatorController.states[state] = c = new AnimationClip { name = clip, length = length };
+            c.events.Add((at, method, arg));
+            return this;
+        }
+        void Enter(string name) { state = name; clipTime = 0; starts++; }
+        // Each frame after Update: the start state's clip loops, any other plays once and then the start state again.
+        internal static void Tick()
+        {
+            all.RemoveAll(a => a.destroyed);
+            foreach (var a in all.ToArray())
+                if (a.isActiveAndEnabled && a.speed > 0) a.Advance(Time.deltaTime * a.speed);
+        }
+        void Advance(float dt)
+        {
+            while (dt > 0 && runtimeAnimatorController.states.TryGetValue(state, out var clip))
+            {
+                float from = clipTime, step = Math.Min(dt, clip.length - clipTime);
+                int run = starts;
+                clipTime += step; dt -= step;
+                foreach (var (at, method, arg) in clip.events)
+                    if (from <= at && at < clipTime && isActiveAndEnabled)
+                    {
+                        Player.SendMessage(gameObject, method, arg);
+                        if (run != starts) return;      // the event started another state
+                    }
+                if (clipTime < clip.length) return;
+                clipTime = 0;
+                state = "";
+            }
+        }
     }
     public class AnimationCurve { }
 

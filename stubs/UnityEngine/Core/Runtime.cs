@@ -97,6 +97,7 @@ namespace UnityEngine
                 Time.deltaTime = dt;
             }
             Each("Update");
+            Animator.Tick();
             RunCoroutines(false);
             foreach (var inv in invokes.ToArray())
             {
