@@ -114,12 +114,19 @@ public static class Host
                 Child(Resources.Load<GameObject>("Prefabs/" + text), "Text_", typeof(Text)).transform.parent.gameObject.AddComponent<FloatingText>();
             Make<Camera>("Main Camera").gameObject.tag = "MainCamera";
         });
-        SceneManager.Register("FB_xunhuanquancc", () => Make<XHQEnemyManage>());
+        SceneManager.Register("FB_xunhuanquancc", () =>
+        {
+            Circle(Make<XHQEnemyManage>());
+            Make<BoInfoPanel>();
+            var names = new[] { "SunTower", "MagicTower", "ArrowTower", "CannonTower" };
+            for (int i = 0; i < 4; i++) Make<XHQTower>(names[i]).TrType = i;   // the player's four towers in play, at the circle's centre
+        });
         SceneManager.Register("FB_xunhuanquanLocal", () =>
         {
-            foreach (var t in new[] { typeof(XHQDataInfoManger), typeof(XHQManage), typeof(XHQEnemyManage),
+            foreach (var t in new[] { typeof(XHQDataInfoManger), typeof(XHQManage),
                 typeof(BoInfoPanel), typeof(PropertiesPanele), typeof(StudySkillPanelXHQ), typeof(XHQBackPanel), typeof(SettlementPanelLocal) })
                 new GameObject(t.Name).AddComponent(t);
+            Circle(Make<XHQEnemyManage>());
             foreach (var team in Kids<DropSelectTeam>(Make<DropSelectPanel>().selectTeamNode, "team", 6))
                 Kids<DropItem>(team, "item", 3);                                             // six groups of three drops at most
             var shop = Make<LocalScenceShopController>();
@@ -144,6 +151,13 @@ public static class Host
         });
     }
 
+    // The green circle: eight points on a ring of radius 3 round the build spots (at the centre), and the enemy prefab.
+    static void Circle(XHQEnemyManage waves)
+    {
+        for (int i = 0; i < 8; i++) Child(waves.路径, "p" + i).transform.position = new Vector3(3 * MathF.Cos(i * MathF.PI / 4), 0, 3 * MathF.Sin(i * MathF.PI / 4));
+        Shelve(waves.敌人预制件, typeof(XHQEnemy));
+    }
+
     // The GameManager prefab: the singletons every scene uses (GameManager keeps it across loads).
     static GameObject GameManagerPrefab()
     {
@@ -164,6 +178,7 @@ public static class Host
         Under(gm.黑屏文字Obj.transform, gm.黑屏TextTotle, gm.黑屏Text, gm.黑屏文字Btn);
         Under(gm.netTip, gm.textTip);
         Under(gm.waitingPanel, gm.openmessageTip);
+        Hide(Add<NewTowerAwardPanel>(Go(gm.NewTowerAwardPanelNode)));    // a green-circle award's new tower, shown by GetXHQGift
         Hide(gm.noticeboard, gm.victoryPanel, gm.awardIteampanel, gm.waitingPanel, gm.netTip, gm.黑屏文字Obj, gm.hudNode, gm.whiteCloudsAnimator,
             gm.BY_Animation, gm.百里挑一_Animation, gm.千载难逢_Animation, gm.万目众寡_Animation, gm.全球唯一_Animation);
 

@@ -238,12 +238,23 @@ namespace DefendStar.Server
             return new LuMasterResponse { Result = 1, GetGold = gold, Gold = p.PlayerData.Gold, Diamond = p.PlayerData.Diamond, LuMasterTimes = p.BattleData.LuMasterTimes };
         });
 
+        /// <summary>The award grows with the waves: an item of the item table for every 5 waves (one at least), and from
+        /// 10 waves on a new tower of a random type, not in play.</summary>
         public UnaryResult<GreenCircleResponse> GreenCircleEnd(int waveNum) => R((p, x) =>
         {
             if (waveNum < 0 || waveNum > 800) return new GreenCircleResponse { Result = -1 };
             if (p.BattleData.GreenCircleTimes <= 0) return new GreenCircleResponse { Result = -2 };
             p.BattleData.GreenCircleTimes--;
-            return new GreenCircleResponse { Result = 1, GreenCircleTimes = p.BattleData.GreenCircleTimes };
+            var award = new GreenCircleResponse { Result = 1, GreenCircleTimes = p.BattleData.GreenCircleTimes };
+            var ids = s.Items.Keys.ToList();
+            for (int i = 0; i <= waveNum / 5; i++)
+            {
+                var id = ids[s.Random.Next(ids.Count)];
+                p.PlayerData.DicHandling(id, 1);
+                award.ItemDic[id] = award.ItemDic.GetValueOrDefault(id) + 1;
+            }
+            if (waveNum >= 10) award.TowerEntity = s.AddTower(p.Username, (TowerType)s.Random.Next(1, 5), false);
+            return award;
         });
 
         #endregion

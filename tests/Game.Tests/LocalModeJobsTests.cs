@@ -77,20 +77,6 @@ public class LocalModeJobsTests : PlayerTests
     }
 
     [Fact]
-    public void OneOfThreeDropsGoesToTheLocalBag()
-    {
-        EnterLocal();
-        DF.bpItemDataDicXHQ.Clear();
-        DropSelectPanel.Instance.AddNewDropGroup(new[] { 500001, 500002, 500003 });
-        Player.Step(2);
-        Click("DropSelectPanel/selectTeamNode/team0/item1/item");
-        Assert.Equal(1, Assert.Single(DF.bpItemDataDicXHQ).Value.count);
-        Assert.True(DF.bpItemDataDicXHQ.ContainsKey(500002));
-        Assert.Empty(DF.dropGroupList);
-        Assert.False(DropSelectPanel.Instance.selectTeamNode.gameObject.activeSelf);
-    }
-
-    [Fact]
     public void ASeventhDropGroupFirstTakesOneItemOfTheOldest()
     {
         EnterLocal();
@@ -102,27 +88,40 @@ public class LocalModeJobsTests : PlayerTests
         Assert.Equal(6, DF.dropGroupList.Count);
     }
 
+    // A green-circle run: a tower built, waves come every 5 s (the banner for 3 s) and die for gold, every fifth a
+    // drop group whose pick lands in the XHQ bag; too many enemies on the field end it; next starts a new run.
     [Fact]
-    public void TheLocalSettlementShowsItsTextAndNextStartsTheLocalRunAgain()
+    public void ALocalRunBuildsATowerKillsWavesForGoldOffersDropsAndEndsInTheSettlement()
     {
         EnterLocal();
+        DF.bpItemDataDicXHQ.Clear();
+        int exceptions = Player.Exceptions;
+        Click("Cube0");
+        Click("TownerSelectBuildPanel/okBtn");                    // the sun tower, for the 100 gold
+        Assert.True(Player.RunUntil(() => BoInfoPanel.Instance.gameObject.activeSelf, 6));
+        Assert.Equal("第 1 波", BoInfoPanel.Instance.text.text);
+        Player.RunFor(3.1f);
+        Assert.False(BoInfoPanel.Instance.gameObject.activeSelf);
+        Assert.True(Player.RunUntil(() => DF.goldXhq > 0, 10));
+        Assert.True(DF.DataTrDeathEnemy[0] > 0);                  // the sun tower's kills
+        Assert.Equal(DF.goldXhq.ToString(), XHQDataInfoManger.Instance.goldText.text);
+        Assert.True(Player.RunUntil(() => DF.dropGroupList.Count == 1, 20));
+        Assert.Equal(5, XHQEnemyManage.Instance.boNum);
+        var pick = DF.dropGroupList[0][1];
+        Player.Step(2);
+        Click("DropSelectPanel/selectTeamNode/team0/item1/item");
+        Assert.Equal(1, DF.bpItemDataDicXHQ[pick].count);
+        Assert.Equal(1, GameData.GetIteamType(pick));            // a skill book
+        Assert.Empty(DF.dropGroupList);
+        Assert.True(Player.RunUntil(() => SettlementPanelLocal.Instance.gameObject.activeSelf, 120));
+        Assert.True(XHQEnemyManage.Instance.enemys.Count > 30);
+        Assert.Equal("坚持到第 " + XHQEnemyManage.Instance.boNum + " 波", SettlementPanelLocal.Instance.Str.text);
         var build = TownerSelectBuildPanel.Instance;
-        SettlementPanelLocal.Instance.ShowText("Wave 12");
-        Assert.Equal("Wave 12", SettlementPanelLocal.Instance.Str.text);
         Click("SettlementPanelLocal/nextBtn");
         Assert.True(Player.RunUntil(() => TownerSelectBuildPanel.Instance != null && TownerSelectBuildPanel.Instance != build, 10));
         Assert.Equal("FB_xunhuanquanLocal", SceneManager.GetActiveScene().name);
-    }
-
-    [Fact]
-    public void TheWaveBannerShowsItsTextForThreeSeconds()
-    {
-        EnterLocal();
-        BoInfoPanel.Instance.ChangeText("Wave 3");
-        Assert.True(BoInfoPanel.Instance.gameObject.activeSelf);
-        Assert.Equal("Wave 3", BoInfoPanel.Instance.text.text);
-        Player.RunFor(3.1f);
-        Assert.False(BoInfoPanel.Instance.gameObject.activeSelf);
+        Assert.Equal(0, XHQEnemyManage.Instance.boNum);
+        Assert.Equal(exceptions, Player.Exceptions);
     }
 
     [Fact]

@@ -110,18 +110,31 @@ public class SideModesSocialJobsTests : PlayerTests
         Assert.True(Play.Hud("暂无挑战机会"));   // ads are off
     }
 
+    // The player's four towers kill the waves (a banner each) until too many enemies are on the field; the
+    // settlement's next sends the waves: items for every 5, and from 10 on a new tower.
     [Fact]
-    public void TheGreenCircleCardLoadsItsSceneAndTheSettlementEndsTheRun()
+    public void AGreenCircleRunEndsInTheSettlementAndItsWavesWinTheAward()
     {
         var id = LogIn();
-        int times = Stored(id).BattleData.GreenCircleTimes;
+        int times = Stored(id).BattleData.GreenCircleTimes, towers = server.Store.TowersOf(Stored(id)).Count, exceptions = Player.Exceptions;
         OpenCard("xhqBtn");
         Click(UI + "FubenPanel(Clone)/xhq/SureBtn");
         Assert.True(Until(() => SceneManager.GetActiveScene().name == "FB_xunhuanquancc" && XHQEnemyManage.Instance != null));
-        GameManager.Instance.结算界面ShowText("end");   // what the run (not in src) shows at its end
+        Assert.True(Until(() => BoInfoPanel.Instance.isActiveAndEnabled && BoInfoPanel.Instance.text.text == "第 2 波", 12));
+        Assert.True(Until(() => GameManager.Instance.结算界面.gameObject.activeSelf, 120));
+        var waves = XHQEnemyManage.Instance.boNum;
+        Assert.True(waves >= 10 && DF.DataTrDeathEnemy.Sum() > 0);
+        Assert.Equal("坚持到第 " + waves + " 波", GameManager.Instance.结算界面_内容.text);
         Click("GameManager(Clone)/结算界面/结算界面_nextBtn");
         Assert.True(Until(() => DF.XHQLeftTimes == times - 1));   // GS.GreenCircleEnd -> GetXHQGift
         Assert.Equal(times - 1, Stored(id).BattleData.GreenCircleTimes);
+        Assert.True(GameManager.Instance.awardIteampanel.gameObject.activeSelf);
+        Assert.Equal(waves / 5 + 1, Stored(id).PlayerData.ItemDic.Values.Sum());
+        var won = server.Store.TowersOf(Stored(id)).Last();
+        Assert.Equal((towers + 1, false), (server.Store.TowersOf(Stored(id)).Count, won.IsEquip));
+        Assert.True(GameManager.Instance.NewTowerAwardPanelNode.gameObject.activeSelf);
+        Assert.Equal("Lv." + won.Level, NewTowerAwardPanel.instance.levelText.text);
+        Assert.Equal(exceptions, Player.Exceptions);
     }
 
     [Fact]
@@ -132,7 +145,9 @@ public class SideModesSocialJobsTests : PlayerTests
         Click(UI + "FubenPanel(Clone)/xhq/SureBtn");
         Assert.True(Until(() => SceneManager.GetActiveScene().name == "FB_xunhuanquancc" && XHQEnemyManage.Instance != null));
         XHQEnemyManage.Instance.boNum = 6;    // the wave count moved without its shadow copy
-        GameManager.Instance.结算界面ShowText("end");
+        DF.XHQ加持允许场内最大敌人数 = -30;     // the first wave passes the limit
+        Assert.True(Until(() => GameManager.Instance.结算界面.gameObject.activeSelf, 10));
+        DF.XHQ加持允许场内最大敌人数 = 0;
         Click("GameManager(Clone)/结算界面/结算界面_nextBtn");
         Player.RunFor(10.5f);
         Assert.True(Until(() => Stored(id).AccountData.PlayerStatus == Shared.PlayerStatus.Freeze));   // GS.Freeze
