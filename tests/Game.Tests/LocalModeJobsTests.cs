@@ -122,6 +122,7 @@ public class LocalModeJobsTests : PlayerTests
         Assert.Equal("FB_xunhuanquanLocal", SceneManager.GetActiveScene().name);
         Assert.Equal(0, XHQEnemyManage.Instance.boNum);
         Assert.Equal(exceptions, Player.Exceptions);
+        Assert.False(DF.此账号已封号);                            // a built tower's shadow copies pass LoadingPDtXhq_ByTCP's checks
     }
 
     [Fact]
