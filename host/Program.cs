@@ -105,10 +105,8 @@ public static class Host
             foreach (var (button, type) in new[] { (right.HpAddPoint_Button, 0), (right.AtkAddPoint_Button, 1), (right.AtkSpAddPoint_Button, 2), (right.AtkRgAddPoint_Button, 3) })
             {                                                                   // the stat buttons: pointer down holds, up sends
                 var trigger = button.gameObject.AddComponent<EventTrigger>();
-                trigger.triggers.Add(new EventTrigger.Entry { eventID = EventTriggerType.PointerDown });
-                trigger.triggers[0].callback.AddListener(_ => right.按下_加点press阀(type));
-                trigger.triggers.Add(new EventTrigger.Entry { eventID = EventTriggerType.PointerUp });
-                trigger.triggers[1].callback.AddListener(_ => right.松手_加点press阀());
+                trigger.down.AddListener(() => right.按下_加点press阀(type));
+                trigger.up.AddListener(() => right.松手_加点press阀());
             }
             Make<RedPotManger>();
             var main = Make<NewMainPanel>();

@@ -2,7 +2,6 @@
 // player clicks through IPointerClickHandler and presses through IPointerDownHandler /
 // IPointerUpHandler, so no pointer is ever over the UI. EventTrigger: what a scene wires to a
 // control's pointer events.
-using System.Collections.Generic;
 using UnityEngine.Events;
 
 namespace UnityEngine.EventSystems
@@ -11,21 +10,13 @@ namespace UnityEngine.EventSystems
     public interface IPointerDownHandler { void OnPointerDown(PointerEventData eventData); }
     public interface IPointerUpHandler { void OnPointerUp(PointerEventData eventData); }
 
-    public enum EventTriggerType { PointerDown = 2, PointerUp = 3 }
+    // What a scene wires to a control's pointer down and up.
     public class EventTrigger : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
     {
-        public class TriggerEvent : UnityEvent<BaseEventData> { }
-        public class Entry
-        {
-            public EventTriggerType eventID;
-            public TriggerEvent callback = new TriggerEvent();
-        }
-        public List<Entry> triggers = new List<Entry>();
-        void Run(EventTriggerType id, BaseEventData data) { foreach (var e in triggers.ToArray()) if (e.eventID == id) e.callback.Invoke(data); }
-        public void OnPointerDown(PointerEventData eventData) => Run(EventTriggerType.PointerDown, eventData);
-        public void OnPointerUp(PointerEventData eventData) => Run(EventTriggerType.PointerUp, eventData);
+        public readonly UnityEvent down = new UnityEvent(), up = new UnityEvent();
+        public void OnPointerDown(PointerEventData eventData) => down.Invoke();
+        public void OnPointerUp(PointerEventData eventData) => up.Invoke();
     }
-    public class BaseEventData { }
 
     public class EventSystem : MonoBehaviour
     {
@@ -34,7 +25,7 @@ namespace UnityEngine.EventSystems
         public bool IsPointerOverGameObject() => false;
     }
 
-    public class PointerEventData : BaseEventData
+    public class PointerEventData
     {
         public PointerEventData(EventSystem eventSystem) { }
         public Vector2 position { get; set; }
