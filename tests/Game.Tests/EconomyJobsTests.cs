@@ -14,7 +14,6 @@ public class EconomyJobsTests : PlayerTests
 
     Store S => server.Store;
     const string Ui = "GameManager(Clone)/UIManager/";
-    static void Click(string path) { Player.Step(); Player.Command("click " + path); Player.Step(); }
     static void On(string path) { Player.Step(); Player.Command($"toggle {path} on"); Player.Step(); }
     static void Ok() => Click("GameManager(Clone)/noticeboard/oKBtn");
     static (int, int)[] Awarded => GameManager.Instance.showViewPoint.GetComponentsInChildren<SkillBookForAwardPanel>().Select(b => (b.skillID, b.count)).ToArray();   // the award panel's cards

@@ -22,7 +22,6 @@ public class LocalModeJobsTests : PlayerTests
             && !TownerSelectBuildPanel.Instance.gameObject.activeSelf, 10));
         Player.RunFor(0.5f);
     }
-    static void Click(string path) { Player.Command("click " + path); Player.Step(); }
 
     [Fact]
     public void TheLocalEntryLoadsTheLocalSceneWithoutLogIn()

@@ -25,6 +25,15 @@ public abstract class PlayerTests : IClassFixture<ServerFixture>
     protected PlayerTests(ServerFixture fixture) => server = fixture.Game;
     protected DefendStar.Shared.Player Stored(string id) { lock (server.Store) return server.Store.Players[id]; }
     protected static bool Until(Func<bool> done, float seconds = 10) => Player.RunUntil(done, seconds);
+
+    // Clicks what is shown at the path, as a user does, then lets the game run a little.
+    protected static void Click(string path, float seconds = 0.2f)
+    {
+        Player.Step(2);   // what has just appeared starts
+        Assert.True(path.Contains('#') || GameObject.Find(path) != null, path + " is not shown");
+        Player.Command("click " + path);
+        Player.RunFor(seconds);
+    }
 }
 
 // What a user does through host/'s scenes: start, choose the online entry, register, log in.

@@ -17,13 +17,6 @@ public class SideModesSocialJobsTests : PlayerTests
     public SideModesSocialJobsTests(ServerFixture fixture) : base(fixture) { }
 
     static GameObject Shown(string path) => GameObject.Find(path);
-    static void Click(string path, float seconds = 0.2f)
-    {
-        Player.Step(2);   // what has just appeared starts
-        Assert.True(Shown(path) != null, path + " is not shown");
-        Player.Command("click " + path);
-        Player.RunFor(seconds);
-    }
 
     // A new account at the main panel; ready: the guide is over, as for a player who has played before.
     string LogIn(bool ready = false)
