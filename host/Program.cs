@@ -38,6 +38,7 @@ public static class Host
 {
     public const string FirstScene = "Start_LORRADEX_local";
     public const string GmScene = "GMTools";
+    static readonly string[] TowerNames = { "SunTower_", "MagicTower_", "ArrowTower_", "CannonTower_" };   // by tower type; the scripts know a tower by its name
 
     public static void Main(string[] args)
     {
@@ -79,8 +80,7 @@ public static class Host
             Make<ScrEyCreate>();
             var towers = Make<ScrTrM>();
             Hide(towers.ui_GameOver, towers.ui_GameOver_SP);       // the game-over screens, shown by CommonGameOver
-            var names = new[] { "SunTower_", "MagicTower_", "ArrowTower_", "CannonTower_" };
-            for (int i = 0; i < 4; i++) towers.Tr_z[i] = Make<ScrTr>(names[i], towers.transform);
+            for (int i = 0; i < 4; i++) towers.Tr_z[i] = Make<ScrTr>(TowerNames[i], towers.transform);
             foreach (var tower in towers.Tr_z) { tower.gameObject.tag = "Tower"; tower.gameObject.AddComponent<BoxCollider>(); }   // what a tap's ray hits
             foreach (var tower in towers.Tr_z) tower.Eff_出生shader = Add<QFX.MFX.MfxController>(tower.身体.gameObject);   // the body's damage shader (Awake ran before it was added)
             Add<Animator>(towers.Tr_z[0].gameObject)       // the sun tower's attack loop (its start state), one second at speed 1
@@ -150,8 +150,7 @@ public static class Host
         {
             Circle(Make<XHQEnemyManage>());
             Make<BoInfoPanel>();
-            var names = new[] { "SunTower", "MagicTower", "ArrowTower", "CannonTower" };
-            for (int i = 0; i < 4; i++) Make<XHQTower>(names[i]).TrType = i;   // the player's four towers in play, at the circle's centre
+            for (int i = 0; i < 4; i++) Make<XHQTower>(TowerNames[i]).TrType = i;   // the player's four towers in play, at the circle's centre
         });
         SceneManager.Register("FB_xunhuanquanLocal", () =>
         {
@@ -193,11 +192,10 @@ public static class Host
             var jjc = Make<JJCManagerCC>();
             Transform pl = Child(jjc, "TrPl").transform, ey = Child(jjc, "TrEy").transform;   // the two sides, 10 apart
             (pl.localPosition, ey.localPosition) = (new Vector3(-5, 0, 0), new Vector3(5, 0, 0));
-            var names = new[] { "SunTower_", "MagicTower_", "ArrowTower_", "CannonTower_" };   // alike on both sides: a tower's keys add its side
-            for (int i = 0; i < 4; i++) (jjc.pTr_z[i], jjc.eTr_z[i]) = (Make<ScrTower2CC>(names[i], pl), Make<ScrTower2CC>(names[i], ey));
+            for (int i = 0; i < 4; i++) (jjc.pTr_z[i], jjc.eTr_z[i]) = (Make<ScrTower2CC>(TowerNames[i], pl), Make<ScrTower2CC>(TowerNames[i], ey));   // alike on both sides: a tower's keys add its side
             foreach (var tower in jjc.pTr_z.Concat(jjc.eTr_z))
             {
-                tower.transform.localPosition = new Vector3(0, 0, 3 - 2 * Array.IndexOf(names, tower.name));   // a row of four
+                tower.transform.localPosition = new Vector3(0, 0, 3 - 2 * Array.IndexOf(TowerNames, tower.name));   // a row of four
                 tower.eff_jian_res_.transform.localPosition = new Vector3(0, 2, 0);                              // the arrows leave from its top
             }
             Add<ScrEffjianCC_2>(Child(Resources.Load<GameObject>("Prefabs/" + JJCManagerCC.箭名), "eff_jian", typeof(Animator)).transform.parent.gameObject);   // the arrow the pool copies
