@@ -101,7 +101,7 @@ public class MainGameJobsTests : PlayerTests
         var p = LogIn();
         PastTheGuide();
         var cost = Tower(p, 0).LevelUpSpend();
-        Assert.True(FightUntil(() => p.PlayerData.Gold >= cost && DF.playerData.DataGold >= cost, 120));
+        Assert.True(FightUntil(() => p.PlayerData.Gold >= cost && ScrUIRightPanle.Instance.Group_2_UpLv_Button.interactable, 120));   // the button follows the settled gold, not a kill's
         var gold = p.PlayerData.Gold;
         Click(ScrUIRightPanle.Instance.Group_2_UpLv_Button);
         Assert.True(Player.RunUntil(() => DF.playerData.Lever[0] == 2, 5));
