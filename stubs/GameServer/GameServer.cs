@@ -106,7 +106,7 @@ namespace DefendStar.Server
         public readonly Dictionary<int, int> ProductLimit = new Dictionary<int, int>();
         public readonly List<int> TokenFree = new List<int>(), Bundles = new List<int>(), StarBought = new List<int>(); // free season-pass layers claimed; bundles and star bundles bought
         public readonly List<string> CdKeys = new List<string>(); // gift codes used
-        public int Waves; // normal waves cleared
+        public int Waves, Staked; // normal waves cleared; the 心魔之路 bet not yet reported
     }
 
     /// <summary>The server's whole state; every call locks it.</summary>

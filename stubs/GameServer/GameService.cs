@@ -176,21 +176,20 @@ namespace DefendStar.Server
         public UnaryResult<int> TurntableInit() => R((p, x) => p.PlayerData.TotalScore);
 
         // 心魔之路: the bet comes off the score, the stop is drawn from all the tiles (index into betArray); the
-        // reported win is added back, at most the bet times the highest tile value (8, as host/ places them).
-        readonly Dictionary<string, int> staked = new Dictionary<string, int>();
-
+        // reported win is added back once, at most the bet times the highest tile value (8, as host/ places them).
         public UnaryResult<BetResponse> TurntableBet(int[] betArray) => R((p, x) =>
         {
             var bet = betArray?.Sum() ?? 0;
             if (bet <= 0 || bet > p.PlayerData.TotalScore) return new BetResponse { Result = -1, TotalScore = p.PlayerData.TotalScore };
             p.PlayerData.SetTotalScore(-bet);
-            staked[p.Username] = bet;
+            x.Staked = bet;
             return new BetResponse { Result = 1, SelectIdList = new List<int> { s.Random.Next(betArray.Length) }, TotalScore = p.PlayerData.TotalScore };
         });
 
         public UnaryResult<bool> TurntableResult(int score) => R((p, x) =>
         {
-            if (!staked.Remove(p.Username, out var bet) || score < 0 || score > bet * 8) return false;
+            if (x.Staked == 0 || score < 0 || score > x.Staked * 8) return false;
+            x.Staked = 0;
             p.PlayerData.SetTotalScore(score);
             return true;
         });

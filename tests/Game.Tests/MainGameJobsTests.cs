@@ -20,14 +20,12 @@ public class MainGameJobsTests : PlayerTests
     static void PastTheGuide() => Assert.True(RunGame(() => ScrEyM.Ins != null && ScrEyM.Ins.AllEnemys.Count > 0, 90));
 
     // Runs game time (faster than the clock, with a little real time for the server's answers) until done or the game seconds are over.
+    // The towers and the enemies hit through their clips' animation events, as host/ declares them.
     static bool RunGame(Func<bool> done, float seconds)
     {
         for (float t = 0; t < seconds && !done(); t += 0.5f) { Player.RunFor(0.5f); System.Threading.Thread.Sleep(20); }
         return done();
     }
-
-    // The towers and the enemies hit through their clips' animation events, as host/ declares them.
-    static bool FightUntil(Func<bool> done, float seconds) => RunGame(done, seconds);
 
     // Clicks an object by its path from the root, as a user does.
     static void Click(Component c) => Player.Command("click " + Path(c));
@@ -69,10 +67,10 @@ public class MainGameJobsTests : PlayerTests
     {
         var p = LogIn();
         PastTheGuide();
-        Assert.True(FightUntil(() => p.PlayerData.Gold > 0, 60));
+        Assert.True(RunGame(() => p.PlayerData.Gold > 0, 60));
         Assert.Equal(10 * p.Layer, p.PlayerData.Gold);
         Assert.True(Player.RunUntil(() => DF.playerData.DataGold == p.PlayerData.Gold, 5));
-        Assert.True(FightUntil(() => DF.bpItemDataDic.Count > 0, 180));   // every third wave drops a skill book
+        Assert.True(RunGame(() => DF.bpItemDataDic.Count > 0, 180));   // every third wave drops a skill book
         Assert.Equal(1, p.PlayerData.ItemCount(DF.bpItemDataDic.Keys.Single()));
     }
 
@@ -80,7 +78,7 @@ public class MainGameJobsTests : PlayerTests
     public void AllTowersDownClearsTheRun()
     {
         var p = LogInWith(new[] { (500001, 1) }, q => (q.Layer, q.PlayerData.IsNeedGuide) = (5, false));   // on floors 1-4 no hit takes a tower's last tenth (next test)
-        Assert.True(FightUntil(() => p.PlayerData.Death == 1, 120));   // the enemies' hits take all four; ScrTrM's once-a-second check sends Clear
+        Assert.True(RunGame(() => p.PlayerData.Death == 1, 120));   // the enemies' hits take all four; ScrTrM's once-a-second check sends Clear
         Assert.True(ScrTrM.Ins.ui_GameOver.activeSelf);
     }
 
@@ -101,7 +99,7 @@ public class MainGameJobsTests : PlayerTests
         var p = LogIn();
         PastTheGuide();
         var cost = Tower(p, 0).LevelUpSpend();
-        Assert.True(FightUntil(() => p.PlayerData.Gold >= cost && ScrUIRightPanle.Instance.Group_2_UpLv_Button.interactable, 120));   // the button follows the settled gold, not a kill's
+        Assert.True(RunGame(() => p.PlayerData.Gold >= cost && ScrUIRightPanle.Instance.Group_2_UpLv_Button.interactable, 120));   // the button follows the settled gold, not a kill's
         var gold = p.PlayerData.Gold;
         Click(ScrUIRightPanle.Instance.Group_2_UpLv_Button);
         Assert.True(Player.RunUntil(() => DF.playerData.Lever[0] == 2, 5));
@@ -139,12 +137,12 @@ public class MainGameJobsTests : PlayerTests
     DefendStar.Shared.Player BeatTheBoss()
     {
         var p = LogInWith(new[] { (500001, 1) }, q => q.PlayerData.IsNeedGuide = false);
-        Assert.True(FightUntil(() => p.PlayerData.Gold > 0, 90));   // a wave first, as a player does: a body taken back from the pool within a second of its death still sinks (ScrEy.火化流程's Invoke)
+        Assert.True(RunGame(() => p.PlayerData.Gold > 0, 90));   // a wave first, as a player does: a body taken back from the pool within a second of its death still sinks (ScrEy.火化流程's Invoke)
         UIManager.Instance.OpenUI(EnumUIType.GoBossPanel);   // what goBossBtn opens (from tower level 5)
         Player.Step(2);
         Click(ScrUITanChuangPanle.Instance.YesBtn);
         Assert.True(Player.RunUntil(() => p.IgnoreData.IsGoingBoss && DF.GoBoos时期阀, 5));
-        Assert.True(FightUntil(() => DF.playerData.layer == 2 && LayerUpPanel.instance != null && LayerUpPanel.instance.isActiveAndEnabled, 180));   // ScrEyM sends BossEnd once the boss field is empty
+        Assert.True(RunGame(() => DF.playerData.layer == 2 && LayerUpPanel.instance != null && LayerUpPanel.instance.isActiveAndEnabled, 180));   // ScrEyM sends BossEnd once the boss field is empty
         return p;
     }
 
