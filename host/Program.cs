@@ -66,7 +66,8 @@ public static class Host
             Add<Text>(Child(Shelve(net.netTog, typeof(Toggle)), "Label"));
             net.LoginPanel.SetParent(null);                 // its own root: NetPanelLocal hides itself by scale
             var login = net.LoginPanel.gameObject.AddComponent<LoginUI>();
-            net.LoginPanel.gameObject.AddComponent<LoginUIText>();
+            var texts = Make<LoginUIText>();                // active from the start (LanguageSelect calls it), its texts in LoginPanel
+            Under(net.LoginPanel, texts.transform.Cast<Transform>().ToArray());
             Under(login.registerPanel, login.register_userID, login.register_password, login.register_userName, login.okNameBtn, login.quiteBtn);
             Under(login.nodeXY, login.xyOkBtn);
             Hide(login.registerPanel, login.nodeXY);

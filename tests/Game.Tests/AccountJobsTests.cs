@@ -58,19 +58,24 @@ public class AccountJobsTests : PlayerTests
     }
 
     [Fact]
-    public void LanguageSelectSavesTheLanguageAndRefreshesTheLoginTexts()
+    public void LanguageChosenOnTheFirstScreenSwitchesTheLoginMessageBoxAndChatTexts()
     {
-        Play.Start(server);
-        var chinese = LoginUIText.instance.logunBtn.text;
+        int exceptions = Player.Exceptions;
+        Play.ToStartScene(server);
+        var chinese = (LoginUIText.instance.logunBtn.text, GameMangerText.instance.messageBoxTip.text);
         try
         {
-            Player.Command("choose LanguageSelect/language English");
+            Player.Command("choose LanguageSelect/language English");      // before ok: the login panel not shown yet
             Assert.Equal((1, 1), (PlayerPrefs.GetInt("language"), DF.language));
             Assert.Equal(Local(128), LoginUIText.instance.logunBtn.text);
-            Assert.NotEqual(chinese, LoginUIText.instance.logunBtn.text);
+            Assert.NotEqual(chinese.Item1, LoginUIText.instance.logunBtn.text);
+            Play.RegisterAndLogIn(server);
+            Assert.Equal((Local(881), Local(493)), (GameMangerText.instance.messageBoxTip.text, ChatText.instance.systemBtnText.text));
+            Assert.NotEqual(chinese.Item2, GameMangerText.instance.messageBoxTip.text);
+            Assert.Equal(exceptions, Player.Exceptions);
         }
-        finally { Player.Command("choose LanguageSelect/language 中文"); }
-        Assert.Equal(chinese, LoginUIText.instance.logunBtn.text);
+        finally { Play.ToStartScene(server); Player.Command("choose LanguageSelect/language 中文"); }
+        Assert.Equal(chinese, (LoginUIText.instance.logunBtn.text, GameMangerText.instance.messageBoxTip.text));
     }
 
     [Fact]
