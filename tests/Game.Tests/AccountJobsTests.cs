@@ -146,12 +146,12 @@ public class AccountJobsTests : PlayerTests
         Player.Command($"click {Ui}SetPanel(Clone)/musicBtn");
         Player.Command($"toggle {Ui}SetPanel(Clone)/detail_harmWord " + (words ? "off" : "on"));
         Player.Command($"toggle {Ui}SetPanel(Clone)/sunEffect " + (sun ? "off" : "on"));
-        Player.Command($"slide {Ui}SetPanel(Clone)/volume 0.25");
+        Player.Command($"slide {Ui}SetPanel(Clone)/volume 1.5");               // past the slider's end: it holds 1
         Player.Command($"toggle {Ui}SetPanel(Clone)/enemyNumLv/top on");      // the enemy-count row: one on at a time, each asks first
         Assert.Equal("top", set.enemyNumLv.GetComponentsInChildren<Toggle>().Single(t => t.isOn).name);
         Assert.True(Shows(t => t.EndsWith(" ? ")));
         Player.Command("click " + Box + "noBtn");
-        Assert.Equal((1 - music, words ? 0 : 1, 0.25f), (PlayerPrefs.GetInt("bgToggle"), PlayerPrefs.GetInt("detail_harmWord"), PlayerPrefs.GetFloat("volume")));
+        Assert.Equal((1 - music, words ? 0 : 1, 1f), (PlayerPrefs.GetInt("bgToggle"), PlayerPrefs.GetInt("detail_harmWord"), PlayerPrefs.GetFloat("volume")));
         Assert.Equal((!words, !sun, sun ? 0 : 1), (DF.Eff_伤害文字_阀, QualityAndChartletManger.Instance.爆射特效, PlayerPrefs.GetInt("BaosheEffect")));
         Player.Command($"click {Ui}SetPanel(Clone)/musicBtn");                 // back as they were, for later tests
         (set.detail_harmWord.isOn, set.sunEffect.isOn, set.volume.value) = (words, sun, volume);

@@ -86,8 +86,8 @@ namespace UnityEngine.UI
     {
         public UnityEvent<float> onValueChanged = new UnityEvent<float>();
         float current;
-        // The range is set in the scene in Unity; with no scene, values are kept as given.
-        public float value { get => current; set { if (current == value) return; current = value; onValueChanged.Invoke(value); } }
+        public float minValue, maxValue = 1;   // the range, set in the scene in Unity; a value is held within it
+        public float value { get => current; set { value = System.Math.Clamp(value, minValue, maxValue); if (current == value) return; current = value; onValueChanged.Invoke(value); } }
     }
 
     public class InputField : Selectable
