@@ -345,13 +345,15 @@ public static class Host
         chat.hornBtns = Kids<Button>(chat, "hornBtn", 3, typeof(CanvasGroup));
         chat.labelBtns = Kids<Toggle>(chat, "labelBtn", 4);
         chat.showTowerBtns = Kids<Button>(chat.showTowerPanel, "showTowerBtn", 4);
-        Child(chat.upDownBtn, "Up");
-        Child(chat.upDownBtn, "Down");
+        Add<Button>(Child(chat.upDownBtn, "Up")).onClick.AddPersistentListener(chat.CloseShowPanel);   // its two faces (Inspector calls, kept on the copy):
+        Add<Button>(Child(chat.upDownBtn, "Down")).onClick.AddPersistentListener(chat.ShowPanel);      // the one shown with the tower row closes it, the other opens it
+        Hide(Child(chat.upDownBtn, "Down"));                                                           // the row starts open
         Add<Text>(Child(chat.interHorn, "HornText"));
         Add<Text>(Child(chat.outerHorn, "Text"));
         Add<Text>(Child(chat.sendBtn, "Text"));
         Add<Text>(chat.txtRectTransform.gameObject);
         chat.towerMiniInfo = Make<TowerMiniInfo>("towerMiniInfo", chat.transform);
+        Make<Button>("closeBtn", chat.towerMiniInfo.transform).onClick.AddPersistentListener(chat.towerMiniInfo.Hide);
         foreach (var (list, cell) in new[] { (chat.loopScrollRect, typeof(ScrollIndexCallback)), (chat.outerLoopScrollRect, typeof(ScrollIndexCallback2)), (chat.systemLoopScrollRect, typeof(ScrollIndexCallback3)) })
             list.prefabSource = Shelve(new GameObject(cell.Name), typeof(VerticalLayoutGroup), cell);   // the lists' cell templates
         Child(chat.loopScrollRect.prefabSource, "BG", typeof(Button));

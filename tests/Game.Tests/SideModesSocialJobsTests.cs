@@ -345,6 +345,12 @@ public class SideModesSocialJobsTests : PlayerTests
         Click("GameManager(Clone)/ChatPanel/loopScrollRect/content/ScrollIndexCallback(Clone)/BG");
         Assert.True(ChatPanel.Instance.towerMiniInfo.gameObject.activeInHierarchy);   // its cell opens TowerMiniInfo
         Assert.NotEqual("", ChatPanel.Instance.towerMiniInfo.hpAp.text);
+        Click("GameManager(Clone)/ChatPanel/towerMiniInfo/closeBtn");
+        Assert.False(ChatPanel.Instance.towerMiniInfo.gameObject.activeInHierarchy);
+        Click("GameManager(Clone)/ChatPanel/upDownBtn/Down");                        // the send closed the tower row; down opens it again
+        Click("GameManager(Clone)/ChatPanel/showTowerPanel/showTowerBtn2");
+        Send();
+        Assert.Equal($"{id} {Stored(id).Nickname}: 半藏塔 4", other.got.Next());
     }
 
     [Fact]
