@@ -239,7 +239,7 @@ public static class Host
         Child(book.select, "Background", typeof(Image));
         Under(gm.noticeboard, gm.noticeboardText_big, gm.noticeboardText_smo, gm.msgTogNode, gm.msgTog, gm.closeBtn, gm.oKBtn, gm.noBtn);
         Under(gm.victoryPanel.transform, gm.victoryText);
-        Under(gm.awardIteampanel, gm.okBtn_awardIteampanel, gm.adsX2Btn, gm.showViewPoint);
+        Under(gm.awardIteampanel, gm.okBtn_awardIteampanel, gm.adsX2Btn, gm.showViewPoint, gm.coinsNum, gm.diamondsNum);
         Under(gm.结算界面, gm.结算界面_retryBtn, gm.结算界面_nextBtn, gm.结算界面_内容);
         Under(gm.黑屏文字Obj.transform, gm.黑屏TextTotle, gm.黑屏Text, gm.黑屏文字Btn);
         Under(gm.netTip, gm.textTip);

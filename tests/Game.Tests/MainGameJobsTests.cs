@@ -408,6 +408,8 @@ public class MainGameJobsTests : PlayerTests
         GameManager.Instance.DoubleAwardAds(1);   // a second time: the server has no reward left
         Assert.True(Player.RunUntil(() => Play.Hud("客户端数据异常, 奖励不存在"), 5));
         Assert.Equal(gold + 100, p.PlayerData.Gold);
+        Click(GameManager.Instance.okBtn_awardIteampanel);
+        Assert.False(GameManager.Instance.coinsNum.gameObject.activeInHierarchy || GameManager.Instance.diamondsNum.gameObject.activeInHierarchy);   // they go with the panel
     }
 
     [Fact]
