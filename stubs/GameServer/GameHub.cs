@@ -96,11 +96,10 @@ namespace DefendStar.Server
             return Task.CompletedTask;
         }
 
-        /// <summary>The global notice to everyone else; the only text a BroadcastResponse carries is Nickname, which
-        /// ChatPanel.OnBroadcast shows for types 1-11; type 8 adds no number or fixed word to it.</summary>
+        /// <summary>The global notice to everyone else: a world message (type 3, the world banner and the lists) from the sender.</summary>
         public Task SendMessageExceptSelfAsync(string message)
         {
-            lock (s) world?.Except(ConnectionId).OnBroadcast(new BroadcastResponse { Nickname = message, Type = 8 });
+            lock (s) world?.Except(ConnectionId).OnSendMessage(new MessageResponse { Username = me.Username, Nickname = me.Nickname, VipLevel = me.VipLevel, Message = message, Type = 3 });
             return Task.CompletedTask;
         }
 

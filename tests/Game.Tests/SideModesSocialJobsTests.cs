@@ -385,14 +385,17 @@ public class SideModesSocialJobsTests : PlayerTests
     }
 
     [Fact]
-    public void TheGlobalNoticeReachesEveryoneElseAndBroadcastsAreListed()
+    public void TheGlobalNoticeReachesEveryoneElseAsAWorldMessage()
     {
         var other = Other();
-        LogIn();
+        var id = LogIn();
         GameManager.Instance.全服广播公告Text.text = "maintenance";
         Click("GameManager(Clone)/全服广播公告Btn");
-        Assert.Contains("maintenance", other.got.Next());   // Hub.SendMessageExceptSelfAsync
+        Assert.Matches($"^{id} {Stored(id).Nickname}: _+maintenance.* 3$", other.got.Next());   // Hub.SendMessageExceptSelfAsync: a world message (type 3)
         Task.Run(() => other.hub.SendMessageExceptSelfAsync("back soon")).Wait();
-        Assert.True(Until(() => Cells("systemLoopScrollRect").Any(t => t.Contains("back soon"))));   // OnBroadcast shows its text
+        Assert.True(Until(() => Cells("outerLoopScrollRect").Any(t => t.Contains(other.name) && t.Contains("back soon"))));
+        var banner = ChatPanel.Instance.txtRectTransform.GetComponent<Text>();
+        Assert.True(Until(() => banner.text.Contains("back soon")));                 // the world banner
+        Assert.DoesNotContain(Cells("systemLoopScrollRect"), t => t.Contains("back soon"));   // not framed as a floor-20 first
     }
 }
