@@ -2770,7 +2770,10 @@ public class GameManager : MonoBehaviour
             {
                 DF.DataTrAttValue[i] = 0;
                 DF.DataTrDeathEnemy[i] = 0;
+                DF.已建造塔x的数量Xhq[i] = 0;
             }
+            DF.goldXhq = 100;
+            XHQDataInfoManger.Instance.刷新全局金币();
 
             白云开幕式();
         });

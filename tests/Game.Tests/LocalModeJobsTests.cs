@@ -15,7 +15,6 @@ public class LocalModeJobsTests : PlayerTests
     void EnterLocal()
     {
         Play.ToStartScene(server);
-        (DF.goldXhq, DF.已建造塔x的数量Xhq) = (100, new int[4]);
         foreach (var line in new[] { "toggle NetPanelLocal/togSNode/netTog(Clone)#2 on", "toggle NetPanelLocal/agreeXY on", "click NetPanelLocal/okBtn" })
         { Player.Command(line); Player.Step(); }
         Assert.True(Player.RunUntil(() => SceneManager.GetActiveScene().name == "FB_xunhuanquanLocal" && TownerSelectBuildPanel.Instance != null
@@ -120,6 +119,11 @@ public class LocalModeJobsTests : PlayerTests
         Assert.True(Player.RunUntil(() => TownerSelectBuildPanel.Instance != null && TownerSelectBuildPanel.Instance != build, 10));
         Assert.Equal("FB_xunhuanquanLocal", SceneManager.GetActiveScene().name);
         Assert.Equal(0, XHQEnemyManage.Instance.boNum);
+        Assert.Equal((100, "100"), (DF.goldXhq, XHQDataInfoManger.Instance.goldText.text));   // a new run: the start gold, shown, and no tower built
+        Player.RunFor(0.5f);
+        Click("Cube0");
+        Click("TownerSelectBuildPanel/okBtn");
+        Assert.Single(XHQManage.Instance.towers);
         Assert.Equal(exceptions, Player.Exceptions);
         Assert.False(DF.此账号已封号);                            // a built tower's shadow copies pass LoadingPDtXhq_ByTCP's checks
     }
