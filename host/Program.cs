@@ -66,7 +66,8 @@ public static class Host
             Add<Text>(Child(Shelve(net.netTog, typeof(Toggle)), "Label"));
             net.LoginPanel.SetParent(null);                 // its own root: NetPanelLocal hides itself by scale
             var login = net.LoginPanel.gameObject.AddComponent<LoginUI>();
-            net.LoginPanel.gameObject.AddComponent<LoginUIText>();
+            var texts = Make<LoginUIText>();                // active from the start (LanguageSelect calls it), its texts in LoginPanel
+            Under(net.LoginPanel, texts.transform.Cast<Transform>().ToArray());
             Under(login.registerPanel, login.register_userID, login.register_password, login.register_userName, login.okNameBtn, login.quiteBtn);
             Under(login.nodeXY, login.xyOkBtn);
             Hide(login.registerPanel, login.nodeXY);
@@ -238,7 +239,7 @@ public static class Host
         Child(book.select, "Background", typeof(Image));
         Under(gm.noticeboard, gm.noticeboardText_big, gm.noticeboardText_smo, gm.msgTogNode, gm.msgTog, gm.closeBtn, gm.oKBtn, gm.noBtn);
         Under(gm.victoryPanel.transform, gm.victoryText);
-        Under(gm.awardIteampanel, gm.okBtn_awardIteampanel, gm.adsX2Btn, gm.showViewPoint);
+        Under(gm.awardIteampanel, gm.okBtn_awardIteampanel, gm.adsX2Btn, gm.showViewPoint, gm.coinsNum, gm.diamondsNum);
         Under(gm.结算界面, gm.结算界面_retryBtn, gm.结算界面_nextBtn, gm.结算界面_内容);
         Under(gm.黑屏文字Obj.transform, gm.黑屏TextTotle, gm.黑屏Text, gm.黑屏文字Btn);
         Under(gm.netTip, gm.textTip);
@@ -344,13 +345,15 @@ public static class Host
         chat.hornBtns = Kids<Button>(chat, "hornBtn", 3, typeof(CanvasGroup));
         chat.labelBtns = Kids<Toggle>(chat, "labelBtn", 4);
         chat.showTowerBtns = Kids<Button>(chat.showTowerPanel, "showTowerBtn", 4);
-        Child(chat.upDownBtn, "Up");
-        Child(chat.upDownBtn, "Down");
+        Add<Button>(Child(chat.upDownBtn, "Up")).onClick.AddPersistentListener(chat.CloseShowPanel);   // its two faces (Inspector calls, kept on the copy):
+        Add<Button>(Child(chat.upDownBtn, "Down")).onClick.AddPersistentListener(chat.ShowPanel);      // the one shown with the tower row closes it, the other opens it
+        Hide(Child(chat.upDownBtn, "Down"));                                                           // the row starts open
         Add<Text>(Child(chat.interHorn, "HornText"));
         Add<Text>(Child(chat.outerHorn, "Text"));
         Add<Text>(Child(chat.sendBtn, "Text"));
         Add<Text>(chat.txtRectTransform.gameObject);
         chat.towerMiniInfo = Make<TowerMiniInfo>("towerMiniInfo", chat.transform);
+        Make<Button>("closeBtn", chat.towerMiniInfo.transform).onClick.AddPersistentListener(chat.towerMiniInfo.Hide);
         foreach (var (list, cell) in new[] { (chat.loopScrollRect, typeof(ScrollIndexCallback)), (chat.outerLoopScrollRect, typeof(ScrollIndexCallback2)), (chat.systemLoopScrollRect, typeof(ScrollIndexCallback3)) })
             list.prefabSource = Shelve(new GameObject(cell.Name), typeof(VerticalLayoutGroup), cell);   // the lists' cell templates
         Child(chat.loopScrollRect.prefabSource, "BG", typeof(Button));

@@ -58,19 +58,24 @@ public class AccountJobsTests : PlayerTests
     }
 
     [Fact]
-    public void LanguageSelectSavesTheLanguageAndRefreshesTheLoginTexts()
+    public void LanguageChosenOnTheFirstScreenSwitchesTheLoginMessageBoxAndChatTexts()
     {
-        Play.Start(server);
-        var chinese = LoginUIText.instance.logunBtn.text;
+        int exceptions = Player.Exceptions;
+        Play.ToStartScene(server);
+        var chinese = (LoginUIText.instance.logunBtn.text, GameMangerText.instance.messageBoxTip.text);
         try
         {
-            Player.Command("choose LanguageSelect/language English");
+            Player.Command("choose LanguageSelect/language English");      // before ok: the login panel not shown yet
             Assert.Equal((1, 1), (PlayerPrefs.GetInt("language"), DF.language));
             Assert.Equal(Local(128), LoginUIText.instance.logunBtn.text);
-            Assert.NotEqual(chinese, LoginUIText.instance.logunBtn.text);
+            Assert.NotEqual(chinese.Item1, LoginUIText.instance.logunBtn.text);
+            Play.RegisterAndLogIn(server);
+            Assert.Equal((Local(881), Local(493)), (GameMangerText.instance.messageBoxTip.text, ChatText.instance.systemBtnText.text));
+            Assert.NotEqual(chinese.Item2, GameMangerText.instance.messageBoxTip.text);
+            Assert.Equal(exceptions, Player.Exceptions);
         }
-        finally { Player.Command("choose LanguageSelect/language 中文"); }
-        Assert.Equal(chinese, LoginUIText.instance.logunBtn.text);
+        finally { Play.ToStartScene(server); Player.Command("choose LanguageSelect/language 中文"); }
+        Assert.Equal(chinese, (LoginUIText.instance.logunBtn.text, GameMangerText.instance.messageBoxTip.text));
     }
 
     [Fact]
@@ -141,12 +146,12 @@ public class AccountJobsTests : PlayerTests
         Player.Command($"click {Ui}SetPanel(Clone)/musicBtn");
         Player.Command($"toggle {Ui}SetPanel(Clone)/detail_harmWord " + (words ? "off" : "on"));
         Player.Command($"toggle {Ui}SetPanel(Clone)/sunEffect " + (sun ? "off" : "on"));
-        Player.Command($"slide {Ui}SetPanel(Clone)/volume 0.25");
+        Player.Command($"slide {Ui}SetPanel(Clone)/volume 1.5");               // past the slider's end: it holds 1
         Player.Command($"toggle {Ui}SetPanel(Clone)/enemyNumLv/top on");      // the enemy-count row: one on at a time, each asks first
         Assert.Equal("top", set.enemyNumLv.GetComponentsInChildren<Toggle>().Single(t => t.isOn).name);
         Assert.True(Shows(t => t.EndsWith(" ? ")));
         Player.Command("click " + Box + "noBtn");
-        Assert.Equal((1 - music, words ? 0 : 1, 0.25f), (PlayerPrefs.GetInt("bgToggle"), PlayerPrefs.GetInt("detail_harmWord"), PlayerPrefs.GetFloat("volume")));
+        Assert.Equal((1 - music, words ? 0 : 1, 1f), (PlayerPrefs.GetInt("bgToggle"), PlayerPrefs.GetInt("detail_harmWord"), PlayerPrefs.GetFloat("volume")));
         Assert.Equal((!words, !sun, sun ? 0 : 1), (DF.Eff_伤害文字_阀, QualityAndChartletManger.Instance.爆射特效, PlayerPrefs.GetInt("BaosheEffect")));
         Player.Command($"click {Ui}SetPanel(Clone)/musicBtn");                 // back as they were, for later tests
         (set.detail_harmWord.isOn, set.sunEffect.isOn, set.volume.value) = (words, sun, volume);
