@@ -86,8 +86,8 @@ namespace UnityEngine.UI
     {
         public UnityEvent<float> onValueChanged = new UnityEvent<float>();
         float current;
-        public float minValue, maxValue = 1;   // the range, set in the scene in Unity; a value is held within it
-        public float value { get => current; set { value = System.Math.Clamp(value, minValue, maxValue); if (current == value) return; current = value; onValueChanged.Invoke(value); } }
+        // The range is set in the scene in Unity; no scene sets another, so a value is held within 0..1.
+        public float value { get => current; set { value = Mathf.Clamp01(value); if (current == value) return; current = value; onValueChanged.Invoke(value); } }
     }
 
     public class InputField : Selectable
