@@ -4,6 +4,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using Grpc.Core;
 using MagicOnion.Server;
 
 namespace DefendStar.Server
@@ -110,15 +111,8 @@ namespace DefendStar.Server
             lock (s) return Task.FromResult(s.Trades.Values.Skip((page - 1) * 7).Take(7).ToArray());
         }
 
-        public Task<PriceModel> TradingBankBuy(int itemId, int itemNum)
-        {
-            lock (s) return Task.FromResult(me == null ? null : s.Trade(me, itemId, itemNum, true));
-        }
-
-        public Task<PriceModel> TradingBankSell(int itemId, int itemNum)
-        {
-            lock (s) return Task.FromResult(me == null ? null : s.Trade(me, itemId, itemNum, false));
-        }
+        public Task<PriceModel> TradingBankBuy(int itemId, int itemNum) => throw new RpcException(new Status(StatusCode.Unimplemented, "no client calls the hub's TradingBankBuy"));
+        public Task<PriceModel> TradingBankSell(int itemId, int itemNum) => throw new RpcException(new Status(StatusCode.Unimplemented, "no client calls the hub's TradingBankSell"));
 
         public Task<TradeData> SinglePrice(int itemId)
         {

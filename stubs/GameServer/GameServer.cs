@@ -231,9 +231,9 @@ namespace DefendStar.Server
         public Gateway(Store s) { this.s = s; }
         public UnaryResult<bool> HeartBeat() => new UnaryResult<bool>(true);
         public UnaryResult<int> GetVersion() => new UnaryResult<int>(s.Version);
-        public UnaryResult<string> GetNotice() => new UnaryResult<string>(s.Notice);
-        // Nothing here can check the sign-in SDKs' signatures.
-        public UnaryResult<bool> TalleTiaVerify(string userId, string timestamp, string sign) => new UnaryResult<bool>(false);
+        public UnaryResult<string> GetNotice() => throw new RpcException(new Status(StatusCode.Unimplemented, "no client calls GetNotice"));
+        public UnaryResult<bool> TalleTiaVerify(string userId, string timestamp, string sign) => throw new RpcException(new Status(StatusCode.Unimplemented, "no client calls TalleTiaVerify"));
+        // Nothing here can check the sign-in SDK's signature.
         public UnaryResult<bool> LeChenVerify(string userId, string timestamp, string sign) => new UnaryResult<bool>(false);
 
         public UnaryResult<int> RegisterAsync(string username, string password, string nickname, string platform)

@@ -67,9 +67,10 @@ namespace UnityEngine
         public float alpha { get; set; } = 1;
     }
 
-    // ---- physics: there is no physics scene, so overlaps hit nothing, and a ray hits only what shows
-    // under its screen point: the nearest enabled collider within half a unit of it (one unit across),
-    // not on the UI layer (5: what UI cameras draw elsewhere on the screen) ----
+    // ---- physics: there is no physics scene, so overlaps and the layer-masked rays hit nothing; the ray
+    // with a hit and a distance only (RayManager's) hits what shows under its screen point: the nearest
+    // enabled collider within half a unit of it (one unit across), not on the UI layer (5: what UI cameras
+    // draw elsewhere on the screen) ----
     public class Collider : Component
     {
         public bool enabled { get; set; } = true;
