@@ -65,7 +65,6 @@ public class ScrTower2CC : MonoBehaviour
         if (Trdf.HpCur <= 0) return;
         int atk = GameData.计算伤害加持BySkJJC(cAttacker.Trdf.SkIds, cAttacker.Trdf.AtkAA, (int)Trdf.HpCur);
         Trdf.HpCur -= atk;
-        JJCManagerCC.Instance.JJC飙血ShowFloatingText(transform.position, "-" + atk, new Color(255, 0, 0), 1.5f);
         GameData.返回给释放者的效果BySkJJC(cAttacker);
         GameData.GetTr反噬效果的Bl_BySkJJC(this, cAttacker);
         if (Trdf.HpCur <= 0 && !GameData.复活执着业务逻辑(this))

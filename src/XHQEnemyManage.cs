@@ -69,9 +69,14 @@ public class XHQEnemyManage : MonoBehaviour
         }
         if (DF.XHQ_1网络_2单机 != 1 && boNum % 掉落间隔波数 == 0)
         {
-            // Three skill books (item type 1) to pick one from.
-            List<IteamData> books = GameData.iteamDataManager.GetAllData().Where(d => d.Type == 1).ToList();
-            DropSelectPanel.Instance.AddNewDropGroup(new int[3].Select(_ => books[Random.Range(0, books.Count)].PropID).ToArray());
+            // Three of the top skill books (item type 1, rarity 3) to pick one from.
+            List<IteamData> books = GameData.iteamDataManager.GetAllData().Where(d => d.Type == 1 && d.Rarity == 3).ToList();
+            int[] group = new int[3];
+            for (int i = 0; i < group.Length; i++)
+            {
+                group[i] = books[Random.Range(0, books.Count)].PropID;
+            }
+            DropSelectPanel.Instance.AddNewDropGroup(group);
         }
     }
 
