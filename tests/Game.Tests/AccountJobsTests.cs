@@ -12,15 +12,12 @@ using UnityEngine.UI;
 using Xunit;
 using Player = UnityEngine.Player;
 
-// Jobs §1 (account/session), §6 (settings) and §8 (GM tools) through host/'s scenes and the server stand-in.
+// The account and session jobs, the settings and the operator's GM tools through host/'s scenes and the server stand-in.
 public class AccountJobsTests : PlayerTests
 {
     public AccountJobsTests(ServerFixture fixture) : base(fixture) { }
 
     const string Box = "GameManager(Clone)/noticeboard/", Ui = "GameManager(Clone)/UIManager/";
-    static string Local(int id) => TextDataManger.Instance.LocalLanguageDesc(id);
-    static bool Shows(Func<string, bool> text) => GameManager.Instance.noticeboard.gameObject.activeInHierarchy   // the big text, or the small one for a long text
-        && text((GameManager.Instance.noticeboardText_big.activeSelf ? GameManager.Instance.noticeboardText_big : GameManager.Instance.noticeboardText_smo).GetComponent<Text>().text);
 
     SetPanel OpenSettings()
     {
@@ -37,11 +34,11 @@ public class AccountJobsTests : PlayerTests
         lock (server.Store) server.Store.Register("taken01", "pass01", "Taken", "PC");
         Play.Start(server);
         Play.Register("9bad", "Other");                               // an ID must start with a letter
-        Assert.True(Shows(t => t.Contains(Local(96))));
+        Assert.True(Shows(t => t.Contains(TextDataManger.Instance.LocalLanguageDesc(96))));
         Assert.False(server.Store.Players.ContainsKey("9bad"));
         GameManager.Instance.CloseMessageBoxPanel();
         Play.Register("taken01", "Other");
-        Assert.True(Player.RunUntil(() => Shows(t => t == Local(319)), 10));   // the ID exists
+        Assert.True(Player.RunUntil(() => Shows(t => t == TextDataManger.Instance.LocalLanguageDesc(319)), 10));   // the ID exists
         Assert.False(LoginUI.Instance.registerPanel.gameObject.activeSelf);
         Assert.NotEqual("taken01", LoginUI.Instance.login_userID.text);
         Assert.Equal("Taken", Stored("taken01").Nickname);
@@ -53,7 +50,7 @@ public class AccountJobsTests : PlayerTests
         Play.Start(server);
         Player.Command("type LoginPanel/login_userID nobody77");
         Player.Command("click LoginPanel/SignInBtn");
-        Assert.True(Player.RunUntil(() => Shows(t => t == Local(293)), 10));
+        Assert.True(Player.RunUntil(() => Shows(t => t == TextDataManger.Instance.LocalLanguageDesc(293)), 10));
         Assert.Equal(Host.FirstScene, SceneManager.GetActiveScene().name);
     }
 
@@ -66,7 +63,7 @@ public class AccountJobsTests : PlayerTests
         {
             Player.Command("choose LanguageSelect/language English");
             Assert.Equal((1, 1), (PlayerPrefs.GetInt("language"), DF.language));
-            Assert.Equal(Local(128), LoginUIText.instance.logunBtn.text);
+            Assert.Equal(TextDataManger.Instance.LocalLanguageDesc(128), LoginUIText.instance.logunBtn.text);
             Assert.NotEqual(chinese, LoginUIText.instance.logunBtn.text);
         }
         finally { Player.Command("choose LanguageSelect/language 中文"); }
@@ -101,7 +98,7 @@ public class AccountJobsTests : PlayerTests
         Player.RunFor(2);                                         // the clouds open
         var call = new ExceptionFilter().SendAsync(null, _ => throw new RpcException(new Status(StatusCode.Aborted, "Conflict")));
         Assert.True(call.IsFaulted);                              // the filter shows, then rethrows
-        Assert.True(Shows(t => t == Local(351)));
+        Assert.True(Shows(t => t == TextDataManger.Instance.LocalLanguageDesc(351)));
         Player.Command("click " + Box + "oKBtn");
         Assert.True(Player.RunUntil(() => SceneManager.GetActiveScene().name == Host.FirstScene, 10));
     }

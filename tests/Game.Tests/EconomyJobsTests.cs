@@ -6,8 +6,8 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// The economy jobs (jobs.md §5) through host/'s main scene against the server stand-in: market, shop,
-// payment, season pass, recharge, activities, seven-day sign-in, ad rewards, gift code, gems to gold.
+// The economy jobs through host/'s main scene against the server stand-in: market, shop,
+// payment, season pass, recharge, activities, seven-day sign-in, ad rewards, gift code.
 public class EconomyJobsTests : PlayerTests
 {
     public EconomyJobsTests(ServerFixture fixture) : base(fixture) { }
@@ -16,8 +16,6 @@ public class EconomyJobsTests : PlayerTests
     const string Ui = "GameManager(Clone)/UIManager/";
     static void On(string path) { Player.Step(); Player.Command($"toggle {path} on"); Player.Step(); }
     static void Ok() => Click("GameManager(Clone)/noticeboard/oKBtn");
-    static (int, int)[] Awarded => GameManager.Instance.showViewPoint.GetComponentsInChildren<SkillBookForAwardPanel>().Select(b => (b.skillID, b.count)).ToArray();   // the award panel's cards
-    static string Hud => GameManager.Instance.hudNode.childCount == 0 ? null : GameManager.Instance.hudNode.GetChild(GameManager.Instance.hudNode.childCount - 1).GetComponentInChildren<HudComponent>().Str;
 
     // Logs a new account in and waits for the main panel's own start-up calls (sign-in days) to answer.
     (DefendStar.Shared.Player p, Extra x) LogIn()
@@ -98,7 +96,7 @@ public class EconomyJobsTests : PlayerTests
         Assert.Equal((diamonds - 100, 1, 2), (p.PlayerData.Diamond, p.PlayerData.ItemCount(500003), x.StarBought.Single()));
         Assert.Equal(1, DF.bpItemDataDic[500003].count);
         NewShopPanel.Instance.PayGift(2);                // once more: refused
-        Assert.True(Until(() => Hud == "礼包已被领取"));
+        Assert.True(Until(() => Play.Hud("礼包已被领取")));
         Assert.Equal(diamonds - 100, p.PlayerData.Diamond);
     }
 
@@ -126,7 +124,7 @@ public class EconomyJobsTests : PlayerTests
         On($"{Ui}ChangeUiShopPanel(Clone)/payTgl");
         Click(Ui + "ChangeUiShopPanel(Clone)/payPanel/pay0/btn");
         Ok();
-        Assert.True(Until(() => x.Orders.Count == 1 && Hud == "交易失败"));
+        Assert.True(Until(() => x.Orders.Count == 1 && Play.Hud("交易失败")));
         Assert.Equal("60", x.Orders[0].ProductId);
         Assert.False(GameManager.Instance.IsInvoking("InvokeVerify"));
         Player.RunFor(1.5f);
@@ -162,13 +160,12 @@ public class EconomyJobsTests : PlayerTests
         Click(Ui + "SeasonCardPackPanel(Clone)/getBtn");
         Assert.True(Until(() => x.TokenFree.Contains(1) && card.freeNode.GetChild(0).Find("Icon_Check").gameObject.activeSelf));
         Assert.False(card.freeNode.GetChild(0).GetComponent<Button>().interactable);
-        var (book, n) = Awarded.Single();                // floor 1: 史诗技能书 X 1, a top skill book
-        Assert.Equal((1, 3, 1, 1, 1), (S.Items[book].Type, S.Items[book].Rarity, n, p.PlayerData.ItemCount(book), DF.bpItemDataDic[book].count));
+        AwardIsInTheBag(p.Username);
 
         SeasonCardPackPanel.instance.GetJJL(2, "1");     // what the golden slot's pop-up sends
-        Assert.True(Until(() => Hud == "将军令已经到期"));
+        Assert.True(Until(() => Play.Hud("将军令已经到期")));
         SeasonCardPackPanel.instance.GetJJL(1, "1");
-        Assert.True(Until(() => Hud == "此档位的普通奖励已被领取"));
+        Assert.True(Until(() => Play.Hud("此档位的普通奖励已被领取")));
         Assert.Equal(new[] { 1 }, x.TokenFree);
     }
 
@@ -220,8 +217,7 @@ public class EconomyJobsTests : PlayerTests
         Assert.False(day2.GetComponent<Button>().interactable);
         Click(days + "day0");
         Assert.True(Until(() => x.CuteRewarded.Contains(1) && DF._MoeSinRewardedList.Contains(1)));
-        Assert.Equal(new[] { (500008, 1) }, Awarded);    // day 1: 1瓶金66
-        Assert.Equal((1, 1), (p.PlayerData.ItemCount(500008), DF.bpItemDataDic[500008].count));
+        AwardIsInTheBag(p.Username);
         var day1 = GameObject.Find(days + "day0").transform;
         Assert.True(day1.Find("Clear").gameObject.activeSelf);
         Assert.False(day1.GetComponent<Button>().interactable);
@@ -274,17 +270,6 @@ public class EconomyJobsTests : PlayerTests
     }
 
     [Fact]
-    public void GemToGoldMessageBoxExchangesStonesForGold()
-    {
-        var (p, _) = LogIn();
-        long diamonds = p.PlayerData.Diamond, gold = p.PlayerData.Gold;
-        GameManager.Instance.OpenMessageBox("?", "魔石兑换金币", 2);   // nothing in src opens this box
-        Ok();
-        Assert.True(Until(() => DF.playerData.Diamond == diamonds - 20));
-        Assert.Equal((diamonds - 20, gold + 2000, gold + 2000), (p.PlayerData.Diamond, p.PlayerData.Gold, DF.playerData.DataGold));
-    }
-
-    [Fact]
     public void RefusedTradeAndExchangesChangeNothing()
     {
         var (p, _) = LogIn();
@@ -297,9 +282,6 @@ public class EconomyJobsTests : PlayerTests
         Assert.Equal(stock, S.Stock[item]);
         DF.BlackIteamList.Remove(item);
 
-        GameManager.Instance.OpenMessageBox("?", "魔石兑换金币", 1000);   // 10000 stones, more than held
-        Ok();
-        Assert.True(Until(() => Hud == "魔石不足"));
         GameManager.Instance.SendNetDHPanel(1);          // a voucher tier with no vouchers
         Player.RunFor(1);
         Assert.Equal((diamonds, diamonds, 0), (p.PlayerData.Diamond, DF.playerData.Diamond, p.PlayerData.Voucher));

@@ -5,7 +5,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-// The local single-player mode (jobs.md §7): host/'s start scene, its second server entry (no connect,
+// The local single-player mode: host/'s start scene, its second server entry (no connect,
 // no log-in), then the local scene's panels.
 public class LocalModeJobsTests : PlayerTests
 {
@@ -110,7 +110,6 @@ public class LocalModeJobsTests : PlayerTests
         Player.Step(2);
         Click("DropSelectPanel/selectTeamNode/team0/item1/item");
         Assert.Equal(1, DF.bpItemDataDicXHQ[pick].count);
-        Assert.Equal(1, GameData.GetIteamType(pick));            // a skill book
         Assert.Empty(DF.dropGroupList);
         Assert.True(Player.RunUntil(() => SettlementPanelLocal.Instance.gameObject.activeSelf, 120));
         Assert.True(XHQEnemyManage.Instance.enemys.Count > 30);

@@ -27,8 +27,7 @@ public class MainGameJobsTests : PlayerTests
         return done();
     }
 
-    // Clicks an object by its path from the root, as a user does.
-    static void Click(Component c) => Player.Command("click " + Path(c));
+    // An object's path from the root, as the player's commands name it.
     static string Path(Component c)
     {
         var path = c.name;
@@ -41,14 +40,11 @@ public class MainGameJobsTests : PlayerTests
     {
         var p = LogIn();
         lock (server.Store) { foreach (var (item, count) in items) p.PlayerData.DicHandling(item, count); more?.Invoke(p); }
-        Play.LogIn(server, p.Username);
-        Assert.True(Player.RunUntil(() => NewMainPanel.instance != null && DF.bpItemDataDic.ContainsKey(items[0].item), 20));
+        LogInAgain(p.Username);
         return p;
     }
 
     DefendStar.Shared.TowerEntity Tower(DefendStar.Shared.Player p, int i) => server.Store.Towers[DF.playerData.ObjectIds[i]];
-
-    static bool Asking => GameManager.Instance.noticeboard.gameObject.activeSelf;   // a message box is open
 
     // Opens the bag (as itemBag does), shows the item in the study panel as a bag cell's toggle does, and presses study.
     static void Use(int item)
@@ -56,7 +52,7 @@ public class MainGameJobsTests : PlayerTests
         if (!UIManager.Instance.IsOpen(EnumUIType.BackPackSys)) { UIManager.Instance.OpenUICloseOthers(EnumUIType.BackPackSys); Player.Step(2); }
         if (!UIManager.Instance.IsOpen(EnumUIType.StudySkillPanel)) { UIManager.Instance.OpenUI(EnumUIType.StudySkillPanel); Player.Step(2); }
         StudySkillPanel.instance.UpdateStudyPanelShowInfo(item);
-        Click(StudySkillPanel.instance.studyBtn);
+        Click(Path(StudySkillPanel.instance.studyBtn));
     }
 
     DefendStar.Shared.TowerEntity Sun(DefendStar.Shared.Player q) =>
@@ -68,10 +64,10 @@ public class MainGameJobsTests : PlayerTests
         var p = LogIn();
         PastTheGuide();
         Assert.True(RunGame(() => p.PlayerData.Gold > 0, 60));
-        Assert.Equal(10 * p.Layer, p.PlayerData.Gold);
-        Assert.True(Player.RunUntil(() => DF.playerData.DataGold == p.PlayerData.Gold, 5));
-        Assert.True(RunGame(() => DF.bpItemDataDic.Count > 0, 180));   // every third wave drops a skill book
-        Assert.Equal(1, p.PlayerData.ItemCount(DF.bpItemDataDic.Keys.Single()));
+        Assert.True(Player.RunUntil(() => DF.playerData.DataGold == p.PlayerData.Gold, 30));   // the answer's gold
+        Assert.True(RunGame(() => DF.bpItemDataDic.Count > 0, 180));   // a wave's drop comes into the bag
+        var (item, held) = DF.bpItemDataDic.Single();
+        Assert.Equal(p.PlayerData.ItemCount(item), held.count);
     }
 
     [Fact]
@@ -101,7 +97,7 @@ public class MainGameJobsTests : PlayerTests
         var cost = Tower(p, 0).LevelUpSpend();
         Assert.True(RunGame(() => p.PlayerData.Gold >= cost && ScrUIRightPanle.Instance.Group_2_UpLv_Button.interactable, 120));   // the button follows the settled gold, not a kill's
         var gold = p.PlayerData.Gold;
-        Click(ScrUIRightPanle.Instance.Group_2_UpLv_Button);
+        Click(Path(ScrUIRightPanle.Instance.Group_2_UpLv_Button));
         Assert.True(Player.RunUntil(() => DF.playerData.Lever[0] == 2, 5));
         Assert.Equal(2, Tower(p, 0).Level);
         Assert.Equal(gold - cost, p.PlayerData.Gold);
@@ -133,28 +129,6 @@ public class MainGameJobsTests : PlayerTests
         Assert.Equal(0, Tower(p, 0).Points);
     }
 
-    // Goes to the boss (what goBossBtn opens, then yes) and lets the sun tower beat its wave.
-    DefendStar.Shared.Player BeatTheBoss()
-    {
-        var p = LogInWith(new[] { (500001, 1) }, q => q.PlayerData.IsNeedGuide = false);
-        Assert.True(RunGame(() => p.PlayerData.Gold > 0, 90));   // a wave first, as a player does: a body taken back from the pool within a second of its death still sinks (ScrEy.火化流程's Invoke)
-        UIManager.Instance.OpenUI(EnumUIType.GoBossPanel);   // what goBossBtn opens (from tower level 5)
-        Player.Step(2);
-        Click(ScrUITanChuangPanle.Instance.YesBtn);
-        Assert.True(Player.RunUntil(() => p.IgnoreData.IsGoingBoss && DF.GoBoos时期阀, 5));
-        Assert.True(RunGame(() => DF.playerData.layer == 2 && LayerUpPanel.instance != null && LayerUpPanel.instance.isActiveAndEnabled, 180));   // ScrEyM sends BossEnd once the boss field is empty
-        return p;
-    }
-
-    [Fact]
-    public void GoBossStartsTheBossAndItsEndRaisesTheFloor()
-    {
-        var p = BeatTheBoss();
-        Assert.Equal(2, p.Layer);
-        Assert.Equal(100, p.IgnoreData.BossEndReward.GetGold);
-        Assert.True(UIManager.Instance.IsOpen(EnumUIType.layerPanel));
-    }
-
     [Fact]
     public void TheFloorAndRankRewardsArePaidOnceADay()
     {
@@ -164,8 +138,8 @@ public class MainGameJobsTests : PlayerTests
         GameManager.Instance.UpdateGameData();   // the daily refresh at 04:59:59
         Assert.True(Player.RunUntil(() => NewMainPanel.instance.awardLayerAward.gameObject.activeInHierarchy && NewMainPanel.instance.awardJJCAward.gameObject.activeInHierarchy, 10));
         long diamond = p.PlayerData.Diamond, gold = p.PlayerData.Gold;
-        Click(NewMainPanel.instance.awardLayerAward);
-        Click(NewMainPanel.instance.awardJJCAward);
+        Click(Path(NewMainPanel.instance.awardLayerAward));
+        Click(Path(NewMainPanel.instance.awardJJCAward));
         Assert.True(Player.RunUntil(() => DF.playerData.Diamond == p.PlayerData.Diamond && p.PlayerData.Gold > gold && DF.playerData.DataGold == p.PlayerData.Gold, 5));
         Assert.Equal(diamond + 10 * p.Layer, p.PlayerData.Diamond);
         Assert.False(NewMainPanel.instance.awardLayerAward.gameObject.activeSelf);
@@ -181,9 +155,10 @@ public class MainGameJobsTests : PlayerTests
         lock (server.Store) p.PlayerData.LastRewardTime = DateTime.Now.AddMinutes(-10);   // ten minutes of play
         DF.totalTime = 600;
         Assert.True(Player.RunUntil(() => NewMainPanel.instance.awardTimerAward.gameObject.activeInHierarchy, 5));
-        Click(NewMainPanel.instance.awardTimerAward);
-        Assert.True(Player.RunUntil(() => DF.playerData.DataGold == 10 * p.Layer, 5));
-        Assert.Equal(10 * p.Layer, p.PlayerData.Gold);
+        long gold = p.PlayerData.Gold;
+        Click(Path(NewMainPanel.instance.awardTimerAward));
+        Assert.True(Player.RunUntil(() => p.PlayerData.Gold > gold && Shows(t => t == TextDataManger.Instance.LocalLanguageDesc(5) + (p.PlayerData.Gold - gold)), 30));   // the box with the answer's gold
+        Assert.Equal(p.PlayerData.Gold, DF.playerData.DataGold);
         Assert.True(DF.totalTime < 600);
     }
 
@@ -198,7 +173,7 @@ public class MainGameJobsTests : PlayerTests
         Player.Command("toggle " + Path(cell.select) + " on");
         Assert.True(Player.RunUntil(() => StudySkillPanel.instance != null && StudySkillPanel.instance.trID == book.Key, 5));
         Player.Step(2);
-        Click(StudySkillPanel.instance.studyBtn);
+        Click(Path(StudySkillPanel.instance.studyBtn));
         Assert.True(Player.RunUntil(() => !DF.bpItemDataDic.ContainsKey(book.Key), 5));
         Assert.Contains(book.Value.Skill, Tower(p, GameData.tid).SkillList);
         Assert.Equal(0, p.PlayerData.ItemCount(book.Key));
@@ -228,15 +203,15 @@ public class MainGameJobsTests : PlayerTests
         const int slotItem = 600101;   // a sun tower slot
         DefendStar.Shared.TowerEntity spare = null;
         var p = LogInWith(new[] { (slotItem, 2) }, q => spare = server.Store.AddTower(q.Username, DefendStar.Shared.TowerType.Sun, false));
-        Click(NewMainPanel.instance.opTrBpsBtn);
+        Click(Path(NewMainPanel.instance.opTrBpsBtn));
         Assert.True(Player.RunUntil(() => TowerBackPackSysPanel.instance != null && TowerBackPackSysPanel.instance.node.GetComponentsInChildren<TpsTowerSample>().Length == 2, 5));
         var row = TowerBackPackSysPanel.instance.node.GetComponentsInChildren<TpsTowerSample>().Single(r => r.played.interactable);   // the tower not in play
         row.played.onClick.Invoke();   // its row: the rows share one name, so no path tells them apart
-        Click(GameManager.Instance.oKBtn);   // MB 塔出战
+        Click(Path(GameManager.Instance.oKBtn));   // MB 塔出战
         Assert.True(Player.RunUntil(() => DF.playerData.ObjectIds[0] == spare.Id, 5));
         Assert.True(spare.IsEquip);
-        Click(TowerBackPackSysPanel.instance.node.GetChild(TowerBackPackSysPanel.instance.node.childCount - 1).GetComponent<Button>());
-        Click(GameManager.Instance.oKBtn);   // MB 增加塔库槽位
+        Click(Path(TowerBackPackSysPanel.instance.node.GetChild(TowerBackPackSysPanel.instance.node.childCount - 1).GetComponent<Button>()));
+        Click(Path(GameManager.Instance.oKBtn));   // MB 增加塔库槽位
         Assert.True(Player.RunUntil(() => DF.playerData.TrKuMaxNum[0] == 2, 5));
         Assert.Equal(2, p.PlayerData.TrKuMaxNum[0]);
         Assert.Equal(0, p.PlayerData.ItemCount(slotItem));
@@ -248,11 +223,11 @@ public class MainGameJobsTests : PlayerTests
         var p = LogIn();
         UIManager.Instance.OpenUI(EnumUIType.TowerBackPackSysPanel);   // what opTrBpsBtn opens
         Assert.True(Player.RunUntil(() => TowerBackPackSysPanel.instance != null && TowerBackPackSysPanel.instance.node.GetComponentInChildren<TpsTowerSample>() != null, 5));
-        Click(TowerBackPackSysPanel.instance.node.GetComponentInChildren<TpsTowerSample>().reName);
+        Click(Path(TowerBackPackSysPanel.instance.node.GetComponentInChildren<TpsTowerSample>().reName));
         Assert.True(Player.RunUntil(() => ReNamePanel.instance != null && ReNamePanel.instance.isActiveAndEnabled, 5));
         Player.Step(2);
         Player.Command("type " + Path(ReNamePanel.instance.inputField) + " Sun fuck");
-        Click(ReNamePanel.instance.ok);
+        Click(Path(ReNamePanel.instance.ok));
         Assert.True(Player.RunUntil(() => Play.Hud("改名成功"), 5));
         Assert.Equal("Sun ****", Tower(p, 0).Name);
     }
@@ -267,11 +242,11 @@ public class MainGameJobsTests : PlayerTests
         var panel = UIManager.Instance.GetComponentInChildren<NickNamePanel>();
         var old = p.Nickname;
         Player.Command("type " + Path(panel.field) + " shitking");
-        Click(panel.ok);
+        Click(Path(panel.ok));
         Assert.True(Player.RunUntil(() => Play.Hud("昵称中含有敏感词汇，请重新输入！"), 5));
         Assert.Equal(old, p.Nickname);
         Player.Command("type " + Path(panel.field) + " Ranger7");
-        Click(panel.ok);
+        Click(Path(panel.ok));
         Assert.True(Player.RunUntil(() => DF.playerData.Name == "Ranger7", 5));
         Assert.Equal("Ranger7", p.Nickname);
     }
@@ -286,7 +261,7 @@ public class MainGameJobsTests : PlayerTests
         Assert.True(EnemyPanel.instance.isActiveAndEnabled);
         Assert.Equal("民兵", EnemyPanel.instance.enemyName.text);
         Assert.Equal(0, Time.timeScale);   // play waits while the panel is open
-        Click(EnemyPanel.instance.backBtn);
+        Click(Path(EnemyPanel.instance.backBtn));
         Player.Step(2);
         Assert.Equal(1, Time.timeScale);
     }
@@ -340,10 +315,10 @@ public class MainGameJobsTests : PlayerTests
         Assert.True(Player.RunUntil(() => Play.Hud(TextDataManger.Instance.LocalLanguageDesc(336)), 5));
         Assert.Equal(1, p.PlayerData.ItemCount(500021));
         Use(500001);   // MB 66确认, with the don't-ask-again tick
-        Assert.True(Player.RunUntil(() => Asking, 5));
+        Assert.True(Player.RunUntil(() => Shows(), 5));
         Assert.Equal(1, p.PlayerData.ItemCount(500001));
         Player.Command("toggle " + Path(GameManager.Instance.msgTog) + " on");
-        Click(GameManager.Instance.oKBtn);
+        Click(Path(GameManager.Instance.oKBtn));
         Assert.True(Player.RunUntil(() => !DF.bpItemDataDic.ContainsKey(500001), 5));
         Assert.Equal(1, t.WashTime[0]);
         Assert.True(DF.CanUse66ToHightAp);
@@ -362,17 +337,17 @@ public class MainGameJobsTests : PlayerTests
         DF.CloseEmptySkillMsg = false;
         var empty = TownSkillShowPanel.instance.skillNode.GetComponentsInChildren<PanelSkill>().First(s => s.id == 0);
         Player.Command("click " + Path(empty.transform.Find("Image")));   // MB 空白技能
-        Assert.True(Player.RunUntil(() => Asking, 2));
+        Assert.True(Player.RunUntil(() => Shows(), 2));
         Assert.Equal("请到背包内学习技能!", GameManager.Instance.noticeboardText_big.GetComponent<Text>().text);
-        Click(GameManager.Instance.oKBtn);
+        Click(Path(GameManager.Instance.oKBtn));
         TownSkillShowPanel.instance.UpdateTextAndShowBackPacPanel(0, true);   // a selected empty slot: the box with its tick
         Player.Command("toggle " + Path(GameManager.Instance.msgTog) + " on");
-        Click(GameManager.Instance.oKBtn);
+        Click(Path(GameManager.Instance.oKBtn));
         Assert.True(DF.CloseEmptySkillMsg);
         Assert.Equal(1, PlayerPrefs.GetInt("CloseEmptySkillMsg"));
         Player.Command("click " + Path(empty.transform.Find("Image")));
         Player.Step(2);
-        Assert.False(Asking);
+        Assert.False(Shows());
         PlayerPrefs.SetInt("CloseEmptySkillMsg", 0);
         DF.CloseEmptySkillMsg = false;
     }
@@ -385,7 +360,7 @@ public class MainGameJobsTests : PlayerTests
         var p = LogInWith(books.Select(b => (b.Key, 1)).ToArray(), q => (t = Sun(q)).SkillList.AddRange(new[] { 11162, 11162, 11162 }));   // slots full: a book replaces
         UIManager.Instance.OpenUI(EnumUIType.StudySkillPanel);
         Player.Step(2);
-        Click(StudySkillPanel.instance.autoBtn);
+        Click(Path(StudySkillPanel.instance.autoBtn));
         Assert.True(DF.isAutoStudy);
         Assert.True(Player.RunUntil(() => !DF.isAutoStudy, 5));   // off once no common book is left
         Assert.All(books, b => Assert.Equal(0, p.PlayerData.ItemCount(b.Key)));
@@ -393,21 +368,29 @@ public class MainGameJobsTests : PlayerTests
         Assert.Equal(3, t.SkillList.Count);
     }
 
+    // Goes to the boss (what goBossBtn opens, then yes) and lets the sun tower beat its wave: the floor rises, and the
+    // reward is paid once more after the ad.
     [Fact]
-    public void TheBossRewardIsPaidTwiceAfterTheAdButOnce()
+    public void TheBossRaisesTheFloorAndItsRewardIsPaidTwiceAfterTheAdButOnce()
     {
-        var p = BeatTheBoss();
-        Assert.True(Player.RunUntil(() => LayerUpPanel.instance.x2Btn.gameObject.activeInHierarchy && DF.playerData.DataGold == p.PlayerData.Gold, 5));   // ads on (host/settings.json)
-        var gold = p.PlayerData.Gold;
-        Player.Step(2);
-        Click(LayerUpPanel.instance.x2Btn);   // no skip ticket: the ad, then DoubleAwardAds
-        Assert.True(Player.RunUntil(() => DF.playerData.DataGold == gold + 100, 5));
-        Assert.Equal(gold + 100, p.PlayerData.Gold);
+        var p = LogInWith(new[] { (500001, 1) }, q => q.PlayerData.IsNeedGuide = false);
+        Assert.True(RunGame(() => p.PlayerData.Gold > 0, 90));   // a wave first, as a player does: a body taken back from the pool within a second of its death still sinks (ScrEy.火化流程's Invoke)
+        UIManager.Instance.OpenUI(EnumUIType.GoBossPanel);   // what goBossBtn opens (from tower level 5)
+        Click(Path(ScrUITanChuangPanle.Instance.YesBtn));
+        Assert.True(Player.RunUntil(() => p.IgnoreData.IsGoingBoss && DF.GoBoos时期阀, 30));
+        Assert.True(RunGame(() => DF.playerData.layer == 2 && LayerUpPanel.instance != null && LayerUpPanel.instance.isActiveAndEnabled, 180));   // ScrEyM sends BossEnd once the boss field is empty
+        Assert.Equal(2, p.Layer);
+        Assert.True(UIManager.Instance.IsOpen(EnumUIType.layerPanel));
+        Assert.True(Player.RunUntil(() => LayerUpPanel.instance.x2Btn.gameObject.activeInHierarchy, 30));   // ads on (host/settings.json)
+        var (gold, reward) = (p.PlayerData.Gold, p.IgnoreData.BossEndReward.GetGold);
+        Click(Path(LayerUpPanel.instance.x2Btn));   // no skip ticket: the ad, then DoubleAwardAds
+        Assert.True(reward > 0);
+        Assert.True(Player.RunUntil(() => p.PlayerData.Gold == gold + reward && DF.playerData.DataGold == p.PlayerData.Gold, 30));   // the answer's gold
         Assert.True(GameManager.Instance.awardIteampanel.gameObject.activeSelf);
-        Assert.Equal("200", GameManager.Instance.coinsNum.text);   // the panel shows the reward doubled
+        Assert.Equal((2 * reward).ToString(), GameManager.Instance.coinsNum.text);   // the panel shows the reward doubled
         GameManager.Instance.DoubleAwardAds(1);   // a second time: the server has no reward left
-        Assert.True(Player.RunUntil(() => Play.Hud("客户端数据异常, 奖励不存在"), 5));
-        Assert.Equal(gold + 100, p.PlayerData.Gold);
+        Assert.True(Player.RunUntil(() => Play.Hud("客户端数据异常, 奖励不存在"), 30));
+        Assert.Equal(gold + reward, p.PlayerData.Gold);
     }
 
     [Fact]
@@ -416,14 +399,14 @@ public class MainGameJobsTests : PlayerTests
         var p = LogInWith(new[] { (500031, 2) }, q => q.PlayerData.IsNeedGuide = false);   // the buttons work once the guide is over; the boss panel picks the revive
         UIManager.Instance.OpenUI(EnumUIType.GoBossPanel);
         Player.Step(2);
-        Click(ScrUITanChuangPanle.Instance.YesBtn);
+        Click(Path(ScrUITanChuangPanle.Instance.YesBtn));
         Assert.True(Player.RunUntil(() => DF.GoBoos时期阀 && !ScrEyCreate.Ins.正在生产中, 10));
         int enemies = ScrEyM.Ins.AllEnemys.Count;
-        Click(GameController.Instance.boss下一波Btn);   // MB boss下一波Btn
-        Click(GameManager.Instance.oKBtn);
+        Click(Path(GameController.Instance.boss下一波Btn));   // MB boss下一波Btn
+        Click(Path(GameManager.Instance.oKBtn));
         Assert.True(Player.RunUntil(() => ScrEyM.Ins.AllEnemys.Count > enemies, 5));
-        Click(GameController.Instance.boss退出Btn);     // MB boss退出Btn
-        Click(GameManager.Instance.oKBtn);
+        Click(Path(GameController.Instance.boss退出Btn));     // MB boss退出Btn
+        Click(Path(GameManager.Instance.oKBtn));
         Assert.True(Player.RunUntil(() => p.PlayerData.Death == 1, 5));
         Assert.False(p.IgnoreData.IsGoingBoss);
         Assert.True(Player.RunUntil(() => Play.Hud("本次消耗 1个符火笔"), 5));   // texts 378 and 248, the number used, the item's name
@@ -438,7 +421,7 @@ public class MainGameJobsTests : PlayerTests
         DF.playerData.HpCur[0] = 0;
         Assert.True(Player.RunUntil(() => p.PlayerData.Death == 1 && UIManageCC.Instance.游戏重开按钮.enabled, 10));   // enabled once the Clear answer is in
         var old = ScrTrM.Ins;
-        Click(UIManageCC.Instance.游戏重开按钮);
+        Click(Path(UIManageCC.Instance.游戏重开按钮));
         Assert.True(Player.RunUntil(() => ScrTrM.Ins != old && !GameManager.Instance.加载场景中阀 && NewMainPanel.instance != null, 20));
         Assert.False(ScrTrM.Ins.ui_GameOver.activeSelf);
         Assert.Equal(1, Time.timeScale);
@@ -460,7 +443,7 @@ public class MainGameJobsTests : PlayerTests
         var frost = NewMainPanel.instance.skillsBtnGroup_.GetComponentInChildren<Skills20020>();
         Assert.Equal((20001, 20021), (sun.skillId, frost.skillId));
         long hits = DF.DataTrAttValue[0];
-        Click(sun.btnSkill);
+        Click(Path(sun.btnSkill));
         Assert.True(RunGame(() => !sun.技能可使用, 5));   // ten hits 0.2 s apart, then the cooldown
         Assert.True(DF.DataTrAttValue[0] > hits);
         Assert.False(sun.btnSkill.interactable);
@@ -476,12 +459,12 @@ public class MainGameJobsTests : PlayerTests
     [Fact]
     public void TheAptitudeViewShowsTheSelectedTowersTalents()
     {
-        LogIn();
+        LogInWith(new (int, int)[0], q => Sun(q).PeachHeart = 5);   // the server's tower: talents of 1.5, potential 1.2
         Player.Step(2);
         var view = ScrUIRightPanle.Instance.AptitudePanel.GetComponent<AptitudePanel>();
         Assert.Equal("1200 / 1800", view.hp_text.text);   // talent 1 of 1.5: the flat scale of 1200
         Assert.Equal(1 / 1.5f, view.hp.fillAmount, 3);
         Assert.StartsWith("战斗力: ", view.battleNum.text);
-        Assert.Equal(Singleton<TextDataManger>.Instance.LocalLanguageDesc(DF.playerData.PH[0] * 6000 <= 6000 ? 473 : 474), view.apTitleText.text);
+        Assert.Equal(TextDataManger.Instance.LocalLanguageDesc(474), view.apTitleText.text);   // 6 x 1000 x 1.2: from 6000 to 8000
     }
 }

@@ -4,6 +4,7 @@ using System.Linq;
 using DefendStar.Server;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 using Xunit;
 
 [CollectionDefinition("Player", DisableParallelization = true)]
@@ -30,9 +31,30 @@ public abstract class PlayerTests : IClassFixture<ServerFixture>
     protected static void Click(string path, float seconds = 0.2f)
     {
         Player.Step(2);   // what has just appeared starts
-        Assert.True(path.Contains('#') || GameObject.Find(path) != null, path + " is not shown");
+        Assert.True(path.Contains('#') || GameObject.Find(path.Trim('"')) != null, path + " is not shown");
         Player.Command("click " + path);
         Player.RunFor(seconds);
+    }
+
+    // A message box is open (showing a text that passes: the big text, or the small one for a long text).
+    protected static bool Shows(Func<string, bool> text = null) => GameManager.Instance.noticeboard.gameObject.activeInHierarchy
+        && (text == null || text((GameManager.Instance.noticeboardText_big.activeSelf ? GameManager.Instance.noticeboardText_big : GameManager.Instance.noticeboardText_smo).GetComponent<Text>().text));
+
+    // Back to the start and in again, with what the server now holds for the account.
+    protected string LogInAgain(string id)
+    {
+        Play.LogIn(server, id);
+        Assert.True(Until(() => SceneManager.GetActiveScene().name == "GameMainPanel" && NewMainPanel.instance != null && NewMainPanel.instance.nickName.text == Stored(id).Nickname, 20));
+        Player.RunUntil(() => false, 0.5f);   // the main panel's own start calls answer
+        return id;
+    }
+
+    // The award panel shows cards, and each card's item has come into the bag by the count shown, on the server and in the game.
+    protected void AwardIsInTheBag(string id)
+    {
+        var cards = GameManager.Instance.showViewPoint.GetComponentsInChildren<SkillBookForAwardPanel>();
+        Assert.True(GameManager.Instance.awardIteampanel.gameObject.activeSelf && cards.Length > 0);
+        Assert.All(cards, c => Assert.Equal((c.count, c.count), (Stored(id).PlayerData.ItemCount(c.skillID), DF.bpItemDataDic[c.skillID].count)));
     }
 }
 

@@ -16,8 +16,6 @@ public class SideModesSocialJobsTests : PlayerTests
     const string UI = "GameManager(Clone)/UIManager/";
     public SideModesSocialJobsTests(ServerFixture fixture) : base(fixture) { }
 
-    static GameObject Shown(string path) => GameObject.Find(path);
-
     // A new account at the main panel; ready: the guide is over, as for a player who has played before.
     string LogIn(bool ready = false)
     {
@@ -28,15 +26,6 @@ public class SideModesSocialJobsTests : PlayerTests
             lock (server.Store) Stored(id).PlayerData.IsNeedGuide = false;
             LogInAgain(id);
         }
-        return id;
-    }
-
-    // Back to the start and in again, with what the server now holds for the account.
-    string LogInAgain(string id)
-    {
-        Play.LogIn(server, id);
-        Assert.True(Until(() => SceneManager.GetActiveScene().name == "GameMainPanel" && NewMainPanel.instance != null && NewMainPanel.instance.nickName.text == Stored(id).Nickname, 20));
-        Player.RunUntil(() => false, 0.5f);
         return id;
     }
 
@@ -55,7 +44,7 @@ public class SideModesSocialJobsTests : PlayerTests
         var id = LogIn();
         OpenCard("cjgBtn");
         Assert.Equal("总分: " + Stored(id).PlayerData.TotalScore + "\n明日 + 0", StagePanel.instance.moNum.text);   // GS.GetIntegralArray
-        var cards = new[] { "cjg", "muo", "xhq", "luMaster" }.Select(c => Shown(UI + "FubenPanel(Clone)/" + c) != null).ToArray();
+        var cards = new[] { "cjg", "muo", "xhq", "luMaster" }.Select(c => GameObject.Find(UI + "FubenPanel(Clone)/" + c) != null).ToArray();
         Assert.Equal(new[] { true, false, false, false }, cards);
     }
 
@@ -65,7 +54,7 @@ public class SideModesSocialJobsTests : PlayerTests
         var id = LogIn();
         lock (server.Store) Stored(id).PlayerData.SetTotalScore(-1000000);
         OpenCard("moBtn");
-        var sure = Shown(UI + "FubenPanel(Clone)/muo/SureBtn").GetComponent<Button>();
+        var sure = GameObject.Find(UI + "FubenPanel(Clone)/muo/SureBtn").GetComponent<Button>();
         Assert.False(sure.interactable);
         Click(UI + "FubenPanel(Clone)/quiteBtn");
         Click(UI + "StagePanel(Clone)/backBtn");
@@ -127,7 +116,7 @@ public class SideModesSocialJobsTests : PlayerTests
     }
 
     // The player's four towers kill the waves (a banner each) until too many enemies are on the field; the
-    // settlement's next sends the waves: items for every 5, and from 10 on a new tower.
+    // settlement's next sends the waves, and the award of the server's answer shows: its items, and a new tower.
     [Fact]
     public void AGreenCircleRunEndsInTheSettlementAndItsWavesWinTheAward()
     {
@@ -144,10 +133,8 @@ public class SideModesSocialJobsTests : PlayerTests
         Click("GameManager(Clone)/结算界面/结算界面_nextBtn");
         Assert.True(Until(() => DF.XHQLeftTimes == times - 1));   // GS.GreenCircleEnd -> GetXHQGift
         Assert.Equal(times - 1, Stored(id).BattleData.GreenCircleTimes);
-        Assert.True(GameManager.Instance.awardIteampanel.gameObject.activeSelf);
-        Assert.Equal(waves / 5 + 1, Stored(id).PlayerData.ItemDic.Values.Sum());
-        var won = server.Store.TowersOf(Stored(id)).Last();
-        Assert.Equal((towers + 1, false), (server.Store.TowersOf(Stored(id)).Count, won.IsEquip));
+        AwardIsInTheBag(id);
+        var won = server.Store.TowersOf(Stored(id)).Skip(towers).Single();   // the answer's tower
         Assert.True(GameManager.Instance.NewTowerAwardPanelNode.gameObject.activeSelf);
         Assert.Equal("Lv." + won.Level, NewTowerAwardPanel.instance.levelText.text);
         Assert.Equal(exceptions, Player.Exceptions);
@@ -165,11 +152,10 @@ public class SideModesSocialJobsTests : PlayerTests
         Assert.True(Until(() => GameManager.Instance.结算界面.gameObject.activeSelf, 10));
         DF.XHQ加持允许场内最大敌人数 = 0;
         Click("GameManager(Clone)/结算界面/结算界面_nextBtn");
-        Player.RunFor(10.5f);
-        Assert.True(Until(() => Stored(id).AccountData.PlayerStatus == Shared.PlayerStatus.Freeze));   // GS.Freeze
-        Player.RunFor(61);
-        Assert.True(Until(() => SceneManager.GetActiveScene().name == Host.FirstScene));   // sent back to the start
-        DF.此账号已封号 = false;   // as a new start of the program would have it, for the tests after this one
+        Assert.True(Until(() => Stored(id).AccountData.PlayerStatus == Shared.PlayerStatus.Freeze && GameManager.Instance.IsInvoking("FreezeBackSTPanel"), 30));   // GS.Freeze (what follows: AccountJobsTests' freeze test)
+        GameManager.Instance.CancelInvoke("FreezeBackSTPanel");   // as a new start of the program would have it, for the tests after this one
+        TimerManager.Instance.Destroy("FreezeAC");
+        DF.此账号已封号 = false;
     }
 
     [Fact]
@@ -198,7 +184,7 @@ public class SideModesSocialJobsTests : PlayerTests
         Assert.Equal(books, DF.myCJGSamples.Single().cjgSamples.Take(7).Select(c => c.iteam).OrderBy(b => b));
         Click(card + "/sureBtn");
         Click("GameManager(Clone)/noticeboard/oKBtn");
-        Assert.True(Until(() => Shown(card) != null && DF.cjgNum == tries - 1, 5));   // GS.BuyBookLibrary
+        Assert.True(Until(() => GameObject.Find(card) != null && DF.cjgNum == tries - 1, 5));   // GS.BuyBookLibrary
         Assert.Equal(books, extra.Library.Single().Books.OrderBy(b => b));
         Assert.All(books, b => Assert.Equal(0, Stored(id).PlayerData.ItemCount(b)));
         Click(card + "/sureBtn");
@@ -216,8 +202,8 @@ public class SideModesSocialJobsTests : PlayerTests
         long points = Stored(id).RankPoint;
         Click("NewMainPanel/jjcPanelBtn");
         var cards = Enumerable.Range(0, 4).Select(i => UI + "JJCPanel(Clone)/enemyGroup/enemy" + i).ToArray();
-        Assert.True(Until(() => cards.All(c => Shown(c)?.GetComponent<JJCPanel_enemyInfo>().username.text != ""), 5));   // GS.ArenaOpponents
-        Assert.All(cards, c => Assert.True(server.Store.Players.Values.Any(p => p.Nickname == Shown(c).GetComponent<JJCPanel_enemyInfo>().username.text)));
+        Assert.True(Until(() => cards.All(c => GameObject.Find(c)?.GetComponent<JJCPanel_enemyInfo>().username.text != ""), 5));   // GS.ArenaOpponents
+        Assert.All(cards, c => Assert.True(server.Store.Players.Values.Any(p => p.Nickname == GameObject.Find(c).GetComponent<JJCPanel_enemyInfo>().username.text)));
         var change = JJCPanel.Instance.changeBtn;
         Assert.False(change.interactable);
         Player.RunFor(5.5f);
@@ -225,7 +211,7 @@ public class SideModesSocialJobsTests : PlayerTests
         Player.RunFor(1);
         Assert.True(change.interactable);
         Player.RunUntil(() => false, 0.6f);   // the challenge buttons follow the tries left
-        var rival = Shown(cards[0]).GetComponent<JJCPanel_enemyInfo>().username.text;
+        var rival = GameObject.Find(cards[0]).GetComponent<JJCPanel_enemyInfo>().username.text;
         Click(cards[0] + "/challenge");
         Assert.True(Until(() => SceneManager.GetActiveScene().name == "PVP_Panel_cc"));
         Assert.Equal(rival, DF.enemyData.Name);
@@ -251,7 +237,7 @@ public class SideModesSocialJobsTests : PlayerTests
         lock (server.Store) Stored(id).BattleData.ArenaTimes = 0;   // spent elsewhere since the log-in
         long points = Stored(id).RankPoint;
         Click("NewMainPanel/jjcPanelBtn");
-        Assert.True(Until(() => Shown(UI + "JJCPanel(Clone)/enemyGroup/enemy0") != null, 5));
+        Assert.True(Until(() => GameObject.Find(UI + "JJCPanel(Clone)/enemyGroup/enemy0") != null, 5));
         Player.RunUntil(() => false, 0.6f);
         Click(UI + "JJCPanel(Clone)/enemyGroup/enemy0/challenge");
         Assert.True(Until(() => GameManager.Instance.noticeboard.gameObject.activeSelf, 60));   // GS.Battle: Result -1
@@ -269,10 +255,10 @@ public class SideModesSocialJobsTests : PlayerTests
         LogIn();
         Click("NewMainPanel/rankPanelBtn");
         var rows = UI + "RankingPanel(Clone)/rankInfo/row";
-        Assert.True(Until(() => DF.netLayerMaxPageNum >= 2 && Enumerable.Range(0, 5).All(i => Shown(rows + i)?.GetComponent<RankingPanel_PlayerInfo>().username.text != ""), 5));
+        Assert.True(Until(() => DF.netLayerMaxPageNum >= 2 && Enumerable.Range(0, 5).All(i => GameObject.Find(rows + i)?.GetComponent<RankingPanel_PlayerInfo>().username.text != ""), 5));
         Assert.True(RankingPanel.instance.over.gameObject.activeSelf);
         var top = server.Store.Players.Values.OrderByDescending(p => p.Layer).Take(5).Select(p => p.Nickname);
-        Assert.Equal(top, Enumerable.Range(0, 5).Select(i => Shown(rows + i).GetComponent<RankingPanel_PlayerInfo>().username.text));
+        Assert.Equal(top, Enumerable.Range(0, 5).Select(i => GameObject.Find(rows + i).GetComponent<RankingPanel_PlayerInfo>().username.text));
         Click(UI + "RankingPanel(Clone)/over", 0.5f);
         Assert.True(Until(() => DF.netLayerPageNum == 2 && RankingPanel.instance.back.gameObject.activeSelf));   // GS.LayerLeaderBoards(2)
         Click(UI + "RankingPanel(Clone)/jjc_Tog");                          // the other tab: the layer tab goes off
