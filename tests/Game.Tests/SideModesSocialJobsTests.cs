@@ -172,6 +172,7 @@ public class SideModesSocialJobsTests : PlayerTests
         Click(UI + "FubenPanel(Clone)/cjg/SureBtn");
         Assert.True(Until(() => DF.CJGNetInfos.Select(n => n.iteamID).SequenceEqual(server.Store.Draw) && DF.cjgNum == extra.LibraryTimes, 5));   // GS.InitRecords, GS.InitPurchaseHistory
         Player.RunUntil(() => false, 0.5f);                              // GS.InitPurchaseHistory's answer replaces the picks
+        if (!DF.CJGTimeTog) { Assert.False(GameObject.Find(UI + "CjgPanel(Clone)/tjBtn").GetComponent<Button>().interactable); return; }   // 19:50 to 20:10 the panel takes no pick (its own rule)
         int tries = extra.LibraryTimes;
         long stones = Stored(id).PlayerData.Diamond;
         Click(UI + "CjgPanel(Clone)/tjBtn");                             // a new pick
