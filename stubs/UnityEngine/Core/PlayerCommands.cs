@@ -5,7 +5,7 @@
 //   choose PATH OPTION    chooses the Dropdown's option by its text or its number (from 0): Dropdown.value
 //   slide PATH VALUE      sets Slider.value
 //   press PATH            puts a finger down on the object (its IPointerDownHandlers, e.g. an EventTrigger)
-//   release PATH          lifts it (IPointerUpHandlers); press, wait, release holds a control
+//   release PATH          lifts it (IPointerUpHandlers; not without a press); press, wait, release holds a control
 //   tap PATH              taps the screen where the 3D object shows (the main camera's screen point of
 //                         its position): Input's pointer goes there, the left button goes down, then up
 //   wait SECONDS          lets that much game time run before the next command
@@ -31,6 +31,7 @@ namespace UnityEngine
 {
     public static partial class Player
     {
+        static readonly HashSet<GameObject> down = new HashSet<GameObject>();   // the controls a finger is on
         public static void Run(TextReader input)
         {
             Own();
@@ -101,6 +102,7 @@ namespace UnityEngine
                             : go.GetComponents<IPointerUpHandler>().Select(h => (Action)(() => h.OnPointerUp(data)));
                         if (cmd == "press" && go.GetComponent<Image>() is Image graphic && !graphic.enabled) throw new ArgumentException(path + " does not show");
                         if (!pressed.Any()) throw new ArgumentException(path + " has nothing to " + cmd);
+                        if (cmd == "press") down.Add(go); else if (!down.Remove(go)) throw new ArgumentException(path + " is not pressed");
                         foreach (var a in pressed.ToArray()) a();
                         break;
                     case "tap":
