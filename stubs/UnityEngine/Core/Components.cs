@@ -110,10 +110,10 @@ namespace UnityEngine
     }
 
     // ---- animation: the animator keeps its parameters and the state that Play/CrossFade set;
-    // normalizedTime counts one second per unit from the last trigger or Play. What a clip holds is
-    // the scene's art, so host/ declares it (Animator.Clip): the state that plays it, its length and
-    // the event methods it calls; the animator plays that clip at its pace times speed and calls each
-    // event as SendMessage does. No blending, no curves. ----
+    // normalizedTime counts one second per unit from the last trigger, Play or changed integer. What
+    // a clip holds is the scene's art, so host/ declares it (Animator.Clip): the state that plays it,
+    // its length and the event methods it calls; the animator plays that clip at its pace times speed
+    // and calls each event as SendMessage does. No blending, no curves. ----
     public class AnimationClip : Object
     {
         public float length { get; internal set; } = 1;
@@ -141,7 +141,12 @@ namespace UnityEngine
         public RuntimeAnimatorController runtimeAnimatorController { get; set; } = new RuntimeAnimatorController();
         public void SetBool(string name, bool value) => parameters[name] = value;
         public bool GetBool(string name) => parameters.TryGetValue(name, out var v) && v is bool b && b;
-        public void SetInteger(string name, int value) => parameters[name] = value;
+        // A changed value starts a transition: the state's clock restarts, as on a trigger.
+        public void SetInteger(string name, int value)
+        {
+            if (!(parameters.TryGetValue(name, out var v) && v is int i && i == value)) since = Time.time;
+            parameters[name] = value;
+        }
         public void SetFloat(string name, float value) => parameters[name] = value;
         // A trigger starts a transition: the current state restarts its one-second clock; a trigger
         // that names a declared state starts that state's clip.
