@@ -34,6 +34,12 @@ public class Settings
         new JsonSerializerOptions { IncludeFields = true, Converters = { new JsonStringEnumConverter() } });
 }
 
+// On the archer's model 半藏女CC, beside its Animator: hands its clips' event on to the tower's ScrTr.
+public class BanZangEvents : MonoBehaviour
+{
+    void EventBanZang(string clip) => transform.parent.parent.GetComponent<ScrTr>().EventBanZang(clip);
+}
+
 public static class Host
 {
     public const string FirstScene = "Start_LORRADEX_local";
@@ -86,7 +92,10 @@ public static class Host
             Add<Animator>(towers.Tr_z[0].gameObject)       // the sun tower's attack loop (its start state), one second at speed 1
                 .Clip("", "SunAttack", 1, 0.1f, "Event太阳塔攻击前检测是否有敌人打断动画").Clip("", "SunAttack", 1, 0.5f, "UpdateTrAtt");
             Child(towers.Tr_z[1].头部, "Tow_Crystal3/Base/Crystal", typeof(Renderer));
-            Child(towers.Tr_z[2].头部, "半藏女CC", typeof(Animator));
+            towers.Tr_z[2].eff_jian_res_.localPosition = new Vector3(0, 2, 0);   // the archer's arrows leave from its top
+            var archer = Child(towers.Tr_z[2].头部, "半藏女CC", typeof(Animator), typeof(BanZangEvents)).GetComponent<Animator>();
+            foreach (var (trigger, clip) in new[] { ("Attack1", "Attack1"), ("Attack2", "Attack2"), ("Attack3", "Attack3"), ("Skill1", "skill1"), ("Skill2", "skill2"), ("Skill3", "Skill3"), ("Skill5", "Skill5") })
+                archer.Clip(trigger, clip, 1, 0.1f, "EventBanZang", clip);   // the archer's shots (ScrTr's triggers), one second each, the arrows early enough for the fastest triggers
             var game = Make<GameController>();
             game.地面list.Add(Child(game, "地面"));
             game.fPS = Make<FPS>("FPS", game.transform);
@@ -141,6 +150,7 @@ public static class Host
                     foreach (var clip in a.clips.Split(' ')) animator.Clip(clip, clip, 1, a.at, a.method, a.arg);
             }
             foreach (var shot in new[] { "eff_jian_TY_1", "Eff_FaShi_Bullet" }) Add<ScrEff_jian_TongYong>(Resources.Load<GameObject>("Prefabs/" + shot));   // the arrow and the ice ball
+            Add<ScrPaoWuXian_TY>(Resources.Load<GameObject>("Prefabs/eff_jian_re_TY")).collisionMask = -1;   // the archer tower's arrow, whose ray meets any collider (an enemy's does harm)
             Add<LineRenderer>(Resources.Load<GameObject>("Prefabs/eff_mofa_Line_1"));   // the chain lightning
             foreach (var text in new[] { "FloatingText", "FloatingText_加血", "FloatingText_塔被扣血", "FloatingText_技能展示", "ChatBoxText", "ThinkBoxText" })   // UIManageCC's hit numbers and speech bubbles
                 Child(Resources.Load<GameObject>("Prefabs/" + text), "Text_", typeof(Text)).transform.parent.gameObject.AddComponent<FloatingText>();

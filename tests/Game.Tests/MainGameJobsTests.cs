@@ -75,6 +75,14 @@ public class MainGameJobsTests : PlayerTests
     }
 
     [Fact]
+    public void OnFloorThreeTheArchersArrowsClearAWave()
+    {
+        var p = LogInWith(new[] { (500001, 1) }, q => (q.Layer, q.PlayerData.IsNeedGuide) = (3, false));   // floor 3 fields the archer alone
+        Assert.True(RunGame(() => p.PlayerData.Gold > 0, 600));   // its shots come from its model's clip events
+        Assert.Equal(10 * p.Layer, p.PlayerData.Gold);
+    }
+
+    [Fact]
     public void AllTowersDownClearsTheRun()
     {
         var p = LogInWith(new[] { (500001, 1) }, q => (q.Layer, q.PlayerData.IsNeedGuide) = (5, false));   // on floors 1-4 no hit takes a tower's last tenth (next test)

@@ -69,7 +69,8 @@ namespace UnityEngine
 
     // ---- physics: there is no physics scene, so overlaps hit nothing, and a ray hits only what shows
     // under its screen point: the nearest enabled collider within half a unit of it (one unit across),
-    // not on the UI layer (5: what UI cameras draw elsewhere on the screen) ----
+    // not on the UI layer (5: what UI cameras draw elsewhere on the screen); a ray with a layer mask
+    // and an out hit goes through the world ----
     public class Collider : Component
     {
         public bool enabled { get; set; } = true;
@@ -105,7 +106,15 @@ namespace UnityEngine
             hitInfo = new RaycastHit { collider = hit, point = hit == null ? default : hit.transform.position };
             return hit != null;
         }
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal) { hitInfo = default; return false; }
+        // A ray in the world (a shot's): the nearest enabled collider in the mask within half a unit of its first maxDistance.
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
+        {
+            float Off(Collider c) { var d = c.transform.position - ray.origin; return (d - ray.direction * Math.Clamp(Vector3.Dot(d, ray.direction), 0, maxDistance)).magnitude; }
+            var hit = Player.AllObjects(false).SelectMany(g => g.GetComponents<Collider>()).Where(c => c.enabled && (layerMask & 1 << c.gameObject.layer) != 0 && Off(c) <= 0.5f)
+                .OrderBy(c => Vector3.Distance(c.transform.position, ray.origin)).FirstOrDefault();
+            hitInfo = new RaycastHit { collider = hit, point = hit == null ? default : hit.transform.position };
+            return hit != null;
+        }
         public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask = -1, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal) => new Collider[0];
     }
 
