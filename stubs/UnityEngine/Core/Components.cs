@@ -67,10 +67,11 @@ namespace UnityEngine
         public float alpha { get; set; } = 1;
     }
 
-    // ---- physics: there is no physics scene, so overlaps and the layer-masked rays hit nothing; the ray
-    // with a hit and a distance only (RayManager's) hits what shows under its screen point: the nearest
-    // enabled collider within half a unit of it (one unit across), not on the UI layer (5: what UI cameras
-    // draw elsewhere on the screen) ----
+    // ---- physics: there is no physics scene, so overlaps and the layer-masked ray with no hit answer
+    // nothing; the ray with a hit and a distance only (RayManager's) hits what shows under its screen
+    // point: the nearest enabled collider within half a unit of it (one unit across), not on the UI
+    // layer (5: what UI cameras draw elsewhere on the screen); the layer-masked ray with a hit (a
+    // shot's) goes through the world ----
     public class Collider : Component
     {
         public bool enabled { get; set; } = true;
@@ -106,15 +107,23 @@ namespace UnityEngine
             hitInfo = new RaycastHit { collider = hit, point = hit == null ? default : hit.transform.position };
             return hit != null;
         }
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal) { hitInfo = default; return false; }
+        // A ray in the world (a shot's): the nearest enabled collider in the mask within half a unit of its first maxDistance.
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
+        {
+            float Off(Collider c) { var d = c.transform.position - ray.origin; return (d - ray.direction * Math.Clamp(Vector3.Dot(d, ray.direction), 0, maxDistance)).magnitude; }
+            var hit = Player.AllObjects(false).SelectMany(g => g.GetComponents<Collider>()).Where(c => c.enabled && (layerMask & 1 << c.gameObject.layer) != 0 && Off(c) <= 0.5f)
+                .OrderBy(c => Vector3.Distance(c.transform.position, ray.origin)).FirstOrDefault();
+            hitInfo = new RaycastHit { collider = hit, point = hit == null ? default : hit.transform.position };
+            return hit != null;
+        }
         public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask = -1, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal) => new Collider[0];
     }
 
     // ---- animation: the animator keeps its parameters and the state that Play/CrossFade set;
-    // normalizedTime counts one second per unit from the last trigger or Play. What a clip holds is
-    // the scene's art, so host/ declares it (Animator.Clip): the state that plays it, its length and
-    // the event methods it calls; the animator plays that clip at its pace times speed and calls each
-    // event as SendMessage does. No blending, no curves. ----
+    // normalizedTime counts one second per unit from the last trigger, Play or changed integer. What
+    // a clip holds is the scene's art, so host/ declares it (Animator.Clip): the state that plays it,
+    // its length and the event methods it calls; the animator plays that clip at its pace times speed
+    // and calls each event as SendMessage does. No blending, no curves. ----
     public class AnimationClip : Object
     {
         public float length { get; internal set; } = 1;
@@ -142,7 +151,12 @@ namespace UnityEngine
         public RuntimeAnimatorController runtimeAnimatorController { get; set; } = new RuntimeAnimatorController();
         public void SetBool(string name, bool value) => parameters[name] = value;
         public bool GetBool(string name) => parameters.TryGetValue(name, out var v) && v is bool b && b;
-        public void SetInteger(string name, int value) => parameters[name] = value;
+        // A changed value starts a transition: the state's clock restarts, as on a trigger.
+        public void SetInteger(string name, int value)
+        {
+            if (!(parameters.TryGetValue(name, out var v) && v is int i && i == value)) since = Time.time;
+            parameters[name] = value;
+        }
         public void SetFloat(string name, float value) => parameters[name] = value;
         // A trigger starts a transition: the current state restarts its one-second clock; a trigger
         // that names a declared state starts that state's clip.
