@@ -166,8 +166,14 @@ public static class Host
         SceneManager.Register("FB_xunhuanquanLocal", () =>
         {
             foreach (var t in new[] { typeof(XHQDataInfoManger), typeof(XHQManage),
-                typeof(BoInfoPanel), typeof(PropertiesPanele), typeof(StudySkillPanelXHQ), typeof(XHQBackPanel), typeof(SettlementPanelLocal) })
+                typeof(BoInfoPanel), typeof(XHQBackPanel), typeof(SettlementPanelLocal) })
                 new GameObject(t.Name).AddComponent(t);
+            var props = Make<PropertiesPanele>();                                        // a clicked tower's panel, with its skill slots' script (its Start sets instance at load)
+            var slots = props.gameObject.AddComponent<TownSkillShowPanelXHQ>();
+            Under(props.panel, slots.skillNode, slots.SkillNodeSP, slots.Info);
+            foreach (var slot in Kids<PanelSkillXHQ>(slots.skillNode, "skill", 12).Concat(Kids<PanelSkillXHQ>(slots.SkillNodeSP, "skill", 12)))
+                Add<Image>(Child(slot.skillTgl, "Background/Image", typeof(Image)).transform.parent.gameObject);   // the slots (SkMaxNum at most)
+            Hide(props.panel);                                                           // ShowTower shows it
             Circle(Make<XHQEnemyManage>());
             foreach (var team in Kids<DropSelectTeam>(Make<DropSelectPanel>().selectTeamNode, "team", 6))
                 Kids<DropItem>(team, "item", 3);                                             // six groups of three drops at most
@@ -299,6 +305,11 @@ public static class Host
         foreach (var cell in Kids<SkillBook>(bag.objpanel, "cell", 21)) Child(cell.select, "Background", typeof(Image));
         Under(bag.tipNode, bag.iteam, bag.common, bag.advanced, bag.top);
         Group(bag.tipNode, bag.iteam, bag.common, bag.advanced, bag.top);
+        var bagXHQ = ui._BackPackSysXHQ.GetComponent<BackpackSysteamXHQ>();                 // the green circle's bag: the same cells (their toggle found as IsSelect) and tabs
+        foreach (var cell in Kids<SkillBookXHQ>(bagXHQ.objpanel, "cell", 21)) Child(cell.select, "Background", typeof(Image)).transform.parent.name = "IsSelect";
+        Under(bagXHQ.tipNode, bagXHQ.iteam, bagXHQ.common, bagXHQ.advanced, bagXHQ.top);
+        Group(bagXHQ.tipNode, bagXHQ.iteam, bagXHQ.common, bagXHQ.advanced, bagXHQ.top);
+        Under(bagXHQ.warn, bagXHQ.bpwarn);                                                  // the empty warning's text
         var towerBag = ui._TowerBackPackSysPanel.GetComponent<TowerBackPackSysPanel>();     // type tabs and the row prefabs it copies
         foreach (var tab in new[] { towerBag.sunTog, towerBag.magicTog, towerBag.sheTog, towerBag.paoTog, bag.iteam, bag.common, bag.advanced, bag.top }) { Child(tab, "Name", typeof(Text)); Child(tab, "CheckmarkDown"); }
         Child(Shelve(towerBag.towerSample, typeof(TpsTowerSample)).GetComponent<TpsTowerSample>().played, "Text", typeof(Text));

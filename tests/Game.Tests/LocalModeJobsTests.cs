@@ -127,6 +127,48 @@ public class LocalModeJobsTests : PlayerTests
         Assert.False(DF.此账号已封号);                            // a built tower's shadow copies pass LoadingPDtXhq_ByTCP's checks
     }
 
+    // The way on for a picked book: the tower's slots (the first click), an empty slot opens the XHQ bag (through
+    // UIManager), the book opens the study panel, ok teaches the tower; quiteAllBtn closes all; an empty bag warns.
+    [Fact]
+    public void APickedBookIsLearnedThroughTheTowersSlotsAndTheXHQBag()
+    {
+        EnterLocal();
+        DF.bpItemDataDicXHQ.Clear();
+        int exceptions = Player.Exceptions;
+        Click("Cube0");
+        Click("TownerSelectBuildPanel/okBtn");
+        Assert.True(Player.RunUntil(() => DF.dropGroupList.Count == 1, 60));
+        int book = DF.dropGroupList[0][1], skill = GameData.iteamDataManager.GetData(book).SkillID;
+        Click("DropSelectPanel/selectTeamNode/team0/item1/item");
+        var tower = Assert.Single(XHQManage.Instance.towers);
+        string slot = "PropertiesPanele/panel/skillNode/skill", ui = "";
+        for (var t = UIManager.Instance.transform; t != null; t = t.parent) ui = t.name + "/" + ui;   // the UIManager's path
+        string bag = ui + "BackPackSysXHQ(Clone)", cell = bag + "/objpanel/cell0";
+        Click("XHQManage/Tr__/XHQSunTr1(Clone)");
+        Assert.NotNull(GameObject.Find(slot + "2/skillTgl"));                     // its three empty slots show
+        Player.Command("toggle " + slot + "0/skillTgl on");
+        Player.Step(2);
+        Assert.Equal(book, GameObject.Find(cell).GetComponent<SkillBookXHQ>().skillID);
+        Player.Command("toggle " + cell + "/IsSelect on");
+        Player.Step(2);
+        var study = GameObject.Find(ui + "StudySkillPanelXHQ(Clone)").GetComponent<StudySkillPanelXHQ>();
+        Assert.Equal((GameData.GetIteamName(book), GameData.GetIteamDesc(book)), (study.nameText.text, study.infoText.text));
+        Click(cell + "/okBtn");
+        Assert.False(DF.bpItemDataDicXHQ.ContainsKey(book));
+        Assert.Null(GameObject.Find(cell));                           // gone from the bag
+        Assert.Equal(skill, GameObject.Find(slot + "0").GetComponent<PanelSkillXHQ>().id);
+        Assert.NotNull(GameObject.Find(slot + "0/skillTgl/Background"));         // the slot shows it
+        Click(bag + "/quiteAllBtn");
+        Assert.Null(GameObject.Find(bag));
+        Assert.False(PropertiesPanele.Instance.panel.gameObject.activeSelf);
+        Click("XHQManage/Tr__/XHQSunTr1(Clone)");
+        Player.Command("toggle " + slot + "1/skillTgl on");
+        Player.Step(2);
+        Assert.NotNull(GameObject.Find(bag + "/warn/bpwarn"));                     // the empty bag's warning
+        Assert.Equal(exceptions, Player.Exceptions);
+        Assert.Equal(new[] { skill }, GameData.LoadingPDtXhq_ByTCP(tower.data, tower.TrType).Sklist);   // the tower's attack takes it
+    }
+
     [Fact]
     public void TheLocalShopOpensAndItsGoodsOnlyAskInAMessageBox()
     {
