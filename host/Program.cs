@@ -336,11 +336,24 @@ public static class Host
                 Child(node, $"row{i}/GetPanel/Silder", typeof(Slider)); Child(node, $"row{i}/GetPanel/Silder/ratio", typeof(TMPro.TextMeshProUGUI));
             }
         var shop = ui._ChangeUiShopPanel.GetComponent<NewShopPanel>();
-        foreach (var gift in new[] { shop.dayGift, shop.layerGift, shop.suijiGift, shop.lockGift }) Add<GiftSample>(gift);
-        foreach (var star in new[] { shop.freeGift, shop.goldenGift, shop.dimondGift, shop.dhqGift })   // star bundle slots, four item cells each
-            foreach (var cell in Kids<Button>(star.gameObject.AddComponent<StarGiftSample>().node, "cell", 4)) { Child(cell, "Image", typeof(Image)); Child(cell, "num", typeof(Text)); Child(cell, "tip"); }
-        Add<MiniItemInfoSample>(shop.ConformStarGiftPanel.gameObject.AddComponent<ConformItemListPanel>().itemInfoSample);
-        Hide(shop.ConformStarGiftPanel);
+        Group(shop, shop.linkTgl, shop.payTgl, shop.changeTgl, shop.giftTgl, shop.vipTgl, shop.cardTgl, shop.startTgl);   // its tabs, one on; each page (CheckPanel shows one) holds its own parts
+        Under(shop.linkPanel, shop.BXQT, shop.WDTF, shop.HSZ, shop.ADSCM, shop.ADSYQ, shop.ADSJQ, shop.DHXJ, shop.XMD, shop.ZHCQ, shop.linkTitle, shop.linkInfo, shop.linkInfoETC,
+            shop.linkBtnIMG, shop.linkBtn, shop.linBtnText, shop.xqBtn, shop.commonADSText, shop.luckyADSText, shop.sexADSText, shop.bxqtADSText, shop.wdtfADSText, shop.hszADSText,
+            shop.dhxjADSText, shop.xmdADSText, shop.zhcqADSText);
+        Group(shop.linkPanel, shop.BXQT, shop.WDTF, shop.HSZ, shop.ADSCM, shop.ADSYQ, shop.ADSJQ, shop.DHXJ, shop.XMD, shop.ZHCQ);   // the games and ads, one at a time
+        Under(shop.giftPanel, shop.giftNode);
+        foreach (var gift in new[] { shop.dayGift, shop.layerGift, shop.suijiGift, shop.lockGift }) Shelve(gift, typeof(GiftSample));   // the gift rows' templates
+        Under(shop.vipPanel, shop.CurLv, shop.LvNumText, shop.originalLvText, shop.nextLvText, shop.lvNumFillAmount, shop.numRate, shop.node, shop.nextVIP, shop.backVIP);
+        Shelve(shop.infoObj, typeof(VipSampleInfo));                     // a perk row's template
+        Under(shop.cardPanel, shop.monthCardBtn, shop.cardDateTime, shop.monthCardBuyText, shop.monthCardGetBtn, shop.monthCardGetText);
+        Under(shop.startPanel, shop.starPanelhelpBtn, shop.refuseStartGiftBtn, shop.refuseStartGiftBtnText, shop.rmbGift, shop.freeGift, shop.goldenGift, shop.dimondGift, shop.dhqGift);
+        var stars = new[] { shop.freeGift, shop.goldenGift, shop.dimondGift, shop.dhqGift }.Select(star => star.gameObject.AddComponent<StarGiftSample>().node);
+        foreach (var cell in stars.Append(shop.rmbGift.gameObject.AddComponent<StarGift>().paopaoNode).SelectMany(node => Kids<Button>(node, "cell", 4)))
+        { Child(cell, "Image", typeof(Image)); Child(cell, "num", typeof(Text)); Child(cell, "tip"); }   // star bundle cards (the money one a StarGift), four item cells each
+        var box = shop.ConformStarGiftPanel.gameObject.AddComponent<ConformItemListPanel>();
+        Add<MiniItemInfoSample>(box.itemInfoSample);
+        foreach (var button in new[] { box.cancelBtn, box.ok }) button.onClick.AddPersistentListener(box.gameObject.SetActive, false);   // Inspector calls: each also hides the box
+        Hide(box);
         for (int i = 0; i < DF.Pay_Shop.Count; i++)                        // the top-up tiers and the voucher exchange tiers
         {
             var pay = Make<PaySample>("pay" + i, shop.payPanel);

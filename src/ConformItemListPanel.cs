@@ -64,8 +64,8 @@ public class ConformItemListPanel : MonoBehaviour {
 				conformPrice.text = "是否消费 <color=#ffdc30>" + info.Amount + " RMB </color>  购买 <color=#ffdc30>" + ZendaNix.Utils.将数字转化kmb进 (_num) + "魔石 </color> 礼包 ?";
 				break;
 		}	
-        // A listener is added on every call, so a panel filled more than once runs every earlier
-        // handler on each press.
+        // The listeners of an earlier filling go first, so a press runs only this bundle's handler.
+        cancelBtn.onClick.RemoveAllListeners(); ok.onClick.RemoveAllListeners();
         cancelBtn.onClick.AddListener(()=>
         {
 			UIManager.Instance.CloseUI (EnumUIType.shopGiftPackPanel);
@@ -115,6 +115,7 @@ public class ConformItemListPanel : MonoBehaviour {
             itemInfo.GetComponent<MiniItemInfoSample>().UpdateSuiJiInfoPanel(_dic.Key, _dic.Value);
         }
         conformPrice.text = "是否消费 <color=#ffdc30>" + info.CurrentPrice + " RMB </color>  购买 原价 <color=#ffdc30>" + info.OriginalPrice + " RMB </color> 礼包 ?";
+        cancelBtn.onClick.RemoveAllListeners(); ok.onClick.RemoveAllListeners();
         cancelBtn.onClick.AddListener(() =>
         {
 			UIManager.Instance.CloseUI (EnumUIType.shopGiftPackPanel);

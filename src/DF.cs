@@ -399,7 +399,7 @@ public class DF // 留头的那个DF是放最多的变量的；
 
     public static Product[] productList = new Product[0]; //内购商品
 
-    public static VipSample[] vipInfo = new VipSample[0];
+    public static VipSample[] vipInfo = VipPanel.vipInfo;
 
     public static RechargeResponse lcData;
 

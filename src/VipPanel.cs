@@ -37,7 +37,7 @@ public class VipPanel : MonoBehaviour
     //详情空具体
     public GameObject infoObj;
     //vip等级配置
-    public VipSample [] vipInfo = new[]
+    public static VipSample [] vipInfo = new[]
         {
             new VipSample{lv = 0,DHQCoast = 0,NextCoast = 10,vipInfo = new System.Collections.Generic.List<string>()
             {

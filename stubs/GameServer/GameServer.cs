@@ -132,11 +132,12 @@ namespace DefendStar.Server
         {
             new BundleResponse { Id = 1, BundleType = 1, RewardTypes = new[] { 4 }, RewardNums = new[] { 5000 }, DiamondCost = 100, Desc = "gold" },
         };
-        /// <summary>The star bundles (星辰礼包): a free one and one for diamonds, each bought once until a refresh.</summary>
+        /// <summary>The star bundles (星辰礼包): a free one and one for diamonds, each bought once until a refresh, and one for money (¥6, bought through an order).</summary>
         public readonly List<NewBundleData> StarBundles = new List<NewBundleData>
         {
             new NewBundleData { Id = 1, Name = "free", CurrencyType = BundleCurrencyType.Coin, Amount = 0, ItemDic = new Dictionary<int, int> { [500031] = 1 } },
             new NewBundleData { Id = 2, Name = "diamond", CurrencyType = BundleCurrencyType.Diamond, Amount = 100, ItemDic = new Dictionary<int, int> { [500003] = 1 } },
+            new NewBundleData { Id = 3, Name = "money", CurrencyType = BundleCurrencyType.Charge, Amount = 6, Multiple = 3, ItemDic = new Dictionary<int, int> { [500031] = 2, [500003] = 1, [500002] = 3 } },
         };
         /// <summary>Gift codes: each pays its gold and diamonds once to a player.</summary>
         public readonly Dictionary<string, (long Gold, long Diamond)> CdKeys = new Dictionary<string, (long, long)>(); // gift codes the operator issues (none built in)

@@ -73,7 +73,8 @@ public class EconomyJobsTests : PlayerTests
         long diamonds = p.PlayerData.Diamond, gold = p.PlayerData.Gold;
         Click("NewMainPanel/shopPanelBtn");
         On($"{Ui}ChangeUiShopPanel(Clone)/giftTgl");
-        var row = Ui + "ChangeUiShopPanel(Clone)/giftNode/dayGift(Clone)";
+        Assert.True(GameObject.Find(Ui + "ChangeUiShopPanel(Clone)/startPanel/freeGift") == null && !NewShopPanel.Instance.startTgl.isOn);   // the star page and its tab are off
+        var row = Ui + "ChangeUiShopPanel(Clone)/giftPanel/giftNode/dayGift(Clone)";
         Assert.True(Until(() => GameObject.Find(row) != null));
         Click(row + "/getBtn");
         Ok();
@@ -90,14 +91,49 @@ public class EconomyJobsTests : PlayerTests
         var shop = Ui + "ChangeUiShopPanel(Clone)/";
         On(shop + "startTgl");
         Assert.True(Until(() => NewShopPanel.Instance.dimondGift.GetComponent<StarGiftSample>().data?.Id == 2));
-        Click(shop + "dimondGift");
+        Click(shop + "startPanel/dimondGift");
         Click(shop + "ConformStarGiftPanel/ok");
         Assert.True(Until(() => DF.playerData.Diamond == diamonds - 100 && !NewShopPanel.Instance.dimondGift.interactable));
+        Assert.False(NewShopPanel.Instance.ConformStarGiftPanel.gameObject.activeSelf);   // the box closed
         Assert.Equal((diamonds - 100, 1, 2), (p.PlayerData.Diamond, p.PlayerData.ItemCount(500003), x.StarBought.Single()));
         Assert.Equal(1, DF.bpItemDataDic[500003].count);
         NewShopPanel.Instance.PayGift(2);                // once more: refused
         Assert.True(Until(() => Play.Hud("礼包已被领取")));
         Assert.Equal(diamonds - 100, p.PlayerData.Diamond);
+    }
+
+    [Fact]
+    public void MoneyStarBundleMakesAnOrderThatStaysUnpaidAndGrantsNothing()
+    {
+        var (p, x) = LogIn();
+        Click("NewMainPanel/shopPanelBtn");
+        var shop = Ui + "ChangeUiShopPanel(Clone)/";
+        Assert.True(Until(() => GameObject.Find(shop + "startPanel/rmbGift/price")?.GetComponent<Text>().text == "￥ 6"));
+        Click(shop + "startPanel/rmbGift");
+        var box = NewShopPanel.Instance.ConformStarGiftPanel;
+        Assert.Equal(3, box.Find("itemListNode").childCount);   // its items
+        Click(shop + "ConformStarGiftPanel/ok");
+        Assert.True(Until(() => x.Orders.Count == 1 && Play.Hud("交易失败")));
+        Assert.Equal("LB", x.Orders[0].ProductId);
+        Assert.False(box.gameObject.activeSelf);
+        Click(shop + "startPanel/rmbGift");
+        Click(shop + "ConformStarGiftPanel/cancelBtn");
+        Assert.False(box.gameObject.activeSelf);
+        Player.RunFor(1.5f);
+        Assert.Equal((1, 0, 0), (x.Orders.Count, p.PlayerData.ItemCount(500002), x.StarBought.Count));
+    }
+
+    [Fact]
+    public void TheVipTabShowsTheLevelOfTheServersVoucherSpend()
+    {
+        var (p, _) = LogIn();
+        p.PlayerData.AllCostVoucher = 10;                // as if vouchers were topped up and spent; nothing pays here
+        LogInAgain(p.Username);
+        Click("NewMainPanel/shopPanelBtn");
+        On(Ui + "ChangeUiShopPanel(Clone)/vipTgl");
+        var vip = Ui + "ChangeUiShopPanel(Clone)/vipPanel/";
+        Assert.Equal(("VIP1", "10/100"), (GameObject.Find(vip + "LvNumText").GetComponent<Text>().text, GameObject.Find(vip + "numRate").GetComponent<Text>().text));
+        Assert.Equal(2, GameObject.Find(vip + "node").transform.childCount);   // VIP1's two perks
     }
 
     [Fact]
@@ -232,8 +268,9 @@ public class EconomyJobsTests : PlayerTests
         Click("NewMainPanel/rewardBtn");
         Click(Ui + "AdsSkillBookActivityPanel(Clone)/watchAds");
         var shop = Ui + "ChangeUiShopPanel(Clone)/";
-        On($"{shop}ADSCM");
-        Click(shop + "linkBtn");
+        On($"{shop}linkTgl");                           // the shop opens on its star page (its Start runs after watchAds' CheckTog)
+        On($"{shop}linkPanel/ADSCM");
+        Click(shop + "linkPanel/linkBtn");
         Assert.True(Until(() => x.ViewDays == 3 && DF.SignData == 3));
         Assert.Equal((diamonds + 10, Extra.AdsPerDay - 1), (p.PlayerData.Diamond, x.Views));
 
