@@ -69,12 +69,14 @@ public static class Host
             net.adsTog = s.adsTog;
             net.GameManger = gameManager ??= GameManagerPrefab();
             net.togSNode.gameObject.AddComponent<ToggleGroup>();
+            Under(net.xyNode, net.okXY);                    // the terms box, that okXY closes
             Add<Text>(Child(Shelve(net.netTog, typeof(Toggle)), "Label"));
             net.LoginPanel.SetParent(null);                 // its own root: NetPanelLocal hides itself by scale
             var login = net.LoginPanel.gameObject.AddComponent<LoginUI>();
             var texts = Make<LoginUIText>();                // active from the start (LanguageSelect calls it), its texts in LoginPanel
             Under(net.LoginPanel, texts.transform.Cast<Transform>().ToArray());
-            Under(login.registerPanel, login.register_userID, login.register_password, login.register_userName, login.okNameBtn, login.quiteBtn);
+            Under(login.registerPanel, login.register_userID, login.register_password, login.register_userName, login.okNameBtn, login.quiteBtn,
+                texts.IDTitleText_register, texts.IDText_register, texts.PasswordTitleText_register, texts.passwordText_register, texts.nameTitle_register, texts.name_register, texts.tip1_IDText_register, texts.tip2_IDText_register);
             Under(login.nodeXY, login.xyOkBtn);
             Hide(login.registerPanel, login.nodeXY);
             net.LoginPanel.gameObject.SetActive(false);     // CheckVersion shows it
@@ -121,6 +123,10 @@ public static class Host
             Make<RedPotManger>();
             var main = Make<NewMainPanel>();
             main.signPanel.gameObject.AddComponent<Button>();
+            Under(main.signPanel, main.date, main.content, main.leftTime);   // what the sign-in entry, the unlock tip and the diamonds (shown with the shop) hold
+            Under(main.layerTipNode, main.Layertip, main.layerTipBtn);
+            Under(main.gemNode, main.gemNum, main.addGemNumBtn);
+            Dots(main);
             Child(main.towerTog, "HarmList");
             Make<RayManager>().gameObject.AddComponent<GraphicRaycaster>();
             Make<JBCheck>();                           // the repeated-tap check
@@ -210,7 +216,7 @@ public static class Host
                 tower.eff_jian_res_.transform.localPosition = new Vector3(0, 2, 0);                              // the arrows leave from its top
             }
             Add<ScrEffjianCC_2>(Child(Resources.Load<GameObject>("Prefabs/" + JJCManagerCC.箭名), "eff_jian", typeof(Animator)).transform.parent.gameObject);   // the arrow the pool copies
-            Make<JJCUIManagerCC>();
+            Make<JJCUIManagerCC>().gameObject.AddComponent<PvpText>();   // the arena's UI: its three text switches, the title and their captions
             var camera = Make<JJCCameraAnimaCC>("Main Camera");
             camera.gameObject.AddComponent<Camera>().gameObject.tag = "MainCamera";
             (camera.TrPl, camera.TrEy) = (pl, ey);
@@ -247,12 +253,13 @@ public static class Host
         var book = Shelve(gm.skillBook, typeof(SkillBookForAwardPanel)).GetComponent<SkillBookForAwardPanel>();
         book.select.name = "IsSelect";
         Child(book.select, "Background", typeof(Image));
-        Under(gm.noticeboard, gm.noticeboardText_big, gm.noticeboardText_smo, gm.msgTogNode, gm.msgTog, gm.closeBtn, gm.oKBtn, gm.noBtn);
+        Under(gm.noticeboard, gm.noticeboardText_big, gm.noticeboardText_smo, gm.msgTogNode, gm.closeBtn, gm.oKBtn, gm.noBtn);
         Under(gm.victoryPanel.transform, gm.victoryText);
         Under(gm.awardIteampanel, gm.okBtn_awardIteampanel, gm.adsX2Btn, gm.showViewPoint, gm.coinsNum, gm.diamondsNum);
         Under(gm.结算界面, gm.结算界面_retryBtn, gm.结算界面_nextBtn, gm.结算界面_内容);
         Under(gm.黑屏文字Obj.transform, gm.黑屏TextTotle, gm.黑屏Text, gm.黑屏文字Btn);
         Under(gm.netTip, gm.textTip);
+        Under(gm.msgTogNode, gm.msgTog);                                 // the box's check, shown only with a box that asks it
         Under(gm.waitingPanel, gm.openmessageTip);
         Hide(Add<NewTowerAwardPanel>(Go(gm.NewTowerAwardPanelNode)));    // a green-circle award's new tower, shown by GetXHQGift
         Hide(gm.noticeboard, gm.victoryPanel, gm.awardIteampanel, gm.waitingPanel, gm.netTip, gm.黑屏文字Obj, gm.hudNode, gm.whiteCloudsAnimator,
@@ -264,7 +271,7 @@ public static class Host
             {
                 var panel = Shelve((GameObject)f.GetValue(ui));
                 panel.name = f.Name.TrimStart('_');
-                if (Panels.TryGetValue(panel.name, out var script)) panel.AddComponent(script);
+                if (Panels.TryGetValue(panel.name, out var script)) Dots(panel.AddComponent(script));
             }
         var ranking = ui._RankingPanel.GetComponent<RankingPanel>();
         Kids<RankingPanel_PlayerInfo>(ranking.rankInfo, "row", 5);       // five rows a page
@@ -281,6 +288,9 @@ public static class Host
             info._type = type;
             Add<Text>(Child(info.watchADS, "Text"));
         }
+        var stage = ui._StagePanel.GetComponent<StagePanel>();         // each mode's button, shown from its floor, holds its count, red dot and ad mark
+        Under(stage.cjgBtn, stage.cjgNum, stage.cjgredpot, stage.video_cjg); Under(stage.lumasterBtn, stage.lumasterNum, stage.lumasterredpot, stage.video_lumaster);
+        Under(stage.moBtn, stage.moNum, stage.moredpot); Under(stage.xhqBtn, stage.xhqNum, stage.xhqredpot, stage.video_xhq);
         var library = ui._CjgPanel.GetComponent<CJGPanel>();
         Kids<NetCJGSample>(library.netCPNode, "draw", 7);                // the draw's slots (the server's draw holds seven)
         var pick = Shelve(library.cjgObject, typeof(MyCJGSample)).GetComponent<MyCJGSample>();   // the template of the player's picks
@@ -299,7 +309,9 @@ public static class Host
         foreach (var cell in Kids<SkillBook>(bag.objpanel, "cell", 21)) Child(cell.select, "Background", typeof(Image));
         Under(bag.tipNode, bag.iteam, bag.common, bag.advanced, bag.top);
         Group(bag.tipNode, bag.iteam, bag.common, bag.advanced, bag.top);
-        var towerBag = ui._TowerBackPackSysPanel.GetComponent<TowerBackPackSysPanel>();     // type tabs and the row prefabs it copies
+        Under(bag.warn, bag.bpwarn);                                     // the empty-bag note
+        var towerBag = ui._TowerBackPackSysPanel.GetComponent<TowerBackPackSysPanel>();     // type tabs (one choice) and the row prefabs it copies
+        Group(towerBag, towerBag.sunTog, towerBag.magicTog, towerBag.sheTog, towerBag.paoTog);
         foreach (var tab in new[] { towerBag.sunTog, towerBag.magicTog, towerBag.sheTog, towerBag.paoTog, bag.iteam, bag.common, bag.advanced, bag.top }) { Child(tab, "Name", typeof(Text)); Child(tab, "CheckmarkDown"); }
         Child(Shelve(towerBag.towerSample, typeof(TpsTowerSample)).GetComponent<TpsTowerSample>().played, "Text", typeof(Text));
         Shelve(towerBag.emptySample, typeof(Button));
@@ -312,10 +324,21 @@ public static class Host
         var set = ui._SetPanel.GetComponent<SetPanel>();
         foreach (var (node, names) in new[] { (set.enemyNumLv, "low center hight top"), (set.qualityImages, "lowQuality centerQuality hightQuality"), (set.chartlet, "lowchartlet centerchartlet hightchartlet") })
             foreach (var name in names.Split(' ')) Child(node, name, typeof(Toggle));
-        Group(set.enemyNumLv, set.enemyNumLv.GetComponentsInChildren<Toggle>(true));   // the enemy-count row
+        foreach (var row in new[] { set.enemyNumLv, set.qualityImages, set.chartlet }) Group(row, row.GetComponentsInChildren<Toggle>(true));   // each row one choice
+        Under(set.basePanel, set.newPlayerIntroduceBtn, set.contactmeBtn, set.cashgiftBtn, set.progressofthedevelopmentBtn, set.gsBtn, set.clearBtn,
+            set.musicBtn, set.soundBtn, set.liuhaiBtn, set.volume, set.qualityImages, set.chartlet, set.enemyNumLv);   // the three tabs' pages
+        Under(set.lightPanel, set.lightRatio, set.sunRatio, set.R_Ratio, set.G_Ratio, set.B_Ratio, set.r_text, set.g_text, set.b_text, set.lzImage);
+        Under(set.effectPanel, typeof(SetPanel).GetFields().Where(f => f.Name.StartsWith("help_") || f.FieldType == typeof(Toggle) && !f.Name.EndsWith("Tog")).Select(f => (Object)f.GetValue(set)).ToArray());
+        set.baseTog.isOn = true;                                         // the first tab on, its page shown
+        Group(set, set.baseTog, set.lightTog, set.effectTog);
+        Hide(set.lightPanel, set.effectPanel);
         var market = ui._MarketPanel.GetComponent<MarketPanelPageVersion>();
         Kids<MarketIteam>(market.markertNode_ShowPanel, "item", 7, typeof(Toggle));   // a page of the trade list
         Add<Image>(market.buyOrSaleBtn.gameObject);
+        Under(market.NumNode, market.countNum, market.addCount, market.reduceCount, market.add10, market.reduce10);   // the count row, shown with a chosen item
+        Under(market.maxNumPanel, market.maxPanelInfo, market.okBtn_maxNumPanel, market.quiteBtn_maxNumPanel);       // the sell-all box
+        Under(market.SaleGroupTip, market.BreakSaleGroup);                                                            // shown during a bulk sale
+        Hide(market.maxNumPanel, market.SaleGroupTip);
         Under(market.tipNodes, market.iteam, market.common, market.advanced, market.top);   // the bag's tier tabs; the market's in a group
         Group(market.marketPanelNode, market.iteam_jyh, market.common_jyh, market.advanced_jyh, market.top_jyh);
         foreach (var tab in new[] { market.iteam, market.common, market.advanced, market.top, market.iteam_jyh, market.common_jyh, market.advanced_jyh, market.top_jyh }) { Child(tab, "line"); Child(tab, "Label", typeof(Text)); }
@@ -429,6 +452,14 @@ public static class Host
     }
     static void Under(Object parent, params Object[] children) { foreach (var c in children) Go(c).transform.SetParent(Go(parent).transform, false); }
     static void Group(Object holder, params Toggle[] toggles) { var g = Add<ToggleGroup>(Go(holder)); foreach (var t in toggles) t.group = g; }
+    // A red dot's count goes inside the dot, which src/ shows only with a count.
+    static void Dots(Component c)
+    {
+        static string Key(string n) => System.Text.RegularExpressions.Regex.Replace(n.ToLower(), "(s?(text|node)|s)$", "");
+        var fields = c.GetType().GetFields().Where(f => f.Name.ToLower().Contains("redpot")).ToList();
+        foreach (var dot in fields.Where(f => f.FieldType == typeof(Transform)))
+            foreach (var text in fields.Where(f => f != dot && Key(f.Name) == Key(dot.Name))) Under((Object)dot.GetValue(c), (Object)text.GetValue(c));
+    }
     static void Hide(params Object[] objects) { foreach (var o in objects) Go(o).SetActive(false); }
     static GameObject Go(Object o) => o as GameObject ?? ((Component)o).gameObject;
     static T Add<T>(GameObject go) where T : Component => go.GetComponent<T>() ?? go.AddComponent<T>();

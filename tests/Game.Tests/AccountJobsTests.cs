@@ -140,17 +140,20 @@ public class AccountJobsTests : PlayerTests
         Assert.NotNull(set);
         var music = AudioManager.Instance.bgToggle;
         var (words, sun, volume) = (set.detail_harmWord.isOn, set.sunEffect.isOn, set.volume.value);
-        Player.Command($"click {Ui}SetPanel(Clone)/musicBtn");
-        Player.Command($"toggle {Ui}SetPanel(Clone)/detail_harmWord " + (words ? "off" : "on"));
-        Player.Command($"toggle {Ui}SetPanel(Clone)/sunEffect " + (sun ? "off" : "on"));
-        Player.Command($"slide {Ui}SetPanel(Clone)/volume 1.5");               // past the slider's end: it holds 1
-        Player.Command($"toggle {Ui}SetPanel(Clone)/enemyNumLv/top on");      // the enemy-count row: one on at a time, each asks first
+        Player.Command($"click {Ui}SetPanel(Clone)/effectTog");                // the performance tab: one tab on, only its page shows
+        Assert.Equal((false, false, true), (set.baseTog.isOn, set.musicBtn.gameObject.activeInHierarchy, set.sunEffect.gameObject.activeInHierarchy));
+        Player.Command($"toggle {Ui}SetPanel(Clone)/effectPanel/detail_harmWord " + (words ? "off" : "on"));
+        Player.Command($"toggle {Ui}SetPanel(Clone)/effectPanel/sunEffect " + (sun ? "off" : "on"));
+        Player.Command($"click {Ui}SetPanel(Clone)/baseTog");
+        Player.Command($"click {Ui}SetPanel(Clone)/basePanel/musicBtn");
+        Player.Command($"slide {Ui}SetPanel(Clone)/basePanel/volume 1.5");               // past the slider's end: it holds 1
+        Player.Command($"toggle {Ui}SetPanel(Clone)/basePanel/enemyNumLv/top on");      // the enemy-count row: one on at a time, each asks first
         Assert.Equal("top", set.enemyNumLv.GetComponentsInChildren<Toggle>().Single(t => t.isOn).name);
         Assert.True(Shows(t => t.EndsWith(" ? ")));
         Player.Command("click " + Box + "noBtn");
         Assert.Equal((1 - music, words ? 0 : 1, 1f), (PlayerPrefs.GetInt("bgToggle"), PlayerPrefs.GetInt("detail_harmWord"), PlayerPrefs.GetFloat("volume")));
         Assert.Equal((!words, !sun, sun ? 0 : 1), (DF.Eff_伤害文字_阀, QualityAndChartletManger.Instance.爆射特效, PlayerPrefs.GetInt("BaosheEffect")));
-        Player.Command($"click {Ui}SetPanel(Clone)/musicBtn");                 // back as they were, for later tests
+        Player.Command($"click {Ui}SetPanel(Clone)/basePanel/musicBtn");       // back as they were, for later tests
         (set.detail_harmWord.isOn, set.sunEffect.isOn, set.volume.value) = (words, sun, volume);
         UIManager.Instance.CloseUIAll();
     }
@@ -163,7 +166,7 @@ public class AccountJobsTests : PlayerTests
         lock (server.Store) Stored(id).Layer = 30;
         DF.playerData.layer = 30;
         Assert.True(OpenSettings().clearBtn.gameObject.activeSelf);
-        Player.Command($"click {Ui}SetPanel(Clone)/clearBtn");
+        Player.Command($"click {Ui}SetPanel(Clone)/basePanel/clearBtn");
         Assert.True(Shows(t => t.StartsWith("重生")));
         Player.Command("click " + Box + "oKBtn");
         Assert.True(Player.RunUntil(() => DF.playerData.layer == 20, 10));    // above 20 the floor falls back
@@ -181,7 +184,7 @@ public class AccountJobsTests : PlayerTests
         lock (server.Store) server.Store.RedemptionCodes["LeCheniOS"] = true;
         set = OpenSettings();
         Assert.True(Player.RunUntil(() => set.cashgiftBtn.gameObject.activeSelf, 5));
-        Player.Command($"click {Ui}SetPanel(Clone)/cashgiftBtn");
+        Player.Command($"click {Ui}SetPanel(Clone)/basePanel/cashgiftBtn");
         Player.Step(2);
         Assert.True(UIManager.Instance.IsOpen(EnumUIType.InputMessageBox));
         Player.Command($"type {Ui}InputMessageBox(Clone)/InputField abc");

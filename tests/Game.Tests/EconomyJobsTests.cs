@@ -32,6 +32,7 @@ public class EconomyJobsTests : PlayerTests
         Click("NewMainPanel/marketPanelBtn");
         var market = MarketPanelPageVersion.Instance;
         Assert.True(Until(() => market.marketPanelShowIteams.Count == 7));
+        Assert.False(market.okBtn_maxNumPanel.gameObject.activeInHierarchy || market.BreakSaleGroup.gameObject.activeInHierarchy || market.addCount.gameObject.activeInHierarchy);   // no sell-all box, bulk sale or count row yet
         int item = market.marketPanelShowIteams[0], stock = S.Stock[item];
         long price = (long)S.Trades[item].CurPrice, diamonds = p.PlayerData.Diamond;
         On($"{Ui}MarketPanel(Clone)/markertNode_ShowPanel/item0");
@@ -253,7 +254,7 @@ public class EconomyJobsTests : PlayerTests
         S.CdKeys["WELCOME2026"] = (1000, 100);
         long gold = p.PlayerData.Gold;
         Click("NewMainPanel/setPanelBtn");
-        var cash = Ui + "SetPanel(Clone)/cashgiftBtn";
+        var cash = Ui + "SetPanel(Clone)/basePanel/cashgiftBtn";
         Assert.True(Until(() => GameObject.Find(cash) != null));
         Click(cash);
         var box = Ui + "InputMessageBox(Clone)/";
