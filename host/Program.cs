@@ -309,7 +309,6 @@ public static class Host
         foreach (var cell in Kids<SkillBook>(bag.objpanel, "cell", 21)) Child(cell.select, "Background", typeof(Image));
         Under(bag.tipNode, bag.iteam, bag.common, bag.advanced, bag.top);
         Group(bag.tipNode, bag.iteam, bag.common, bag.advanced, bag.top);
-        Under(bag.warn, bag.bpwarn);                                     // the empty-bag note
         var towerBag = ui._TowerBackPackSysPanel.GetComponent<TowerBackPackSysPanel>();     // type tabs (one choice) and the row prefabs it copies
         Group(towerBag, towerBag.sunTog, towerBag.magicTog, towerBag.sheTog, towerBag.paoTog);
         foreach (var tab in new[] { towerBag.sunTog, towerBag.magicTog, towerBag.sheTog, towerBag.paoTog, bag.iteam, bag.common, bag.advanced, bag.top }) { Child(tab, "Name", typeof(Text)); Child(tab, "CheckmarkDown"); }
