@@ -121,7 +121,9 @@ public static class Host
             Make<RedPotManger>();
             var main = Make<NewMainPanel>();
             main.signPanel.gameObject.AddComponent<Button>();
-            Child(main.towerTog, "HarmList");
+            var harms = Child(main.towerTog, "HarmList", typeof(HarmDateManger)).GetComponent<HarmDateManger>();   // the damage list (from floor 5): tower i's label shows its damage
+            harms.HarmDate = Kids<HarmSample>(harms, "HarmSample", 4);
+            for (int i = 0; i < 4; i++) harms.HarmDate[i].index = i;
             Make<RayManager>().gameObject.AddComponent<GraphicRaycaster>();
             Make<JBCheck>();                           // the repeated-tap check
             Make<LightManger>();
@@ -348,21 +350,50 @@ public static class Host
             Make<DHSample>("dh" + i, shop.changePanel).code = i + 1;
         }
         var activity = ui._NewActivityPanel.GetComponent<ActivityPanel>();
-        Add<ActivityIteam>(activity.actInfo_iteam);
-        Make<ActivityTipIteamInfo>("tipInfo", activity.transform);
+        Add<ActivityIteam>(Shelve(activity.actInfo_iteam));                 // the products' row template
+        Make<ActivityTipIteamInfo>("tipInfo", activity.npTimeACNode);        // the chosen product's box, on the products' page
+        Under(activity.skillsACNode, activity.skillsACSP, activity.titleTip, activity.tipText, activity.timeText);   // each page's list (and texts) in its page node
+        Under(activity.npTimeACNode, activity.npTimeACSP);
+        Under(activity.npDataACNode, activity.npDataACSP);
+        Under(activity.onlineACNode, activity.onlineACSP);
+        Under(activity.JJLGiftACNode, activity.jjlUpNode, activity.jjlUpTextNode, activity.jjlDownNode, activity.jjlDownTextNode, activity.jjlTimeText, activity.buyJJLBtn, activity.buyJJLBtnText, activity.jjlHelpBtn, activity.layerSlider);
+        Under(activity.CZGiftACNode, activity.CzACSP);
+        Hide(activity.npTimeACNode, activity.npDataACNode, activity.onlineACNode, activity.JJLGiftACNode, activity.CZGiftACNode);   // Start opens 技能书仓库 (ads on)
+        Under(activity.skillBookDepositoryBtn, activity.skillGroupToggle);   // the skill tab, shown with ads on
+        foreach (var (tab, label, type) in new[] { (activity.skillGroupToggle, activity.技能书仓库TipText, ActivityTipName.技能书仓库), (activity.cuteNewToggle, activity.新人嘉年华TipText, ActivityTipName.新人嘉年华),
+            (activity.newPlayerToggle, activity.萌新大放送TipText, ActivityTipName.萌新大放送), (activity.grownToggle, null, ActivityTipName.成长礼包), (activity.lcToggle, null, ActivityTipName.累充奖励) })
+        {                                                                    // the tabs' handlers, each with its label (the panel's text where Start fills one)
+            var tip = tab.gameObject.AddComponent<ActivityTipInfo>();
+            Object.Destroy(tip.toggle.gameObject);
+            (tip.toggle, tip.type) = (tab, type);
+            if (label == null) tip.toggleText.text = type.ToString();
+            else { Object.Destroy(tip.toggleText.gameObject); Under(tab, tip.toggleText = label); }
+        }
         var chat = Make<ChatPanel>("ChatPanel", go.transform);
-        chat.gameObject.AddComponent<ChatText>();
-        chat.hornBtns = Kids<Button>(chat, "hornBtn", 3, typeof(CanvasGroup));
-        chat.labelBtns = Kids<Toggle>(chat, "labelBtn", 4);
+        var texts = chat.gameObject.AddComponent<ChatText>();
+        var window = chat.chatPanel;                                         // the window that ChatPanel scales; chatPanelBtn, the outer list, outerHorn and the banner stay outside
+        chat.hornBtns = Kids<Button>(window, "hornBtn", 3, typeof(CanvasGroup));
+        chat.labelBtns = Kids<Toggle>(window, "labelBtn", 4);
+        Group(window, chat.labelBtns.ToArray());                             // the tabs, and their pages: the chat list, the system list, two empty
+        foreach (var (tab, label) in chat.labelBtns.Zip(new[] { texts.zongheBtnText, texts.systemBtnText, texts.playerBtnText, texts.teamBtnText })) Under(tab, label);
+        chat.panels = Enumerable.Range(0, 4).Select(i => Child(window, "panel" + i)).ToList();
+        Under(chat.panels[0], chat.loopScrollRect);
+        Under(chat.panels[1], chat.systemLoopScrollRect);
+        Under(window, chat.inputField, chat.sendBtn, chat.refreshBtn, chat.clearBtn, chat.interHorn, chat.showTowerPanel, chat.upDownBtn, chat.closeBtn);
+        Under(chat.inputField, texts.inputFiledText);
+        Under(chat.showTowerPanel, chat.quiteshowTowerPanelBtn);
+        Under(chat.broadcastPanel, chat.txtRectTransform);                  // the world banner's text
+        Hide(chat.broadcastPanel);
         chat.showTowerBtns = Kids<Button>(chat.showTowerPanel, "showTowerBtn", 4);
         Add<Button>(Child(chat.upDownBtn, "Up")).onClick.AddPersistentListener(chat.CloseShowPanel);   // its two faces (Inspector calls, kept on the copy):
         Add<Button>(Child(chat.upDownBtn, "Down")).onClick.AddPersistentListener(chat.ShowPanel);      // the one shown with the tower row closes it, the other opens it
         Hide(Child(chat.upDownBtn, "Down"));                                                           // the row starts open
         Add<Text>(Child(chat.interHorn, "HornText"));
         Add<Text>(Child(chat.outerHorn, "Text"));
-        Add<Text>(Child(chat.sendBtn, "Text"));
+        Under(chat.sendBtn, texts.sendBtnText);                            // its label, where the send cooldown counts down
+        texts.sendBtnText.name = "Text";
         Add<Text>(chat.txtRectTransform.gameObject);
-        chat.towerMiniInfo = Make<TowerMiniInfo>("towerMiniInfo", chat.transform);
+        chat.towerMiniInfo = Make<TowerMiniInfo>("towerMiniInfo", window);
         Make<Button>("closeBtn", chat.towerMiniInfo.transform).onClick.AddPersistentListener(chat.towerMiniInfo.Hide);
         foreach (var (list, cell) in new[] { (chat.loopScrollRect, typeof(ScrollIndexCallback)), (chat.outerLoopScrollRect, typeof(ScrollIndexCallback2)), (chat.systemLoopScrollRect, typeof(ScrollIndexCallback3)) })
             list.prefabSource = Shelve(new GameObject(cell.Name), typeof(VerticalLayoutGroup), cell);   // the lists' cell templates

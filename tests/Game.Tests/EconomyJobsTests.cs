@@ -190,10 +190,14 @@ public class EconomyJobsTests : PlayerTests
         var (p, x) = LogIn();
         long diamonds = p.PlayerData.Diamond;
         Click("NewMainPanel/ActivityPanel");
-        var row = Ui + "NewActivityPanel(Clone)/npTimeACSP/actInfo_iteam(Clone)";
+        var page = Ui + "NewActivityPanel(Clone)/npTimeACNode/";             // the products' page, not the one it opens on (ads on)
+        var row = page + "npTimeACSP/actInfo_iteam(Clone)";
+        Assert.True(Until(() => ActivityPanel.Instance.npTimeACSP.childCount > 0));
+        Assert.Null(GameObject.Find(row));
+        On(Ui + "NewActivityPanel(Clone)/cuteNewToggle");
         Assert.True(Until(() => GameObject.Find(row) != null));
         On($"{row}/Select");
-        var tip = Ui + "NewActivityPanel(Clone)/tipInfo/";
+        var tip = page + "tipInfo/";
         Click(tip + "addBtn");
         Click(tip + "buyBtn");
         Ok();

@@ -87,6 +87,16 @@ public class MainGameJobsTests : PlayerTests
     }
 
     [Fact]
+    public void FromFloorFiveTheDamageListShowsEachTowersDamage()
+    {
+        LogInWith(new (int, int)[0], q => (q.Layer, q.PlayerData.MaxLayer, q.PlayerData.IsNeedGuide) = (5, 5, false));
+        var labels = GameObject.Find("NewMainPanel/towerTog/HarmList").GetComponent<HarmDateManger>().HarmDate;   // shown from floor 5
+        Assert.True(RunGame(() => labels.Any(l => l.harm > 0), 300));   // a tower that fought
+        Assert.Equal(new[] { 0, 1, 2, 3 }, labels.Select(l => l.index));
+        Assert.All(labels, l => Assert.True(l.num.text == ZendaNix.Utils.将数字转化kmb进(l.harm) && l.harm <= DF.DataTrAttValue[l.index]));   // its tower's damage in this scene
+    }
+
+    [Fact]
     public void OnFloorsOneToFourAHitOfATenthOfTheTowersHitPointsIsCancelled()
     {
         LogIn();

@@ -291,11 +291,16 @@ public class SideModesSocialJobsTests : PlayerTests
         return LogInAgain(id);
     }
 
+    const string Chat = "GameManager(Clone)/ChatPanel/chatPanel/";   // the chat window
+
+    // Shown on the screen: active, and neither it nor a parent scaled to zero.
+    static bool Seen(Component c) { for (var t = c.transform; t != null; t = t.parent) if (t.localScale == Vector3.zero) return false; return c.gameObject.activeInHierarchy; }
+
     static void Send(string text = null)
     {
         if (!ChatPanel.Instance.sendBtn.interactable) Player.RunFor(12.5f);   // an earlier message's send cooldown
-        if (text != null) Player.Command("type GameManager(Clone)/ChatPanel/inputField " + text);
-        Click("GameManager(Clone)/ChatPanel/sendBtn");
+        if (text != null) Player.Command($"type {Chat}inputField " + text);
+        Click(Chat + "sendBtn");
     }
 
     static string[] Cells(string list) => GameObject.Find("GameManager(Clone)/ChatPanel/" + list + "/content")?.transform.Cast<Transform>()
@@ -306,6 +311,7 @@ public class SideModesSocialJobsTests : PlayerTests
     {
         var other = Other();
         var id = LogInWithHorns();
+        Assert.False(Seen(ChatPanel.Instance.sendBtn));                       // the window opens by its button
         Click("NewMainPanel/chatPanelBtn");
         Send("hello all");
         Assert.Equal($"{id} {Stored(id).Nickname}: hello all 1", other.got.Next());   // Hub.SendMessageAsync
@@ -314,6 +320,12 @@ public class SideModesSocialJobsTests : PlayerTests
         Task.Run(() => other.hub.SendMessageAsync("hi back", 1)).Wait();
         Assert.True(Until(() => ChatPanel.Instance.InterMessageList.Any(x => x.Message == "hi back")));   // OnSendMessage
         Assert.Contains(Cells("outerLoopScrollRect"), t => t.Contains(other.name) && t.Contains("hi back"));
+        Player.Command($"toggle {Chat}labelBtn1 on");                         // the system tab shows its page, not the chat list
+        Assert.Equal((false, true), (Seen(ChatPanel.Instance.loopScrollRect), Seen(ChatPanel.Instance.systemLoopScrollRect)));
+        Player.Command($"toggle {Chat}labelBtn0 on");
+        Assert.True(Seen(ChatPanel.Instance.loopScrollRect) && Seen(ChatPanel.Instance.inputField));
+        Click(Chat + "closeBtn");
+        Assert.False(Seen(ChatPanel.Instance.sendBtn));
     }
 
     [Fact]
@@ -322,20 +334,20 @@ public class SideModesSocialJobsTests : PlayerTests
         var other = Other();
         var id = LogInWithHorns();
         Click("NewMainPanel/chatPanelBtn");
-        Click("GameManager(Clone)/ChatPanel/clearBtn");
-        Click("GameManager(Clone)/ChatPanel/showTowerPanel/showTowerBtn1");
+        Click(Chat + "clearBtn");
+        Click(Chat + "showTowerPanel/showTowerBtn1");
         Send();
         Assert.Equal($"{id} {Stored(id).Nickname}: 魔法塔 4", other.got.Next());   // Hub.SendMessageShowTr: the tower type's name
-        Assert.True(Until(() => Cells("loopScrollRect").Length == 1));   // the sender's own list shows it too, by its type
-        Assert.Contains("魔法塔", Cells("loopScrollRect")[0]);
+        Assert.True(Until(() => Cells("chatPanel/panel0/loopScrollRect").Length == 1));   // the sender's own list shows it too, by its type
+        Assert.Contains("魔法塔", Cells("chatPanel/panel0/loopScrollRect")[0]);
         Assert.Contains(Cells("outerLoopScrollRect"), t => t.Contains("魔法塔"));
-        Click("GameManager(Clone)/ChatPanel/loopScrollRect/content/ScrollIndexCallback(Clone)/BG");
+        Click(Chat + "panel0/loopScrollRect/content/ScrollIndexCallback(Clone)/BG");
         Assert.True(ChatPanel.Instance.towerMiniInfo.gameObject.activeInHierarchy);   // its cell opens TowerMiniInfo
         Assert.NotEqual("", ChatPanel.Instance.towerMiniInfo.hpAp.text);
-        Click("GameManager(Clone)/ChatPanel/towerMiniInfo/closeBtn");
+        Click(Chat + "towerMiniInfo/closeBtn");
         Assert.False(ChatPanel.Instance.towerMiniInfo.gameObject.activeInHierarchy);
-        Click("GameManager(Clone)/ChatPanel/upDownBtn/Down");                        // the send closed the tower row; down opens it again
-        Click("GameManager(Clone)/ChatPanel/showTowerPanel/showTowerBtn2");
+        Click(Chat + "upDownBtn/Down");                        // the send closed the tower row; down opens it again
+        Click(Chat + "showTowerPanel/showTowerBtn2");
         Send();
         Assert.Equal($"{id} {Stored(id).Nickname}: 半藏塔 4", other.got.Next());
     }
@@ -360,10 +372,10 @@ public class SideModesSocialJobsTests : PlayerTests
         lock (server.Store) server.Store.Admins.Add(id);   // the operator's setting (GAMESERVER_ADMINS)
         LogInAgain(id);
         Click("NewMainPanel/chatPanelBtn");
-        Click("GameManager(Clone)/ChatPanel/clearBtn");
+        Click(Chat + "clearBtn");
         Task.Run(() => other.hub.SendMessageAsync("spam", 1)).Wait();
-        Assert.True(Until(() => Cells("loopScrollRect").Length == 1));
-        Click("GameManager(Clone)/ChatPanel/loopScrollRect/content/ScrollIndexCallback(Clone)/BG");
+        Assert.True(Until(() => Cells("chatPanel/panel0/loopScrollRect").Length == 1));
+        Click(Chat + "panel0/loopScrollRect/content/ScrollIndexCallback(Clone)/BG");
         Assert.True(GameManager.Instance.noticeboard.gameObject.activeSelf);   // MB 禁言面板
         Click("GameManager(Clone)/noticeboard/oKBtn");
         var muted = server.Store.Players.Values.First(p => p.Nickname == other.name);
@@ -382,7 +394,9 @@ public class SideModesSocialJobsTests : PlayerTests
         Task.Run(() => other.hub.SendMessageExceptSelfAsync("back soon")).Wait();
         Assert.True(Until(() => Cells("outerLoopScrollRect").Any(t => t.Contains(other.name) && t.Contains("back soon"))));
         var banner = ChatPanel.Instance.txtRectTransform.GetComponent<Text>();
-        Assert.True(Until(() => banner.text.Contains("back soon")));                 // the world banner
-        Assert.DoesNotContain(Cells("systemLoopScrollRect"), t => t.Contains("back soon"));   // not framed as a floor-20 first
+        Assert.True(Until(() => banner.text.Contains("back soon")));                 // the world banner, gone after its 30 s
+        Player.RunFor(30);
+        Assert.True(Until(() => !Seen(banner)));
+        Assert.DoesNotContain(Cells("chatPanel/panel1/systemLoopScrollRect"), t => t.Contains("back soon"));   // not framed as a floor-20 first
     }
 }
