@@ -162,6 +162,7 @@ public class ActivityPanel : MonoBehaviour
 				actInfo.GetComponent<ActivityIteam>().UpdateActivityInfo(info);
 				actInfo.GetComponent<ActivityIteam>().Select.group = npTimeACSP.GetComponent<ToggleGroup>();
 			}
+			IntActivityPanel();
 		}
 	}
 
