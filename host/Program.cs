@@ -86,7 +86,6 @@ public static class Host
             Make<ScrEyM>().Textures = Enumerable.Range(0, 8).Select(_ => new Texture2D()).ToArray();   // a skin per ten floors
             Make<ScrEyCreate>();
             var towers = Make<ScrTrM>();
-            Hide(towers.ui_GameOver, towers.ui_GameOver_SP);       // the game-over screens, shown by CommonGameOver
             for (int i = 0; i < 4; i++) towers.Tr_z[i] = Make<ScrTr>(TowerNames[i], towers.transform);
             foreach (var tower in towers.Tr_z) { tower.gameObject.tag = "Tower"; tower.gameObject.AddComponent<BoxCollider>(); }   // what a tap's ray hits
             foreach (var tower in towers.Tr_z) tower.Eff_出生shader = Add<QFX.MFX.MfxController>(tower.身体.gameObject);   // the body's damage shader (Awake ran before it was added)
@@ -101,7 +100,10 @@ public static class Host
             game.地面list.Add(Child(game, "地面"));
             game.fPS = Make<FPS>("FPS", game.transform);
             Child(game.加载播报层数UI, "Ant/Text", typeof(Text));
-            Make<UIManageCC>();
+            var cc = Make<UIManageCC>();
+            (towers.ui_GameOver, towers.ui_GameOver_SP) = (cc.ui_GameOver, cc.ui_GameOver_SP);   // the game-over screens, shared, shown by CommonGameOver, each with its restart
+            Under(cc.ui_GameOver, cc.游戏重开按钮); Under(cc.ui_GameOver_SP, cc.游戏重开按钮SP);
+            Hide(cc.ui_GameOver, cc.ui_GameOver_SP);
             var right = Make<ScrUIRightPanle>();
             var skills = right.TownSkillShowPanel.gameObject.AddComponent<TownSkillShowPanel>();
             foreach (var slot in Kids<PanelSkill>(skills.skillNode, "skill", 12).Concat(Kids<PanelSkill>(skills.skillSPNode, "skill", 12)))
@@ -110,7 +112,10 @@ public static class Host
                 Add<Image>(Child(slot.skillTgl, "Background"));
                 Child(slot.skillTgl, "Background/Image", typeof(Image));
             }
-            right.AptitudePanel.gameObject.AddComponent<AptitudePanel>();
+            var aptitude = right.AptitudePanel.gameObject.AddComponent<AptitudePanel>();
+            right.AptitudePanelBtn.onClick.AddPersistentListener(right.ShowAptitudePanel, true);   // Inspector calls: open, and the panel's close
+            Make<Button>("closeBtn", aptitude.transform).onClick.AddPersistentListener(aptitude.CloseAptitudePanel);
+            Hide(aptitude);                                                     // shown by its button or after a wash
             foreach (var tip in new[] { right.baoTip, right.moTip, right.sheTip, right.cannonTip }) tip.AddComponent<Toggle>();
             foreach (var (button, type) in new[] { (right.HpAddPoint_Button, 0), (right.AtkAddPoint_Button, 1), (right.AtkSpAddPoint_Button, 2), (right.AtkRgAddPoint_Button, 3) })
             {                                                                   // the stat buttons: pointer down holds, up sends
@@ -120,6 +125,7 @@ public static class Host
             }
             Make<RedPotManger>();
             var main = Make<NewMainPanel>();
+            main.towerInfoPanelAnimator = Add<Animator>(right.gameObject);   // the tower panel's own ("Tog": it slides in)
             main.signPanel.gameObject.AddComponent<Button>();
             Child(main.towerTog, "HarmList");
             Make<RayManager>().gameObject.AddComponent<GraphicRaycaster>();
@@ -175,7 +181,9 @@ public static class Host
             shop.ShopPanel.gameObject.AddComponent<ShopPanelLocal>();
             var commodity = Make<LocalCommodity>("commodity", shop.ShopPanel);
             (commodity.info, commodity.price) = ("100 钻石", "6 元");    // its Inspector strings
-            Make<TownerSelectBuildPanel>().toggle_爆.isOn = true;   // on in the scene: its Start sets it again
+            var build = Make<TownerSelectBuildPanel>();
+            build.toggle_爆.isOn = true;   // on in the scene: its Start sets it again
+            Group(build.panel, build.toggle_爆, build.toggle_魔, build.toggle_藏, build.toggle_炮);   // one tower type
             var boss = Make<BossListPanel>();
             Shelve(boss.bossInfo, typeof(BossInfoGroup));
             Hide(boss);                                  // shown by a scene button: its Start reads DF.playerData, set by a log-in
@@ -294,16 +302,26 @@ public static class Host
         Object.Destroy(icon.toggle.gameObject);
         icon.toggle = icon.GetComponent<Toggle>();
         Hide(icon.btn);
-        Add<Animator>(ui._GoBossPanel.GetComponent<ScrUITanChuangPanle>().YesNoPanle);   // the yes/no box's closing animation
+        var goBoss = ui._GoBossPanel.GetComponent<ScrUITanChuangPanle>();
+        Add<Animator>(goBoss.YesNoPanle);   // the yes/no box's closing animation
+        Group(goBoss.FHBSelect, goBoss.IsUseFHB0Tgl, goBoss.IsUseFHB1Tgl, goBoss.IsUseFHB2Tgl);   // the revive items used: one choice
+        var study = ui._StudySkillPanel.GetComponent<StudySkillPanel>();
+        Group(study, study.hpTgl, study.atkTgl, study.atkSPTgl, study.atkRGTgl);   // the aptitude it raises: one choice
         var bag = ui._BackPackSys.GetComponent<BackpackSysteam>();                          // a page of 21 item cells, 4 tier tabs
         foreach (var cell in Kids<SkillBook>(bag.objpanel, "cell", 21)) Child(cell.select, "Background", typeof(Image));
         Under(bag.tipNode, bag.iteam, bag.common, bag.advanced, bag.top);
         Group(bag.tipNode, bag.iteam, bag.common, bag.advanced, bag.top);
         var towerBag = ui._TowerBackPackSysPanel.GetComponent<TowerBackPackSysPanel>();     // type tabs and the row prefabs it copies
         foreach (var tab in new[] { towerBag.sunTog, towerBag.magicTog, towerBag.sheTog, towerBag.paoTog, bag.iteam, bag.common, bag.advanced, bag.top }) { Child(tab, "Name", typeof(Text)); Child(tab, "CheckmarkDown"); }
-        Child(Shelve(towerBag.towerSample, typeof(TpsTowerSample)).GetComponent<TpsTowerSample>().played, "Text", typeof(Text));
+        var towerCard = Shelve(towerBag.towerSample, typeof(TpsTowerSample)).GetComponent<TpsTowerSample>();
+        Child(towerCard.played, "Text", typeof(Text));
+        foreach (var slot in Kids<Transform>(towerCard.skillsNode, "skill", 12)) { Child(slot, "bg", typeof(Image)); Child(slot, "icon", typeof(Image)); }   // its skill slots (12, as the skill panel)
         Shelve(towerBag.emptySample, typeof(Button));
         Child(Shelve(towerBag.addSample, typeof(Button)), "Text", typeof(Text));
+        var enemy = ui._EnemyPanel.GetComponent<EnemyPanel>();           // its two pages: the stats, and the story (shown by storeBtn)
+        Under(enemy.characterPanel, enemy.harmNum, enemy.destroyTowersNum, enemy.hpNum, enemy.hpSlider, enemy.attackNum, enemy.attackSpeedNum, enemy.attackRangeNum, enemy.defenseNum, enemy.unHarm, enemy.moveSpeedNum);
+        Under(enemy.storePanel, enemy.storeText);
+        Hide(enemy.storePanel);
         var layerUp = ui._layerPanel.GetComponent<LayerUpPanel>();                        // its reward row template
         Child(layerUp.sample, "bg/Icon", typeof(Image));
         Add<Image>(Child(layerUp.sample, "bg"));

@@ -210,10 +210,11 @@ public class MainGameJobsTests : PlayerTests
     {
         const int slotItem = 600101;   // a sun tower slot
         DefendStar.Shared.TowerEntity spare = null;
-        var p = LogInWith(new[] { (slotItem, 2) }, q => spare = server.Store.AddTower(q.Username, DefendStar.Shared.TowerType.Sun, false));
+        var p = LogInWith(new[] { (slotItem, 2) }, q => (spare = server.Store.AddTower(q.Username, DefendStar.Shared.TowerType.Sun, false)).SkillList.Add(10071));
         Click(Path(NewMainPanel.instance.opTrBpsBtn));
         Assert.True(Player.RunUntil(() => TowerBackPackSysPanel.instance != null && TowerBackPackSysPanel.instance.node.GetComponentsInChildren<TpsTowerSample>().Length == 2, 5));
         var row = TowerBackPackSysPanel.instance.node.GetComponentsInChildren<TpsTowerSample>().Single(r => r.played.interactable);   // the tower not in play
+        Assert.Equal(GameData.GetSkillIcon(10071), row.skillsNode.GetChild(0).Find("icon").GetComponent<Image>().sprite.name);   // its skill, on its card
         row.played.onClick.Invoke();   // its row: the rows share one name, so no path tells them apart
         Click(Path(GameManager.Instance.oKBtn));   // MB 塔出战
         Assert.True(Player.RunUntil(() => DF.playerData.ObjectIds[0] == spare.Id, 5));
@@ -409,6 +410,8 @@ public class MainGameJobsTests : PlayerTests
         var p = LogInWith(new[] { (500031, 2) }, q => q.PlayerData.IsNeedGuide = false);   // the buttons work once the guide is over; the boss panel picks the revive
         UIManager.Instance.OpenUI(EnumUIType.GoBossPanel);
         Player.Step(2);
+        Click(Path(ScrUITanChuangPanle.Instance.IsUseFHB1Tgl));   // 1个, of the 2个 chosen: one choice
+        Assert.False(ScrUITanChuangPanle.Instance.IsUseFHB2Tgl.isOn);
         Click(Path(ScrUITanChuangPanle.Instance.YesBtn));
         Assert.True(Player.RunUntil(() => DF.GoBoos时期阀 && !ScrEyCreate.Ins.正在生产中, 10));
         int enemies = ScrEyM.Ins.AllEnemys.Count;
@@ -428,6 +431,7 @@ public class MainGameJobsTests : PlayerTests
     {
         var p = LogIn();
         PastTheGuide();
+        Assert.False(UIManageCC.Instance.游戏重开按钮.gameObject.activeInHierarchy);   // shown with the game-over screen only
         DF.playerData.HpCur[0] = 0;
         Assert.True(Player.RunUntil(() => p.PlayerData.Death == 1 && UIManageCC.Instance.游戏重开按钮.enabled, 10));   // enabled once the Clear answer is in
         var old = ScrTrM.Ins;
