@@ -56,12 +56,13 @@ public static class Host
     // Prefabs: kept outside the scenes (under an inactive holder that loads keep), copied by Instantiate.
     static Transform shelf;
     static GameObject gameManager;
+    static UIManager uiManager;
 
     public static void Register(Settings s)
     {
         (GM.IP, GM.端口) = (s.gmIp, s.gmPort);
         (SpecialGMTool.ip1, SpecialGMTool.ip2, SpecialGMTool.port1, SpecialGMTool.port2) = (s.gmToolIps[0], s.gmToolIps[1], s.gmToolPorts[0], s.gmToolPorts[1]);
-        SceneManager.Register(FirstScene, () =>
+        Scene(FirstScene, () =>
         {
             var net = Make<NetPanelLocal>();
             net.types = s.types;
@@ -80,7 +81,7 @@ public static class Host
             net.LoginPanel.gameObject.SetActive(false);     // CheckVersion shows it
             Make<LanguageSelect>().language.options.AddRange(new[] { new Dropdown.OptionData { text = "中文" }, new Dropdown.OptionData { text = "English" } });
         });
-        SceneManager.Register("GameMainPanel", () =>
+        Scene("GameMainPanel", () =>
         {
             Make<ScrPoolManger>();
             Make<ScrEyM>().Textures = Enumerable.Range(0, 8).Select(_ => new Texture2D()).ToArray();   // a skin per ten floors
@@ -157,13 +158,13 @@ public static class Host
                 Child(Resources.Load<GameObject>("Prefabs/" + text), "Text_", typeof(Text)).transform.parent.gameObject.AddComponent<FloatingText>();
             Make<Camera>("Main Camera").gameObject.tag = "MainCamera";
         });
-        SceneManager.Register("FB_xunhuanquancc", () =>
+        Scene("FB_xunhuanquancc", () =>
         {
             Circle(Make<XHQEnemyManage>());
             Make<BoInfoPanel>();
             for (int i = 0; i < 4; i++) Make<XHQTower>(TowerNames[i]).TrType = i;   // the player's four towers in play, at the circle's centre
         });
-        SceneManager.Register("FB_xunhuanquanLocal", () =>
+        Scene("FB_xunhuanquanLocal", () =>
         {
             foreach (var t in new[] { typeof(XHQDataInfoManger), typeof(XHQManage),
                 typeof(BoInfoPanel), typeof(PropertiesPanele), typeof(StudySkillPanelXHQ), typeof(XHQBackPanel), typeof(SettlementPanelLocal) })
@@ -185,7 +186,7 @@ public static class Host
             foreach (var tower in new[] { "XHQSunTr1", "XHQMageTr1", "XHQArrowTr1", "XHQCannonTr1" })   // the Resources prefabs it builds
                 Add<XHQTower>(Resources.Load<GameObject>("Towers/" + tower));
         });
-        SceneManager.Register("心魔之路", () =>
+        Scene("心魔之路", () =>
         {
             var wheel = Make<ScrBigZhuanPan>();                 // its GoBtn, the way out (backBtn) and the pool's texts
             for (int i = 0; i < 8; i++)                          // eight tiles: tile i (note i) pays i + 1 times its bet
@@ -197,7 +198,7 @@ public static class Host
                 wheel.yaZhuList.Add(tu);
             }
         });
-        SceneManager.Register("PVP_Panel_cc", () =>
+        Scene("PVP_Panel_cc", () =>
         {
             Make<ScrPoolManger>();
             var jjc = Make<JJCManagerCC>();
@@ -215,7 +216,7 @@ public static class Host
             camera.gameObject.AddComponent<Camera>().gameObject.tag = "MainCamera";
             (camera.TrPl, camera.TrEy) = (pl, ey);
         });
-        SceneManager.Register(GmScene, () =>                     // the operator's GM tools
+        Scene(GmScene, () =>                     // the operator's GM tools
         {
             Make<NetManager>();                                    // SpecialGMTool connects through it
             var tool = Make<SpecialGMTool>();
@@ -233,7 +234,15 @@ public static class Host
         Shelve(waves.敌人预制件, typeof(XHQEnemy));
     }
 
-    // The GameManager prefab: the singletons every scene uses (GameManager keeps it across loads).
+    // A scene's root objects and its own UIManager, a copy of the prefab: the panels it opens go with the scene.
+    static void Scene(string name, Action build) => SceneManager.Register(name, () =>
+    {
+        gameManager ??= GameManagerPrefab();                 // the prefabs, built once (the GM tools too: NetManager opens the disconnect panel)
+        Object.Instantiate(uiManager).name = "UIManager";
+        build();
+    });
+
+    // The GameManager prefab: the singletons every scene uses (GameManager keeps it across loads); and the UIManager prefab.
     static GameObject GameManagerPrefab()
     {
         var go = Shelve(new GameObject("GameManager"), typeof(GameManager), typeof(NetManager), typeof(AudioManager), typeof(AdsManager),
@@ -258,7 +267,7 @@ public static class Host
         Hide(gm.noticeboard, gm.victoryPanel, gm.awardIteampanel, gm.waitingPanel, gm.netTip, gm.黑屏文字Obj, gm.hudNode, gm.whiteCloudsAnimator,
             gm.BY_Animation, gm.百里挑一_Animation, gm.千载难逢_Animation, gm.万目众寡_Animation, gm.全球唯一_Animation);
 
-        var ui = Make<UIManager>("UIManager", go.transform);
+        var ui = uiManager = Make<UIManager>("UIManager", shelf);
         foreach (var f in typeof(UIManager).GetFields())                // each panel field: a prefab with the panel's script
             if (f.FieldType == typeof(GameObject))
             {

@@ -17,7 +17,7 @@ public class AccountJobsTests : PlayerTests
 {
     public AccountJobsTests(ServerFixture fixture) : base(fixture) { }
 
-    const string Box = "GameManager(Clone)/noticeboard/", Ui = "GameManager(Clone)/UIManager/";
+    const string Box = "GameManager(Clone)/noticeboard/", Ui = "UIManager/";
 
     SetPanel OpenSettings()
     {

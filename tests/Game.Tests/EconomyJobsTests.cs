@@ -13,7 +13,7 @@ public class EconomyJobsTests : PlayerTests
     public EconomyJobsTests(ServerFixture fixture) : base(fixture) { }
 
     Store S => server.Store;
-    const string Ui = "GameManager(Clone)/UIManager/";
+    const string Ui = "UIManager/";
     static void On(string path) { Player.Step(); Player.Command($"toggle {path} on"); Player.Step(); }
     static void Ok() => Click("GameManager(Clone)/noticeboard/oKBtn");
 

@@ -193,7 +193,7 @@ public class MainGameJobsTests : PlayerTests
         LogInWith(new[] { (100011, 1), (100012, 1) });                  // a book of tier 1 and one of tier 2
         Player.Command("click ScrUIRightPanle/TownSkillShowPanel/背包Btn");
         Player.Step(2);
-        var tabs = "GameManager(Clone)/UIManager/BackPackSys(Clone)/tipNode/";
+        var tabs = "UIManager/BackPackSys(Clone)/tipNode/";
         Player.Command($"toggle {tabs}common on");
         Player.Step();
         Assert.Equal(1, DF.packBackSelectNum);
@@ -377,7 +377,7 @@ public class MainGameJobsTests : PlayerTests
     }
 
     // Goes to the boss (what goBossBtn opens, then yes) and lets the sun tower beat its wave: the floor rises, and the
-    // reward is paid once more after the ad.
+    // reward is paid once more after the ad; continue reloads the scene without the layer panel.
     [Fact]
     public void TheBossRaisesTheFloorAndItsRewardIsPaidTwiceAfterTheAdButOnce()
     {
@@ -401,6 +401,8 @@ public class MainGameJobsTests : PlayerTests
         Assert.Equal(gold + reward, p.PlayerData.Gold);
         Click(Path(GameManager.Instance.okBtn_awardIteampanel));
         Assert.False(GameManager.Instance.coinsNum.gameObject.activeInHierarchy || GameManager.Instance.diamondsNum.gameObject.activeInHierarchy);   // they go with the panel
+        Click(Path(LayerUpPanel.instance.continueBtn));   // the main scene loads again, on floor 2
+        Assert.True(RunGame(() => !GameManager.Instance.加载场景中阀 && LayerUpPanel.instance == null, 60));   // the layer panel went with the old scene
     }
 
     [Fact]

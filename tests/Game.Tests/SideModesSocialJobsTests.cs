@@ -13,7 +13,7 @@ using Shared = DefendStar.Shared;
 // host/'s scenes; the other chat side is a second hub client made here with the game's generated client.
 public class SideModesSocialJobsTests : PlayerTests
 {
-    const string UI = "GameManager(Clone)/UIManager/";
+    const string UI = "UIManager/";
     public SideModesSocialJobsTests(ServerFixture fixture) : base(fixture) { }
 
     // A new account at the main panel; ready: the guide is over, as for a player who has played before.
@@ -80,9 +80,7 @@ public class SideModesSocialJobsTests : PlayerTests
         Click("GameManager(Clone)/noticeboard/oKBtn");     // MB 心魔之路特殊兑换退出: the score becomes magic stones
         Assert.True(Until(() => SceneManager.GetActiveScene().name == "GameMainPanel" && Stored(id).PlayerData.TotalScore == 0));
         Assert.Equal(diamonds + won, Stored(id).PlayerData.Diamond);
-        Click(UI + "FubenPanel(Clone)/quiteBtn");          // the hub, open since the card, shows the new 总分 when opened again
-        Click(UI + "StagePanel(Clone)/backBtn");
-        Click("NewMainPanel/fubenPanelBtn");
+        Click("NewMainPanel/fubenPanelBtn");               // the hub went with the wheel's load: opened again, it shows the new 总分
         Assert.True(Until(() => StagePanel.instance.moNum.text == "总分: 0\n明日 + 0"));
         Click(UI + "StagePanel(Clone)/backBtn");
     }
@@ -224,7 +222,6 @@ public class SideModesSocialJobsTests : PlayerTests
         Assert.True(Until(() => (Stored(id).BattleData.ArenaTimes, Stored(id).RankPoint) == (tries - 1, points + (won ? 10 : -10)), 5));
         Click(won ? "GameManager(Clone)/awardIteampanel/okBtn_awardIteampanel" : "GameManager(Clone)/noticeboard/oKBtn");
         Assert.True(Until(() => SceneManager.GetActiveScene().name == "GameMainPanel" && NewMainPanel.instance != null));
-        Click(UI + "JJCPanel(Clone)/quiteBtn");   // the panel stayed open over the battle
         Click("NewMainPanel/jjcPanelBtn");
         Assert.True(Until(() => JJCPanel.Instance.playerInfo.GetComponent<JJCPanel_userfulInfo>().rank.text == (points + (won ? 10 : -10)).ToString(), 5));
         Assert.EndsWith(": " + (tries - 1), JJCPanel.Instance.NumText.text);
@@ -246,7 +243,6 @@ public class SideModesSocialJobsTests : PlayerTests
         Assert.Equal((0, points), (Stored(id).BattleData.ArenaTimes, Stored(id).RankPoint));
         Click("GameManager(Clone)/noticeboard/oKBtn");
         Assert.True(Until(() => SceneManager.GetActiveScene().name == "GameMainPanel" && NewMainPanel.instance != null));
-        Click(UI + "JJCPanel(Clone)/quiteBtn");   // still open, over the main panel
     }
 
     [Fact]
