@@ -141,8 +141,7 @@ public class LocalModeJobsTests : PlayerTests
         int book = DF.dropGroupList[0][1], skill = GameData.iteamDataManager.GetData(book).SkillID;
         Click("DropSelectPanel/selectTeamNode/team0/item1/item");
         var tower = Assert.Single(XHQManage.Instance.towers);
-        string slot = "PropertiesPanele/panel/skillNode/skill", ui = "";
-        for (var t = UIManager.Instance.transform; t != null; t = t.parent) ui = t.name + "/" + ui;   // the UIManager's path
+        string slot = "PropertiesPanele/panel/skillNode/skill", ui = "UIManager/";   // the scene's UIManager
         string bag = ui + "BackPackSysXHQ(Clone)", cell = bag + "/objpanel/cell0";
         Click("XHQManage/Tr__/XHQSunTr1(Clone)");
         Assert.NotNull(GameObject.Find(slot + "2/skillTgl"));                     // its three empty slots show
