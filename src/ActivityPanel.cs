@@ -216,13 +216,14 @@ public class ActivityPanel : MonoBehaviour
 				}
 				break;
 			case ActivityTipName.在线奖励:
-				// Creates new entries under npTimeACSP every time this tab opens, instead of
-				// reusing existing ones. UpdateInfoData later addresses those children by index,
-				// in the same container as the product items.
+				// Reuses existing entries under onlineACSP and creates only the missing ones.
+				// UpdateInfoData later addresses those children by index.
+				int onlineIndex = 0;
 				foreach (var info in DF.actOnlineTimeList)
 				{
-					GameObject actInfo = Instantiate(actInfo_time, npTimeACSP.transform.position, Quaternion.identity) as GameObject;
-					actInfo.transform.SetParent(npTimeACSP);
+					GameObject actInfo = onlineIndex < onlineACSP.childCount ? onlineACSP.GetChild(onlineIndex).gameObject : Instantiate(actInfo_time, onlineACSP.transform.position, Quaternion.identity) as GameObject;
+					onlineIndex++;
+					actInfo.transform.SetParent(onlineACSP);
 					actInfo.transform.localScale = Vector3.one;
 					actInfo.GetComponent<ActivityOnlineTimeInfo>().UpdateActivityInfo(info);
 				}
@@ -264,7 +265,7 @@ public class ActivityPanel : MonoBehaviour
 			case ActivityTipName.在线奖励:
 				for (int i = 0; i < DF.actOnlineTimeList.Count; i++)
 				{
-					npTimeACSP.GetChild(i).GetComponent<ActivityOnlineTimeInfo>().UpdateActivityInfo(DF.actOnlineTimeList[i]);
+					onlineACSP.GetChild(i).GetComponent<ActivityOnlineTimeInfo>().UpdateActivityInfo(DF.actOnlineTimeList[i]);
 				}
 				break;
 		}
@@ -357,12 +358,10 @@ public class ActivityPanel : MonoBehaviour
 			if (DF.playerData.DataBoMaxNum <= item.Key)
 			{
 
-				if (DF.playerData.DataBoMaxNum > 1)
+				if (DF.playerData.DataBoMaxNum > 1 && jjlnum > 0)
 				{
-					// Runs only when the current stage is above 1 and at or below this key. On the
-					// first key jjlnum is 0, so the lookup of the previous key fails unless some
-					// key is greater than or equal to the current stage only after at least one
-					// smaller key.
+					// Runs only when the current stage is above 1 and at or below this key, and
+					// this is not the first key, so a previous key exists.
 					int temp1 = DF.playerData.DataBoMaxNum - 初始值[jjlnum - 1];
 					int temp2 = item.Key - 初始值[jjlnum - 1];
 					// Fraction of the gap between the previous key and this key that the player
@@ -381,7 +380,7 @@ public class ActivityPanel : MonoBehaviour
 					Debug.Log("num1 :" + num1 + " num2 :" + num2 + " fillAmount : " + (float)(num1 + num2));
 					break;
 				}
-				else if (DF.playerData.DataBoMaxNum == 1)
+				else if (DF.playerData.DataBoMaxNum == 1 || jjlnum == 0)
 				{
 					layerSlider.fillAmount = 0.007894737f;
 					break;
@@ -670,9 +669,8 @@ public class ActivityTipIteamInfo : MonoBehaviour
 		oldPrice.text = Utils.将数字转化kmb进(info.OriginalPrice);
 		TimeSpan ts = info.ExpireDate - DateTime.Now;
 
-		// Countdown length in seconds, built from the hours and minutes of the span. Days are
-		// dropped, and the seconds part comes from the expiry time itself, not from the span.
-		int h = ts.Hours * 3600 + ts.Minutes * 60 + info.ExpireDate.Second;
+		// Countdown length in seconds, taken from the whole span.
+		int h = (int)ts.TotalSeconds;
 
 		// A timer is created only when none is running for this item, so refreshing the same
 		// product keeps the existing countdown.
