@@ -46,15 +46,14 @@ public class AptitudePanelXHQ : MonoBehaviour
     public void UpdateAptitudePanel(PlayerDataXhq data)
     {
         CheckTransform();
-        // Bars and text read from data, but the flat-scale check below reads the player's list at
-        // GameData.tid.
+        // Bars, text and the flat-scale check below all read from data.
         hp.fillAmount = (float)(data.ZzTr.Hp / data.ZzTr.HpMax);
         att.fillAmount = (float)(data.ZzTr.Atk / data.ZzTr.AtkMax);
         fireRate.fillAmount = (float)(data.ZzTr.AtkSP / data.ZzTr.AtkSPMax);
         range.fillAmount = (float)(data.ZzTr.AtkRG / data.ZzTr.AtkRGMax);
-        if (DF.playerData.ZzTrList[GameData.tid].HpMax == 1.5f && DF.playerData.ZzTrList[GameData.tid].AtkMax == 1.5f &&
-            DF.playerData.ZzTrList[GameData.tid].AtkSPMax == 1.5f &&
-            DF.playerData.ZzTrList[GameData.tid].AtkRGMax == 1.5f)
+        if (data.ZzTr.HpMax == 1.5f && data.ZzTr.AtkMax == 1.5f &&
+            data.ZzTr.AtkSPMax == 1.5f &&
+            data.ZzTr.AtkRGMax == 1.5f)
         {
             hp_text.text = ((float)(data.ZzTr.Hp * 1200d)).ToString("F0") + " / " + ((float)(data.ZzTr.HpMax * 1200d)).ToString("F0");
             att_text.text = ((float)(data.ZzTr.Atk * 1200d)).ToString("F0") + " / " + ((float)(data.ZzTr.AtkMax * 1200d)).ToString("F0");
