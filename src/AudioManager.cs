@@ -397,22 +397,21 @@ public class AudioManager : MonoBehaviour
         loopAudioEffects[0].loop = false;
     }
     /// <summary>
-    /// Applies raw volume to every source without the toggles, so muted channels become audible
-    /// again.
+    /// Applies volume to every source, scaled by the toggles, so muted channels stay silent.
     /// </summary>
     public void ChangeAudioValue()
     {
         foreach (var c in bgAudioSource)
         {
-            c.volume = volume;
+            c.volume = bgToggle * volume;
         }
         foreach(var c in audioSourceEffects)
         {
-            c.volume = volume;
+            c.volume = soundEffectToggle * volume;
         }
         foreach (var c in loopAudioEffects)
         {
-            c.volume = volume;
+            c.volume = soundEffectToggle * volume;
         }
     }
 
