@@ -173,7 +173,7 @@ public class BackpackSysteamXHQ : MonoBehaviour
     {
         pageNum = 0;
         //拆分不同类别道具
-        if (DF.packBackSelectNum != 0 && DF.backPackDataXHQ[DF.packBackSelectNum][0].iteams.Count > 0)//如果不是一级道具&&指定类型收集有新道具
+        if (DF.packBackSelectNum != 0 && DF.backPackDataXHQ[DF.packBackSelectNum] != null && DF.backPackDataXHQ[DF.packBackSelectNum].Count > 0 && DF.backPackDataXHQ[DF.packBackSelectNum][0].iteams.Count > 0)//如果不是一级道具&&指定类型收集有新道具
         {
             UpdateTipSelect();
         }
