@@ -12,9 +12,9 @@ public class BoxAutoAI : MonoBehaviour
     void Start()
     {
         target = GameObject.Find("ArrowTower_").transform;
-        // This invoke moves one frame only; continuous motion needs toggle set through
-        // ToggleChange.
-        Invoke("AutoRecycleBox", 3f);
+        // This invoke sets toggle through ToggleChange, so Update moves the box every
+        // frame.
+        Invoke("ToggleChange", 3f);
     }
 
     // Update is called once per frame
