@@ -712,10 +712,9 @@ public class CJGPanel : MonoBehaviour
             UpdateMyCJGSelect();
         }
         else {
-            // When the history request returns null, the draw is reloaded, and that reload calls
-            // this method again. While the server keeps returning null, the two methods keep
-            // calling each other.
-            GetInitLibrary();
+            // When the history request returns null, only the draw is reloaded; the own-picks list
+            // is left as it is.
+            GetKJLibrary();
         }
     }
 }
