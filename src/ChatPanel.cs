@@ -654,7 +654,7 @@ public class ChatPanel : MonoBehaviour
                     top = Singleton<TextDataManger>.Instance.LocalLanguageDesc(859) + "<color=#76EE00>" + response.Nickname + "</color>" + Singleton<TextDataManger>.Instance.LocalLanguageDesc(862) + "<color=#FFFC00>" + response.Sub + "</color>" + Singleton<TextDataManger>.Instance.LocalLanguageDesc(21);
                     break;
                 case 3:
-                    top = Singleton<TextDataManger>.Instance.LocalLanguageDesc(859) + "<color=#76EE00>" + response.Nickname + "</color>" + Singleton<TextDataManger>.Instance.LocalLanguageDesc(863) + "<color=#FFFC00>" + response.Sub + Singleton<TextDataManger>.Instance.LocalLanguageDesc(865);
+                    top = Singleton<TextDataManger>.Instance.LocalLanguageDesc(859) + "<color=#76EE00>" + response.Nickname + "</color>" + Singleton<TextDataManger>.Instance.LocalLanguageDesc(863) + "<color=#FFFC00>" + response.Sub + "</color>" + Singleton<TextDataManger>.Instance.LocalLanguageDesc(865);
                     break;
             }
             SystemMessageHandle(top);
