@@ -79,7 +79,7 @@ public class FloatingText : MonoBehaviour
     string StrChange(string str, int num)
     {
         string strNew = string.Empty;
-        for (int i = 0; i < str.Length - 1; i++)
+        for (int i = 0; i < str.Length; i++)
         {
             if (i % num == 0 && i > 0)
             {
