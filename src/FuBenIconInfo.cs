@@ -121,8 +121,8 @@ public class FuBenIconInfo : MonoBehaviour
 					});
 
 				});
-				// Unlike SureBtn, watchADS never has its listeners cleared here, so each
-				// UpdateInfo call adds one more CheckMovieTicket handler.
+				// Like SureBtn, watchADS has its listeners cleared before its handler is added, so
+				// each UpdateInfo call leaves a single CheckMovieTicket handler.
 				if (DF.watchXHQAdsCount <= 0)
 				{
 					watchADS.transform.Find("Text").GetComponent<Text>().text = "明日再来";
@@ -133,6 +133,7 @@ public class FuBenIconInfo : MonoBehaviour
 				}
 				
 				watchADS.interactable = DF.watchXHQAdsCount > 0;
+				watchADS.onClick.RemoveAllListeners();
 				watchADS.onClick.AddListener(delegate()
 				{
 					// AdsType 6 marks the ad for this mode, so the reward handler knows what to
