@@ -2782,14 +2782,14 @@ public static class GameData
             if (Utils.YFHaveSkId(11101, cTrSkId))
             {
                 int cSkLv = Utils.GetSkLv(11101, cTrSkId);
-                cAtk *= (int) (Utils.GetBlByLv(cSkLv,
+                cAtk = (int) (cAtk * Utils.GetBlByLv(cSkLv,
                                                new float[] {1.2211f, 1.124f, 1.6211f}));
             }
 
             if (Utils.YFHaveSkId(11121, cTrSkId))
             {
                 int cSkLv = Utils.GetSkLv(11121, cTrSkId);
-                cAtk *= (int) (Utils.GetBlByLv(cSkLv,
+                cAtk = (int) (cAtk * Utils.GetBlByLv(cSkLv,
                                                new float[] {0.12f, 0.42f, 0.5221f}));
             }
 
@@ -2797,12 +2797,12 @@ public static class GameData
             if (Utils.YFHaveSkId(11141, cTrSkId))
             {
                 int ls_skLv = Utils.GetSkLv(11141, cTrSkId);
-                cAtk *= (int) (Utils.GetBlByLv(ls_skLv, new float[] {1.521f, 1.921f, 2.5f}));
+                cAtk = (int) (cAtk * Utils.GetBlByLv(ls_skLv, new float[] {1.521f, 1.921f, 2.5f}));
                 int ls_12011SumFinal = Utils.YFHaveSk_Sum(11141, cTrSkId) +
                                        Utils.YFHaveSk_Sum(11142, cTrSkId) + Utils.YFHaveSk_Sum(11143, cTrSkId);
                 for (int i = 0; i < ls_12011SumFinal; i++)
                 {
-                    cAtk *= (int) (Utils.GetR(0.6f, 1.3f));
+                    cAtk = (int) (cAtk * Utils.GetR(0.6f, 1.3f));
                 }
             }
 
