@@ -217,20 +217,21 @@ public class GameManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Returns the first key below the layer in enumeration order. With ascending keys this is the
-    /// lowest step, not the nearest lower one. It returns 0 when no key is lower.
+    /// Returns the largest key below the layer, which is the nearest lower step. It returns 0
+    /// when no key is lower.
     /// </summary>
     public int CheckGoldenPassLastStep(int layer)
     {
+        int last = 0;
         foreach (KeyValuePair<int, string> step in DF.jjlUpData)
         {
-            if (step.Key < layer)
+            if (step.Key < layer && step.Key > last)
             {
-                return step.Key;
+                last = step.Key;
             }
         }
 
-        return 0;
+        return last;
     }
 
     /// <summary>
@@ -1413,10 +1414,11 @@ public class GameManager : MonoBehaviour
 
         noBtn.gameObject.SetActive(true);
         oKBtn.gameObject.SetActive(true);
-        // This overload shows noBtn. The close button's listeners are not cleared here, so they
-        // pile up on top of ones added earlier.
+        // This overload shows noBtn. The close button's listeners are cleared here too, so only
+        // the handlers of this box are live.
         oKBtn.onClick.RemoveAllListeners();
         noBtn.onClick.RemoveAllListeners();
+        closeBtn.onClick.RemoveAllListeners();
 
         switch (type)
         {
