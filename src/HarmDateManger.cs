@@ -54,17 +54,20 @@ public class HarmDateManger : MonoBehaviour
 
 	private void Sort()
 	{
-		// Sorted descending, so slot 0 holds the largest value. Equal values move every matching
-		// panel to the same slot.
+		// Sorted descending, so slot 0 holds the largest value. Each panel takes one slot, so
+		// equal values fill consecutive slots.
 		Array.Sort(harms);
 		Array.Reverse(harms);
+		bool[] placed = new bool[HarmDate.Count];
 		for (int i = 0; i < harms.Length; i++)
 		{
 			for (int j = 0; j < HarmDate.Count; j++)
 			{
-				if (harms[i] == HarmDate[j].harm)
+				if (!placed[j] && harms[i] == HarmDate[j].harm)
 				{
+					placed[j] = true;
 					HarmDate[j].MoveToPos(original[i], 0.5f);
+					break;
 				}
 			}
 		}
