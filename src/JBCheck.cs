@@ -22,11 +22,10 @@ public class JBCheck : MonoBehaviour
             this.AddSample(Input.mousePosition);
         }
 
-        // On mobile a sample is taken every frame, not only on taps, so holding still fills the
-        // window with the same position quickly.
-        if (Application.isMobilePlatform)
+        // On mobile a sample is taken when a touch begins, unless the tap was already sampled above.
+        if (Application.isMobilePlatform && !Input.GetMouseButtonDown(0) && Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Began)
         {
-            this.AddSample(Input.mousePosition);
+            this.AddSample(Input.GetTouch(0).position);
         }
     }
 
