@@ -43,8 +43,8 @@ public static class LORRADEXTools
 	{
 		ZzTr with = DF.playerData.ZzTrList[trid];
 		double num = with.HpMax + with.AtkMax + with.AtkSPMax + with.AtkRGMax;
-		// The talents come from trid, but PH is always taken from GameData.tid, not from trid.
-		return ((double)1000 * num) * (double)DF.playerData.PH[GameData.tid];
+		// The talents and PH both come from trid.
+		return ((double)1000 * num) * (double)DF.playerData.PH[trid];
 	}
 
 	public static double APAllNum(double HpMax, double AtkMax, double AtkSPMax, double AtkRGMax)
