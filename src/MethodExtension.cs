@@ -8,7 +8,7 @@ public static class MethodExtension
 	public static T GetOrAddComponent<T>(this GameObject go) where T : Component
 	{
 		T val = go.GetComponent<T>();
-		if ((object)val == null)
+		if ((Object)(object)val == (Object)null)
 		{
 			val = go.AddComponent<T>();
 		}
