@@ -310,7 +310,7 @@ public class MyCJGSample : MonoBehaviour {
 				int myIn = myList[index].cjgSamples[j].iteam;
 				int netIn = netlist[i].iteamID;
 				// Empty slots and empty draws never match.
-				if(myIn != 0 && netIn != 0){
+				if(myIn != 0 && netIn != 0 && !myList [index].sampleResult.indexList.Contains (j)){
 					if (myIn == netIn || myIn == netIn+1 || myIn == netIn+2 || myIn == netIn-2 || myIn == netIn-1 ||
 						myIn == netIn+5 || myIn == netIn+6 || myIn == netIn+7 || myIn == netIn-7 || myIn == netIn-6 || myIn == netIn-5) {
 						myList [index].cjgSamples [j].isZJ = true;
