@@ -1444,7 +1444,9 @@ public class NewMainPanel : MonoBehaviour
                         skill_Ids[i].Remove(skillId);
                         for (int j = 0; j < skillsBtnGroup_.childCount; j++)
                         {
-                            Destroy(skillsBtnGroup_.GetChild(0).gameObject);
+                            Skills20000 icon20000 = skillsBtnGroup_.GetChild(j).GetComponent<Skills20000>();
+                            if (icon20000 != null && icon20000.技能持有者id == i)
+                                Destroy(icon20000.gameObject);
                         }
                     }
                 }
@@ -1513,7 +1515,9 @@ public class NewMainPanel : MonoBehaviour
                         skill_Ids[i].Remove(skillId);
                         for (int j = 0; j < skillsBtnGroup_.childCount; j++)
                         {
-                            Destroy(skillsBtnGroup_.GetChild(0).gameObject);
+                            Skills20020 icon20020 = skillsBtnGroup_.GetChild(j).GetComponent<Skills20020>();
+                            if (icon20020 != null && icon20020.技能持有者id == i)
+                                Destroy(icon20020.gameObject);
                         }
                     }
                 }
