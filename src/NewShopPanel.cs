@@ -453,7 +453,7 @@ public class NewShopPanel : MonoBehaviour
         pageNum = 0;
         // Paging indexes DF.vipInfo by level plus offset, so an entry's index must equal its lv.
         // CheckVIPPanelPageBtn disables the buttons at the ends; if a button stays enabled, the
-        // index goes out of range. pageNum is never reset when CheckVipLv runs again.
+        // index goes out of range. pageNum is reset to 0 when CheckVipLv finds the level again.
         nextVIP.onClick.AddListener(() =>
         {
             pageNum++;
@@ -1119,6 +1119,7 @@ public class NewShopPanel : MonoBehaviour
             if (info.NextCoast > DF.DHQCoast && info.DHQCoast <= DF.DHQCoast)
             {
                 DF.VipLv = info.lv;
+                pageNum = 0;
                 DF.SignTimeScale = info.timeScale;
                 LvNumText.text = "VIP" + info.lv;
                 UpdatePanelInfo(info);
@@ -1138,7 +1139,7 @@ public class NewShopPanel : MonoBehaviour
             nextVIP.interactable = true;
             backVIP.interactable = false;
         }
-        else if (DF.VipLv < vipSample.lv && DF.VipLv + 3 > vipSample.lv && DF.vipInfo.Length > vipSample.lv + 1)
+        else if (DF.VipLv - 3 < vipSample.lv && DF.VipLv + 3 > vipSample.lv && DF.vipInfo.Length > vipSample.lv + 1)
         {
             nextVIP.interactable = true;
             backVIP.interactable = true;

@@ -135,6 +135,11 @@ public class EconomyJobsTests : PlayerTests
         var vip = Ui + "ChangeUiShopPanel(Clone)/vipPanel/";
         Assert.Equal(("VIP1", "10/100"), (GameObject.Find(vip + "LvNumText").GetComponent<Text>().text, GameObject.Find(vip + "numRate").GetComponent<Text>().text));
         Assert.Equal(2, GameObject.Find(vip + "node").transform.childCount);   // VIP1's two perks
+        Click(vip + "nextVIP");                          // VIP2's page; then away and back: the tab opens on VIP1 again
+        On(Ui + "ChangeUiShopPanel(Clone)/changeTgl");
+        On(Ui + "ChangeUiShopPanel(Clone)/vipTgl");
+        Click(vip + "nextVIP");
+        Assert.Equal("VIP2 Details", GameObject.Find(vip + "originalLvText").GetComponent<Text>().text);
     }
 
     [Fact]
