@@ -89,7 +89,7 @@ public class Projectile : MonoBehaviour
 
     void CheckCollisions(float moveDistance)
 	{
-		Ray ray = new Ray(transform.position, transform.forward);
+		Ray ray = new Ray(transform.position, transform.TransformDirection((diffV3 + Vector3.forward).normalized));
 		if (Physics.Raycast(ray, out var hit, moveDistance + skinWidth, collisionMask,QueryTriggerInteraction.Collide))
         {
 			OnHitObject(hit.collider, hit.point);
