@@ -180,6 +180,10 @@ public class RankingPanel : MonoBehaviour
             {
                 return;
             }
+            if (DF.rankSelect != RankSelect.JJC)
+            {
+                return;
+            }
             var data = page;
             // The server's page index overwrites the requested one, so a request past the end
             // settles on what the server returned.
@@ -206,6 +210,10 @@ public class RankingPanel : MonoBehaviour
         if (page != null)
         {
             if (!UIManager.Instance.IsOpen(EnumUIType.RankingPanel))
+            {
+                return;
+            }
+            if (DF.rankSelect != RankSelect.Layer)
             {
                 return;
             }
@@ -312,7 +320,7 @@ public class RankingPanel : MonoBehaviour
                 rankInfo.GetChild(i).gameObject.SetActive(true);
                 // Rank number assumes every earlier page held five rows, e.g. page 3 with 5 rows
                 // gives ranks 11 to 15.
-                rankInfo.GetChild(i).GetComponent<RankingPanel_PlayerInfo>().rank.text = (5 * page - info.Count + i + 1).ToString();
+                rankInfo.GetChild(i).GetComponent<RankingPanel_PlayerInfo>().rank.text = (5 * (page - 1) + i + 1).ToString();
                 rankInfo.GetChild(i).GetComponent<RankingPanel_PlayerInfo>().UpdateInfo(info[i]);
             }
         }

@@ -258,6 +258,8 @@ public class SideModesSocialJobsTests : PlayerTests
         Assert.Equal(top, Enumerable.Range(0, 5).Select(i => GameObject.Find(rows + i).GetComponent<RankingPanel_PlayerInfo>().username.text));
         Click(UI + "RankingPanel(Clone)/over", 0.5f);
         Assert.True(Until(() => DF.netLayerPageNum == 2 && RankingPanel.instance.back.gameObject.activeSelf));   // GS.LayerLeaderBoards(2)
+        var shown = Enumerable.Range(0, 5).Select(i => GameObject.Find(rows + i)).TakeWhile(r => r != null).Select(r => r.GetComponent<RankingPanel_PlayerInfo>().rank.text);
+        Assert.Equal(Enumerable.Range(6, shown.Count()).Select(r => r.ToString()), shown);   // page 2 goes on from rank 6, however few its rows
         Click(UI + "RankingPanel(Clone)/jjc_Tog");                          // the other tab: the layer tab goes off
         Assert.Equal((true, false), (RankingPanel.instance.jjc_Tog.isOn, RankingPanel.instance.layer_Tog.isOn));
         Assert.Equal(RankSelect.JJC, DF.rankSelect);
