@@ -63,25 +63,33 @@ public class RewardWeekSignPanel : MonoBehaviour
             return;
         }
         _isCuteNew = true;
-        var response = await NetManager.Instance.GameService.CuteNewRewards(type);
-        // Cleared before the response is checked, so a null response still re-enables claiming.
-        _isCuteNew = false;
-        if (response != null)
+        try
         {
-            if (response.Result == -1)
-                GameManager.Instance.ShowHUD(TextDataManger.Instance.LocalLanguageDesc(426));
-            else if (response.Result == -2)
-                GameManager.Instance.ShowHUD(TextDataManger.Instance.LocalLanguageDesc(428));
-            else if (response.Result == 1)
+            var response = await NetManager.Instance.GameService.CuteNewRewards(type);
+            // Cleared before the response is checked, so a null response still re-enables claiming.
+            _isCuteNew = false;
+            if (response != null)
             {
-                // Recording the day as claimed before the redraw below is what greys out its
-                // button and shows Clear.
-                DF._MoeSinRewardedList.Add(type);
+                if (response.Result == -1)
+                    GameManager.Instance.ShowHUD(TextDataManger.Instance.LocalLanguageDesc(426));
+                else if (response.Result == -2)
+                    GameManager.Instance.ShowHUD(TextDataManger.Instance.LocalLanguageDesc(428));
+                else if (response.Result == 1)
+                {
+                    // Recording the day as claimed before the redraw below is what greys out its
+                    // button and shows Clear.
+                    DF._MoeSinRewardedList.Add(type);
 
-                GameManager.Instance.BackPackAddIteamList(response.ItemDic);
+                    GameManager.Instance.BackPackAddIteamList(response.ItemDic);
 
-                GameManager.Instance.AwardIteam(5, 0, 0, response.ItemDic);
+                    GameManager.Instance.AwardIteam(5, 0, 0, response.ItemDic);
+                }
             }
+        }
+        catch (System.Exception e)
+        {
+            _isCuteNew = false;
+            Debug.LogException(e);
         }
 
         UpdateWeekSignPanelInfo();
