@@ -33,7 +33,7 @@ public class Scezhuandong : MonoBehaviour
                 if (Vector3.Distance(v1, v2) >= 0.5f)
                 {
                     float 旋转 = Input.GetAxis("Mouse X") * 旋转速度;
-                    transform.Rotate(transform.localRotation.x, 旋转, transform.localRotation.z);
+                    transform.Rotate(0, 旋转, 0);
                 }
             }
         }
