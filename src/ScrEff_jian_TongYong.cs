@@ -39,7 +39,7 @@ public class ScrEff_jian_TongYong : MonoBehaviour {
 
         CheckCollisions();
         transform.LookAt(目标);
-        transform.Translate(speed * Time.fixedDeltaTime); // 匀速直线运动
+        transform.Translate(speed * Time.fixedDeltaTime, Space.World); // 匀速直线运动
 
         if (Vector3.Distance(目标, transform.position) <= 1.5f) {
             弓箭允许运动 = false;
