@@ -33,8 +33,8 @@ public class ScrEff_paowuxian_TongYong : MonoBehaviour {
 	{
 		jianSpeed = new Vector3((目标Pos.x - transform.position.x) / jianTime, (1.5f - transform.position.y) / jianTime - 0.5f * 重力, (目标Pos.z - transform.position.z) / jianTime);
 		Gravity.y = 重力 * (dTime += Time.fixedDeltaTime);
-		transform.Translate(jianSpeed * Time.fixedDeltaTime); // 匀速直线运动
-		transform.Translate(Gravity * Time.fixedDeltaTime); // 垂直上抛运动
+		transform.Translate(jianSpeed * Time.fixedDeltaTime, Space.World); // 匀速直线运动
+		transform.Translate(Gravity * Time.fixedDeltaTime, Space.World); // 垂直上抛运动
 		transform.LookAt(目标Pos);
 
 	}
