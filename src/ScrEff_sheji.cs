@@ -10,11 +10,11 @@ public class ScrEff_sheji : MonoBehaviour
     void Update()
     {
         if (System.Environment.TickCount <= nextSendTickCount) return;
-        if (Vector3.Distance(目标pos, transform.position) <= 0.3)
+        if (Vector3.Distance(目标pos, transform.position) > 0.3)
         {
             return;
         }
-        Destroy(this);
+        Destroy(gameObject);
 
         nextSendTickCount = System.Environment.TickCount + timeSpanMs;
     }
@@ -22,7 +22,7 @@ public class ScrEff_sheji : MonoBehaviour
     {
 
         transform.LookAt(目标pos);
-        transform.Translate(目标pos); // 匀速直线运动
+        transform.Translate(jianSpeed * Time.deltaTime, Space.World); // 匀速直线运动
         float 距离 = Vector3.Distance(目标pos * Time.deltaTime / 5, transform.position);
     }
 
@@ -31,5 +31,6 @@ public class ScrEff_sheji : MonoBehaviour
         目标pos.x = vector3.x;
         目标pos.y = vector3.y;
         目标pos.z = vector3.z;
+        jianSpeed = (目标pos - transform.position) / jianTime;
     }
 }
