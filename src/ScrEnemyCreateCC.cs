@@ -509,7 +509,7 @@ public class ScrEnemyCreateCC : MonoBehaviour
         // The new enemy is the last entry in the list, so it is initialised through the final
         // index.
         int ls_加载数量 = enemyManage.AllEnemys.Count;
-        enemyManage.AllEnemys[ls_加载数量 - 1].SetEnemyBrith_组合(ID_lj, c副本类型, c兵种名称,
+        enemyManage.AllEnemys[ls_加载数量 - 1].SetEnemyBrith_组合(cId, c副本类型, c兵种名称,
             cHP * ls_boss环节根据时间产生的强度,
             cAtk, cMoveSP, cAtkSP, cAtkRG);       //设置生成初始值
 
