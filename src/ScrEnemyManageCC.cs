@@ -540,6 +540,8 @@ public class ScrEnemyManageCC : MonoBehaviour
                     GameManager.Instance.BackPackAddIteamList(info2.ItemDic);
                     
                     GameManager.Instance.AwardIteam(3, 0, 0, info2.ItemDic);
+                    当前刷波类型 = 0;
+                    Utils.GetTimeDicByKey("副本总时长", 1, "删除key");
 
                 }
                 else
