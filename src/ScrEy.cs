@@ -81,7 +81,7 @@ public class ScrEy : MonoBehaviour
         {
             // Fodder enemies (FbType 0) self-destruct at a random 0–2 s once the spawner switches
             // to a non-zero wave type.
-            Invoke("使这个敌人自杀", GetR(0f, 2f));return; 
+            if (!IsInvoking("使这个敌人自杀")) Invoke("使这个敌人自杀", GetR(0f, 2f));return; 
         }
         // A negative target id means no tower is alive; nothing below may index Tr_z with it.
         if (EyAb.准备打的TrId < 0) return;
@@ -471,7 +471,7 @@ public class ScrEy : MonoBehaviour
                 ls_动画名list.Add("WK_cavalry_mage_11_cast_A");
             }
             // Picks one clip at random from the list for this unit type and boss flag.
-            ls_动画名 = ls_动画名list[GetR(0,ls_动画名list.Count)];
+            if (ls_动画名list.Count > 0) ls_动画名 = ls_动画名list[GetR(0,ls_动画名list.Count)];
         }
         return ls_动画名;
     }
@@ -1159,8 +1159,10 @@ public class ScrEy : MonoBehaviour
     public void SetEnemyBrith_组合(AttributeEy attributeEy, int cId, string c兵种名称)
     {
         // A fresh EyAb is created so no state carries over from the pooled previous life. AntDic
-        // is refilled only in Start.
+        // keeps the clip lengths cached in Start.
+        var ls_旧AntDic = EyAb?.AntDic;
         EyAb = new EyAb();
+        if (ls_旧AntDic != null) { foreach (var kv in ls_旧AntDic) { EyAb.AntDic[kv.Key] = kv.Value; } }
         EyAb.Name = c兵种名称;
         EyAb.FbType = attributeEy.FbType;
         EyAb.EyBool.正在死亡 = false;
