@@ -156,9 +156,9 @@ public class ScrTr : MonoBehaviour
 				太阳塔是否有攻击目标 = true;
 			}
 		}
-		// Only the magic, archer and cannon towers run the self-heal, skill and attack logic
+		// Only the sun, magic, archer and cannon towers run the self-heal, skill and attack logic
 		// below.
-		if (TrType < 1 || TrType > 3)
+		if (TrType < 0 || TrType > 3)
 		{
 			return;
 		}
