@@ -159,6 +159,7 @@ public class ScrTu : MonoBehaviour
 
             被选中Image.gameObject.SetActive(true);
             被选中Image.color = new Color(1, 1, 1, 1);
+            强制不消失选中阀 = false;
             // Above 100 pins the highlight; zero or below leaves it at full alpha with no fade
             // started.
             if(c渐隐时间 > 100)
