@@ -197,12 +197,12 @@ public class SeasonCardPanel : MonoBehaviour
             list.Add(item.Key);
             if (DF.playerData.DataBoMaxNum < item.Key)
             {
-                if (DF.playerData.DataBoMaxNum > 1)
+                if (DF.playerData.DataBoMaxNum > 1 && jjlnum > 0)
                 {
                     // Places the bar partway between the previous marker and this one. With 5
                     // markers (index 4), previous layer 10, this layer 20 and best 15 at position
-                    // 2: 2/4 - (5/10)/4 = 0.375. Position 0 is never reached here, since the first
-                    // marker must exceed a best above 1.
+                    // 2: 2/4 - (5/10)/4 = 0.375. At position 0 there is no previous marker, so the
+                    // bar stays at 0.
                     bar.value = (jjlnum) * 1f / index - (item.Key - DF.playerData.DataBoMaxNum) * 1f / (item.Key - list[jjlnum - 1]) * 1 / index;
                 }
                 else
