@@ -12,6 +12,11 @@ public class ShopPanel : MonoBehaviour
 
     public static ShopPanel Instance;
 
+    void Awake()
+    {
+        OnAwake();
+    }
+
     //初始化
     void OnAwake()
     {
