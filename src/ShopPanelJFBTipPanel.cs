@@ -74,6 +74,7 @@ public class ShopPanelJFBTipPanel : MonoBehaviour
         content.text = str[1];
         // Quantity resets to 1 on each new item, so the total starts equal to the unit price.
         num = 1;
+        numText.text = num.ToString();
 
         singlePrice = info.price;
         singlePriceText.text = ZendaNix.Utils.将数字转化kmb进(singlePrice);
