@@ -12,6 +12,11 @@ public class ShopPanelLocal : MonoBehaviour
 
     public static ShopPanelLocal Instance;
 
+    void Awake()
+    {
+        OnAwake();
+    }
+
     //初始化
     void OnAwake()
     {
