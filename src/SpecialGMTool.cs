@@ -76,6 +76,7 @@ public class SpecialGMTool : MonoBehaviour
         updateLeaderBoardBtn.onClick.AddListener(OnUpdateLeaderBoardBtnClick);
 
         addProductBtn.onClick.AddListener(OnAddProductBtnClick);
+        InvokeRepeating("InvokeTimer", 0f, 1f);
     }
 
     #region MyRegion
