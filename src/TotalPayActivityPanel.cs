@@ -152,10 +152,14 @@ public class TotalPayActivityPanel : MonoBehaviour
 
             if (tip.Key > DF.lcData.Total)
             {
-                // Only the first three unreached milestones are shown; reached rows keep whatever
-                // active state they already had.
+                // Only the first three unreached milestones are shown; reached rows are always
+                // shown.
                 node.GetChild(index).gameObject.SetActive(count <= 2);
                 count++;
+            }
+            else
+            {
+                node.GetChild(index).gameObject.SetActive(true);
             }
 
             index++;
