@@ -128,10 +128,11 @@ public class TowerBackPackSysPanel : MonoBehaviour
                 case 1://代表成功
                 
                      GameManager.Instance.ShowHUD("代表成功");
-                     // Removes current slot count plus one items locally, so the price rises by
-                     // one per slot already opened for this type; with 4 slots open, 5 items are
-                     // used.
-                     for (int k = 0; k < DF.playerData.TrKuMaxNum[(int)type-1]+1; k++)
+                     // Removes the shared-pool price locally: opened slots across all four types
+                     // minus three, matching the cost shown on the add-slot button.
+                     int totalTowerSlot = 0;
+                     foreach (int tr in DF.playerData.TrKuMaxNum) totalTowerSlot += tr;
+                     for (int k = 0; k < totalTowerSlot-3; k++)
                      {
                          GameManager.Instance.UseIteam(itemId);
                      }
@@ -234,8 +235,7 @@ public class TowerBackPackSysPanel : MonoBehaviour
         // Each type has its own item id, 600101 plus 10 per type index, so index 2 gives 600121.
         add.transform.Find("Text").GetComponent<Text>().text = $"添加槽位需要专属道具 [ { GameData.GetIteamName(600101 + 10 * typeNum)} ]  X {totalTowerSlot-3}";
         add.GetComponent<Button>().onClick.AddListener(()=>{
-            // This checks against totalTowerSlot - 3, while UseKuoRong removes TrKuMaxNum for this
-            // type plus one; the two counts only agree for certain slot layouts.
+            // This checks against totalTowerSlot - 3, the same count UseKuoRong removes.
             if(DF.bpItemDataDic.ContainsKey(600101 + 10 * typeNum)&&DF.bpItemDataDic[600101 + 10 * typeNum].count>=totalTowerSlot-3)
             {
                 GameManager.Instance.OpenMessageBox($"是否消耗 {totalTowerSlot-3 } { GameData.GetIteamName(600101 + 10 * typeNum)}"+

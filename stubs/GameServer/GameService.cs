@@ -315,13 +315,13 @@ namespace DefendStar.Server
         #endregion
         #region Game
 
-        /// <summary>Item 600101 + 10 * type opens one more tower slot of that type for (slots + 1) items.</summary>
+        /// <summary>Item 600101 + 10 * type opens one more tower slot of that type for (all types' slots - 3) items: one pool.</summary>
         public UnaryResult<int> TakeKuoRong(int id) => R((p, x) =>
         {
             int type = (id - 600101) / 10, slots = p.PlayerData.TrKuMaxNum.Count;
             if (id < 600101 || (id - 600101) % 10 != 0 || type >= slots) return -1;
             if (p.PlayerData.ItemCount(id) == 0) return -2;
-            if (!Take(p, id, p.PlayerData.TrKuMaxNum[type] + 1)) return -3;
+            if (!Take(p, id, p.PlayerData.TrKuMaxNum.Sum() - 3)) return -3;
             p.PlayerData.TrKuMaxNum[type]++;
             return 1;
         });

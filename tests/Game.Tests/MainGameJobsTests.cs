@@ -233,7 +233,8 @@ public class MainGameJobsTests : PlayerTests
         Click(Path(GameManager.Instance.oKBtn));   // MB 增加塔库槽位
         Assert.True(Player.RunUntil(() => DF.playerData.TrKuMaxNum[0] == 2, 5));
         Assert.Equal(2, p.PlayerData.TrKuMaxNum[0]);
-        Assert.Equal(0, p.PlayerData.ItemCount(slotItem));
+        Assert.Equal(1, p.PlayerData.ItemCount(slotItem));   // the first slot opened costs one
+        Assert.Equal(1, DF.bpItemDataDic[slotItem].count);   // and the bag shows what the server holds
     }
 
     [Fact]
