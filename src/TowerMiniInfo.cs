@@ -93,27 +93,27 @@ public class TowerMiniInfo : MonoBehaviour
         {
             // Otherwise value = talent × scale × this tower's share of the stat's upgrade table
             // sum + base. Example: share 0.25 and HpTalent 1 give 2888 × 0.25 + 1345 = 2067.
-            // GameData.tid must index every table.
+            // The tower's Type must index every table.
             hpAp.text = ((float) (towerCase.HpTalent * 2888 *
-                                  (DataConfig.TrUpHpAddNum[GameData.tid] / DataConfig.TrUpHpAddNum.Sum()) + 1345)).ToString("F0") +
+                                  (DataConfig.TrUpHpAddNum[towerCase.Type] / DataConfig.TrUpHpAddNum.Sum()) + 1345)).ToString("F0") +
                         " / " + ((float) (towerCase.MaxHpTalent * 2888 *
-                                          (DataConfig.TrUpHpAddNum[GameData.tid] / DataConfig.TrUpHpAddNum.Sum()) +
+                                          (DataConfig.TrUpHpAddNum[towerCase.Type] / DataConfig.TrUpHpAddNum.Sum()) +
                                           1345)).ToString("F0");
             attAp.text = ((float) (towerCase.AtkTalent * 2999 *
-                                   (DataConfig.TrUpAtkAddNum[GameData.tid] / DataConfig.TrUpAtkAddNum.Sum()) + 1245)).ToString("F0") +
+                                   (DataConfig.TrUpAtkAddNum[towerCase.Type] / DataConfig.TrUpAtkAddNum.Sum()) + 1245)).ToString("F0") +
                          " / " + ((float) (towerCase.MaxAtkTalent * 2999 *
-                                           (DataConfig.TrUpAtkAddNum[GameData.tid] /
+                                           (DataConfig.TrUpAtkAddNum[towerCase.Type] /
                                             DataConfig.TrUpAtkAddNum.Sum()) + 1245)).ToString("F0");
             attSpAp.text = ((float) (towerCase.SpeedTalent * 3111 *
-                                     (DataConfig.TrUpAtkSPAddNum[GameData.tid] / DataConfig.TrUpAtkSPAddNum.Sum()) +
+                                     (DataConfig.TrUpAtkSPAddNum[towerCase.Type] / DataConfig.TrUpAtkSPAddNum.Sum()) +
                                      1145)).ToString("F0") + " / " + ((float) (towerCase.MaxSpeedTalent * 3111 *
-                                                                               (DataConfig.TrUpAtkSPAddNum[GameData.tid] /
+                                                                               (DataConfig.TrUpAtkSPAddNum[towerCase.Type] /
                                                                                 DataConfig.TrUpAtkSPAddNum.Sum()) + 1145)).ToString("F0");
             attRangeAp.text = ((float) (towerCase.RoundTalent * 3222 *
-                                        (DataConfig.TrUpAtkRGAddNum[GameData.tid] / DataConfig.TrUpAtkRGAddNum.Sum()) +
+                                        (DataConfig.TrUpAtkRGAddNum[towerCase.Type] / DataConfig.TrUpAtkRGAddNum.Sum()) +
                                         1045)).ToString("F0") + " / " +
                               ((int) (towerCase.MaxRoundTalent * 3222 *
-                                      (DataConfig.TrUpAtkRGAddNum[GameData.tid] / DataConfig.TrUpAtkRGAddNum.Sum()) +
+                                      (DataConfig.TrUpAtkRGAddNum[towerCase.Type] / DataConfig.TrUpAtkRGAddNum.Sum()) +
                                       1045)).ToString("F0");
         }
     }
