@@ -4,6 +4,7 @@ using DefendStar.Shared;
 using ZendaNix;
 using UnityEngine;
 using UnityEngine.UI;
+using UnityEngine.Events;
 
 /// <summary>
 /// Fills one tower detail view from a TowerEntity; every field is rewritten on each call so the
@@ -51,9 +52,11 @@ public class TpsTowerSample : MonoBehaviour
 
     // 塔数据
     private TowerEntity towerEntity;
+    private UnityAction reNameAction;
+    private UnityAction playedAction;
     /// <summary>
-    /// Listeners are added, not replaced, so each call stacks another rename and deploy handler on
-    /// the same buttons; repeated calls fire every earlier one too.
+    /// The rename and deploy handlers added by the previous call are removed before the new ones
+    /// are added, so each click fires once for the current tower.
     /// </summary>
     public void UpdatePanelInfo(TowerEntity data)
     {
@@ -101,6 +104,7 @@ public class TpsTowerSample : MonoBehaviour
             }
         
             var icon = skillsNode.GetChild(i).Find("icon").GetComponent<Image>();
+            icon.gameObject.SetActive(true);
             if (data.SkillList.Count > i)
             {
                 icon.sprite = ResManger.instance.LoadSprite(GameData.GetSkillIcon(data.SkillList[i]));
@@ -160,13 +164,16 @@ public class TpsTowerSample : MonoBehaviour
 
 
        
-        reName.onClick.AddListener(() =>
+        if (reNameAction != null) reName.onClick.RemoveListener(reNameAction);
+        reNameAction = () =>
         {
             Debug.Log("重命名");
             UIManager.Instance.OpenUI(EnumUIType.ReNamePanel);
             ReNamePanel.instance.trID = data.Id;
-        });
-        this. played.onClick.AddListener(() =>
+        };
+        reName.onClick.AddListener(reNameAction);
+        if (playedAction != null) played.onClick.RemoveListener(playedAction);
+        playedAction = () =>
         {
             
             // Deploying is refused while any of these challenge or wave flags is set.
@@ -183,7 +190,8 @@ public class TpsTowerSample : MonoBehaviour
             // The deployed tower of the same type in ObjectIds and this tower's Id are handed to
             // the message box in that order.
             GameManager.Instance.OpenMessageBox("确认使用" + data.Name + "替换出战?", "塔出战", new[] { DF.playerData.ObjectIds[(int)data.TowerType-1], towerEntity.Id});
-        });
+        };
+        this. played.onClick.AddListener(playedAction);
         played.transform.Find("Text").GetComponent<Text>().text = data.IsEquip == true ? "已出战" : "出战";
         played.interactable = !data.IsEquip; 
         var x = LORRADEXTools.PHTranslate(data.PeachHeart);
