@@ -185,7 +185,7 @@ namespace ZendaNix
                         ls_随机四个数[i]--;
                         continue;
                     }
-                    else if (s < 100 && ls_随机四个数[i] < 0)
+                    else if (s < 100 && ls_随机四个数[i] >= 0)
                     {
                         ls_随机四个数[i]++;
                         continue;
@@ -601,8 +601,10 @@ namespace ZendaNix
                         break;
                     }
                 }
-                if (isSuccess)
+                if (isSuccess && !ls.Contains(x))
                     ls.Add(x);
+                else if (isSuccess)
+                    i += 1;
                 if (i >= 999)
                     break;
             }
@@ -869,7 +871,7 @@ namespace ZendaNix
             else
             if (cValue <= 10L * 100000 * 10000)
             {
-                return "" + (long)(cValue / 10000000f) / 100f + Singleton<TextDataManger>.Instance.LocalLanguageDesc(188);
+                return "" + (long)(cValue / 1000000f) / 100f + Singleton<TextDataManger>.Instance.LocalLanguageDesc(188);
             }
             else
             if (cValue <= 10 * 10000000000000)
