@@ -87,7 +87,7 @@ public class ScrEffjianCC : MonoBehaviour
         {
             return;
         }
-        transform.Translate(jianSpeed * Time.fixedDeltaTime); // 匀速直线运动
+        transform.Translate(jianSpeed * Time.fixedDeltaTime, Space.World); // 匀速直线运动
 
         if (transform.localScale.x <= ls_float) {
             transform.localScale +=new Vector3(0.04f, 0.04f, 0.04f);
