@@ -399,16 +399,17 @@ public class ActivityPanel : MonoBehaviour
 
 	public async void GetJJL(int type, string layer)
 	{
-		// Blocks repeated taps while a claim request is in flight. The flag is reset only after
-		// the await returns, so an exception from the call leaves it set and blocks later claims.
+		// Blocks repeated taps while a claim request is in flight. The flag is reset when the
+		// call returns or throws.
 		if (isGetGeneralTokenRewardProcess)
 		{
 			return;
 		}
 		isGetGeneralTokenRewardProcess = true;
 		// The layer is parsed back to int, so callers must pass the decimal text of a key.
-		GeneralTokenResponse received = await NetManager.Instance.GameService.GetGeneralTokenReward(type, int.Parse(layer));
-		isGetGeneralTokenRewardProcess = false;
+		GeneralTokenResponse received;
+		try { received = await NetManager.Instance.GameService.GetGeneralTokenReward(type, int.Parse(layer)); }
+		finally { isGetGeneralTokenRewardProcess = false; }
 		if (received != null)
 		{
 			GameManager.Instance.JJLCheckResult(received);

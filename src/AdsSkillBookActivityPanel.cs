@@ -141,8 +141,9 @@ public class AdsSkillBookActivityPanel : MonoBehaviour
 
         _isRewarding = true;
         DF.RewardType = num;
-        PangolinResponse rsp = await NetManager.Instance.GameService.PangolinReward(num);
-        _isRewarding = false;
+        PangolinResponse rsp;
+        try { rsp = await NetManager.Instance.GameService.PangolinReward(num); }
+        finally { _isRewarding = false; }
 
         if (rsp != null)
         {

@@ -3157,9 +3157,9 @@ public class GameManager : MonoBehaviour
         
         isBossEndAgainProcess = true;
         
-        var bossEndResponse = await NetManager.Instance.GameService.BossEndAgain(DF.isSkip);
-        
-        isBossEndAgainProcess = false;
+        BossEndResponse bossEndResponse;
+        try { bossEndResponse = await NetManager.Instance.GameService.BossEndAgain(DF.isSkip); }
+        finally { isBossEndAgainProcess = false; }
         
         if (bossEndResponse.Result == -1)
         {
@@ -4403,9 +4403,9 @@ public class GameManager : MonoBehaviour
                     
                     isExchangeBundlesProcess = true;
                     
-                    var bundleResponse = await NetManager.Instance.GameService.ExchangeBundles(info.Id);
-                    
-                    isExchangeBundlesProcess = false;
+                    ExchangeResponse bundleResponse;
+                    try { bundleResponse = await NetManager.Instance.GameService.ExchangeBundles(info.Id); }
+                    finally { isExchangeBundlesProcess = false; }
                     
                     if (bundleResponse!=null)
                     {

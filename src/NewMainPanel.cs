@@ -1066,16 +1066,16 @@ public class NewMainPanel : MonoBehaviour
     /// </summary>
     public async void Takesign()
     {
-        // This flag ignores repeat taps while the request is in flight. It is cleared only after
-        // the await returns.
+        // This flag ignores repeat taps while the request is in flight. It is cleared when the
+        // call returns or throws.
         if (isGetRewardAsyncProcess)
         {
             return;
         }
         isGetRewardAsyncProcess = true;
-        var res = await NetManager.Instance.GameService.GetRewardAsync();
-
-        isGetRewardAsyncProcess = false;
+        RewardResponse res;
+        try { res = await NetManager.Instance.GameService.GetRewardAsync(); }
+        finally { isGetRewardAsyncProcess = false; }
         DF.playerData.DataGold = res.Gold;
         // The timer is switched off while totalTime is reset to 0 and then switched back on, so
         // accumulation restarts from zero. The entry hides again until totalTime reaches 600

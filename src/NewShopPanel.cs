@@ -715,8 +715,9 @@ public class NewShopPanel : MonoBehaviour
             return;
         }
         isGetMonthlyCardRewardProcess = true;
-        MonthlyCardResponse result = await NetManager.Instance.GameService.GetMonthlyCardReward();
-        isGetMonthlyCardRewardProcess = false;
+        MonthlyCardResponse result;
+        try { result = await NetManager.Instance.GameService.GetMonthlyCardReward(); }
+        finally { isGetMonthlyCardRewardProcess = false; }
 
         if (result != null)
         {
@@ -1025,8 +1026,9 @@ public class NewShopPanel : MonoBehaviour
         isPayNewBundleProcess = true;
         // Server result null is treated as a failure: the panel is left as it is and a message box
         // is shown.
-        NewBundleResponse result = await NetManager.Instance.GameService.PayNewBundle(bundleIndex);
-        isPayNewBundleProcess = false;
+        NewBundleResponse result;
+        try { result = await NetManager.Instance.GameService.PayNewBundle(bundleIndex); }
+        finally { isPayNewBundleProcess = false; }
 
         if (result != null)
         {

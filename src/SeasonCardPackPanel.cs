@@ -63,8 +63,9 @@ public class SeasonCardPackPanel : MonoBehaviour
         if (isGetGeneralTokenRewardProcess) { return; }
         isGetGeneralTokenRewardProcess = true;
         // The layer is kept as a string and parsed back here, so it must hold a plain integer.
-        var data = await NetManager.Instance.GameService.GetGeneralTokenReward(type, int.Parse(layer));
-        isGetGeneralTokenRewardProcess = false;
+        GeneralTokenResponse data;
+        try { data = await NetManager.Instance.GameService.GetGeneralTokenReward(type, int.Parse(layer)); }
+        finally { isGetGeneralTokenRewardProcess = false; }
         // On a null reply the pop-up stays open and the pass panel is not refreshed.
         if (data != null)
         {

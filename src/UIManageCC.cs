@@ -227,8 +227,9 @@ public class UIManageCC : MonoBehaviour
 
         isBossEndProgress = true;
         DF.isAutoStudy = false;
-        var resp = await NetManager.Instance.GameService.BossEnd();
-        isBossEndProgress = false;
+        DefendStar.Shared.BossEndResponse resp;
+        try { resp = await NetManager.Instance.GameService.BossEnd(); }
+        finally { isBossEndProgress = false; }
 
         if (resp == null)
         {
