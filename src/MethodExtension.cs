@@ -8,7 +8,7 @@ public static class MethodExtension
 	public static T GetOrAddComponent<T>(this GameObject go) where T : Component
 	{
 		T val = go.GetComponent<T>();
-		if ((Object)(object)val == (Object)null)
+		if (val == null)
 		{
 			val = go.AddComponent<T>();
 		}
@@ -21,9 +21,9 @@ public static class MethodExtension
 	public static T GetOrDebComponentCC<T>(this GameObject go) where T : Component
 	{
 		T val = go.GetComponent<T>();
-		if ((Object)(object)val == (Object)null)
+		if (val == null)
 		{
-			Debug.LogError((object)("找不到范性 t" + typeof(T)));
+			Debug.LogError("找不到范性 t" + typeof(T));
 		}
 		return val;
 	}
