@@ -2915,7 +2915,7 @@ public static class GameData
                 {
                     // A successful counter sets a short timed key for this tower and side. The
                     // counter attack itself is handled by whatever reads that key.
-                    Utils.GetTimeDicByKey("TowerCC_CD" + ((UnityEngine.Object) cPlTr2CC).name + cPlTr2CC.Trdf.Family,
+                    Utils.GetTimeDicByKey("TowerCC_CD" + cPlTr2CC.name + cPlTr2CC.Trdf.Family,
                                           0.001f, "反击");
 
                     if (JJCUIManagerCC.Instance.反噬toggle.isOn)
