@@ -138,7 +138,7 @@ public class FuBenIconInfo : MonoBehaviour
 				{
 					// AdsType 6 marks the ad for this mode, so the reward handler knows what to
 					// grant.
-					DF.AdsType = 6;
+					DF.AdsType = AdDirectEnum.抽卡券;
 					GameManager.Instance.CheckMovieTicket();
 				});
 				break;

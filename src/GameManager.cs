@@ -1531,7 +1531,7 @@ public class GameManager : MonoBehaviour
             {
                 // DF.AdsType is set when the box opens, before the player confirms. It records
                 // which reward the ad leads to.
-                DF.AdsType = 6;
+                DF.AdsType = AdDirectEnum.抽卡券;
                 oKBtn.onClick.AddListener(() =>
                 {   
                     CloseMessageBoxPanel();
@@ -1543,7 +1543,7 @@ public class GameManager : MonoBehaviour
             }
             case "藏经阁看广告":
             {
-                DF.AdsType = 7;
+                DF.AdsType = AdDirectEnum.抽卡券合成;
                 oKBtn.onClick.AddListener(() =>
                 {   
                     CloseMessageBoxPanel();
@@ -1555,7 +1555,7 @@ public class GameManager : MonoBehaviour
             }
             case "鹿大师看广告":
             {
-                DF.AdsType = 8;
+                DF.AdsType = AdDirectEnum.Lu大师随机获取;
                 oKBtn.onClick.AddListener(() =>
                 {   
                     CloseMessageBoxPanel();
@@ -3004,7 +3004,7 @@ public class GameManager : MonoBehaviour
         {
             Debug.Log("看广告");
             adsX2Btn.interactable = false;
-            DF.AdsType = 3;
+            DF.AdsType = AdDirectEnum.塔大懒人;
             CheckMovieTicket();
         });
 
@@ -3078,7 +3078,7 @@ public class GameManager : MonoBehaviour
         {
             Debug.Log("看广告");
             adsX2Btn.interactable = false;
-            DF.AdsType = 3; 
+            DF.AdsType = AdDirectEnum.塔大懒人; 
             CheckMovieTicket();
         });
         

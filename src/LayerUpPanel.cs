@@ -39,7 +39,7 @@ public class LayerUpPanel : MonoBehaviour
 
             Debug.Log("看广告");
             x2Btn.interactable = false;
-            DF.AdsType = 3;
+            DF.AdsType = AdDirectEnum.塔大懒人;
             GameManager.Instance.CheckMovieTicket();
         });
         continueBtn.onClick.AddListener(() =>

@@ -379,7 +379,7 @@ public class NewShopPanel : MonoBehaviour
                 linkBtn.onClick.RemoveAllListeners();
                 linkBtn.onClick.AddListener(() =>
                 {
-                    DF.AdsType = 1;
+                    DF.AdsType = AdDirectEnum.塔XXX;
                     GameManager.Instance.CheckMovieTicket();
                 });
                 linBtnText.text = Singleton<TextDataManger>.Instance.LocalLanguageDesc(276);
@@ -397,7 +397,7 @@ public class NewShopPanel : MonoBehaviour
                 linkBtn.onClick.RemoveAllListeners();
                  linkBtn.onClick.AddListener(() =>
                  {
-                    DF.AdsType = 2;
+                    DF.AdsType = AdDirectEnum.皮肤XXX;
                     GameManager.Instance.CheckMovieTicket();
                 });
                 linBtnText.text = Singleton<TextDataManger>.Instance.LocalLanguageDesc(276);
@@ -513,7 +513,7 @@ public class NewShopPanel : MonoBehaviour
         refuseStartGiftBtn.onClick.AddListener(() =>
         {
             Debug.Log("礼包刷新按钮");
-            DF.AdsType = 5;
+            DF.AdsType = AdDirectEnum.最终界面批发;
             GameManager.Instance.CheckMovieTicket();
             
         });
