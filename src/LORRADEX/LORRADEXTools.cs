@@ -36,7 +36,7 @@ public static class LORRADEXTools
 		// 4400.
 		ZzTr with = DF.playerData.ZzTrList[GameData.tid];
 		double num = with.HpMax + with.AtkMax + with.AtkSPMax + with.AtkRGMax;
-		return ((double)1000 * num) * (double)DF.playerData.PH[GameData.tid];
+		return 1000 * num * DF.playerData.PH[GameData.tid];
 	}
 
 	public static double APAllNum(int trid)
@@ -44,19 +44,19 @@ public static class LORRADEXTools
 		ZzTr with = DF.playerData.ZzTrList[trid];
 		double num = with.HpMax + with.AtkMax + with.AtkSPMax + with.AtkRGMax;
 		// The talents and PH both come from trid.
-		return ((double)1000 * num) * (double)DF.playerData.PH[trid];
+		return 1000 * num * DF.playerData.PH[trid];
 	}
 
 	public static double APAllNum(double HpMax, double AtkMax, double AtkSPMax, double AtkRGMax)
 	{
 		double num = HpMax + AtkMax + AtkSPMax + AtkRGMax;
-		return ((double)1000 * num) * (double)DF.playerData.PH[GameData.tid];
+		return 1000 * num * DF.playerData.PH[GameData.tid];
 	}
 
 	public static double APAllNum(TowerCase towerCase)
 	{
 		double num = towerCase.MaxHpTalent + towerCase.MaxAtkTalent + towerCase.MaxSpeedTalent + towerCase.MaxRoundTalent;
-		return ((double)1000 * num) * (double)DF.playerData.PH[GameData.tid];
+		return 1000 * num * DF.playerData.PH[GameData.tid];
 	}
 
 	public static double XHQAPAllNum(PlayerDataXhq data)
@@ -64,7 +64,7 @@ public static class LORRADEXTools
 		double num = data.ZzTr.Hp + data.ZzTr.Atk + data.ZzTr.AtkSP + data.ZzTr.AtkRG;
 		// Unlike the other overloads, this one uses current talents rather than max talents, and
 		// its PH comes from data rather than from playerData.
-		return ((double)1000 * num) * (double)data.PH;
+		return 1000 * num * data.PH;
 	}
 
 	public static void RankMessageBoxShow(int rank)
@@ -192,14 +192,14 @@ public static class LORRADEXTools
 		};
 		playerData.ZzTrList_yg[code] = new ZzTr
 		{
-			Hp = (double)(info.HpTalent + 999f),
-			HpMax = (double)(info.MaxHpTalent + 999f),
-			Atk = (double)(info.AtkTalent + 999f),
-			AtkMax = (double)(info.MaxAtkTalent + 999f),
-			AtkSP = (double)(info.AtkSpTalent + 999f),
-			AtkSPMax = (double)(info.MaxAtkSpTalent + 999f),
-			AtkRG = (double)(info.AtkRgTalent + 999f),
-			AtkRGMax = (double)(info.MaxAtkRgTalent + 999f)
+			Hp = info.HpTalent + 999f,
+			HpMax = info.MaxHpTalent + 999f,
+			Atk = info.AtkTalent + 999f,
+			AtkMax = info.MaxAtkTalent + 999f,
+			AtkSP = info.AtkSpTalent + 999f,
+			AtkSPMax = info.MaxAtkSpTalent + 999f,
+			AtkRG = info.AtkRgTalent + 999f,
+			AtkRGMax = info.MaxAtkRgTalent + 999f
 		};
 		// PeachHeart values 1 to 5 map to 0.8 to 1.2 in steps of 0.1. Any other value falls back
 		// to 0.8.
@@ -252,14 +252,14 @@ public static class LORRADEXTools
 				};
 				playerData.ZzTrList_yg[i] = new ZzTr
 				{
-					Hp = (double)(info.HpTalent + 999f),
-					HpMax = (double)(info.MaxHpTalent + 999f),
-					Atk = (double)(info.AtkTalent + 999f),
-					AtkMax = (double)(info.MaxAtkTalent + 999f),
-					AtkSP = (double)(info.AtkSpTalent + 999f),
-					AtkSPMax = (double)(info.MaxAtkSpTalent + 999f),
-					AtkRG = (double)(info.AtkRgTalent + 999f),
-					AtkRGMax = (double)(info.MaxAtkRgTalent + 999f)
+					Hp = info.HpTalent + 999f,
+					HpMax = info.MaxHpTalent + 999f,
+					Atk = info.AtkTalent + 999f,
+					AtkMax = info.MaxAtkTalent + 999f,
+					AtkSP = info.AtkSpTalent + 999f,
+					AtkSPMax = info.MaxAtkSpTalent + 999f,
+					AtkRG = info.AtkRgTalent + 999f,
+					AtkRGMax = info.MaxAtkRgTalent + 999f
 				};
 				playerData.PH[i] = PHTranslate(info.PeachHeart);
 				playerData.PH_yg[i] = PHTranslate(info.PeachHeart) + 999f;
@@ -716,47 +716,47 @@ public static class LORRADEXTools
 		{
 			new ZzTr
 			{
-				Hp = (double)(playedTowerTeam[0].HpTalent + 999f),
-				HpMax = (double)(playedTowerTeam[0].MaxHpTalent + 999f),
-				Atk = (double)(playedTowerTeam[0].AtkTalent + 999f),
-				AtkMax = (double)(playedTowerTeam[0].MaxAtkTalent + 999f),
-				AtkSP = (double)(playedTowerTeam[0].AtkSpTalent + 999f),
-				AtkSPMax = (double)(playedTowerTeam[0].MaxAtkSpTalent + 999f),
-				AtkRG = (double)(playedTowerTeam[0].AtkRgTalent + 999f),
-				AtkRGMax = (double)(playedTowerTeam[0].MaxAtkRgTalent + 999f)
+				Hp = playedTowerTeam[0].HpTalent + 999f,
+				HpMax = playedTowerTeam[0].MaxHpTalent + 999f,
+				Atk = playedTowerTeam[0].AtkTalent + 999f,
+				AtkMax = playedTowerTeam[0].MaxAtkTalent + 999f,
+				AtkSP = playedTowerTeam[0].AtkSpTalent + 999f,
+				AtkSPMax = playedTowerTeam[0].MaxAtkSpTalent + 999f,
+				AtkRG = playedTowerTeam[0].AtkRgTalent + 999f,
+				AtkRGMax = playedTowerTeam[0].MaxAtkRgTalent + 999f
 			},
 			new ZzTr
 			{
-				Hp = (double)(playedTowerTeam[1].HpTalent + 999f),
-				HpMax = (double)(playedTowerTeam[1].MaxHpTalent + 999f),
-				Atk = (double)(playedTowerTeam[1].AtkTalent + 999f),
-				AtkMax = (double)(playedTowerTeam[1].MaxAtkTalent + 999f),
-				AtkSP = (double)(playedTowerTeam[1].AtkSpTalent + 999f),
-				AtkSPMax = (double)(playedTowerTeam[1].MaxAtkSpTalent + 999f),
-				AtkRG = (double)(playedTowerTeam[1].AtkRgTalent + 999f),
-				AtkRGMax = (double)(playedTowerTeam[1].MaxAtkRgTalent + 999f)
+				Hp = playedTowerTeam[1].HpTalent + 999f,
+				HpMax = playedTowerTeam[1].MaxHpTalent + 999f,
+				Atk = playedTowerTeam[1].AtkTalent + 999f,
+				AtkMax = playedTowerTeam[1].MaxAtkTalent + 999f,
+				AtkSP = playedTowerTeam[1].AtkSpTalent + 999f,
+				AtkSPMax = playedTowerTeam[1].MaxAtkSpTalent + 999f,
+				AtkRG = playedTowerTeam[1].AtkRgTalent + 999f,
+				AtkRGMax = playedTowerTeam[1].MaxAtkRgTalent + 999f
 			},
 			new ZzTr
 			{
-				Hp = (double)(playedTowerTeam[2].HpTalent + 999f),
-				HpMax = (double)(playedTowerTeam[2].MaxHpTalent + 999f),
-				Atk = (double)(playedTowerTeam[2].AtkTalent + 999f),
-				AtkMax = (double)(playedTowerTeam[2].MaxAtkTalent + 999f),
-				AtkSP = (double)(playedTowerTeam[2].AtkSpTalent + 999f),
-				AtkSPMax = (double)(playedTowerTeam[2].MaxAtkSpTalent + 999f),
-				AtkRG = (double)(playedTowerTeam[2].AtkRgTalent + 999f),
-				AtkRGMax = (double)(playedTowerTeam[2].MaxAtkRgTalent + 999f)
+				Hp = playedTowerTeam[2].HpTalent + 999f,
+				HpMax = playedTowerTeam[2].MaxHpTalent + 999f,
+				Atk = playedTowerTeam[2].AtkTalent + 999f,
+				AtkMax = playedTowerTeam[2].MaxAtkTalent + 999f,
+				AtkSP = playedTowerTeam[2].AtkSpTalent + 999f,
+				AtkSPMax = playedTowerTeam[2].MaxAtkSpTalent + 999f,
+				AtkRG = playedTowerTeam[2].AtkRgTalent + 999f,
+				AtkRGMax = playedTowerTeam[2].MaxAtkRgTalent + 999f
 			},
 			new ZzTr
 			{
-				Hp = (double)(playedTowerTeam[3].HpTalent + 999f),
-				HpMax = (double)(playedTowerTeam[3].MaxHpTalent + 999f),
-				Atk = (double)(playedTowerTeam[3].AtkTalent + 999f),
-				AtkMax = (double)(playedTowerTeam[3].MaxAtkTalent + 999f),
-				AtkSP = (double)(playedTowerTeam[3].AtkSpTalent + 999f),
-				AtkSPMax = (double)(playedTowerTeam[3].MaxAtkSpTalent + 999f),
-				AtkRG = (double)(playedTowerTeam[3].AtkRgTalent + 999f),
-				AtkRGMax = (double)(playedTowerTeam[3].MaxAtkRgTalent + 999f)
+				Hp = playedTowerTeam[3].HpTalent + 999f,
+				HpMax = playedTowerTeam[3].MaxHpTalent + 999f,
+				Atk = playedTowerTeam[3].AtkTalent + 999f,
+				AtkMax = playedTowerTeam[3].MaxAtkTalent + 999f,
+				AtkSP = playedTowerTeam[3].AtkSpTalent + 999f,
+				AtkSPMax = playedTowerTeam[3].MaxAtkSpTalent + 999f,
+				AtkRG = playedTowerTeam[3].AtkRgTalent + 999f,
+				AtkRGMax = playedTowerTeam[3].MaxAtkRgTalent + 999f
 			}
 		};
 		playerData.PH = new float[4]
@@ -1023,47 +1023,47 @@ public static class LORRADEXTools
 		{
 			new ZzTr
 			{
-				Hp = (double)(playedTowerTeam[0].HpTalent + 999f),
-				HpMax = (double)(playedTowerTeam[0].MaxHpTalent + 999f),
-				Atk = (double)(playedTowerTeam[0].AtkTalent + 999f),
-				AtkMax = (double)(playedTowerTeam[0].MaxAtkTalent + 999f),
-				AtkSP = (double)(playedTowerTeam[0].AtkSpTalent + 999f),
-				AtkSPMax = (double)(playedTowerTeam[0].MaxAtkSpTalent + 999f),
-				AtkRG = (double)(playedTowerTeam[0].AtkRgTalent + 999f),
-				AtkRGMax = (double)(playedTowerTeam[0].MaxAtkRgTalent + 999f)
+				Hp = playedTowerTeam[0].HpTalent + 999f,
+				HpMax = playedTowerTeam[0].MaxHpTalent + 999f,
+				Atk = playedTowerTeam[0].AtkTalent + 999f,
+				AtkMax = playedTowerTeam[0].MaxAtkTalent + 999f,
+				AtkSP = playedTowerTeam[0].AtkSpTalent + 999f,
+				AtkSPMax = playedTowerTeam[0].MaxAtkSpTalent + 999f,
+				AtkRG = playedTowerTeam[0].AtkRgTalent + 999f,
+				AtkRGMax = playedTowerTeam[0].MaxAtkRgTalent + 999f
 			},
 			new ZzTr
 			{
-				Hp = (double)(playedTowerTeam[1].HpTalent + 999f),
-				HpMax = (double)(playedTowerTeam[1].MaxHpTalent + 999f),
-				Atk = (double)(playedTowerTeam[1].AtkTalent + 999f),
-				AtkMax = (double)(playedTowerTeam[1].MaxAtkTalent + 999f),
-				AtkSP = (double)(playedTowerTeam[1].AtkSpTalent + 999f),
-				AtkSPMax = (double)(playedTowerTeam[1].MaxAtkSpTalent + 999f),
-				AtkRG = (double)(playedTowerTeam[1].AtkRgTalent + 999f),
-				AtkRGMax = (double)(playedTowerTeam[1].MaxAtkRgTalent + 999f)
+				Hp = playedTowerTeam[1].HpTalent + 999f,
+				HpMax = playedTowerTeam[1].MaxHpTalent + 999f,
+				Atk = playedTowerTeam[1].AtkTalent + 999f,
+				AtkMax = playedTowerTeam[1].MaxAtkTalent + 999f,
+				AtkSP = playedTowerTeam[1].AtkSpTalent + 999f,
+				AtkSPMax = playedTowerTeam[1].MaxAtkSpTalent + 999f,
+				AtkRG = playedTowerTeam[1].AtkRgTalent + 999f,
+				AtkRGMax = playedTowerTeam[1].MaxAtkRgTalent + 999f
 			},
 			new ZzTr
 			{
-				Hp = (double)(playedTowerTeam[2].HpTalent + 999f),
-				HpMax = (double)(playedTowerTeam[2].MaxHpTalent + 999f),
-				Atk = (double)(playedTowerTeam[2].AtkTalent + 999f),
-				AtkMax = (double)(playedTowerTeam[2].MaxAtkTalent + 999f),
-				AtkSP = (double)(playedTowerTeam[2].AtkSpTalent + 999f),
-				AtkSPMax = (double)(playedTowerTeam[2].MaxAtkSpTalent + 999f),
-				AtkRG = (double)(playedTowerTeam[2].AtkRgTalent + 999f),
-				AtkRGMax = (double)(playedTowerTeam[2].MaxAtkRgTalent + 999f)
+				Hp = playedTowerTeam[2].HpTalent + 999f,
+				HpMax = playedTowerTeam[2].MaxHpTalent + 999f,
+				Atk = playedTowerTeam[2].AtkTalent + 999f,
+				AtkMax = playedTowerTeam[2].MaxAtkTalent + 999f,
+				AtkSP = playedTowerTeam[2].AtkSpTalent + 999f,
+				AtkSPMax = playedTowerTeam[2].MaxAtkSpTalent + 999f,
+				AtkRG = playedTowerTeam[2].AtkRgTalent + 999f,
+				AtkRGMax = playedTowerTeam[2].MaxAtkRgTalent + 999f
 			},
 			new ZzTr
 			{
-				Hp = (double)(playedTowerTeam[3].HpTalent + 999f),
-				HpMax = (double)(playedTowerTeam[3].MaxHpTalent + 999f),
-				Atk = (double)(playedTowerTeam[3].AtkTalent + 999f),
-				AtkMax = (double)(playedTowerTeam[3].MaxAtkTalent + 999f),
-				AtkSP = (double)(playedTowerTeam[3].AtkSpTalent + 999f),
-				AtkSPMax = (double)(playedTowerTeam[3].MaxAtkSpTalent + 999f),
-				AtkRG = (double)(playedTowerTeam[3].AtkRgTalent + 999f),
-				AtkRGMax = (double)(playedTowerTeam[3].MaxAtkRgTalent + 999f)
+				Hp = playedTowerTeam[3].HpTalent + 999f,
+				HpMax = playedTowerTeam[3].MaxHpTalent + 999f,
+				Atk = playedTowerTeam[3].AtkTalent + 999f,
+				AtkMax = playedTowerTeam[3].MaxAtkTalent + 999f,
+				AtkSP = playedTowerTeam[3].AtkSpTalent + 999f,
+				AtkSPMax = playedTowerTeam[3].MaxAtkSpTalent + 999f,
+				AtkRG = playedTowerTeam[3].AtkRgTalent + 999f,
+				AtkRGMax = playedTowerTeam[3].MaxAtkRgTalent + 999f
 			}
 		};
 		playerData.PH = new float[4]
@@ -1332,47 +1332,47 @@ public static class LORRADEXTools
 		{
 			new ZzTr
 			{
-				Hp = (double)(playedTowerTeam[0].HpTalent + 999f),
-				HpMax = (double)(playedTowerTeam[0].MaxHpTalent + 999f),
-				Atk = (double)(playedTowerTeam[0].AtkTalent + 999f),
-				AtkMax = (double)(playedTowerTeam[0].MaxAtkTalent + 999f),
-				AtkSP = (double)(playedTowerTeam[0].AtkSpTalent + 999f),
-				AtkSPMax = (double)(playedTowerTeam[0].MaxAtkSpTalent + 999f),
-				AtkRG = (double)(playedTowerTeam[0].AtkRgTalent + 999f),
-				AtkRGMax = (double)(playedTowerTeam[0].MaxAtkRgTalent + 999f)
+				Hp = playedTowerTeam[0].HpTalent + 999f,
+				HpMax = playedTowerTeam[0].MaxHpTalent + 999f,
+				Atk = playedTowerTeam[0].AtkTalent + 999f,
+				AtkMax = playedTowerTeam[0].MaxAtkTalent + 999f,
+				AtkSP = playedTowerTeam[0].AtkSpTalent + 999f,
+				AtkSPMax = playedTowerTeam[0].MaxAtkSpTalent + 999f,
+				AtkRG = playedTowerTeam[0].AtkRgTalent + 999f,
+				AtkRGMax = playedTowerTeam[0].MaxAtkRgTalent + 999f
 			},
 			new ZzTr
 			{
-				Hp = (double)(playedTowerTeam[1].HpTalent + 999f),
-				HpMax = (double)(playedTowerTeam[1].MaxHpTalent + 999f),
-				Atk = (double)(playedTowerTeam[1].AtkTalent + 999f),
-				AtkMax = (double)(playedTowerTeam[1].MaxAtkTalent + 999f),
-				AtkSP = (double)(playedTowerTeam[1].AtkSpTalent + 999f),
-				AtkSPMax = (double)(playedTowerTeam[1].MaxAtkSpTalent + 999f),
-				AtkRG = (double)(playedTowerTeam[1].AtkRgTalent + 999f),
-				AtkRGMax = (double)(playedTowerTeam[1].MaxAtkRgTalent + 999f)
+				Hp = playedTowerTeam[1].HpTalent + 999f,
+				HpMax = playedTowerTeam[1].MaxHpTalent + 999f,
+				Atk = playedTowerTeam[1].AtkTalent + 999f,
+				AtkMax = playedTowerTeam[1].MaxAtkTalent + 999f,
+				AtkSP = playedTowerTeam[1].AtkSpTalent + 999f,
+				AtkSPMax = playedTowerTeam[1].MaxAtkSpTalent + 999f,
+				AtkRG = playedTowerTeam[1].AtkRgTalent + 999f,
+				AtkRGMax = playedTowerTeam[1].MaxAtkRgTalent + 999f
 			},
 			new ZzTr
 			{
-				Hp = (double)(playedTowerTeam[2].HpTalent + 999f),
-				HpMax = (double)(playedTowerTeam[2].MaxHpTalent + 999f),
-				Atk = (double)(playedTowerTeam[2].AtkTalent + 999f),
-				AtkMax = (double)(playedTowerTeam[2].MaxAtkTalent + 999f),
-				AtkSP = (double)(playedTowerTeam[2].AtkSpTalent + 999f),
-				AtkSPMax = (double)(playedTowerTeam[2].MaxAtkSpTalent + 999f),
-				AtkRG = (double)(playedTowerTeam[2].AtkRgTalent + 999f),
-				AtkRGMax = (double)(playedTowerTeam[2].MaxAtkRgTalent + 999f)
+				Hp = playedTowerTeam[2].HpTalent + 999f,
+				HpMax = playedTowerTeam[2].MaxHpTalent + 999f,
+				Atk = playedTowerTeam[2].AtkTalent + 999f,
+				AtkMax = playedTowerTeam[2].MaxAtkTalent + 999f,
+				AtkSP = playedTowerTeam[2].AtkSpTalent + 999f,
+				AtkSPMax = playedTowerTeam[2].MaxAtkSpTalent + 999f,
+				AtkRG = playedTowerTeam[2].AtkRgTalent + 999f,
+				AtkRGMax = playedTowerTeam[2].MaxAtkRgTalent + 999f
 			},
 			new ZzTr
 			{
-				Hp = (double)(playedTowerTeam[3].HpTalent + 999f),
-				HpMax = (double)(playedTowerTeam[3].MaxHpTalent + 999f),
-				Atk = (double)(playedTowerTeam[3].AtkTalent + 999f),
-				AtkMax = (double)(playedTowerTeam[3].MaxAtkTalent + 999f),
-				AtkSP = (double)(playedTowerTeam[3].AtkSpTalent + 999f),
-				AtkSPMax = (double)(playedTowerTeam[3].MaxAtkSpTalent + 999f),
-				AtkRG = (double)(playedTowerTeam[3].AtkRgTalent + 999f),
-				AtkRGMax = (double)(playedTowerTeam[3].MaxAtkRgTalent + 999f)
+				Hp = playedTowerTeam[3].HpTalent + 999f,
+				HpMax = playedTowerTeam[3].MaxHpTalent + 999f,
+				Atk = playedTowerTeam[3].AtkTalent + 999f,
+				AtkMax = playedTowerTeam[3].MaxAtkTalent + 999f,
+				AtkSP = playedTowerTeam[3].AtkSpTalent + 999f,
+				AtkSPMax = playedTowerTeam[3].MaxAtkSpTalent + 999f,
+				AtkRG = playedTowerTeam[3].AtkRgTalent + 999f,
+				AtkRGMax = playedTowerTeam[3].MaxAtkRgTalent + 999f
 			}
 		};
 		playerData.PH = new float[4]
@@ -1979,7 +1979,7 @@ public static class LORRADEXTools
 		}
 		// Each call moves the price by 5.1 millionths of itself: up for any type other than 2,
 		// down for type 2. For example, 1000 becomes 1000.0051, or 999.9949 for type 2.
-		float num2 = currentPrice + currentPrice * 5E-06f * (float)num + currentPrice * 1E-07f * (float)num;
+		float num2 = currentPrice + currentPrice * 5E-06f * num + currentPrice * 1E-07f * num;
 		// The price never falls below 1. This stops repeated type-2 moves from driving it towards
 		// zero.
 		if (num2 <= 1f)
@@ -2001,17 +2001,17 @@ public static class LORRADEXTools
 		if (currentPrice < todayPrice * 0.1)
 		{
 			num = (int)currentPrice;
-			num2 = (int)((float)currentPrice * 0.1f);
+			num2 = (int)(currentPrice * 0.1f);
 		}
 		else if (currentPrice < todayPrice * 0.5)
 		{
 			num = (int)currentPrice;
-			num2 = (int)((float)currentPrice * 0.3f);
+			num2 = (int)(currentPrice * 0.3f);
 		}
 		else if (currentPrice < todayPrice * 0.7)
 		{
 			num = (int)currentPrice;
-			num2 = (int)((float)currentPrice * 0.5f);
+			num2 = (int)(currentPrice * 0.5f);
 		}
 		else if (currentPrice <= todayPrice * 1.3)
 		{
@@ -2020,22 +2020,22 @@ public static class LORRADEXTools
 		}
 		else if (currentPrice < todayPrice * 1.7)
 		{
-			num = (int)((float)currentPrice * 1.5f);
+			num = (int)(currentPrice * 1.5f);
 			num2 = (int)currentPrice;
 		}
 		else if (currentPrice < todayPrice * 2f)
 		{
-			num = (int)((float)currentPrice * 2f);
+			num = (int)(currentPrice * 2f);
 			num2 = (int)currentPrice;
 		}
 		else if (currentPrice < todayPrice * 3f)
 		{
-			num = (int)((float)currentPrice * 3f);
+			num = (int)(currentPrice * 3f);
 			num2 = (int)currentPrice;
 		}
 		else
 		{
-			num = (int)((float)currentPrice * 5f);
+			num = (int)(currentPrice * 5f);
 			num2 = (int)currentPrice;
 		}
 		// Both values are clamped to at least 1. So a current price below 1, or any price that
@@ -2083,8 +2083,8 @@ public static class LORRADEXTools
 		// The total is base·20·0.85^code plus base. With a base of 75 and code 0 that makes 1575,
 		// so the range is {787, 3937}.
 		float num = (num3 * 20 * Mathf.Pow(0.85f, code) + num3);
-		data[0] = (int)(0.5 * (double)num);
-		data[1] = (int)(2.5 * (double)num);
+		data[0] = (int)(0.5 * num);
+		data[1] = (int)(2.5 * num);
 		return data;
 	}
 	public static List<BossInfo> 计算兵的属性(int c层数)
@@ -2114,18 +2114,18 @@ public static class LORRADEXTools
 		// For each of the six types, hp is array7 times the scale and attack is array8 times the
 		// scale. Each is truncated and then has 1 added, so a scale of 0 still yields 1 hp and 1
 		// attack. For example, with a scale of 12, type 0 gets hp 37 and attack 13.
-		array2[0] = (int)(array7[0] * (float)num2) + 1;
-		array3[0] = (int)(array8[0] * (float)num2) + 1;
-		array2[1] = (int)(array7[1] * (float)num2) + 1;
-		array3[1] = (int)(array8[1] * (float)num2) + 1;
-		array2[2] = (int)(array7[2] * (float)num2) + 1;
-		array3[2] = (int)(array8[2] * (float)num2) + 1;
-		array2[3] = (int)(array7[3] * (float)num2) + 1;
-		array3[3] = (int)(array8[3] * (float)num2) + 1;
-		array2[4] = (int)(array7[4] * (float)num2) + 1;
-		array3[4] = (int)(array8[4] * (float)num2) + 1;
-		array2[5] = (int)(array7[5] * (float)num2) + 1;
-		array3[5] = (int)(array8[5] * (float)num2) + 1;
+		array2[0] = (int)(array7[0] * num2) + 1;
+		array3[0] = (int)(array8[0] * num2) + 1;
+		array2[1] = (int)(array7[1] * num2) + 1;
+		array3[1] = (int)(array8[1] * num2) + 1;
+		array2[2] = (int)(array7[2] * num2) + 1;
+		array3[2] = (int)(array8[2] * num2) + 1;
+		array2[3] = (int)(array7[3] * num2) + 1;
+		array3[3] = (int)(array8[3] * num2) + 1;
+		array2[4] = (int)(array7[4] * num2) + 1;
+		array3[4] = (int)(array8[4] * num2) + 1;
+		array2[5] = (int)(array7[5] * num2) + 1;
+		array3[5] = (int)(array8[5] * num2) + 1;
 		for (int i = 0; i < 6; i++)
 		{
 			BossInfo item = new BossInfo
