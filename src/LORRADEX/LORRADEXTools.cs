@@ -1731,8 +1731,7 @@ public static class LORRADEXTools
 		// rarity can change order. Items of other types come first, in their catalogue order.
 		list2.Sort(delegate(MarketIteamInfo a, MarketIteamInfo b)
 		{
-			int rarity = a.rarity;
-			return rarity.CompareTo(b.rarity);
+			return a.rarity.CompareTo(b.rarity);
 		});
 		foreach (MarketIteamInfo item in list3)
 		{
@@ -1833,8 +1832,7 @@ public static class LORRADEXTools
 				}
 			}
 		}
-		List<IteamInfo>[] array2 = array;
-		foreach (List<IteamInfo> list in array2)
+		foreach (List<IteamInfo> list in array)
 		{
 			// Each tab is ordered by bangd. Tab 0 is then re-sorted by rarity. Because the sort is
 			// not stable, that second sort can break up the bangd order among items of equal
@@ -1843,8 +1841,7 @@ public static class LORRADEXTools
 		}
 		array[0].Sort(delegate(IteamInfo l, IteamInfo r)
 		{
-			int rarity = l.rarity;
-			return rarity.CompareTo(r.rarity);
+			return l.rarity.CompareTo(r.rarity);
 		});
 		// The page object is reused across tabs. It is reset after each tab's final add, so pages
 		// never mix tabs.
