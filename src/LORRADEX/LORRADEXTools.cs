@@ -124,23 +124,23 @@ public static class LORRADEXTools
 		{
 			return;
 		}
-		int[] array = Utils.Str2IntList(str);
+		int[] onlineStages = Utils.Str2IntList(str);
 		DF.onlineStage.Clear();
-		for (int i = 0; i < array.Length; i++)
+		for (int i = 0; i < onlineStages.Length; i++)
 		{
-			DF.onlineStage.Add(array[i]);
+			DF.onlineStage.Add(onlineStages[i]);
 		}
-		string[] array2 = new string[4] { "在线10分钟:奖励塑66: 5个", "在线30分钟:奖励初级技能书10本", "在线1小时:奖励初级丹药10颗", "在线2小时:奖励中级技能书1本" };
+		string[] rewardNames = new string[4] { "在线10分钟:奖励塑66: 5个", "在线30分钟:奖励初级技能书10本", "在线1小时:奖励初级丹药10颗", "在线2小时:奖励中级技能书1本" };
 		// Target times are in seconds: 10 min, 30 min, 1 h and 2 h, in the same order as the
 		// names. Type is the 1-based position.
-		int[] array3 = new int[4] { 600, 1800, 3600, 7200 };
+		int[] targetSeconds = new int[4] { 600, 1800, 3600, 7200 };
 		DF.actOnlineTimeList.Clear();
-		for (int i = 0; i < array2.Length; i++)
+		for (int i = 0; i < rewardNames.Length; i++)
 		{
 			ActivityOnlineTime activityOnlineTime = new ActivityOnlineTime();
-			activityOnlineTime.name = array2[i];
+			activityOnlineTime.name = rewardNames[i];
 			activityOnlineTime.type = i + 1;
-			activityOnlineTime.targetTime = array3[i];
+			activityOnlineTime.targetTime = targetSeconds[i];
 			DF.actOnlineTimeList.Add(activityOnlineTime);
 		}
 		// The panel is refreshed only when it exists and is open. Otherwise the new data is shown
@@ -1589,19 +1589,19 @@ public static class LORRADEXTools
 	{
 		// The '#'-separated fields are: 0 level, 1 points (';'), 2 hp, 3 max talents (';'), 4 slot
 		// count, 5 skill ids (';'), 6 talents (';'). Any missing field throws.
-		string[] array = info.Split('#');
-		int[] pots = Array.ConvertAll(array[1].Split(';'), int.Parse);
-		double[] maxAptDatas = Array.ConvertAll(array[3].Split(';'), double.Parse);
-		double[] aptDatas = Array.ConvertAll(array[6].Split(';'), double.Parse);
+		string[] fields = info.Split('#');
+		int[] pots = Array.ConvertAll(fields[1].Split(';'), int.Parse);
+		double[] maxAptDatas = Array.ConvertAll(fields[3].Split(';'), double.Parse);
+		double[] aptDatas = Array.ConvertAll(fields[6].Split(';'), double.Parse);
 		TowerNetInfo towerNetInfo = new TowerNetInfo
 		{
-			lever = int.Parse(array[0]),
+			lever = int.Parse(fields[0]),
 			unUserPoint = pots[0],
 			hpPot = pots[1],
 			attackPot = pots[2],
 			speedPot = pots[3],
 			rangePot = pots[4],
-			hp = int.Parse(array[2]),
+			hp = int.Parse(fields[2]),
 			hpApt = aptDatas[0],
 			hpAptMax = maxAptDatas[0],
 			attackApt = aptDatas[1],
@@ -1610,14 +1610,14 @@ public static class LORRADEXTools
 			attackSpeedAptMax = maxAptDatas[2],
 			rangeApt = aptDatas[3],
 			rangeAptMax = maxAptDatas[3],
-			SlotNum = int.Parse(array[4])
+			SlotNum = int.Parse(fields[4])
 		};
 		towerNetInfo.skillIds = new List<int>();
 		// An empty skill field leaves an empty list, because int.Parse would throw on "".
-		if (array[5] != "")
+		if (fields[5] != "")
 		{
-			int[] array2 = Array.ConvertAll(array[5].Split(';'), int.Parse);
-			foreach (int item in array2)
+			int[] parsedSkillIds = Array.ConvertAll(fields[5].Split(';'), int.Parse);
+			foreach (int item in parsedSkillIds)
 			{
 				towerNetInfo.skillIds.Add(item);
 			}
@@ -1625,10 +1625,10 @@ public static class LORRADEXTools
 		return towerNetInfo;
 	}
 
-	public static List<MarketIteamInfo> ChangTradListToIteamMarketInfoList(List<TradeData> list)
+	public static List<MarketIteamInfo> ChangTradListToIteamMarketInfoList(List<TradeData> trades)
 	{
-		List<MarketIteamInfo> list2 = new List<MarketIteamInfo>();
-		foreach (TradeData item in list)
+		List<MarketIteamInfo> marketInfos = new List<MarketIteamInfo>();
+		foreach (TradeData item in trades)
 		{
 			MarketIteamInfo marketIteamInfo = new MarketIteamInfo();
 			// A null trade still adds a blank entry, so the output keeps the same count and
@@ -1642,9 +1642,9 @@ public static class LORRADEXTools
 				marketIteamInfo.todayPrice = item.TodayPrice;
 				marketIteamInfo.rarity = GameData.iteamDataManager.GetData(item.ItemId).Rarity;
 			}
-			list2.Add(marketIteamInfo);
+			marketInfos.Add(marketIteamInfo);
 		}
-		return list2;
+		return marketInfos;
 	}
 
 	/// <summary>
@@ -1686,9 +1686,9 @@ public static class LORRADEXTools
 	public static void DisposeMarketIteamInfo()
 	{
 		DF.pageMarketIteamInfo.Clear();
-		List<MarketIteamInfo> list = new List<MarketIteamInfo>();
-		List<MarketIteamInfo> list2 = new List<MarketIteamInfo>();
-		List<MarketIteamInfo> list3 = new List<MarketIteamInfo>();
+		List<MarketIteamInfo> allItems = new List<MarketIteamInfo>();
+		List<MarketIteamInfo> typeOneItems = new List<MarketIteamInfo>();
+		List<MarketIteamInfo> otherItems = new List<MarketIteamInfo>();
 		// The page list is cleared first, so with no trade data the market ends up with zero
 		// pages.
 		if (DF.tradingsDic.Count <= 0)
@@ -1719,30 +1719,30 @@ public static class LORRADEXTools
 				}
 				if (iteamData.Type == 1)
 				{
-					list2.Add(marketIteamInfo);
+					typeOneItems.Add(marketIteamInfo);
 				}
 				else
 				{
-					list3.Add(marketIteamInfo);
+					otherItems.Add(marketIteamInfo);
 				}
 			}
 		}
 		// Only type-1 items are sorted by rarity. List<T>.Sort is not stable, so items of equal
 		// rarity can change order. Items of other types come first, in their catalogue order.
-		list2.Sort(delegate(MarketIteamInfo a, MarketIteamInfo b)
+		typeOneItems.Sort(delegate(MarketIteamInfo a, MarketIteamInfo b)
 		{
 			return a.rarity.CompareTo(b.rarity);
 		});
-		foreach (MarketIteamInfo item in list3)
+		foreach (MarketIteamInfo item in otherItems)
 		{
-			list.Add(item);
+			allItems.Add(item);
 		}
-		foreach (MarketIteamInfo item2 in list2)
+		foreach (MarketIteamInfo item in typeOneItems)
 		{
-			list.Add(item2);
+			allItems.Add(item);
 		}
 		MarketPageIteams marketPageIteams = new MarketPageIteams();
-		foreach (MarketIteamInfo item3 in list)
+		foreach (MarketIteamInfo item in allItems)
 		{
 			// Each page holds at most 7 items. When a page is full it is stored and the item
 			// starts a new page.
@@ -1750,16 +1750,16 @@ public static class LORRADEXTools
 			{
 				DF.pageMarketIteamInfo.Add(marketPageIteams);
 				marketPageIteams = new MarketPageIteams();
-				marketPageIteams.iteams.Add(item3);
+				marketPageIteams.iteams.Add(item);
 			}
 			else
 			{
-				marketPageIteams.iteams.Add(item3);
+				marketPageIteams.iteams.Add(item);
 			}
 		}
 		// A trailing partial page is kept. When the combined list is empty, one empty page is
 		// still added.
-		if (marketPageIteams.iteams.Count != 0 || list.Count == 0)
+		if (marketPageIteams.iteams.Count != 0 || allItems.Count == 0)
 		{
 			DF.pageMarketIteamInfo.Add(marketPageIteams);
 		}
@@ -1969,85 +1969,85 @@ public static class LORRADEXTools
 
 	public static float GetNewPrice(float currentPrice, int type)
 	{
-		int num = 1;
+		int direction = 1;
 		if (type == 2)
 		{
-			num = -1;
+			direction = -1;
 		}
 		// Each call moves the price by 5.1 millionths of itself: up for any type other than 2,
 		// down for type 2. For example, 1000 becomes 1000.0051, or 999.9949 for type 2.
-		float num2 = currentPrice + currentPrice * 5E-06f * num + currentPrice * 1E-07f * num;
+		float newPrice = currentPrice + currentPrice * 5E-06f * direction + currentPrice * 1E-07f * direction;
 		// The price never falls below 1. This stops repeated type-2 moves from driving it towards
 		// zero.
-		if (num2 <= 1f)
+		if (newPrice <= 1f)
 		{
-			num2 = 1f;
+			newPrice = 1f;
 		}
-		return num2;
+		return newPrice;
 	}
 
 	public static int[] GetTradingPrice(float todayPrice, float currentPrice)
 	{
-		int[] array = new int[2];
-		int num;
-		int num2;
+		int[] prices = new int[2];
+		int buyPrice;
+		int sellPrice;
 		// The price band is chosen by the ratio of current price to today's price. The first value
 		// returned is the buy price and the second the sell price, going by how they are scaled.
 		// Below 10% of today's price, the sell value is 10% of current. Between 50% and 70%, it is
 		// half of current.
 		if (currentPrice < todayPrice * 0.1)
 		{
-			num = (int)currentPrice;
-			num2 = (int)(currentPrice * 0.1f);
+			buyPrice = (int)currentPrice;
+			sellPrice = (int)(currentPrice * 0.1f);
 		}
 		else if (currentPrice < todayPrice * 0.5)
 		{
-			num = (int)currentPrice;
-			num2 = (int)(currentPrice * 0.3f);
+			buyPrice = (int)currentPrice;
+			sellPrice = (int)(currentPrice * 0.3f);
 		}
 		else if (currentPrice < todayPrice * 0.7)
 		{
-			num = (int)currentPrice;
-			num2 = (int)(currentPrice * 0.5f);
+			buyPrice = (int)currentPrice;
+			sellPrice = (int)(currentPrice * 0.5f);
 		}
 		else if (currentPrice <= todayPrice * 1.3)
 		{
-			num = (int)currentPrice;
-			num2 = (int)currentPrice;
+			buyPrice = (int)currentPrice;
+			sellPrice = (int)currentPrice;
 		}
 		else if (currentPrice < todayPrice * 1.7)
 		{
-			num = (int)(currentPrice * 1.5f);
-			num2 = (int)currentPrice;
+			buyPrice = (int)(currentPrice * 1.5f);
+			sellPrice = (int)currentPrice;
 		}
 		else if (currentPrice < todayPrice * 2f)
 		{
-			num = (int)(currentPrice * 2f);
-			num2 = (int)currentPrice;
+			buyPrice = (int)(currentPrice * 2f);
+			sellPrice = (int)currentPrice;
 		}
 		else if (currentPrice < todayPrice * 3f)
 		{
-			num = (int)(currentPrice * 3f);
-			num2 = (int)currentPrice;
+			buyPrice = (int)(currentPrice * 3f);
+			sellPrice = (int)currentPrice;
 		}
 		else
 		{
-			num = (int)(currentPrice * 5f);
-			num2 = (int)currentPrice;
+			buyPrice = (int)(currentPrice * 5f);
+			sellPrice = (int)currentPrice;
 		}
 		// Both values are clamped to at least 1. So a current price below 1, or any price that
 		// truncates to 0, still gives {1, 1}.
-		if (num <= 1)
+		if (buyPrice <= 1)
 		{
-			num = 1;
+			buyPrice = 1;
 		}
-		if (num2 <= 1)
+		if (sellPrice <= 1)
 		{
-			num2 = 1;
+			sellPrice = 1;
 		}
-		array[0] = num;
-		array[1] = num2;
-		return array;
+		prices[0] = buyPrice;
+		prices[1] = sellPrice;
+		return prices;
 	}
 
 	/// <summary>
@@ -2070,24 +2070,24 @@ public static class LORRADEXTools
 	public static int[] CoinNumRangeADS(int code)
 	{
 		int[] data = new int[2];
-		int num3 = 1;
+		int baseCoins = 1;
 		if (DF.XHQ_1网络_2单机 == 1)
 		{
 			// Only mode 1 scales by layer. The base is 5·layer² + 10·layer, so layer 3 gives 75.
 			// Every other mode keeps the base at 1.
-			num3 = DF.playerData.layer * DF.playerData.layer * 5 + 10 * DF.playerData.layer;
+			baseCoins = DF.playerData.layer * DF.playerData.layer * 5 + 10 * DF.playerData.layer;
 		}
 		// The total is base·20·0.85^code plus base. With a base of 75 and code 0 that makes 1575,
 		// so the range is {787, 3937}.
-		float num = (num3 * 20 * Mathf.Pow(0.85f, code) + num3);
-		data[0] = (int)(0.5 * num);
-		data[1] = (int)(2.5 * num);
+		float totalCoins = (baseCoins * 20 * Mathf.Pow(0.85f, code) + baseCoins);
+		data[0] = (int)(0.5 * totalCoins);
+		data[1] = (int)(2.5 * totalCoins);
 		return data;
 	}
 	public static List<BossInfo> 计算兵的属性(int c层数)
 	{
 		List<BossInfo> list = new List<BossInfo>();
-		string[] array = new string[6]
+		string[] typeNames = new string[6]
 		{
 			Singleton<TextDataManger>.Instance.LocalLanguageDesc(218),
 			Singleton<TextDataManger>.Instance.LocalLanguageDesc(219),
@@ -2096,43 +2096,43 @@ public static class LORRADEXTools
 			Singleton<TextDataManger>.Instance.LocalLanguageDesc(222),
 			Singleton<TextDataManger>.Instance.LocalLanguageDesc(223)
 		};
-		int[] array2 = new int[6];
-		int[] array3 = new int[6];
+		int[] hpValues = new int[6];
+		int[] atkValues = new int[6];
 		// The four float tables are indexed by type in the same order as the six text entries.
 		// Changing one table's order without the others mismatches the stats.
-		float[] array4 = new float[6] { 0.5f, 0.7f, 1.2f, 1f, 1.2f, 0.2f };
-		float[] array5 = new float[6] { 1.1f, 2.6f, 1.5f, 5f, 2.1f, 8f };
-		float[] array6 = new float[6] { 1.5f, 1.8f, 1f, 2.5f, 3.5f, 2f };
-		float[] array7 = new float[6] { 3f, 5f, 7f, 4f, 8f, 12f };
-		float[] array8 = new float[6] { 1f, 2f, 3f, 3f, 4f, 6f };
+		float[] atkSpeeds = new float[6] { 0.5f, 0.7f, 1.2f, 1f, 1.2f, 0.2f };
+		float[] atkRanges = new float[6] { 1.1f, 2.6f, 1.5f, 5f, 2.1f, 8f };
+		float[] moveSpeeds = new float[6] { 1.5f, 1.8f, 1f, 2.5f, 3.5f, 2f };
+		float[] hpFactors = new float[6] { 3f, 5f, 7f, 4f, 8f, 12f };
+		float[] atkFactors = new float[6] { 1f, 2f, 3f, 3f, 4f, 6f };
 		// Hp and attack both scale with c层数² times the value from Utils.Get10进制_个位数.
-		int num = Utils.Get10进制_个位数(c层数);
-		int num2 = c层数 * c层数 * num;
-		// For each of the six types, hp is array7 times the scale and attack is array8 times the
+		int layerTier = Utils.Get10进制_个位数(c层数);
+		int scale = c层数 * c层数 * layerTier;
+		// For each of the six types, hp is hpFactors times the scale and attack is atkFactors times the
 		// scale. Each is truncated and then has 1 added, so a scale of 0 still yields 1 hp and 1
 		// attack. For example, with a scale of 12, type 0 gets hp 37 and attack 13.
-		array2[0] = (int)(array7[0] * num2) + 1;
-		array3[0] = (int)(array8[0] * num2) + 1;
-		array2[1] = (int)(array7[1] * num2) + 1;
-		array3[1] = (int)(array8[1] * num2) + 1;
-		array2[2] = (int)(array7[2] * num2) + 1;
-		array3[2] = (int)(array8[2] * num2) + 1;
-		array2[3] = (int)(array7[3] * num2) + 1;
-		array3[3] = (int)(array8[3] * num2) + 1;
-		array2[4] = (int)(array7[4] * num2) + 1;
-		array3[4] = (int)(array8[4] * num2) + 1;
-		array2[5] = (int)(array7[5] * num2) + 1;
-		array3[5] = (int)(array8[5] * num2) + 1;
+		hpValues[0] = (int)(hpFactors[0] * scale) + 1;
+		atkValues[0] = (int)(atkFactors[0] * scale) + 1;
+		hpValues[1] = (int)(hpFactors[1] * scale) + 1;
+		atkValues[1] = (int)(atkFactors[1] * scale) + 1;
+		hpValues[2] = (int)(hpFactors[2] * scale) + 1;
+		atkValues[2] = (int)(atkFactors[2] * scale) + 1;
+		hpValues[3] = (int)(hpFactors[3] * scale) + 1;
+		atkValues[3] = (int)(atkFactors[3] * scale) + 1;
+		hpValues[4] = (int)(hpFactors[4] * scale) + 1;
+		atkValues[4] = (int)(atkFactors[4] * scale) + 1;
+		hpValues[5] = (int)(hpFactors[5] * scale) + 1;
+		atkValues[5] = (int)(atkFactors[5] * scale) + 1;
 		for (int i = 0; i < 6; i++)
 		{
 			BossInfo item = new BossInfo
 			{
-				atk = array3[i],
-				typeName = array[i],
-				atkRG = array5[i],
-				atksp = array4[i],
-				hp = array2[i],
-				moveSP = array6[i]
+				atk = atkValues[i],
+				typeName = typeNames[i],
+				atkRG = atkRanges[i],
+				atksp = atkSpeeds[i],
+				hp = hpValues[i],
+				moveSP = moveSpeeds[i]
 			};
 			list.Add(item);
 		}
