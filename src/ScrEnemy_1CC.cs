@@ -427,7 +427,7 @@ public class ScrEnemy_1CC : MonoBehaviour
                 text =Singleton<TextDataManger>.Instance.LocalLanguageDesc(771) + "______";
             }
         }
-        float num3 = (float)text.Length / 4f + 1f;
+        float num3 = text.Length / 4f + 1f;
         if (num == 1)
         {
             UIManageCC.Instance.MsgShowFloatingText(气泡, MsgBox.chat, text, new Color(1f, 1f, 1f), 0.3f.GetR(0.35f), num3);
@@ -463,7 +463,7 @@ public class ScrEnemy_1CC : MonoBehaviour
             {
                 num = 5;
             }
-            Vector3 translation = new Vector3(0f, -0.005f, 0f) * 火化下沉加速度 * Time.deltaTime * 6f * (float)num;
+            Vector3 translation = new Vector3(0f, -0.005f, 0f) * 火化下沉加速度 * Time.deltaTime * 6f * num;
             base.transform.Translate(translation);
             return;
         }
@@ -524,13 +524,13 @@ public class ScrEnemy_1CC : MonoBehaviour
                     }
                     else
                     {
-                        GameData.AddHpCur(准备打的TrId, -(float)Atk[准备打的TrId]);
+                        GameData.AddHpCur(准备打的TrId, -Atk[准备打的TrId]);
                     }
                     // Sum of all four tower max HP. In wave type 1, attack grows by 1.5x plus 0.1
                     // per swing until it exceeds this sum, then attack speed grows by 10% per
                     // swing instead.
                     int num2 = (int)(DF.pDt.DataTrHpMax[0] + DF.pDt.DataTrHpMax[1] + DF.pDt.DataTrHpMax[2] + DF.pDt.DataTrHpMax[3]);
-                    if (Atk[准备打的TrId] <= (float)num2)
+                    if (Atk[准备打的TrId] <= num2)
                     {
                         if (当前副本类型 == 1)
                         {
@@ -651,7 +651,7 @@ public class ScrEnemy_1CC : MonoBehaviour
             float num2 = ZendaNix.Utils.某技能每个等级系数之合(11061, list, new float[] { 0.31221f, 0.343332f, 0.39881f });
             if (0.3f.GetYFbyBl())
             {
-                DF.playerData.HpCur[ls_准备打的TrId] += (double)(Atk[ls_准备打的TrId] * num2 + 1f);
+                DF.playerData.HpCur[ls_准备打的TrId] += Atk[ls_准备打的TrId] * num2 + 1f;
                 if (DF.playerData.HpCur[ls_准备打的TrId] >= DF.pDt.DataTrHpMax[ls_准备打的TrId])
                 {
                     DF.playerData.HpCur[ls_准备打的TrId] = DF.pDt.DataTrHpMax[ls_准备打的TrId];
@@ -816,10 +816,10 @@ public class ScrEnemy_1CC : MonoBehaviour
             AudioManager.Instance.PlayAudioEffect("etfx_explosion_rocket", 0.3f, 0.8f);
             ScrPoolManger.instance.OutPool("eff_dapao_Fire", GameController.Instance.eff_center, 1f).transform.localPosition = new Vector3(0f, 0f, 0f);
         }
-        GameData.AddHpCur(0, -(float)Atk[0]);
-        GameData.AddHpCur(1, -(float)Atk[1]);
-        GameData.AddHpCur(2, -(float)Atk[2]);
-        GameData.AddHpCur(3, -(float)Atk[3]);
+        GameData.AddHpCur(0, -Atk[0]);
+        GameData.AddHpCur(1, -Atk[1]);
+        GameData.AddHpCur(2, -Atk[2]);
+        GameData.AddHpCur(3, -Atk[3]);
     }
 
     private void 法师闪电链()
@@ -837,7 +837,7 @@ public class ScrEnemy_1CC : MonoBehaviour
             });
             ScrPoolManger.instance.OutPool("eff_mofa_hit_1", GameController.Instance.eff_center, 1f).transform.position = vector;
         }
-        GameData.AddHpCur(准备打的TrId, -(float)Atk[准备打的TrId]);
+        GameData.AddHpCur(准备打的TrId, -Atk[准备打的TrId]);
         int num = Get准备打的_2_TrId(准备打的TrId);
         if (num != -1)
         {
@@ -854,7 +854,7 @@ public class ScrEnemy_1CC : MonoBehaviour
                 });
                 ScrPoolManger.instance.OutPool("eff_mofa_hit_1", GameController.Instance.eff_center, 1f).transform.position = vector2;
             }
-            GameData.AddHpCur(num, -(float)Atk[num]);
+            GameData.AddHpCur(num, -Atk[num]);
         }
     }
 
@@ -928,7 +928,7 @@ public class ScrEnemy_1CC : MonoBehaviour
         // Wave-based damage taken multiplier. Up to wave 297 it is linear, e.g. wave 100 gives
         // 1.010091 - 0.33524614 = 0.6748; waves 298 to 598 give (602 - wave) / 100000, e.g. wave
         // 400 gives 0.00202; later waves give a flat 1.14E-06.
-        float num2 = ((!((float)DF.playerData.DataBoNum <= 297.99f)) ? ((!((float)DF.playerData.DataBoNum <= 598.99f)) ? 1.14E-06f : (602f - (float)DF.playerData.DataBoNum) / 100000f) : (-0.0033524614f * (float)DF.playerData.DataBoNum + 1.010091f));
+        float num2 = ((!(DF.playerData.DataBoNum <= 297.99f)) ? ((!(DF.playerData.DataBoNum <= 598.99f)) ? 1.14E-06f : (602f - DF.playerData.DataBoNum) / 100000f) : (-0.0033524614f * DF.playerData.DataBoNum + 1.010091f));
         if (敌人大类 == "大炮")
         {
             num2 = 1f;
@@ -936,7 +936,7 @@ public class ScrEnemy_1CC : MonoBehaviour
         承受伤百分比_给中毒用的 = num2;
         // Armour-like divisor grows with the wave: 1.04^wave + 10*wave, e.g. wave 10 gives about
         // 1.48 + 100 = 101.48.
-        float num3 = Mathf.Pow(1.04f, DF.playerData.DataBoNum) + 10f * (float)DF.playerData.DataBoNum;
+        float num3 = Mathf.Pow(1.04f, DF.playerData.DataBoNum) + 10f * DF.playerData.DataBoNum;
         float num4 = 0f;
         float num7;
         if (cTrId >= 0 && cTrId <= 3 && ZendaNix.Utils.YFHaveSkId(11181, DF.pDt.Sklist[cTrId]))
@@ -950,7 +950,7 @@ public class ScrEnemy_1CC : MonoBehaviour
         float num6 = (num * num / (num + num3) * num2 + num4) * ls_伤害比例;
         // Multi-hit damage is applied at once, but the per-hit skill effects below still run c伤害次数
         // times.
-        Hpcur -= num6 * (float)c伤害次数;
+        Hpcur -= num6 * c伤害次数;
         if (Hpcur <= 0f)
         {
             Hpcur = 0f;
@@ -1056,7 +1056,7 @@ public class ScrEnemy_1CC : MonoBehaviour
         // i advances by 2, so c倍数 10 gives 5 steps and 20 gives 10.
         for (int i = 0; i < c倍数; i += 2)
         {
-            base.transform.Translate(-movement / (((float)i * 10f + 10f) * 1.5f));
+            base.transform.Translate(-movement / ((i * 10f + 10f) * 1.5f));
             yield return new WaitForSeconds(0.005f);
         }
     }
@@ -1305,7 +1305,7 @@ public class ScrEnemy_1CC : MonoBehaviour
                     {
                         if (DF.bd_记录秒死亡的[i] >= num)
                         {
-                            DF.bd_准备往塔上加死亡补丁数字[i] = (int)((float)((num - 1) * (num - 1)) / 13.5f);
+                            DF.bd_准备往塔上加死亡补丁数字[i] = (int)((num - 1) * (num - 1) / 13.5f);
                             break;
                         }
                     }
