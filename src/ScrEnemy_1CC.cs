@@ -1236,8 +1236,7 @@ public class ScrEnemy_1CC : MonoBehaviour
                 }
             }
             SkinnedMeshRenderer[] componentsInChildren = GetComponentsInChildren<SkinnedMeshRenderer>(includeInactive: true);
-            SkinnedMeshRenderer[] array = componentsInChildren;
-            foreach (SkinnedMeshRenderer skinnedMeshRenderer in array)
+            foreach (SkinnedMeshRenderer skinnedMeshRenderer in componentsInChildren)
             {
                 if (skinnedMeshRenderer.gameObject.activeInHierarchy)
                 {
