@@ -182,261 +182,261 @@ public class ScrEnemy_1CC : MonoBehaviour
             return;
         }
         string text = "";
-        int num = 1;
-        int num2 = 1.GetR(4);
+        int bubbleStyle = 1;
+        int lineRoll = 1.GetR(4);
         if (DF.playerData.DataBoNum == 1)
         {
-            num2 = 1.GetR(9);
-            if (num2 == 1)
+            lineRoll = 1.GetR(9);
+            if (lineRoll == 1)
             {
-                num = 2;
+                bubbleStyle = 2;
                 text =Singleton<TextDataManger>.Instance.LocalLanguageDesc(728) + "______";
             }
-            else if (num2 == 2)
+            else if (lineRoll == 2)
             {
-                num = 2;
+                bubbleStyle = 2;
                 text = Singleton<TextDataManger>.Instance.LocalLanguageDesc(729) + "______";
             }
-            else if (num2 == 3)
+            else if (lineRoll == 3)
             {
-                num = 1;
+                bubbleStyle = 1;
                 text = Singleton<TextDataManger>.Instance.LocalLanguageDesc(730) + "______";
             }
-            else if (num2 == 4)
+            else if (lineRoll == 4)
             {
-                num = 1;
+                bubbleStyle = 1;
                 text = Singleton<TextDataManger>.Instance.LocalLanguageDesc(731) + "______";
             }
-            else if (num2 == 5)
+            else if (lineRoll == 5)
             {
-                num = 1;
+                bubbleStyle = 1;
                 text = Singleton<TextDataManger>.Instance.LocalLanguageDesc(732) + "______";
             }
-            else if (num2 == 6)
+            else if (lineRoll == 6)
             {
-                num = 1;
+                bubbleStyle = 1;
                 text = Singleton<TextDataManger>.Instance.LocalLanguageDesc(733) + "______";
             }
-            else if (num2 == 7)
+            else if (lineRoll == 7)
             {
-                num = 1;
+                bubbleStyle = 1;
                 text = Singleton<TextDataManger>.Instance.LocalLanguageDesc(734) + "______";
             }
-            else if (num2 == 8)
+            else if (lineRoll == 8)
             {
-                num = 1;
+                bubbleStyle = 1;
                 text = Singleton<TextDataManger>.Instance.LocalLanguageDesc(735) + "______";
             }
         }
         else if (DF.playerData.DataBoNum == 3)
         {
-            if (num2 == 1)
+            if (lineRoll == 1)
             {
-                num = 2;
+                bubbleStyle = 2;
                 text = Singleton<TextDataManger>.Instance.LocalLanguageDesc(736) + "....______";
             }
-            else if (num2 == 2)
+            else if (lineRoll == 2)
             {
-                num = 2;
+                bubbleStyle = 2;
                 text = Singleton<TextDataManger>.Instance.LocalLanguageDesc(737) + "______";
             }
-            else if (num2 == 3)
+            else if (lineRoll == 3)
             {
-                num = 1;
+                bubbleStyle = 1;
                 text = Singleton<TextDataManger>.Instance.LocalLanguageDesc(738) + "______";
             }
         }
         else if (DF.playerData.DataBoNum == 5)
         {
-            if (num2 == 1)
+            if (lineRoll == 1)
             {
-                num = 2;
+                bubbleStyle = 2;
                 text = Singleton<TextDataManger>.Instance.LocalLanguageDesc(739) + "______";
             }
-            else if (num2 == 2)
+            else if (lineRoll == 2)
             {
-                num = 2;
+                bubbleStyle = 2;
                 text = Singleton<TextDataManger>.Instance.LocalLanguageDesc(740) + "______";
             }
-            else if (num2 == 3)
+            else if (lineRoll == 3)
             {
-                num = 1;
+                bubbleStyle = 1;
                 text = Singleton<TextDataManger>.Instance.LocalLanguageDesc(741) + "______";
             }
         }
         else if (DF.playerData.DataBoNum == 8)
         {
-            if (num2 == 1)
+            if (lineRoll == 1)
             {
-                num = 2;
+                bubbleStyle = 2;
                 text = Singleton<TextDataManger>.Instance.LocalLanguageDesc(742) + "............______";
             }
-            else if (num2 == 2)
+            else if (lineRoll == 2)
             {
-                num = 2;
+                bubbleStyle = 2;
                 text = Singleton<TextDataManger>.Instance.LocalLanguageDesc(743) + "....______";
             }
-            else if (num2 == 3)
+            else if (lineRoll == 3)
             {
-                num = 1;
+                bubbleStyle = 1;
                 text = Singleton<TextDataManger>.Instance.LocalLanguageDesc(744) + " !!!!______";
             }
         }
         else if (DF.playerData.DataBoNum == 10)
         {
-            if (num2 == 1)
+            if (lineRoll == 1)
             {
-                num = 2;
+                bubbleStyle = 2;
                 text = Singleton<TextDataManger>.Instance.LocalLanguageDesc(745) + " ______";
             }
-            else if (num2 == 2)
+            else if (lineRoll == 2)
             {
-                num = 2;
+                bubbleStyle = 2;
                 text = Singleton<TextDataManger>.Instance.LocalLanguageDesc(746) + " ______";
             }
-            else if (num2 == 3)
+            else if (lineRoll == 3)
             {
-                num = 1;
+                bubbleStyle = 1;
                 text = Singleton<TextDataManger>.Instance.LocalLanguageDesc(747) + "!!!!!______";
             }
         }
         else if (DF.playerData.DataBoNum == 15)
         {
-            if (num2 == 1)
+            if (lineRoll == 1)
             {
-                num = 2;
+                bubbleStyle = 2;
                 text = Singleton<TextDataManger>.Instance.LocalLanguageDesc(748) + "______";
             }
-            else if (num2 == 2)
+            else if (lineRoll == 2)
             {
-                num = 2;
+                bubbleStyle = 2;
                 text = Singleton<TextDataManger>.Instance.LocalLanguageDesc(749) + "______";
             }
-            else if (num2 == 3)
+            else if (lineRoll == 3)
             {
-                num = 1;
+                bubbleStyle = 1;
                 text = Singleton<TextDataManger>.Instance.LocalLanguageDesc(750) + "______";
             }
         }
         else
         {
-            num2 = 1.GetR(22);
-            if (num2 == 1)
+            lineRoll = 1.GetR(22);
+            if (lineRoll == 1)
             {
-                num = 2;
+                bubbleStyle = 2;
                 text = Singleton<TextDataManger>.Instance.LocalLanguageDesc(751) + "...______";
             }
-            else if (num2 == 2)
+            else if (lineRoll == 2)
             {
-                num = 2;
+                bubbleStyle = 2;
                 text = Singleton<TextDataManger>.Instance.LocalLanguageDesc(752) + "..______.";
             }
-            else if (num2 == 3)
+            else if (lineRoll == 3)
             {
-                num = 2;
+                bubbleStyle = 2;
                 text = Singleton<TextDataManger>.Instance.LocalLanguageDesc(753) + "______";
             }
-            else if (num2 == 4)
+            else if (lineRoll == 4)
             {
-                num = 2;
+                bubbleStyle = 2;
                 text = Singleton<TextDataManger>.Instance.LocalLanguageDesc(754) + "______";
             }
-            else if (num2 == 5)
+            else if (lineRoll == 5)
             {
-                num = 2;
+                bubbleStyle = 2;
                 text = Singleton<TextDataManger>.Instance.LocalLanguageDesc(755) + "______";
             }
-            else if (num2 == 6)
+            else if (lineRoll == 6)
             {
-                num = 2;
+                bubbleStyle = 2;
                 text = Singleton<TextDataManger>.Instance.LocalLanguageDesc(756) + "______";
             }
-            else if (num2 == 7)
+            else if (lineRoll == 7)
             {
-                num = 2;
+                bubbleStyle = 2;
                 text = Singleton<TextDataManger>.Instance.LocalLanguageDesc(757) + "______";
             }
-            else if (num2 == 8)
+            else if (lineRoll == 8)
             {
-                num = 2;
+                bubbleStyle = 2;
                 text = Singleton<TextDataManger>.Instance.LocalLanguageDesc(758) + "______";
             }
-            else if (num2 == 9)
+            else if (lineRoll == 9)
             {
-                num = 2;
+                bubbleStyle = 2;
                 text = Singleton<TextDataManger>.Instance.LocalLanguageDesc(759) + "______";
             }
-            else if (num2 == 10)
+            else if (lineRoll == 10)
             {
-                num = 2;
+                bubbleStyle = 2;
                 text = Singleton<TextDataManger>.Instance.LocalLanguageDesc(760) + "______";
             }
-            else if (num2 == 11)
+            else if (lineRoll == 11)
             {
-                num = 2;
+                bubbleStyle = 2;
                 text = Singleton<TextDataManger>.Instance.LocalLanguageDesc(761) + "______";
             }
-            else if (num2 == 12)
+            else if (lineRoll == 12)
             {
-                num = 2;
+                bubbleStyle = 2;
                 text = Singleton<TextDataManger>.Instance.LocalLanguageDesc(762) + "______";
             }
-            else if (num2 == 13)
+            else if (lineRoll == 13)
             {
-                num = 2;
+                bubbleStyle = 2;
                 text = Singleton<TextDataManger>.Instance.LocalLanguageDesc(763) + "______";
             }
-            else if (num2 == 14)
+            else if (lineRoll == 14)
             {
-                num = 2;
+                bubbleStyle = 2;
                 text = Singleton<TextDataManger>.Instance.LocalLanguageDesc(764) + "______";
             }
-            else if (num2 == 15)
+            else if (lineRoll == 15)
             {
-                num = 2;
+                bubbleStyle = 2;
                 text = Singleton<TextDataManger>.Instance.LocalLanguageDesc(765) + "______";
             }
-            else if (num2 == 16)
+            else if (lineRoll == 16)
             {
-                num = 1;
+                bubbleStyle = 1;
                 text = Singleton<TextDataManger>.Instance.LocalLanguageDesc(766) + "!!!______";
             }
-            else if (num2 == 17)
+            else if (lineRoll == 17)
             {
-                num = 1;
+                bubbleStyle = 1;
                 text = Singleton<TextDataManger>.Instance.LocalLanguageDesc(767) + "！______";
             }
-            else if (num2 == 18)
+            else if (lineRoll == 18)
             {
-                num = 1;
+                bubbleStyle = 1;
                 text =Singleton<TextDataManger>.Instance.LocalLanguageDesc(768) + "______";
             }
-            else if (num2 == 19)
+            else if (lineRoll == 19)
             {
-                num = 1;
+                bubbleStyle = 1;
                 text = Singleton<TextDataManger>.Instance.LocalLanguageDesc(769) + "______";
             }
-            else if (num2 == 20)
+            else if (lineRoll == 20)
             {
-                num = 1;
+                bubbleStyle = 1;
                 text = Singleton<TextDataManger>.Instance.LocalLanguageDesc(770) + "xxx______";
             }
-            else if (num2 == 21)
+            else if (lineRoll == 21)
             {
-                num = 1;
+                bubbleStyle = 1;
                 text =Singleton<TextDataManger>.Instance.LocalLanguageDesc(771) + "______";
             }
         }
-        float num3 = text.Length / 4f + 1f;
-        if (num == 1)
+        float bubbleSeconds = text.Length / 4f + 1f;
+        if (bubbleStyle == 1)
         {
-            UIManageCC.Instance.MsgShowFloatingText(气泡, MsgBox.chat, text, new Color(1f, 1f, 1f), 0.3f.GetR(0.35f), num3);
+            UIManageCC.Instance.MsgShowFloatingText(气泡, MsgBox.chat, text, new Color(1f, 1f, 1f), 0.3f.GetR(0.35f), bubbleSeconds);
         }
         else
         {
-            UIManageCC.Instance.MsgShowFloatingText(气泡, MsgBox.think, text, new Color(1f, 1f, 1f), 0.3f.GetR(0.35f), num3);
+            UIManageCC.Instance.MsgShowFloatingText(气泡, MsgBox.think, text, new Color(1f, 1f, 1f), 0.3f.GetR(0.35f), bubbleSeconds);
         }
-        Invoke("将说话阀设置为fase", num3);
+        Invoke("将说话阀设置为fase", bubbleSeconds);
     }
     private int nextSendTickCount = System.Environment.TickCount;
     private const int timeSpanMs = 250;
@@ -458,12 +458,12 @@ public class ScrEnemy_1CC : MonoBehaviour
         if (尸体火化开启阀)
         {
             火化下沉加速度 += 0.1f * 火化死亡动画的播放速度;
-            int num = 1;
+            int sinkFactor = 1;
             if (敌人大类 == "大炮")
             {
-                num = 5;
+                sinkFactor = 5;
             }
-            Vector3 translation = new Vector3(0f, -0.005f, 0f) * 火化下沉加速度 * Time.deltaTime * 6f * num;
+            Vector3 translation = new Vector3(0f, -0.005f, 0f) * 火化下沉加速度 * Time.deltaTime * 6f * sinkFactor;
             base.transform.Translate(translation);
             return;
         }
@@ -509,10 +509,10 @@ public class ScrEnemy_1CC : MonoBehaviour
                     {
                         if (DF.Eff_飙血特效)
                         {
-                            GameObject obj = Object.Instantiate(eff_dapao_bullet);
-                            obj.transform.SetParent(GameController.Instance.eff_center.GetComponent<Transform>());
-                            obj.transform.position = new Vector3(eff_L.position.x, eff_L.position.y + 1f, eff_L.position.z);
-                            obj.name = base.transform.name;
+                            GameObject bulletEffect = Object.Instantiate(eff_dapao_bullet);
+                            bulletEffect.transform.SetParent(GameController.Instance.eff_center.GetComponent<Transform>());
+                            bulletEffect.transform.position = new Vector3(eff_L.position.x, eff_L.position.y + 1f, eff_L.position.z);
+                            bulletEffect.name = base.transform.name;
                         }
                         // The cannon damages all four towers, and the damage lands 4.6 s later in
                         // 排炮车 to match the shell.
@@ -529,8 +529,8 @@ public class ScrEnemy_1CC : MonoBehaviour
                     // Sum of all four tower max HP. In wave type 1, attack grows by 1.5x plus 0.1
                     // per swing until it exceeds this sum, then attack speed grows by 10% per
                     // swing instead.
-                    int num2 = (int)(DF.pDt.DataTrHpMax[0] + DF.pDt.DataTrHpMax[1] + DF.pDt.DataTrHpMax[2] + DF.pDt.DataTrHpMax[3]);
-                    if (Atk[准备打的TrId] <= num2)
+                    int towerHpMaxSum = (int)(DF.pDt.DataTrHpMax[0] + DF.pDt.DataTrHpMax[1] + DF.pDt.DataTrHpMax[2] + DF.pDt.DataTrHpMax[3]);
+                    if (Atk[准备打的TrId] <= towerHpMaxSum)
                     {
                         if (当前副本类型 == 1)
                         {
@@ -568,28 +568,28 @@ public class ScrEnemy_1CC : MonoBehaviour
             {
                 if (遮挡面.color.a <= 0.98f)
                 {
-                    Material material = 遮挡面;
-                    Color color = 遮挡面.color;
-                    float r = color.r;
-                    Color color2 = 遮挡面.color;
-                    float g = color2.g;
-                    Color color3 = 遮挡面.color;
-                    float b = color3.b;
-                    Color color4 = 遮挡面.color;
-                    material.color = new Color(r, g, b, color4.a + 0.01f);
+                    Material fadeInMaterial = 遮挡面;
+                    Color fadeInColorR = 遮挡面.color;
+                    float fadeInR = fadeInColorR.r;
+                    Color fadeInColorG = 遮挡面.color;
+                    float fadeInG = fadeInColorG.g;
+                    Color fadeInColorB = 遮挡面.color;
+                    float fadeInB = fadeInColorB.b;
+                    Color fadeInColorA = 遮挡面.color;
+                    fadeInMaterial.color = new Color(fadeInR, fadeInG, fadeInB, fadeInColorA.a + 0.01f);
                 }
             }
             else if (camera_obj.activeSelf && 遮挡面.color.a >= 0.02f)
             {
-                Material material2 = 遮挡面;
-                Color color5 = 遮挡面.color;
-                float r2 = color5.r;
-                Color color6 = 遮挡面.color;
-                float g2 = color6.g;
-                Color color7 = 遮挡面.color;
-                float b2 = color7.b;
-                Color color8 = 遮挡面.color;
-                material2.color = new Color(r2, g2, b2, color8.a - 0.01f);
+                Material fadeOutMaterial = 遮挡面;
+                Color fadeOutColorR = 遮挡面.color;
+                float fadeOutR = fadeOutColorR.r;
+                Color fadeOutColorG = 遮挡面.color;
+                float fadeOutG = fadeOutColorG.g;
+                Color fadeOutColorB = 遮挡面.color;
+                float fadeOutB = fadeOutColorB.b;
+                Color fadeOutColorA = 遮挡面.color;
+                fadeOutMaterial.color = new Color(fadeOutR, fadeOutG, fadeOutB, fadeOutColorA.a - 0.01f);
             }
         }
         if (!DF.摄像机是否处于怪物视角)
@@ -643,20 +643,20 @@ public class ScrEnemy_1CC : MonoBehaviour
         List<int> list = DF.pDt.Sklist[ls_准备打的TrId];
         if (ZendaNix.Utils.YFHaveSkId(17081, list))
         {
-            float num = ZendaNix.Utils.某技能每个等级系数之合(17081, list, new float[] { 0.12877f, 0.184331f, 0.272112f });
-            SetHp(ls_准备打的TrId, 17081, (int)(Atk[ls_准备打的TrId] * num) + 50);
+            float thornsRate = ZendaNix.Utils.某技能每个等级系数之合(17081, list, new float[] { 0.12877f, 0.184331f, 0.272112f });
+            SetHp(ls_准备打的TrId, 17081, (int)(Atk[ls_准备打的TrId] * thornsRate) + 50);
         }
         if (ZendaNix.Utils.YFHaveSkId(11061, list))
         {
-            float num2 = ZendaNix.Utils.某技能每个等级系数之合(11061, list, new float[] { 0.31221f, 0.343332f, 0.39881f });
+            float absorbRate = ZendaNix.Utils.某技能每个等级系数之合(11061, list, new float[] { 0.31221f, 0.343332f, 0.39881f });
             if (0.3f.GetYFbyBl())
             {
-                DF.playerData.HpCur[ls_准备打的TrId] += Atk[ls_准备打的TrId] * num2 + 1f;
+                DF.playerData.HpCur[ls_准备打的TrId] += Atk[ls_准备打的TrId] * absorbRate + 1f;
                 if (DF.playerData.HpCur[ls_准备打的TrId] >= DF.pDt.DataTrHpMax[ls_准备打的TrId])
                 {
                     DF.playerData.HpCur[ls_准备打的TrId] = DF.pDt.DataTrHpMax[ls_准备打的TrId];
                 }
-                UIManageCC.Instance.飙血ShowFloatingText(ScrTrManageCC.Instance.Tr_z[ls_准备打的TrId].transform.position, "吸收+" + (int)(Atk[ls_准备打的TrId] * num2 + 1.GetR(5)), new Color(34f, 159f, 34f), 1.5f, creatAtBase: true);
+                UIManageCC.Instance.飙血ShowFloatingText(ScrTrManageCC.Instance.Tr_z[ls_准备打的TrId].transform.position, "吸收+" + (int)(Atk[ls_准备打的TrId] * absorbRate + 1.GetR(5)), new Color(34f, 159f, 34f), 1.5f, creatAtBase: true);
             }
         }
         if (ZendaNix.Utils.YFHaveSkId(17021, list) && ZendaNix.Utils.GetYFbyBl(ZendaNix.Utils.某技能每个等级系数之合(17021, list, new float[] { 0.05766f, 0.2111f, 0.37555f })))
@@ -672,7 +672,7 @@ public class ScrEnemy_1CC : MonoBehaviour
     /// </summary>
     private int Get准备打的TrId寻找可攻击塔业务逻辑_包含位移(int 距离最近的TrId)
     {
-        int num = 0;
+        int targetTrId = 0;
         if (DF.playerData.HpCur[距离最近的TrId] > 0.0)
         {
             return 距离最近的TrId;
@@ -687,11 +687,11 @@ public class ScrEnemy_1CC : MonoBehaviour
         }
         if (list.Count > 0)
         {
-            num = list[0.GetR(list.Count)];
-            距离最近的TrID = num;
+            targetTrId = list[0.GetR(list.Count)];
+            距离最近的TrID = targetTrId;
         }
-        base.transform.LookAt(ScrTrManageCC.Instance.Tr_z[num].transform);
-        return num;
+        base.transform.LookAt(ScrTrManageCC.Instance.Tr_z[targetTrId].transform);
+        return targetTrId;
     }
 
     /// <summary>
@@ -743,22 +743,22 @@ public class ScrEnemy_1CC : MonoBehaviour
         {
             return;
         }
-        float num = 0f;
+        float poisonTotal = 0f;
         if (Time.time - 上次中毒的Time >= 1.5f)
         {
             上次中毒的Time = Time.time;
             for (int i = 0; i < 中毒层数组.Count; i++)
             {
-                int num2 = 0;
-                float num3 = 0f;
+                int sourceTrId = 0;
+                float poisonDamage = 0f;
                 // Splits off the tens digit, searching 3 down to 0; the digit is restored after
                 // damage so the entry keeps its value.
-                for (int num4 = 3; num4 >= 0; num4--)
+                for (int tensDigit = 3; tensDigit >= 0; tensDigit--)
                 {
-                    if (中毒层数组[i] >= num4 * 10)
+                    if (中毒层数组[i] >= tensDigit * 10)
                     {
-                        num2 = num4;
-                        中毒层数组[i] -= 10 * num4;
+                        sourceTrId = tensDigit;
+                        中毒层数组[i] -= 10 * tensDigit;
                         break;
                     }
                 }
@@ -767,35 +767,35 @@ public class ScrEnemy_1CC : MonoBehaviour
                 // then raised to 160.56.
                 if (中毒层数组[i] == 1)
                 {
-                    num3 = HpMax * 0.012112f + num3;
-                    if (num3 <= 100f)
+                    poisonDamage = HpMax * 0.012112f + poisonDamage;
+                    if (poisonDamage <= 100f)
                     {
-                        num3 += 100f;
+                        poisonDamage += 100f;
                     }
                 }
                 else if (中毒层数组[i] == 2)
                 {
-                    num3 = HpMax * 0.0194775f + num3;
-                    if (num3 <= 200f)
+                    poisonDamage = HpMax * 0.0194775f + poisonDamage;
+                    if (poisonDamage <= 200f)
                     {
-                        num3 += 200f;
+                        poisonDamage += 200f;
                     }
                 }
                 else if (中毒层数组[i] == 3)
                 {
-                    num3 = HpMax * 0.0312311f + num3;
-                    if (num3 <= 300f)
+                    poisonDamage = HpMax * 0.0312311f + poisonDamage;
+                    if (poisonDamage <= 300f)
                     {
-                        num3 += 300f;
+                        poisonDamage += 300f;
                     }
                 }
-                中毒层数组[i] = 中毒层数组[i] + num2 * 10;
+                中毒层数组[i] = 中毒层数组[i] + sourceTrId * 10;
                 // Poison damage is credited to the source tower's statistics before the wave
-                // multiplier; the enemy takes only num3 times the last multiplier set by SetHp.
-                DF.DataTrAttValue[num2] += (long)num3;
-                num += num3 * 承受伤百分比_给中毒用的;
+                // multiplier; the enemy takes only poisonDamage times the last multiplier set by SetHp.
+                DF.DataTrAttValue[sourceTrId] += (long)poisonDamage;
+                poisonTotal += poisonDamage * 承受伤百分比_给中毒用的;
             }
-            SetHp_中毒(num);
+            SetHp_中毒(poisonTotal);
         }
     }
 
@@ -827,34 +827,34 @@ public class ScrEnemy_1CC : MonoBehaviour
         if (DF.Eff_飙血特效)
         {
             ScrPoolManger.instance.OutPool("eff_mofa_atk_1", eff_L, 1f).transform.localPosition = new Vector3(0f, 0f, 0f);
-            GameObject gameObject = ScrPoolManger.instance.OutPool("eff_mofa_Line_1", GameController.Instance.eff_center, 1f);
-            Vector3 vector = 获得一个坐标(准备打的TrId);
-            LineRenderer component = gameObject.GetComponent<LineRenderer>();
-            component.SetPositions(new Vector3[2]
+            GameObject lineObject = ScrPoolManger.instance.OutPool("eff_mofa_Line_1", GameController.Instance.eff_center, 1f);
+            Vector3 hitPoint = 获得一个坐标(准备打的TrId);
+            LineRenderer line = lineObject.GetComponent<LineRenderer>();
+            line.SetPositions(new Vector3[2]
             {
                 eff_L.position,
-                vector
+                hitPoint
             });
-            ScrPoolManger.instance.OutPool("eff_mofa_hit_1", GameController.Instance.eff_center, 1f).transform.position = vector;
+            ScrPoolManger.instance.OutPool("eff_mofa_hit_1", GameController.Instance.eff_center, 1f).transform.position = hitPoint;
         }
         GameData.AddHpCur(准备打的TrId, -Atk[准备打的TrId]);
-        int num = Get准备打的_2_TrId(准备打的TrId);
-        if (num != -1)
+        int secondTrId = Get准备打的_2_TrId(准备打的TrId);
+        if (secondTrId != -1)
         {
             if (DF.Eff_飙血特效)
             {
                 ScrPoolManger.instance.OutPool("eff_mofa_atk_1", eff_L, 1f).transform.localPosition = new Vector3(0f, 0f, 0f);
-                GameObject gameObject2 = ScrPoolManger.instance.OutPool("eff_mofa_Line_1", GameController.Instance.eff_center, 1f);
-                Vector3 vector2 = 获得一个坐标(准备打的TrId);
-                LineRenderer component2 = gameObject2.GetComponent<LineRenderer>();
-                component2.SetPositions(new Vector3[2]
+                GameObject secondLineObject = ScrPoolManger.instance.OutPool("eff_mofa_Line_1", GameController.Instance.eff_center, 1f);
+                Vector3 secondHitPoint = 获得一个坐标(准备打的TrId);
+                LineRenderer secondLine = secondLineObject.GetComponent<LineRenderer>();
+                secondLine.SetPositions(new Vector3[2]
                 {
                     eff_L.position,
-                    vector2
+                    secondHitPoint
                 });
-                ScrPoolManger.instance.OutPool("eff_mofa_hit_1", GameController.Instance.eff_center, 1f).transform.position = vector2;
+                ScrPoolManger.instance.OutPool("eff_mofa_hit_1", GameController.Instance.eff_center, 1f).transform.position = secondHitPoint;
             }
-            GameData.AddHpCur(num, -Atk[num]);
+            GameData.AddHpCur(secondTrId, -Atk[secondTrId]);
         }
     }
 
@@ -898,59 +898,59 @@ public class ScrEnemy_1CC : MonoBehaviour
     /// </summary>
     private float Get飙血的bl(float cReduceHp, int cAtkId)
     {
-        float num = 0f;
-        num = ((!(cReduceHp / HpMax >= 2f)) ? ((!(cReduceHp / HpMax >= 1f)) ? ((!(cReduceHp / HpMax >= 0.8f)) ? ((!(cReduceHp / HpMax >= 0.6f)) ? ((!(cReduceHp / HpMax >= 0.4f)) ? ((!(cReduceHp / HpMax >= 0.3f)) ? ((!(cReduceHp / HpMax >= 0.2f)) ? ((!(cReduceHp / HpMax >= 0.1f)) ? 0.8f : 0.85f) : 0.88f) : 0.89f) : 0.9f) : 0.95f) : 0.99f) : 1.1f) : 1.2f);
+        float textScale = 0f;
+        textScale = ((!(cReduceHp / HpMax >= 2f)) ? ((!(cReduceHp / HpMax >= 1f)) ? ((!(cReduceHp / HpMax >= 0.8f)) ? ((!(cReduceHp / HpMax >= 0.6f)) ? ((!(cReduceHp / HpMax >= 0.4f)) ? ((!(cReduceHp / HpMax >= 0.3f)) ? ((!(cReduceHp / HpMax >= 0.2f)) ? ((!(cReduceHp / HpMax >= 0.1f)) ? 0.8f : 0.85f) : 0.88f) : 0.89f) : 0.9f) : 0.95f) : 0.99f) : 1.1f) : 1.2f);
         if (HpMax <= 5f)
         {
-            num = 1f;
+            textScale = 1f;
         }
         if (cAtkId == 1)
         {
-            num += 1f;
+            textScale += 1f;
         }
-        return num;
+        return textScale;
     }
 
     public void SetHp(int cTrId, int ls_类型 = 1, int ls_特殊伤害值 = 0, float ls_伤害比例 = 1f, int c伤害次数 = 1)
     {
         // A tower id outside 0..3 means a non-tower source and starts from 99999999 base damage;
         // 使这个敌人自杀 relies on this with -1 so the kill always lands.
-        float num = ((cTrId < 0 || cTrId > 3) ? 99999999f : ((float)DF.pDt.DataTrAtt[cTrId]));
+        float attack = ((cTrId < 0 || cTrId > 3) ? 99999999f : ((float)DF.pDt.DataTrAtt[cTrId]));
         if (cTrId >= 0 && cTrId <= 3 && (float)DF.pDt.DataTrAtt_yg[cTrId] - DF.pDt.Att_ygPwNum[cTrId] - (float)DF.pDt.DataTrAtt[cTrId] <= -10f)
         {
             GameManager.Instance.FreezeAC(10f);
         }
-        num = ((ls_类型 != 1) ? ((int)GameData.计算伤害加持BySk(cTrId, ls_特殊伤害值, (int)HpMax)) : ((int)GameData.计算伤害加持BySk(cTrId, num, (int)HpMax)));
+        attack = ((ls_类型 != 1) ? ((int)GameData.计算伤害加持BySk(cTrId, ls_特殊伤害值, (int)HpMax)) : ((int)GameData.计算伤害加持BySk(cTrId, attack, (int)HpMax)));
         if (cTrId >= 0 && cTrId <= 3)
         {
-            DF.DataTrAttValue[cTrId] += (long)num;
+            DF.DataTrAttValue[cTrId] += (long)attack;
         }
         // Wave-based damage taken multiplier. Up to wave 297 it is linear, e.g. wave 100 gives
         // 1.010091 - 0.33524614 = 0.6748; waves 298 to 598 give (602 - wave) / 100000, e.g. wave
         // 400 gives 0.00202; later waves give a flat 1.14E-06.
-        float num2 = ((!(DF.playerData.DataBoNum <= 297.99f)) ? ((!(DF.playerData.DataBoNum <= 598.99f)) ? 1.14E-06f : (602f - DF.playerData.DataBoNum) / 100000f) : (-0.0033524614f * DF.playerData.DataBoNum + 1.010091f));
+        float takenRate = ((!(DF.playerData.DataBoNum <= 297.99f)) ? ((!(DF.playerData.DataBoNum <= 598.99f)) ? 1.14E-06f : (602f - DF.playerData.DataBoNum) / 100000f) : (-0.0033524614f * DF.playerData.DataBoNum + 1.010091f));
         if (敌人大类 == "大炮")
         {
-            num2 = 1f;
+            takenRate = 1f;
         }
-        承受伤百分比_给中毒用的 = num2;
+        承受伤百分比_给中毒用的 = takenRate;
         // Armour-like divisor grows with the wave: 1.04^wave + 10*wave, e.g. wave 10 gives about
         // 1.48 + 100 = 101.48.
-        float num3 = Mathf.Pow(1.04f, DF.playerData.DataBoNum) + 10f * DF.playerData.DataBoNum;
-        float num4 = 0f;
-        float num7;
+        float waveDivisor = Mathf.Pow(1.04f, DF.playerData.DataBoNum) + 10f * DF.playerData.DataBoNum;
+        float hpBonus = 0f;
+        float textScaleFactor;
         if (cTrId >= 0 && cTrId <= 3 && ZendaNix.Utils.YFHaveSkId(11181, DF.pDt.Sklist[cTrId]))
         {
-            float num5 = ZendaNix.Utils.某技能每个等级系数之合(11181, DF.pDt.Sklist[cTrId], new float[] { 0.02112f, 0.037665f, 0.056444f });
-            num4 = Hpcur * num5 * (Hpcur / HpMax);
+            float hpBonusRate = ZendaNix.Utils.某技能每个等级系数之合(11181, DF.pDt.Sklist[cTrId], new float[] { 0.02112f, 0.037665f, 0.056444f });
+            hpBonus = Hpcur * hpBonusRate * (Hpcur / HpMax);
         }
-        // The tower hit is scaled by num/(num+num3), so small hits fall off sharply. For example,
-        // num 100 with num3 100 gives 100*100/200 = 50 before num2, plus the percentage bonus, all
-        // times ls_伤害比例.
-        float num6 = (num * num / (num + num3) * num2 + num4) * ls_伤害比例;
+        // The tower hit is scaled by attack/(attack+waveDivisor), so small hits fall off sharply. For
+        // example, attack 100 with waveDivisor 100 gives 100*100/200 = 50 before takenRate, plus the
+        // percentage bonus, all times ls_伤害比例.
+        float hitDamage = (attack * attack / (attack + waveDivisor) * takenRate + hpBonus) * ls_伤害比例;
         // Multi-hit damage is applied at once, but the per-hit skill effects below still run c伤害次数
         // times.
-        Hpcur -= num6 * c伤害次数;
+        Hpcur -= hitDamage * c伤害次数;
         if (Hpcur <= 0f)
         {
             Hpcur = 0f;
@@ -969,32 +969,32 @@ public class ScrEnemy_1CC : MonoBehaviour
         {
             if (ls_类型 == 1)
             {
-                GameData.返回给释放者的效果BySk(cTrId, num6);
+                GameData.返回给释放者的效果BySk(cTrId, hitDamage);
             }
             GameData.挂载各种技能buff给小兵(cTrId, this);
         }
-        num7 = 1f;
+        textScaleFactor = 1f;
         if (cTrId == 2)
         {
-            num7 = 2f;
+            textScaleFactor = 2f;
         }
         if (DF.Eff_伤害文字_阀)
         {
             if (ls_类型 == 17081)
             {
-                UIManageCC.Instance.飙血ShowFloatingText(base.transform.position, Singleton<TextDataManger>.Instance.LocalLanguageDesc(850) + (int)num, new Color(99f, 0f, 0f), 1f, creatAtBase: false);
+                UIManageCC.Instance.飙血ShowFloatingText(base.transform.position, Singleton<TextDataManger>.Instance.LocalLanguageDesc(850) + (int)attack, new Color(99f, 0f, 0f), 1f, creatAtBase: false);
             }
             else if (ls_类型 == 20001)
             {
-                UIManageCC.Instance.飙血ShowFloatingText(base.transform.position, Singleton<TextDataManger>.Instance.LocalLanguageDesc(851) + (int)num, new Color(99f, 99f, 0f), 1f, creatAtBase: false);
+                UIManageCC.Instance.飙血ShowFloatingText(base.transform.position, Singleton<TextDataManger>.Instance.LocalLanguageDesc(851) + (int)attack, new Color(99f, 99f, 0f), 1f, creatAtBase: false);
             }
             else if (c伤害次数 > 1)
             {
-                UIManageCC.Instance.飙血ShowFloatingText(base.transform.position, ZendaNix.Utils.将数字转化kmb进((long)num6) + " X " + c伤害次数, GetColorByTrId(cTrId), Get飙血的bl(num, cTrId), creatAtBase: false);
+                UIManageCC.Instance.飙血ShowFloatingText(base.transform.position, ZendaNix.Utils.将数字转化kmb进((long)hitDamage) + " X " + c伤害次数, GetColorByTrId(cTrId), Get飙血的bl(attack, cTrId), creatAtBase: false);
             }
             else
             {
-                UIManageCC.Instance.飙血ShowFloatingText(base.transform.position, ZendaNix.Utils.将数字转化kmb进((long)num6), GetColorByTrId(cTrId), Get飙血的bl(num, cTrId) * num7, creatAtBase: false);
+                UIManageCC.Instance.飙血ShowFloatingText(base.transform.position, ZendaNix.Utils.将数字转化kmb进((long)hitDamage), GetColorByTrId(cTrId), Get飙血的bl(attack, cTrId) * textScaleFactor, creatAtBase: false);
             }
             if (DF.Eff_飙血特效 && cTrId >= 0 && cTrId <= 3 && (bool)hit_eff[cTrId])
             {
@@ -1031,10 +1031,10 @@ public class ScrEnemy_1CC : MonoBehaviour
         if (Hpcur <= 0f)
         {
             HpGroup_.gameObject.SetActive(value: false);
-            BoxCollider component = base.transform.GetComponent<BoxCollider>();
-            if ((bool)component)
+            BoxCollider boxCollider = base.transform.GetComponent<BoxCollider>();
+            if ((bool)boxCollider)
             {
-                component.enabled = false;
+                boxCollider.enabled = false;
             }
             AudioManager.Instance.PlayAudioDieEffect(0);
             ScrEnemyManageCC.Instance.执行某人的火葬流程(this, cTrId);
@@ -1051,8 +1051,8 @@ public class ScrEnemy_1CC : MonoBehaviour
     /// </summary>
     private IEnumerator 小兵后退(float cMovement, int c倍数)
     {
-        Vector3 vector = (ScrTrManageCC.Instance.Tr_z[准备打的TrId].transform.position - base.transform.position).normalized;
-        Vector3 movement = vector * MoveSP * cMovement * 2f;
+        Vector3 towerDirection = (ScrTrManageCC.Instance.Tr_z[准备打的TrId].transform.position - base.transform.position).normalized;
+        Vector3 movement = towerDirection * MoveSP * cMovement * 2f;
         // i advances by 2, so c倍数 10 gives 5 steps and 20 gives 10.
         for (int i = 0; i < c倍数; i += 2)
         {
@@ -1260,15 +1260,15 @@ public class ScrEnemy_1CC : MonoBehaviour
             if (ScrEnemyManageCC.Instance.AllEnemys.Count >= 1)
             {
                 Debug.Log("切换摄像机  打开");
-                int num = 1;
+                int countDivisor = 1;
                 if (ScrEnemyManageCC.Instance.AllEnemys.Count >= 2)
                 {
-                    num = 2;
+                    countDivisor = 2;
                 }
                 // Hands the camera to the middle enemy when two or more remain, or to the only
                 // one; the index is Count/2-1, e.g. 5 enemies give index 1.
-                ScrEnemyManageCC.Instance.AllEnemys[ScrEnemyManageCC.Instance.AllEnemys.Count / num - 1].camera_obj.SetActive(value: true);
-                ScrEnemyManageCC.Instance.AllEnemys[ScrEnemyManageCC.Instance.AllEnemys.Count / num - 1].摄像机目前是否在我的身上 = true;
+                ScrEnemyManageCC.Instance.AllEnemys[ScrEnemyManageCC.Instance.AllEnemys.Count / countDivisor - 1].camera_obj.SetActive(value: true);
+                ScrEnemyManageCC.Instance.AllEnemys[ScrEnemyManageCC.Instance.AllEnemys.Count / countDivisor - 1].摄像机目前是否在我的身上 = true;
                 NewMainPanel.instance.小兵头像Group.SetActive(value: true);
             }
             else
@@ -1300,11 +1300,11 @@ public class ScrEnemy_1CC : MonoBehaviour
                 if (ZendaNix.Utils.GetTimeDicByKey("记录死亡临时用的补丁作假cd" + i, 0.1f, "记录极短时间内死亡数") <= 0f)
                 {
                     ZendaNix.Utils.GetTimeDicByKey("记录死亡临时用的补丁作假cd" + i, 0.1f, "删除key");
-                    for (int num = 99; num > 1; num--)
+                    for (int burstSize = 99; burstSize > 1; burstSize--)
                     {
-                        if (DF.bd_记录秒死亡的[i] >= num)
+                        if (DF.bd_记录秒死亡的[i] >= burstSize)
                         {
-                            DF.bd_准备往塔上加死亡补丁数字[i] = (int)((num - 1) * (num - 1) / 13.5f);
+                            DF.bd_准备往塔上加死亡补丁数字[i] = (int)((burstSize - 1) * (burstSize - 1) / 13.5f);
                             break;
                         }
                     }
@@ -1320,12 +1320,12 @@ public class ScrEnemy_1CC : MonoBehaviour
             Transform transform = Object.Instantiate(hit_eff_死亡[cTrID]).transform;
             transform.SetParent(base.transform);
             transform.transform.localPosition = new Vector3(0f, 0.6f, 0f);
-            float num2 = 0.5f.GetR(0.9f);
-            transform.transform.localScale = new Vector3(num2, num2, num2);
+            float effectScale = 0.5f.GetR(0.9f);
+            transform.transform.localScale = new Vector3(effectScale, effectScale, effectScale);
         }
-        float num3 = 0f.GetR(1f);
-        Invoke("Invoke_死亡声音", num3);
-        if (num3 >= 0.5f && 敌人大类 != "大炮")
+        float soundDelay = 0f.GetR(1f);
+        Invoke("Invoke_死亡声音", soundDelay);
+        if (soundDelay >= 0.5f && 敌人大类 != "大炮")
         {
             EnemyAnimator.SetTrigger("dead");
         }
@@ -1346,20 +1346,20 @@ public class ScrEnemy_1CC : MonoBehaviour
         // are pooled within about 0.7 s.
         if (ScrEnemyManageCC.Instance != null && (ScrEnemyManageCC.Instance.当前刷波类型 == 2 || ScrEnemyManageCC.Instance.当前刷波类型 == 3 || cTrID >= 10 || cTrID < 0))
         {
-            float num4 = 0f.GetR(0.5f);
-            Invoke("切换摄像机相关流程", num4);
-            Invoke("Invoke_尸体火化开启阀", num4 + 0.2f);
+            float quickDelay = 0f.GetR(0.5f);
+            Invoke("切换摄像机相关流程", quickDelay);
+            Invoke("Invoke_尸体火化开启阀", quickDelay + 0.2f);
             return;
         }
         火化死亡动画的播放速度 = 0.5f.GetR(1.1f);
         EnemyAnimator.speed = 火化死亡动画的播放速度;
         // Camera hand-off waits for the animation time, but never more than 1 s.
-        float num5 = 3f / 火化死亡动画的播放速度;
+        float cameraDelay = 3f / 火化死亡动画的播放速度;
         if (3f / 火化死亡动画的播放速度 >= 1f)
         {
-            num5 = 1f;
+            cameraDelay = 1f;
         }
-        Invoke("切换摄像机相关流程", num5);
+        Invoke("切换摄像机相关流程", cameraDelay);
         Invoke("Invoke_尸体火化开启阀", 3f / 火化死亡动画的播放速度 + 0.1f);
         if (0.1f.GetYFbyBl())
         {
@@ -1397,35 +1397,35 @@ public class ScrEnemy_1CC : MonoBehaviour
 
     private void 播放音效(string c类名)
     {
-        int num = 6;
-        int num2 = 8;
-        int num3 = 1;
-        int num4 = 10;
-        int num5 = 1;
-        int num6 = 16;
+        int militiaClips = 6;
+        int swordsmanClips = 8;
+        int spearClips = 1;
+        int cavalryClips = 10;
+        int cannonClips = 1;
+        int archerClips = 16;
         if (敌人类型 == "民兵")
         {
-            AudioManager.Instance.PlayAudioEffect("兵_民兵_" + 1.GetR(num + 1), 0.05f.GetR(0.1f));
+            AudioManager.Instance.PlayAudioEffect("兵_民兵_" + 1.GetR(militiaClips + 1), 0.05f.GetR(0.1f));
         }
         else if (敌人类型 == "剑士")
         {
-            AudioManager.Instance.PlayAudioEffect("兵_剑士_" + 1.GetR(num2 + 1), 0.1f.GetR(0.3f));
+            AudioManager.Instance.PlayAudioEffect("兵_剑士_" + 1.GetR(swordsmanClips + 1), 0.1f.GetR(0.3f));
         }
         else if (敌人类型 == "长枪")
         {
-            AudioManager.Instance.PlayAudioEffect("兵_长枪_" + 1.GetR(num3 + 1), 0.1f.GetR(0.3f));
+            AudioManager.Instance.PlayAudioEffect("兵_长枪_" + 1.GetR(spearClips + 1), 0.1f.GetR(0.3f));
         }
         else if (敌人类型 == "骑兵")
         {
-            AudioManager.Instance.PlayAudioEffect("兵_骑兵_" + 1.GetR(num4 + 1), 0.1f.GetR(0.3f));
+            AudioManager.Instance.PlayAudioEffect("兵_骑兵_" + 1.GetR(cavalryClips + 1), 0.1f.GetR(0.3f));
         }
         else if (敌人类型 == "炮车")
         {
-            AudioManager.Instance.PlayAudioEffect("兵_炮车_" + 1.GetR(num5 + 1), 0.1f.GetR(0.3f));
+            AudioManager.Instance.PlayAudioEffect("兵_炮车_" + 1.GetR(cannonClips + 1), 0.1f.GetR(0.3f));
         }
         else if (敌人类型 == "弓箭")
         {
-            AudioManager.Instance.PlayAudioEffect("Tr半藏" + 1.GetR(num6 + 1), 0.1f.GetR(0.3f));
+            AudioManager.Instance.PlayAudioEffect("Tr半藏" + 1.GetR(archerClips + 1), 0.1f.GetR(0.3f));
         }
         else if (敌人类型 == "法师")
         {
