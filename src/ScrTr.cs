@@ -166,7 +166,7 @@ public class ScrTr : MonoBehaviour
 		{
 			// Healing adds 6.8% of max health for each self-heal level, every 3 seconds. The
 			// floating text works out its number with 0.069 instead.
-			DF.playerData.HpCur[TrType] += (float)DF.pDt.DataTrHpMax[TrType] * (float)自愈阀 * 0.068f;
+			DF.playerData.HpCur[TrType] += (float)DF.pDt.DataTrHpMax[TrType] * 自愈阀 * 0.068f;
 			UIManageCC.Instance.飙血ShowFloatingText(ScrTrM.Ins.Tr_z[TrType].transform.position, "自愈+" + (int)(DF.pDt.DataTrHpMax[TrType] * 自愈阀 * 0.069f), "自愈", new Color(0f, 255f, 0f), 0.5f, 2);
 			if (Utils.TimeDic.ContainsKey("自愈" + base.gameObject.name))
 			{
@@ -198,7 +198,7 @@ public class ScrTr : MonoBehaviour
 					激怒百分比 = 1f;
 				}
 			}
-			if ((double)attr.HpCur > (double)attr.HpMax * 0.9f && Utils.YFHaveSkId(13001, list))
+			if (attr.HpCur > attr.HpMax * 0.9f && Utils.YFHaveSkId(13001, list))
 			{
 				// Skill 13001 caps current health at a fraction of max health that depends on the
 				// skill level, and only applies while health is above 90% of max.
@@ -293,7 +293,7 @@ public class ScrTr : MonoBehaviour
 			{
 				if (DF.playerData.HpCur[i] > 0.0)
 				{
-					float num8 = (float)((double)DF.pDt.DataTrHpMax[TrType] * (double)num7 + 30.0);
+					float num8 = (float)(DF.pDt.DataTrHpMax[TrType] * num7 + 30.0);
 					DF.playerData.HpCur[i] += num8;
 					UIManageCC.Instance.飙血ShowFloatingText(ScrTrM.Ins.Tr_z[i].transform.position, "+" + (int)num8, "辐照", new Color(0f, 255f, 0f), 0.5f, 2);
 				}
@@ -306,7 +306,7 @@ public class ScrTr : MonoBehaviour
 			ScrTrM.Ins.前戏次数[TrType]++;
 			// Every 5 attacks add about 2.9% attack speed, up to a cap set by the skill level.
 			// Since the count is integer-divided by 5, 12 attacks give 1 + 2 × 0.0292.
-			scrTr.前戏加成Sp = (float)(ScrTrM.Ins.前戏次数[TrType] / 5) * 0.02921113f + 1f;
+			scrTr.前戏加成Sp = (ScrTrM.Ins.前戏次数[TrType] / 5) * 0.02921113f + 1f;
 			if (skLv == 3 && scrTr.前戏加成Sp >= 1.75213f)
 			{
 				scrTr.前戏加成Sp = 1.75213f;
@@ -327,8 +327,8 @@ public class ScrTr : MonoBehaviour
 			int num10 = DF.Spot_领袖[TrType];
 			// The stack count is the number of attacks divided by about 30, capped by the skill
 			// total. The player data is only reloaded when the count actually changes.
-			DF.Spot_领袖[TrType] = (int)((float)攻击次数 / 30.123f);
-			if ((float)DF.Spot_领袖[TrType] >= num9)
+			DF.Spot_领袖[TrType] = (int)(攻击次数 / 30.123f);
+			if (DF.Spot_领袖[TrType] >= num9)
 			{
 				DF.Spot_领袖[TrType] = (int)num9;
 			}
@@ -388,7 +388,7 @@ public class ScrTr : MonoBehaviour
 		case 3:
 		{
 			// Splash radius grows with cannon attack and is kept between 3 and 10.
-			大炮_BombRG = (float)(9.0000903583131738E-05 * (double)DF.pDt.DataTrAtt[3] + 0.99990999698638916);
+			大炮_BombRG = (float)(9.0000903583131738E-05 * DF.pDt.DataTrAtt[3] + 0.99990999698638916);
 			if (大炮_BombRG <= 3f)
 			{
 				大炮_BombRG = 3f;
@@ -630,12 +630,12 @@ public class ScrTr : MonoBehaviour
 		}
 		int num = 0;
 		num = ((enemyManager.AllEnemys.Count >= 10) ? Utils.GetR(0, 10) : Utils.GetR(0, enemyManager.AllEnemys.Count));
-		if ((double)Vector3.Distance(base.transform.position, enemyManager.AllEnemys[num].transform.position) < DF.pDt.DataTrAttRG[2] + 1.0)
+		if (Vector3.Distance(base.transform.position, enemyManager.AllEnemys[num].transform.position) < DF.pDt.DataTrAttRG[2] + 1.0)
 		{
 			AudioManager.Instance.PlayAudioEffect("etfx_explosion_gas_", 0.2f, 2f, "etfx_explosion_gas_");
 			enemyManager.AllEnemys[num].transform.GetComponent<ScrEy>().SetHp(2, 1, 0, 1f, 1);
 		}
-		else if ((double)Vector3.Distance(base.transform.position, enemyManager.AllEnemys[0].transform.position) < DF.pDt.DataTrAttRG[2] + 1.0)
+		else if (Vector3.Distance(base.transform.position, enemyManager.AllEnemys[0].transform.position) < DF.pDt.DataTrAttRG[2] + 1.0)
 		{
 			AudioManager.Instance.PlayAudioEffect("etfx_explosion_gas_", 0.2f, 2f, "etfx_explosion_gas_");
 			enemyManager.AllEnemys[0].transform.GetComponent<ScrEy>().SetHp(2, 1, 0, 1f, 1);
@@ -711,9 +711,9 @@ public class ScrTr : MonoBehaviour
 
 	public void LoadHpCur(double cHpCur, bool c是否播特效 = true)
 	{
-		if (c是否播特效 && cHpCur > (double)attr.HpCur)
+		if (c是否播特效 && cHpCur > attr.HpCur)
 		{
-			UIManageCC.Instance.飙血ShowFloatingText(base.transform.position, "+" + (int)(cHpCur - (double)attr.HpCur), "未知", new Color(0f, 255f, 0f), 0.5f, 2);
+			UIManageCC.Instance.飙血ShowFloatingText(base.transform.position, "+" + (int)(cHpCur - attr.HpCur), "未知", new Color(0f, 255f, 0f), 0.5f, 2);
 			if (DF.Eff_飙血特效)
 			{
 				GameObject gameObject = ScrPoolManger.instance.OutPool("eff_回血", GameController.Instance.eff_center, 2f);
