@@ -104,7 +104,7 @@ public class ScrEyM : MonoBehaviour
                     num = 1f;
                 }
                 // The value is truncated to two decimals, then clamped to 0–100.
-                float num2 = (float)((int)((this.AllEnemys.Count - 9) / num * 10000f)) / 100f;
+                float num2 = (int)((this.AllEnemys.Count - 9) / num * 10000f) / 100f;
                 if (num2 > 100f)
                 {
                     num2 = 100f;
@@ -295,11 +295,11 @@ public class ScrEyM : MonoBehaviour
 		}
 		if (num <= 60.0)
 		{
-			UIManageCC.Instance.倒计时.text = ((int)((float)((int)(num * 100.0)) / 100f)).ToString();
+			UIManageCC.Instance.倒计时.text = ((int)((int)(num * 100.0) / 100f)).ToString();
 			// Example: 100 waves at layer 1 give 100/200100 ≈ 0.05% and 100/60100 ≈ 0.17%, and the
 			// first share is 1 minus both.
-			float num2 = this.副本结算_刷波的波数 * DF.playerData.layer / (200000f + (float)this.副本结算_刷波的波数);
-			float num3 = this.副本结算_刷波的波数 * DF.playerData.layer / (60000f + (float)this.副本结算_刷波的波数);
+			float num2 = this.副本结算_刷波的波数 * DF.playerData.layer / (200000f + this.副本结算_刷波的波数);
+			float num3 = this.副本结算_刷波的波数 * DF.playerData.layer / (60000f + this.副本结算_刷波的波数);
 			float num4 = 1f - num2 - num3;
             num4 *= 1f;
 			UIManageCC.Instance.副_预期奖励展示.text = string.Concat(new object[]
@@ -658,9 +658,9 @@ public class ScrEyM : MonoBehaviour
                 }
                 // An item id of zero or less means no drop.
                 if (response1.ItemId <= 0)
-                    this.OnWaveOver(1, (long) response1.GetGold, response1.Gold, 0L, 0L, new List<int>());
+                    this.OnWaveOver(1, response1.GetGold, response1.Gold, 0L, 0L, new List<int>());
                 else
-                    this.OnWaveOver(1, (long) response1.GetGold, response1.Gold, 0L, 0L, new List<int>()
+                    this.OnWaveOver(1, response1.GetGold, response1.Gold, 0L, 0L, new List<int>()
                     {
                         response1.ItemId
                     });
@@ -684,7 +684,7 @@ public class ScrEyM : MonoBehaviour
                         return;
                     default:
                         DF.LuMasterLeftTimes = response.LuMasterTimes;
-                        this.OnWaveOver(2, response.GetGold, response.Gold, (long) response.GetDiamond, response.Diamond,
+                        this.OnWaveOver(2, response.GetGold, response.Gold, response.GetDiamond, response.Diamond,
                             response.ItemDic);
                         break;
                 }
