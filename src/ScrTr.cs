@@ -668,11 +668,10 @@ public class ScrTr : MonoBehaviour
 	/// </summary>
 	private int 根据攻速_敌人数分析出能射出多少箭(float cSP, int cEnemy数)
 	{
-		int num = cEnemy数;
 		int num2 = (int)(cSP / (10f + cSP / 6f));
-		if (num2 >= num)
+		if (num2 >= cEnemy数)
 		{
-			num2 = num;
+			num2 = cEnemy数;
 		}
 		if (num2 <= 0)
 		{
