@@ -430,7 +430,6 @@ public class ScrEyM : MonoBehaviour
 			GameManager.Instance.CloseWaitingPanel();
 		}
 		long num = getCoin;
-		long num2 = getDiamond;
 		switch (type)
 		{
 		case 2:
@@ -469,7 +468,7 @@ public class ScrEyM : MonoBehaviour
 		// Non-wave results open the award screen; normal waves only post item drops to chat.
 		if (type != 1)
 		{
-			GameManager.Instance.AwardIteam(type, num, num2, iteams, false);
+			GameManager.Instance.AwardIteam(type, num, getDiamond, iteams, false);
 			return;
 		}
 		if (iteams.Count > 0)
@@ -512,7 +511,6 @@ public class ScrEyM : MonoBehaviour
 			GameManager.Instance.CloseWaitingPanel();
 		}
 		long num = getCoin;
-		long num2 = getDiamond;
 		switch (type)
 		{
 		case 2:
@@ -550,7 +548,7 @@ public class ScrEyM : MonoBehaviour
 		}
 		if (type != 1)
 		{
-			GameManager.Instance.AwardIteam(type, num, num2, itemDic, false);
+			GameManager.Instance.AwardIteam(type, num, getDiamond, itemDic, false);
 			return;
 		}
 		if (itemDic.Count > 0)
@@ -644,8 +642,7 @@ public class ScrEyM : MonoBehaviour
 	/// </summary>
 	public async void SendWaveMessage(int _type, int _waveNum)
     {
-        int num = _type;
-        switch (num)
+        switch (_type)
         {
             case 1:
             {
