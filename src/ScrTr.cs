@@ -188,10 +188,10 @@ public class ScrTr : MonoBehaviour
 				// Rage steps are counted per 12.54% of missing health. At 40% health, (1 - 0.4) /
 				// 0.1254 gives 4, so the multiplier is multiplied by 4. Above about 87.5% health
 				// the count is 0 and the multiplier goes back to 1.
-				int num = (int)((1.0 - attr.HpCur / (DF.pDt.DataTrHpMax[TrType] + 0.01f)) / 0.1254f);
-				if (num >= 1)
+				int rageSteps = (int)((1.0 - attr.HpCur / (DF.pDt.DataTrHpMax[TrType] + 0.01f)) / 0.1254f);
+				if (rageSteps >= 1)
 				{
-					激怒百分比 *= num;
+					激怒百分比 *= rageSteps;
 				}
 				else
 				{
@@ -211,14 +211,14 @@ public class ScrTr : MonoBehaviour
 		}
 		// Attack rate is the base speed times the rage multiplier and the lead-up bonus. At or
 		// below 0.1 attacks per second the tower never fires.
-		float num2 = (float)DF.pDt.DataTrAttSP[TrType] * 激怒百分比 * 前戏加成Sp;
-		if (!(num2 <= 0.1f))
+		float attackRate = (float)DF.pDt.DataTrAttSP[TrType] * 激怒百分比 * 前戏加成Sp;
+		if (!(attackRate <= 0.1f))
 		{
 			// The cooldown is 0.999 divided by the rate, so a rate of 2 gives about 0.5 seconds
 			// between attacks. UpdateTrAtt removes this key when it finds targets, which restarts
 			// the timer.
-			float timeDicByKey = Utils.GetTimeDicByKey("TowerCC_CD" + base.gameObject.name, 0.999f / num2, "剩余时间百分比");
-			if (!(timeDicByKey > 0f))
+			float cooldownLeft = Utils.GetTimeDicByKey("TowerCC_CD" + base.gameObject.name, 0.999f / attackRate, "剩余时间百分比");
+			if (!(cooldownLeft > 0f))
 			{
 				if (DF.pDt.DataTrAttRG_yg[TrType] - DF.pDt.AttRG_ygPwNum[TrType] - DF.pDt.DataTrAttRG[TrType] <= -2.0)
 				{
@@ -252,16 +252,16 @@ public class ScrTr : MonoBehaviour
 				if (Utils.GetTimeDicByKey("临时给sunTr做一个延迟", 2f, "倒计时") <= 0f)
 				{
 					eff_1.gameObject.SetActive(value: true);
-					float num = (float)DF.pDt.DataTrAttRG[0];
-					eff_1.transform.localScale = new Vector3(num, num, num);
+					float rangeScale = (float)DF.pDt.DataTrAttRG[0];
+					eff_1.transform.localScale = new Vector3(rangeScale, rangeScale, rangeScale);
 				}
 			}
 			else
 			{
-				GameObject gameObject = ScrPoolManger.instance.OutPool(特效名称, GameController.Instance.eff_center, 1f);
-				gameObject.transform.position = base.transform.position;
-				float num2 = (float)DF.pDt.DataTrAttRG[0];
-				gameObject.transform.localScale = new Vector3(num2, num2, num2);
+				GameObject bulletEffect = ScrPoolManger.instance.OutPool(特效名称, GameController.Instance.eff_center, 1f);
+				bulletEffect.transform.position = base.transform.position;
+				float rangeScale = (float)DF.pDt.DataTrAttRG[0];
+				bulletEffect.transform.localScale = new Vector3(rangeScale, rangeScale, rangeScale);
 			}
 			eff_头部.Play();
 		}
@@ -275,27 +275,27 @@ public class ScrTr : MonoBehaviour
 			Utils.TimeDic.Remove(key);
 		}
 		List<int> list = DF.pDt.Sklist[TrType];
-		int num3 = 1;
+		int hitCount = 1;
 		// Hits per attack are the split count times the chain count. When chain is active, each
 		// hit only does about 23% of its damage.
-		int num4 = GameData.JCZX_分裂箭_业务逻辑(list);
-		int num5 = GameData.连环_业务逻辑(list);
-		num3 = num4 * num5;
-		float num6 = 1f;
-		if (num5 != 1)
+		int splitCount = GameData.JCZX_分裂箭_业务逻辑(list);
+		int chainCount = GameData.连环_业务逻辑(list);
+		hitCount = splitCount * chainCount;
+		float damageRatio = 1f;
+		if (chainCount != 1)
 		{
-			num6 = 0.2321121f;
+			damageRatio = 0.2321121f;
 		}
 		if (Utils.YFHaveSkId(16001, list))
 		{
-			float num7 = Utils.某技能每个等级系数之合(16001, list, new float[3] { 0.00292345f, 0.0049458f, 0.00911455f });
+			float healRate = Utils.某技能每个等级系数之合(16001, list, new float[3] { 0.00292345f, 0.0049458f, 0.00911455f });
 			for (int i = 0; i < 4; i++)
 			{
 				if (DF.playerData.HpCur[i] > 0.0)
 				{
-					float num8 = (float)(DF.pDt.DataTrHpMax[TrType] * num7 + 30.0);
-					DF.playerData.HpCur[i] += num8;
-					UIManageCC.Instance.飙血ShowFloatingText(ScrTrM.Ins.Tr_z[i].transform.position, "+" + (int)num8, "辐照", new Color(0f, 255f, 0f), 0.5f, 2);
+					float healAmount = (float)(DF.pDt.DataTrHpMax[TrType] * healRate + 30.0);
+					DF.playerData.HpCur[i] += healAmount;
+					UIManageCC.Instance.飙血ShowFloatingText(ScrTrM.Ins.Tr_z[i].transform.position, "+" + (int)healAmount, "辐照", new Color(0f, 255f, 0f), 0.5f, 2);
 				}
 			}
 		}
@@ -323,16 +323,16 @@ public class ScrTr : MonoBehaviour
 		攻击次数++;
 		if (Utils.YFHaveSkId(17161, list))
 		{
-			float num9 = Utils.某技能每个等级系数之合(17161, list, new float[3] { 15.3315f, 20.12215f, 25.1515f });
-			int num10 = DF.Spot_领袖[TrType];
+			float stackCap = Utils.某技能每个等级系数之合(17161, list, new float[3] { 15.3315f, 20.12215f, 25.1515f });
+			int oldStacks = DF.Spot_领袖[TrType];
 			// The stack count is the number of attacks divided by about 30, capped by the skill
 			// total. The player data is only reloaded when the count actually changes.
 			DF.Spot_领袖[TrType] = (int)(攻击次数 / 30.123f);
-			if (DF.Spot_领袖[TrType] >= num9)
+			if (DF.Spot_领袖[TrType] >= stackCap)
 			{
-				DF.Spot_领袖[TrType] = (int)num9;
+				DF.Spot_领袖[TrType] = (int)stackCap;
 			}
-			if (num10 != DF.Spot_领袖[TrType])
+			if (oldStacks != DF.Spot_领袖[TrType])
 			{
 				DF.pDt = GameData.LoadingPDtByTCP(DF.playerData, 10f);
 				ScrUIRightPanle.Instance.刷新塔的各项属性();
@@ -343,7 +343,7 @@ public class ScrTr : MonoBehaviour
 		case 0:
 			foreach (ScrEy item in ableAttRGEys)
 			{
-				item.SetHp(0, 1, 0, num6, num3);
+				item.SetHp(0, 1, 0, damageRatio, hitCount);
 			}
 			break;
 		case 1:
@@ -351,21 +351,21 @@ public class ScrTr : MonoBehaviour
 			// The comparer's arguments are swapped, so this sorts farthest first and the magic
 			// tower hits the farthest enemies.
 			ableAttRGEys.Sort((ScrEy b, ScrEy a) => Vector3.Distance(a.transform.position, base.transform.position).CompareTo(Vector3.Distance(b.transform.position, base.transform.position)));
-			if (ableAttRGEys.Count <= num3)
+			if (ableAttRGEys.Count <= hitCount)
 			{
-				num3 = ableAttRGEys.Count;
+				hitCount = ableAttRGEys.Count;
 			}
 			if (QualityAndChartletManger.Instance.魔法特效)
 			{
 				AudioManager.Instance.PlaySpecalAudioEffect("TrManaHit", 0.2f * 根据攻速算出音量比例(TrType), 1f, "TrManaHit");
 			}
-			for (int j = 0; j < num3; j++)
+			for (int j = 0; j < hitCount; j++)
 			{
 				if (QualityAndChartletManger.Instance.魔法特效)
 				{
 					ScrPoolManger.instance.OutPool("eff_mofaTr_hit", GameController.Instance.eff_center, 1f).transform.position = new Vector3(ableAttRGEys[j].transform.position.x, 0.5f, ableAttRGEys[j].transform.position.z);
 				}
-				ableAttRGEys[j].SetHp(1, 1, 0, num6, 1);
+				ableAttRGEys[j].SetHp(1, 1, 0, damageRatio, 1);
 			}
 			break;
 		}
@@ -419,17 +419,17 @@ public class ScrTr : MonoBehaviour
 				{
 					特效名称2 = "eff_Tr_3_hit_简化";
 				}
-				GameObject gameObject2 = ScrPoolManger.instance.OutPool(特效名称2, GameController.Instance.eff_center, 1f);
-				gameObject2.transform.SetPositionAndRotation(new Vector3(ableAttRGEys[index].transform.position.x, 0f, ableAttRGEys[index].transform.position.z), Quaternion.Euler(0f, 0f, 0f));
+				GameObject hitEffect = ScrPoolManger.instance.OutPool(特效名称2, GameController.Instance.eff_center, 1f);
+				hitEffect.transform.SetPositionAndRotation(new Vector3(ableAttRGEys[index].transform.position.x, 0f, ableAttRGEys[index].transform.position.z), Quaternion.Euler(0f, 0f, 0f));
 			}
 			// The loop goes backwards through the list, in case SetHp removes enemies from it
 			// while it runs.
-			for (int num11 = enemyManager.AllEnemys.Count - 1; num11 >= 0; num11--)
+			for (int i = enemyManager.AllEnemys.Count - 1; i >= 0; i--)
 			{
-				if (Vector3.Distance(ableAttRGEys[index].transform.position, enemyManager.AllEnemys[num11].transform.position) <= 大炮_BombRG)
+				if (Vector3.Distance(ableAttRGEys[index].transform.position, enemyManager.AllEnemys[i].transform.position) <= 大炮_BombRG)
 				{
 					DF.DataTrAttValue[3] += (long)DF.pDt.DataTrAtt[TrType];
-					enemyManager.AllEnemys[num11].SetHp(3, 1, 0, num6, num3);
+					enemyManager.AllEnemys[i].SetHp(3, 1, 0, damageRatio, hitCount);
 				}
 			}
 			break;
@@ -501,20 +501,20 @@ public class ScrTr : MonoBehaviour
 			ableAttRGEys.Add(enemyManager.AllEnemys[0]);
 		}
 		List<int> list = DF.pDt.Sklist[TrType];
-		int num = 1;
-		int num2 = GameData.JCZX_分裂箭_业务逻辑(list);
-		int num3 = GameData.连环_业务逻辑(list);
-		num = num2 * num3;
-		float num4 = 1f;
-		if (num3 != 1)
+		int hitCount = 1;
+		int splitCount = GameData.JCZX_分裂箭_业务逻辑(list);
+		int chainCount = GameData.连环_业务逻辑(list);
+		hitCount = splitCount * chainCount;
+		float damageRatio = 1f;
+		if (chainCount != 1)
 		{
-			num4 = 0.2321121f;
+			damageRatio = 0.2321121f;
 		}
 		// On low detail during normal waves, arrows become delayed hidden hits. The farther the
 		// nearest enemy, the longer the delay.
 		if (!DF.Eff_弓箭高渲染 && ScrEyM.Ins.当前刷波类型 == 0)
 		{
-			int num5 = 根据攻速_敌人数分析出能射出多少箭((float)DF.pDt.DataTrAttSP[TrType], ableAttRGEys.Count) * num;
+			int hiddenArrowCount = 根据攻速_敌人数分析出能射出多少箭((float)DF.pDt.DataTrAttSP[TrType], ableAttRGEys.Count) * hitCount;
 			float min = 1f;
 			float max = 2f;
 			ableAttRGEys.Sort((ScrEy a, ScrEy b) => Vector3.Distance(a.transform.position, base.transform.position).CompareTo(Vector3.Distance(b.transform.position, base.transform.position)));
@@ -538,7 +538,7 @@ public class ScrTr : MonoBehaviour
 				min = 4f;
 				max = 8f;
 			}
-			for (int i = 0; i < num5; i++)
+			for (int i = 0; i < hiddenArrowCount; i++)
 			{
 				Invoke("补丁半藏_隐形箭", Utils.GetR(min, max));
 			}
@@ -547,24 +547,24 @@ public class ScrTr : MonoBehaviour
 		{
 			AudioManager.Instance.PlaySpecalAudioEffect("Tr半藏" + Utils.GetR(1, 15), 1.2f * 根据攻速算出音量比例(TrType), 1.5f, "Tr半藏");
 			eff_头部.Play();
-			int num6 = 根据攻速_敌人数分析出能射出多少箭((float)DF.pDt.DataTrAttSP[TrType], ableAttRGEys.Count);
-			GameObject[] array = new GameObject[num6];
+			int arrowCount = 根据攻速_敌人数分析出能射出多少箭((float)DF.pDt.DataTrAttSP[TrType], ableAttRGEys.Count);
+			GameObject[] arrows = new GameObject[arrowCount];
 			int R = Utils.GetR(0, ableAttRGEys.Count);
 			Vector3 position = ableAttRGEys[R].transform.position;
 			position.y = 头部.position.y;
 			头部.LookAt(position);
-			for (int j = 0; j < num6; j++)
+			for (int j = 0; j < arrowCount; j++)
 			{
-				for (int k = 0; k < num; k++)
+				for (int k = 0; k < hitCount; k++)
 				{
 					// Each array slot is overwritten by the inner loop, so only the last arrow is
 					// kept in it. Every arrow still gets set up.
-					array[j] = ScrPoolManger.instance.OutPool(key, false);
-					if (!(array[j] == null))
+					arrows[j] = ScrPoolManger.instance.OutPool(key, false);
+					if (!(arrows[j] == null))
 					{
-						array[j].transform.SetParent(GameController.Instance.eff_center);
-						array[j].transform.position = eff_jian_res_.transform.position;
-						array[j].GetComponent<ScrPaoWuXian_TY>().SetJian所有属性_新建(this, ableAttRGEys[R], num4, eT);
+						arrows[j].transform.SetParent(GameController.Instance.eff_center);
+						arrows[j].transform.position = eff_jian_res_.transform.position;
+						arrows[j].GetComponent<ScrPaoWuXian_TY>().SetJian所有属性_新建(this, ableAttRGEys[R], damageRatio, eT);
 					}
 				}
 			}
@@ -628,12 +628,12 @@ public class ScrTr : MonoBehaviour
 		{
 			return;
 		}
-		int num = 0;
-		num = ((enemyManager.AllEnemys.Count >= 10) ? Utils.GetR(0, 10) : Utils.GetR(0, enemyManager.AllEnemys.Count));
-		if (Vector3.Distance(base.transform.position, enemyManager.AllEnemys[num].transform.position) < DF.pDt.DataTrAttRG[2] + 1.0)
+		int targetIndex = 0;
+		targetIndex = ((enemyManager.AllEnemys.Count >= 10) ? Utils.GetR(0, 10) : Utils.GetR(0, enemyManager.AllEnemys.Count));
+		if (Vector3.Distance(base.transform.position, enemyManager.AllEnemys[targetIndex].transform.position) < DF.pDt.DataTrAttRG[2] + 1.0)
 		{
 			AudioManager.Instance.PlayAudioEffect("etfx_explosion_gas_", 0.2f, 2f, "etfx_explosion_gas_");
-			enemyManager.AllEnemys[num].transform.GetComponent<ScrEy>().SetHp(2, 1, 0, 1f, 1);
+			enemyManager.AllEnemys[targetIndex].transform.GetComponent<ScrEy>().SetHp(2, 1, 0, 1f, 1);
 		}
 		else if (Vector3.Distance(base.transform.position, enemyManager.AllEnemys[0].transform.position) < DF.pDt.DataTrAttRG[2] + 1.0)
 		{
@@ -648,18 +648,18 @@ public class ScrTr : MonoBehaviour
 	/// </summary>
 	private int 找出最扎堆的可攻击敌人Id(List<ScrEy> clsAbleAtkEnemy_list, List<ScrEy> cAllEnemys, float cBombRG)
 	{
-		int[] array = new int[clsAbleAtkEnemy_list.Count];
+		int[] crowdCounts = new int[clsAbleAtkEnemy_list.Count];
 		for (int i = 0; i < clsAbleAtkEnemy_list.Count; i++)
 		{
 			for (int j = 0; j < cAllEnemys.Count; j++)
 			{
 				if (Vector3.Distance(cAllEnemys[j].transform.position, clsAbleAtkEnemy_list[i].transform.position) <= cBombRG)
 				{
-					array[i]++;
+					crowdCounts[i]++;
 				}
 			}
 		}
-		return Utils.GetMaxID(array);
+		return Utils.GetMaxID(crowdCounts);
 	}
 
 	/// <summary>
@@ -668,16 +668,16 @@ public class ScrTr : MonoBehaviour
 	/// </summary>
 	private int 根据攻速_敌人数分析出能射出多少箭(float cSP, int cEnemy数)
 	{
-		int num2 = (int)(cSP / (10f + cSP / 6f));
-		if (num2 >= cEnemy数)
+		int arrowCount = (int)(cSP / (10f + cSP / 6f));
+		if (arrowCount >= cEnemy数)
 		{
-			num2 = cEnemy数;
+			arrowCount = cEnemy数;
 		}
-		if (num2 <= 0)
+		if (arrowCount <= 0)
 		{
-			num2 = 1;
+			arrowCount = 1;
 		}
-		return num2;
+		return arrowCount;
 	}
 
 	public void 显示隐藏_头部_并控制塔的激活(bool cBool)
