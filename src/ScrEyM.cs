@@ -98,28 +98,28 @@ public class ScrEyM : MonoBehaviour
                 // Progress counts enemies above a base of nine against the population after the
                 // last spawn. Example: 29 after spawning gives a divisor of 20; 19 left gives
                 // (19-9)/20 = 50%. A divisor of zero or less becomes 1.
-                float num = this.每次生产完成后的场上人口数 - 9f;
-                if (num <= 0f)
+                float progressDivisor = this.每次生产完成后的场上人口数 - 9f;
+                if (progressDivisor <= 0f)
                 {
-                    num = 1f;
+                    progressDivisor = 1f;
                 }
                 // The value is truncated to two decimals, then clamped to 0–100.
-                float num2 = (int)((this.AllEnemys.Count - 9) / num * 10000f) / 100f;
-                if (num2 > 100f)
+                float percentLeft = (int)((this.AllEnemys.Count - 9) / progressDivisor * 10000f) / 100f;
+                if (percentLeft > 100f)
                 {
-                    num2 = 100f;
+                    percentLeft = 100f;
                 }
-                if (num2 < 0f)
+                if (percentLeft < 0f)
                 {
                     if (this.AllEnemys.Count <= 0)
                     {
-                        num2 = 0f;
+                        percentLeft = 0f;
                     }
                     else
                     {
                         // Nine or fewer enemies still alive show 1.2% instead of a negative
                         // figure, so the bar does not look finished while enemies remain.
-                        num2 = 1.2f;
+                        percentLeft = 1.2f;
                     }
                 }
                 if (ScrEyCreate.Ins.正在生产中)
@@ -128,9 +128,9 @@ public class ScrEyM : MonoBehaviour
                 }
                 else
                 {
-                    instance.boss剩余百分比.text = num2 + "%";
+                    instance.boss剩余百分比.text = percentLeft + "%";
                 }
-                instance.boss剩余百分比Slider.value = num2 / 100f;
+                instance.boss剩余百分比Slider.value = percentLeft / 100f;
                 instance.bossMinBoNum.text = this.Boss阶段剩余波数.ToString();
                 if (DF.GoBoos时期阀 && Utils.GetTimeDicByKey("定期查看在boss期间的时候有没有外挂修改数据", 1f, "剩余时间百分比") <= 0f)
                 {
@@ -245,12 +245,12 @@ public class ScrEyM : MonoBehaviour
 
 	public int Get场上人口()
 	{
-		int num = 0;
+		int population = 0;
 		for (int i = 0; i < this.AllEnemys.Count; i++)
 		{
-			num += Utils.Get人口By兵种(this.AllEnemys[i].EyAb.Name);
+			population += Utils.Get人口By兵种(this.AllEnemys[i].EyAb.Name);
 		}
-		return num;
+		return population;
 	}
 
 	private void CheckNickName()
@@ -269,8 +269,8 @@ public class ScrEyM : MonoBehaviour
 		// The 64.5 s timer covers the 60 s run plus a grace period, and the remaining time goes
 		// negative after it ends. Settlement is sent once; at -5 s a waiting panel appears, and at
 		// -10 s the scene is left.
-		double num = Utils.GetTimeDicByKey("副本总时长", 64.5f, "----");
-		if (num <= 0.0 && !this.副本_已向服务器发送结算_阀)
+		double secondsLeft = Utils.GetTimeDicByKey("副本总时长", 64.5f, "----");
+		if (secondsLeft <= 0.0 && !this.副本_已向服务器发送结算_阀)
 		{
 			this.副本_已向服务器发送结算_阀 = true;
 			this.使场上所有敌人自杀(-1);
@@ -282,26 +282,26 @@ public class ScrEyM : MonoBehaviour
 			this.SendWaveMessage(this.当前刷波类型, this.副本结算_刷波的波数);
 			return;
 		}
-		if (num <= -5.0 && this.副本_已向服务器发送结算_阀)
+		if (secondsLeft <= -5.0 && this.副本_已向服务器发送结算_阀)
 		{
 			Debug.Log("哦!没有发请求给我也!!!!! 我干等着了!!并给服务器发消息,!");
 			GameManager.Instance.ShowWaitingPanel();
 		}
-		if (num <= -10.0 && this.副本_已向服务器发送结算_阀)
+		if (secondsLeft <= -10.0 && this.副本_已向服务器发送结算_阀)
 		{
 			Debug.Log("哦!我需要重新回到某场景了,强制切走");
 			GameManager.Instance.CloseWaitingPanel();
 			GameManager.Instance.BackGameScence(false);
 		}
-		if (num <= 60.0)
+		if (secondsLeft <= 60.0)
 		{
-			UIManageCC.Instance.倒计时.text = ((int)((int)(num * 100.0) / 100f)).ToString();
+			UIManageCC.Instance.倒计时.text = ((int)((int)(secondsLeft * 100.0) / 100f)).ToString();
 			// Example: 100 waves at layer 1 give 100/200100 ≈ 0.05% and 100/60100 ≈ 0.17%, and the
 			// first share is 1 minus both.
-			float num2 = this.副本结算_刷波的波数 * DF.playerData.layer / (200000f + this.副本结算_刷波的波数);
-			float num3 = this.副本结算_刷波的波数 * DF.playerData.layer / (60000f + this.副本结算_刷波的波数);
-			float num4 = 1f - num2 - num3;
-            num4 *= 1f;
+			float highShare = this.副本结算_刷波的波数 * DF.playerData.layer / (200000f + this.副本结算_刷波的波数);
+			float midShare = this.副本结算_刷波的波数 * DF.playerData.layer / (60000f + this.副本结算_刷波的波数);
+			float commonShare = 1f - highShare - midShare;
+            commonShare *= 1f;
 			UIManageCC.Instance.副_预期奖励展示.text = string.Concat(new object[]
 			{
 					Singleton<TextDataManger>.Instance.LocalLanguageDesc(822),
@@ -310,19 +310,19 @@ public class ScrEyM : MonoBehaviour
 					"]  ",
 					Singleton<TextDataManger>.Instance.LocalLanguageDesc(823),
 				"[",
-					(int)(num4 * 10000f) / 100f,
+					(int)(commonShare * 10000f) / 100f,
 				"%]  ",
 					Singleton<TextDataManger>.Instance.LocalLanguageDesc(824),
 				"[",
-					(int)(num3 * 10000f) / 100f,
+					(int)(midShare * 10000f) / 100f,
 				"%]  ",
 					Singleton<TextDataManger>.Instance.LocalLanguageDesc(825),
 				"[",
-					(int)(num2 * 10000f) / 100f,
+					(int)(highShare * 10000f) / 100f,
 				"%]"
 			});
 		}
-		if (num < 0.0)
+		if (secondsLeft < 0.0)
 		{
 			return;
 		}
@@ -429,7 +429,7 @@ public class ScrEyM : MonoBehaviour
 		{
 			GameManager.Instance.CloseWaitingPanel();
 		}
-		long num = getCoin;
+		long awardCoin = getCoin;
 		switch (type)
 		{
 		case 2:
@@ -440,7 +440,7 @@ public class ScrEyM : MonoBehaviour
 			});
 			break;
 		case 3:
-			num = 0L;
+			awardCoin = 0L;
 			this.当前刷波类型 = 0;
 			Utils.GetTimeDicByKey("副本总时长", 1f, "删除key");
 			TimerManager.Instance.AddTimer("SkillBookSeaCD", 3602f, delegate
@@ -468,7 +468,7 @@ public class ScrEyM : MonoBehaviour
 		// Non-wave results open the award screen; normal waves only post item drops to chat.
 		if (type != 1)
 		{
-			GameManager.Instance.AwardIteam(type, num, getDiamond, iteams, false);
+			GameManager.Instance.AwardIteam(type, awardCoin, getDiamond, iteams, false);
 			return;
 		}
 		if (iteams.Count > 0)
@@ -479,21 +479,21 @@ public class ScrEyM : MonoBehaviour
 			{
 				while (enumerator.MoveNext())
 				{
-					string text = enumerator.Current;
-					string text2 = string.Empty;
-					if (text.Contains("普通"))
+					string dropName = enumerator.Current;
+					string chatLine = string.Empty;
+					if (dropName.Contains("普通"))
 					{
-                        text2 = "恭喜!在挂机时,掉落了[ <color=#76EE00>" + text + "</color> ]";
+                        chatLine = "恭喜!在挂机时,掉落了[ <color=#76EE00>" + dropName + "</color> ]";
 					}
-					if (text.Contains("高级"))
+					if (dropName.Contains("高级"))
 					{
-                        text2 = "恭喜!在挂机时,掉落了[ <color=#1C86EE>" + text + "</color> ]";
+                        chatLine = "恭喜!在挂机时,掉落了[ <color=#1C86EE>" + dropName + "</color> ]";
 					}
-					if (text.Contains("极品"))
+					if (dropName.Contains("极品"))
 					{
-                        text2 = "恭喜!在挂机时,掉落了[ <color=#CD2626>" + text + "</color> ]";
+                        chatLine = "恭喜!在挂机时,掉落了[ <color=#CD2626>" + dropName + "</color> ]";
 					}
-					ChatPanel.Instance.SystemMessageHandle("<color=#FFB90F>系统：</color>" + text2);
+					ChatPanel.Instance.SystemMessageHandle("<color=#FFB90F>系统：</color>" + chatLine);
 				}
 			}
 		}
@@ -510,7 +510,7 @@ public class ScrEyM : MonoBehaviour
 		{
 			GameManager.Instance.CloseWaitingPanel();
 		}
-		long num = getCoin;
+		long awardCoin = getCoin;
 		switch (type)
 		{
 		case 2:
@@ -521,7 +521,7 @@ public class ScrEyM : MonoBehaviour
 			});
 			break;
 		case 3:
-			num = 0L;
+			awardCoin = 0L;
 			this.当前刷波类型 = 0;
 			Utils.GetTimeDicByKey("副本总时长", 1f, "删除key");
 			TimerManager.Instance.AddTimer("SkillBookSeaCD", 3602f, delegate
@@ -548,7 +548,7 @@ public class ScrEyM : MonoBehaviour
 		}
 		if (type != 1)
 		{
-			GameManager.Instance.AwardIteam(type, num, getDiamond, itemDic, false);
+			GameManager.Instance.AwardIteam(type, awardCoin, getDiamond, itemDic, false);
 			return;
 		}
 		if (itemDic.Count > 0)
@@ -621,17 +621,17 @@ public class ScrEyM : MonoBehaviour
 		{
 			if (this.AllEnemys.Count > 0)
 			{
-				ScrEy scrEy = this.AllEnemys[this.AllEnemys.Count - 1];
+				ScrEy chosenEnemy = this.AllEnemys[this.AllEnemys.Count - 1];
 				for (int j = this.AllEnemys.Count - 1; j >= 0; j--)
 				{
-					ScrEy scrEy2 = this.AllEnemys[j];
-					if (scrEy2.EyAb.EyBool.抵达过目标点 && !scrEy2.EyAb.EyBool.正在死亡 && !scrEy2.EyAb.EyBool.我分配的目标是否能够攻击 && !scrEy2.EyAb.IsBoss)
+					ScrEy candidate = this.AllEnemys[j];
+					if (candidate.EyAb.EyBool.抵达过目标点 && !candidate.EyAb.EyBool.正在死亡 && !candidate.EyAb.EyBool.我分配的目标是否能够攻击 && !candidate.EyAb.IsBoss)
 					{
-						scrEy = scrEy2;
+						chosenEnemy = candidate;
 						break;
 					}
 				}
-				scrEy.从新刷新该往哪去的YW();
+				chosenEnemy.从新刷新该往哪去的YW();
 			}
 		}
 	}
