@@ -4,7 +4,6 @@ using DefendStar.Shared;
 using ZendaNix;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.Events;
 
 /// <summary>
 /// Fills one tower detail view from a TowerEntity; every field is rewritten on each call so the
@@ -52,11 +51,9 @@ public class TpsTowerSample : MonoBehaviour
 
     // 塔数据
     private TowerEntity towerEntity;
-    private UnityAction reNameAction;
-    private UnityAction playedAction;
     /// <summary>
-    /// The rename and deploy handlers added by the previous call are removed before the new ones
-    /// are added, so each click fires once for the current tower.
+    /// The rename and deploy listeners of the previous call are cleared before the new ones are
+    /// added, so each click fires once for the current tower.
     /// </summary>
     public void UpdatePanelInfo(TowerEntity data)
     {
@@ -164,16 +161,15 @@ public class TpsTowerSample : MonoBehaviour
 
 
        
-        if (reNameAction != null) reName.onClick.RemoveListener(reNameAction);
-        reNameAction = () =>
+        reName.onClick.RemoveAllListeners();
+        reName.onClick.AddListener(() =>
         {
             Debug.Log("重命名");
             UIManager.Instance.OpenUI(EnumUIType.ReNamePanel);
             ReNamePanel.instance.trID = data.Id;
-        };
-        reName.onClick.AddListener(reNameAction);
-        if (playedAction != null) played.onClick.RemoveListener(playedAction);
-        playedAction = () =>
+        });
+        played.onClick.RemoveAllListeners();
+        this. played.onClick.AddListener(() =>
         {
             
             // Deploying is refused while any of these challenge or wave flags is set.
@@ -190,8 +186,7 @@ public class TpsTowerSample : MonoBehaviour
             // The deployed tower of the same type in ObjectIds and this tower's Id are handed to
             // the message box in that order.
             GameManager.Instance.OpenMessageBox("确认使用" + data.Name + "替换出战?", "塔出战", new[] { DF.playerData.ObjectIds[(int)data.TowerType-1], towerEntity.Id});
-        };
-        this. played.onClick.AddListener(playedAction);
+        });
         played.transform.Find("Text").GetComponent<Text>().text = data.IsEquip == true ? "已出战" : "出战";
         played.interactable = !data.IsEquip; 
         var x = LORRADEXTools.PHTranslate(data.PeachHeart);
