@@ -1162,7 +1162,7 @@ public class ScrEy : MonoBehaviour
         // keeps the clip lengths cached in Start.
         var ls_旧AntDic = EyAb?.AntDic;
         EyAb = new EyAb();
-        if (ls_旧AntDic != null) { foreach (var kv in ls_旧AntDic) { EyAb.AntDic[kv.Key] = kv.Value; } }
+        if (ls_旧AntDic != null) EyAb.AntDic = ls_旧AntDic;
         EyAb.Name = c兵种名称;
         EyAb.FbType = attributeEy.FbType;
         EyAb.EyBool.正在死亡 = false;
