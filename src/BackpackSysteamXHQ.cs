@@ -223,13 +223,14 @@ public class BackpackSysteamXHQ : MonoBehaviour
                         || ((info.id >= 101161 && info.id <= 101163) && PropertiesPanele.Instance.TrID == 2)
                         || ((info.id >= 100131 && info.id <= 100133) && PropertiesPanele.Instance.TrID == 3))
             {
-                // In mode 2 DF.playerData is replaced with fresh data at layer 1, so the
-                // DataBoMaxNum check below reads the new object's default.
+                // In mode 2 the DataBoMaxNum check below reads a fresh PlayerData at layer 1, so
+                // it gets the new object's default; DF.playerData itself is left as it is.
+                PlayerData playerData = DF.playerData;
                 if (DF.XHQ_1网络_2单机 == 2) {
-                    DF.playerData = new PlayerData();
-                    DF.playerData.layer = 1;
+                    playerData = new PlayerData();
+                    playerData.layer = 1;
                 }
-                if (DF.playerData.DataBoMaxNum <= 20)
+                if (playerData.DataBoMaxNum <= 20)
                 {
                     bagTrans.GetComponent<SkillBookXHQ>().effect.gameObject.SetActive(true);
                 }

@@ -201,6 +201,15 @@ public class LocalModeJobsTests : PlayerTests
         var name = "B" + Environment.TickCount % 100000;
         Play.RegisterAndLogIn(server, name);
         EnterLocal();
+        Click("Cube0");
+        Player.Command("toggle TownerSelectBuildPanel/toggle_魔 on");
+        Click("TownerSelectBuildPanel/okBtn");
+        DF.bpItemDataDicXHQ.Clear();
+        GameData.IteamDataAnalysisXHQ(101161, false);   // a book the bag marks for the mage tower
+        Click("XHQManage/Tr__/XHQMageTr1(Clone)");
+        Player.Command("toggle PropertiesPanele/panel/skillNode/skill0/skillTgl on");
+        Player.Step(2);
+        Assert.True(GameObject.Find("UIManager/BackPackSysXHQ(Clone)/objpanel/cell0").GetComponent<SkillBookXHQ>().effect.gameObject.activeSelf);
         Click("XHQBackPanel/backBtn");
         Assert.True(Player.RunUntil(() => SceneManager.GetActiveScene().name == "GameMainPanel" && NewMainPanel.instance != null
             && NewMainPanel.instance.nickName.text == name, 20));
