@@ -1374,11 +1374,11 @@ namespace ZendaNix
             }
             for (int i = 0; i < 3; i++)
             {
-                if (c是否受到多本书降低效果)
+                if (c是否受到多本书降低效果 && ls_技能个数[i] > 0)
                 {
-                    // With the flag, a count n of 0 to 11 is replaced by 1+0.2n before the power:
-                    // 3 copies become an exponent of 1.6. A tier with no copies then contributes
-                    // coef^1. Counts of 12 or more are left unchanged.
+                    // With the flag, a count n of 1 to 11 is replaced by 1+0.2n before the power:
+                    // 3 copies become an exponent of 1.6. A tier with no copies keeps coef^0 = 1.
+                    // Counts of 12 or more are left unchanged.
                     for (int c = 0; c < 12; c++)
                     {
                         if (ls_技能个数[i] <= c)

@@ -481,6 +481,7 @@ public class MainGameJobsTests : PlayerTests
         GameData.AddHpCur(0, -1f);
         Assert.Equal(hp, DF.playerData.HpCur[0]);
         DF.零度防御倒计时 = 0;   // static: the next test's first hit would be absorbed too
+        Assert.Equal((-100 * Mathf.Pow(0.872f, 1.2f) + 6) * Mathf.Pow(0.89821f, 1.2f), GameData.计算Tr受伤效果(0, -100), 3);   // one tier-1 book of each: the tiers it lacks take nothing off
     }
 
     [Fact]
