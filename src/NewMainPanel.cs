@@ -1224,8 +1224,10 @@ public class NewMainPanel : MonoBehaviour
     /// Timer that triggers the daily game data refresh.
     /// </summary>
     private static System.Timers.Timer _timer;
+    private static System.Threading.SynchronizationContext _mainThread;
     private void SetTimer()
     {
+        _mainThread = System.Threading.SynchronizationContext.Current;
 
         // Create a timer
         _timer = new System.Timers.Timer(1000);
@@ -1246,8 +1248,9 @@ public class NewMainPanel : MonoBehaviour
     }
     private void OnTimedEvent(object source, System.Timers.ElapsedEventArgs e)
     {
-        // The timer ticks about once per second, so the refresh fires only if a tick lands inside
-        // 04:59:59. The same check also runs in Update.
+        // The timer ticks about once per second on a pool thread, so the refresh fires only if a
+        // tick lands inside 04:59:59, and it is posted to the main thread. The same check also
+        // runs in Update.
         if (e.SignalTime.Hour == 4)
         {
             if (e.SignalTime.Minute == 59)
@@ -1255,7 +1258,7 @@ public class NewMainPanel : MonoBehaviour
                 if (e.SignalTime.Second == 59)
                 {
                     Debug.Log(" => => => GameManager.Instance.UpdateGameData();");
-                    GameManager.Instance.UpdateGameData();
+                    _mainThread.Post(_ => GameManager.Instance.UpdateGameData(), null);
                 }
             }
         }
