@@ -37,7 +37,7 @@ public class ScrPaoWuXian_TY : MonoBehaviour {
            ls_记录上一次transfrom位置 = transform.position;
        }
        CheckCollisions();
-       if ((transform.position.y <= 0.29 && !已经隐藏阀)|| time >= 4f) {
+       if ((transform.position.y <= 0.29 || time >= 4f) && !已经隐藏阀) {
            有效阀 = false;
            Speed = 0;
            animator_渐隐.enabled = true;
