@@ -490,9 +490,8 @@ public class EyCreatRes
 
     public int Get人口()
     {
-        // Counts are added onto the 人口 field rather than a local, so every call adds the whole
-        // list again; a second call on an unchanged list returns double. Reset 人口 to 0 before
-        // calling if a fresh total is wanted.
+        // The 人口 field is recounted from the list on every call.
+        人口 = 0;
         for (int i = 0; i < EyNameList.Count; i++)
         {
             // Names must match exactly, prefix and suffix included; any name not listed adds
